@@ -1,0 +1,23 @@
+namespace RoomsHost.Tracking
+{
+    /// <summary>
+    /// 登录类型
+    /// </summary>
+    public enum SignInType
+    {
+        /// <summary>
+        /// 手动登录
+        /// </summary>
+        Manual,
+
+        /// <summary>
+        /// 配对登录
+        /// </summary>
+        Pairing,
+
+        /// <summary>
+        /// 激活码配置登录
+        /// </summary>
+        Activation
+    }
+}

@@ -1,0 +1,12 @@
+using System.Runtime;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace AppCore {
+  [StructLayout(LayoutKind.Sequential, Size = 16)]
+  [NativeCppClass]
+  internal struct IHostPaircodeViewModelControllerDelegateCsCppImpl
+  {
+    private long alignment;
+  }
+}

@@ -1,0 +1,16 @@
+using System.Runtime;
+using System.Runtime.InteropServices;
+
+namespace AppCore {
+  /// <summary>
+  /// Disconnection alert contract for the component named Lc.
+  /// </summary>
+  public interface ILcMonitorController
+  {
+    void initialize();
+    void clean();
+    void setDelegate(ILcMonitorControllerDelegate @delegate);
+    [return: MarshalAs(UnmanagedType.U1)]
+    bool shouldAlertDisconnection();
+  }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Runtime;
+
+namespace AppCore {
+  /// <summary>
+  /// Snapshot of the meeting stage, passed as both old and new values to stage-change callbacks.
+  /// </summary>
+  public interface IMeetingStage
+  {
+    EAppMainStage getMainStage();
+    EAppSubStage getSubStage();
+    String getMeetingId();
+    ERseMeetingType getMeetingType();
+    int getErrorCode();
+  }
+}

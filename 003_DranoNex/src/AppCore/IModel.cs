@@ -1,0 +1,12 @@
+using System.Runtime;
+
+namespace AppCore {
+  /// <summary>
+  /// Base lifecycle: initialize before use, clean to release.
+  /// </summary>
+  public interface IModel
+  {
+    void initialize();
+    void clean();
+  }
+}

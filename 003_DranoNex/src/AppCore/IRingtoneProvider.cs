@@ -1,0 +1,12 @@
+using System;
+using System.Runtime;
+
+namespace AppCore {
+  /// <summary>
+  /// Maps a tone name to a file path.
+  /// </summary>
+  public interface IRingtoneProvider
+  {
+    String getFilePath(String tone);
+  }
+}

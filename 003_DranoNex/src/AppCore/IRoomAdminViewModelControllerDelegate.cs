@@ -1,0 +1,14 @@
+using System;
+using System.Runtime;
+
+namespace AppCore {
+  /// <summary>
+  /// Sign-in results for the room admin flow.
+  /// </summary>
+  public interface IRoomAdminViewModelControllerDelegate
+  {
+    void onAdminSignInUrlUpdate(String url);
+    void onRoomadminSigninSuccess();
+    void onRoomadminSigninError(ESignInoutErrorCode errorcode);
+  }
+}

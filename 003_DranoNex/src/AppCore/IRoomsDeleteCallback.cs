@@ -1,0 +1,12 @@
+using System.Runtime;
+using System.Runtime.InteropServices;
+
+namespace AppCore {
+  /// <summary>
+  /// Single-result callback for a room delete request.
+  /// </summary>
+  public interface IRoomsDeleteCallback
+  {
+    void onDeleteRoom([MarshalAs(UnmanagedType.U1)] bool result);
+  }
+}

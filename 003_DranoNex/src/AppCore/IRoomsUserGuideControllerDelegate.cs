@@ -1,0 +1,12 @@
+using System.Runtime;
+
+namespace AppCore {
+  /// <summary>
+  /// Raised when the guide list changes or a new exposure cycle starts.
+  /// </summary>
+  public interface IRoomsUserGuideControllerDelegate
+  {
+    void onGuideListUpdate();
+    void onNewExposureCycle();
+  }
+}

@@ -1,0 +1,14 @@
+using System.Runtime;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+namespace AppCore {
+  /// <summary>
+  /// Upcoming list updates and cancel results.
+  /// </summary>
+  public interface ISchedulerTodayUpcomingViewModelControllerDelegate
+  {
+    void onUpcomingMeetingListUpdate(List<UpcomingInfoViewModel> datalist);
+    void onCancelRoomsResult([MarshalAs(UnmanagedType.U1)] bool success);
+  }
+}

@@ -1,0 +1,13 @@
+using System.Runtime;
+
+namespace AppCore {
+  /// <summary>
+  /// Share guide UI connector with the standard lifecycle.
+  /// </summary>
+  public interface IShareActionUiConnector
+  {
+    void initialize();
+    void clean();
+    void setDelegate(IShareActionUiConnectorDelegate @delegate);
+  }
+}

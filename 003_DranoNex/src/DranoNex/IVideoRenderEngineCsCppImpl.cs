@@ -1,0 +1,32 @@
+using System;
+using System.Collections.Generic;
+
+namespace DranoNex
+{
+  internal partial class IVideoRenderEngineCsCppImpl : IVideoRenderEngine
+  {
+     /// <summary>
+     /// Native memory is released only on the finalizer path (disposing false); an explicit
+     /// Dispose(true) leaves it alone.
+     /// </summary>
+     protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+     {
+        if(!disposing)
+        {
+           ReleaseNative();
+        }
+     }
+
+     /// <summary>
+     /// Shared by all instances; guards s_dict, which maps native addresses to their managed
+     /// wrappers.
+     /// </summary>
+     static internal object s_lock = new object();
+     /// <summary>
+     /// Weak references let a wrapper be collected while the map still tracks its native address.
+     /// </summary>
+     static internal System.Collections.Generic.Dictionary<long, System.WeakReference> s_dict = new System.Collections.Generic.Dictionary<long, System.WeakReference>();
+     public unsafe NativeHandle55* m_ptr;
+
+  }
+}

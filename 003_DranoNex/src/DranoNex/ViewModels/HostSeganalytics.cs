@@ -1,0 +1,883 @@
+namespace DranoNex.ViewModels
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Runtime.CompilerServices;
+    using System.Runtime.InteropServices;
+    using System.ComponentModel;
+    
+    /// <summary>
+    /// Two-way bridge to the native analytics engine. Calls made on this object are forwarded to
+    /// m_source, and callbacks from the engine come back through HostSeganalyticsSink and are
+    /// raised as the events below. Every forwarding method needs m_source to be set, so none may be
+    /// used after Dispose.
+    /// </summary>
+    public class HostSeganalytics: INotifyPropertyChanged , IHostSeganalytics , IDisposable
+    {
+        /// <summary>
+        /// Receives the engine's callbacks and turns each one into the matching raise_ call on the
+        /// owning view model. It holds the view model only through m_viewModel, so once that field
+        /// is set to null any further callback throws a NullReferenceException instead of reaching
+        /// a disposed owner.
+        /// </summary>
+        private class HostSeganalyticsSink: IHostSeganalyticsSink , IDisposable
+        {
+            private HostSeganalytics m_viewModel;
+            
+            public HostSeganalyticsSink(HostSeganalytics viewModel): base()
+            {
+                this.m_viewModel = viewModel;
+            }
+            
+            private void ReleaseViewModel()
+            {
+                this.m_viewModel = null;
+            }
+            
+            public virtual void trackProperty(string eventName , Dictionary<string, string> properties)
+            {
+                this.m_viewModel.raise_TrackProperty(eventName, properties);
+                // Keeps the sink reachable until the forwarded call has returned. Without it, the
+                // sink could be collected while the engine is still inside this callback, because
+                // nothing after the call reads this.
+                GC.KeepAlive(this);
+            }
+            
+            public virtual void trackName(string eventName)
+            {
+                this.m_viewModel.raise_TrackName(eventName);
+                GC.KeepAlive(this);
+            }
+            
+            public virtual void trackTypeProperty(EHostSeganalyticsType hostSeganalyticsType , Dictionary<string, string> properties)
+            {
+                this.m_viewModel.raise_TrackTypeProperty(hostSeganalyticsType, properties);
+                GC.KeepAlive(this);
+            }
+            
+            public virtual void trackTypeName(EHostSeganalyticsType hostSeganalyticsType)
+            {
+                this.m_viewModel.raise_TrackTypeName(hostSeganalyticsType);
+                GC.KeepAlive(this);
+            }
+            
+            public virtual void flush()
+            {
+                this.m_viewModel.raise_Flush();
+                GC.KeepAlive(this);
+            }
+            
+            public virtual void reset()
+            {
+                this.m_viewModel.raise_Reset();
+                GC.KeepAlive(this);
+            }
+            
+            public virtual void flushAndReset()
+            {
+                this.m_viewModel.raise_FlushAndReset();
+                GC.KeepAlive(this);
+            }
+            
+            /// <summary>
+            /// U1 matches the one-byte bool that the engine passes in this callback.
+            /// </summary>
+            public virtual void enable([MarshalAs(UnmanagedType.U1)] bool enabled)
+            {
+                this.m_viewModel.raise_Enable(enabled);
+                GC.KeepAlive(this);
+            }
+            
+            public virtual void identify(string identity)
+            {
+                this.m_viewModel.raise_Identify(identity);
+                GC.KeepAlive(this);
+            }
+            
+            public virtual void identifyWithTraits(string identity , Dictionary<string, string> traits)
+            {
+                this.m_viewModel.raise_IdentifyWithTraits(identity, traits);
+                GC.KeepAlive(this);
+            }
+            
+            public virtual void groupWithTraits(string groupId , Dictionary<string, string> traits)
+            {
+                this.m_viewModel.raise_GroupWithTraits(groupId, traits);
+                GC.KeepAlive(this);
+            }
+            
+            public virtual void screen(string name)
+            {
+                this.m_viewModel.raise_Screen(name);
+                GC.KeepAlive(this);
+            }
+            
+            public virtual void screenWithProperties(string name , Dictionary<string, string> properties)
+            {
+                this.m_viewModel.raise_ScreenWithProperties(name, properties);
+                GC.KeepAlive(this);
+            }
+            
+            public virtual void trackAppLaunch()
+            {
+                this.m_viewModel.raise_TrackAppLaunch();
+                GC.KeepAlive(this);
+            }
+            
+            public virtual void setUserEmail(string email)
+            {
+                this.m_viewModel.raise_SetUserEmail(email);
+                GC.KeepAlive(this);
+            }
+            
+            public virtual void alias(string newId)
+            {
+                this.m_viewModel.raise_Alias(newId);
+                GC.KeepAlive(this);
+            }
+            
+            /// <summary>
+            /// Only clears the back-reference to the view model. The sink is not removed from any
+            /// engine here; that happens in the owner's ReleaseSource.
+            /// </summary>
+            protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+            {
+                if (A_0)
+                {
+                    this.m_viewModel = null;
+                }
+            }
+            
+            public void Dispose()
+            {
+                this.Dispose(true);
+                GC.SuppressFinalize(this);
+                GC.KeepAlive(this);
+            }
+        }
+        
+        /// <summary>
+        /// Backing delegate for PropertyChanged. It is read and written only under the event
+        /// accessor lock, or copied once before a raise.
+        /// </summary>
+        private PropertyChangedEventHandler aaep;
+        
+        private IHostSeganalytics.TrackPropertyDelegate aaeq;
+        
+        private IHostSeganalytics.TrackNameDelegate aaer;
+        
+        private IHostSeganalytics.TrackTypePropertyDelegate aaes;
+        
+        private IHostSeganalytics.TrackTypeNameDelegate aaet;
+        
+        private IHostSeganalytics.FlushDelegate aaeu;
+        
+        private IHostSeganalytics.ResetDelegate aaev;
+        
+        private IHostSeganalytics.FlushAndResetDelegate aaew;
+        
+        private IHostSeganalytics.EnableDelegate aaex;
+        
+        private IHostSeganalytics.IdentifyDelegate aaey;
+        
+        private IHostSeganalytics.IdentifyWithTraitsDelegate aaez;
+        
+        private IHostSeganalytics.GroupWithTraitsDelegate aafa;
+        
+        private IHostSeganalytics.ScreenDelegate aafb;
+        
+        private IHostSeganalytics.ScreenWithPropertiesDelegate aafc;
+        
+        private IHostSeganalytics.TrackAppLaunchDelegate aafd;
+        
+        private IHostSeganalytics.SetUserEmailDelegate aafe;
+        
+        private IHostSeganalytics.AliasDelegate aaff;
+        
+        /// <summary>
+        /// The sink registered with m_source. ReleaseSource needs this exact reference so that
+        /// removeSink can match it.
+        /// </summary>
+        private HostSeganalyticsSink m_delegate;
+        
+        private DranoNex.IHostSeganalytics m_source;
+        
+        /// <summary>
+        /// Wraps a source the caller supplies and registers a sink on it. Disposing this instance
+        /// still calls clean on that source and drops its reference to it.
+        /// </summary>
+        public HostSeganalytics(DranoNex.IHostSeganalytics source): base()
+        {
+            this.SetViewModelSource(source);
+        }
+        
+        /// <summary>
+        /// Creates its own engine through createInstance, so this instance owns that engine and
+        /// cleans it up in Dispose. The sink is built only after m_source is set, because addSink
+        /// needs the engine to already exist.
+        /// </summary>
+        public HostSeganalytics(): base()
+        {
+            HostSeganalyticsSink call_0;
+            DranoNex.IHostSeganalytics created = DranoNex.IHostSeganalytics.createInstance();
+            // Keeps this view model alive across the native factory call. The next lines still
+            // need this to wrap the result.
+            GC.KeepAlive(this);
+            this.m_source = created;
+            call_0 = new HostSeganalyticsSink(this);
+            this.m_delegate = call_0;
+            this.m_source.addSink(call_0);
+            GC.KeepAlive(this);
+        }
+        
+        private void ReleaseSource()
+        {
+            // The sink is detached before the engine is cleaned and dropped, so the engine holds
+            // no sink that points back into a view model being torn down. After this, m_source is
+            // null and every forwarding method on this instance will throw a
+            // NullReferenceException.
+            this.m_source.removeSink(this.m_delegate);
+            this.m_delegate = null;
+            this.m_source.clean();
+            this.m_source = null;
+        }
+        
+        /// <summary>
+        /// Calls the same engine init as init() but drops its result.
+        /// </summary>
+        public virtual void Init()
+        {
+            this.m_source.init();
+            GC.KeepAlive(this);
+        }
+        
+        public virtual void Clean()
+        {
+            this.m_source.clean();
+            GC.KeepAlive(this);
+        }
+        
+        /// <summary>
+        /// Every call builds a new sink, registers it with the given source, and replaces
+        /// m_delegate. Dispose removes only the sink stored in m_delegate. A null source throws at
+        /// addSink after m_source has already been replaced.
+        /// </summary>
+        public virtual void SetViewModelSource(DranoNex.IHostSeganalytics source)
+        {
+            HostSeganalyticsSink call_0;
+            this.m_source = source;
+            call_0 = new HostSeganalyticsSink(this);
+            this.m_delegate = call_0;
+            this.m_source.addSink(call_0);
+            GC.KeepAlive(this);
+        }
+        
+        public virtual event PropertyChangedEventHandler PropertyChanged
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add
+            {
+                this.aaep = (PropertyChangedEventHandler)Delegate.Combine(this.aaep, value);
+                GC.KeepAlive(this);
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove
+            {
+                this.aaep = (PropertyChangedEventHandler)Delegate.Remove(this.aaep, value);
+                GC.KeepAlive(this);
+            }
+        }
+        
+        /// <summary>
+        /// PropertyChanged is raised only when a subclass calls this method. Nothing in this class
+        /// calls it.
+        /// </summary>
+        [SpecialName]
+        protected virtual void raise_PropertyChanged(object value0 , PropertyChangedEventArgs value1)
+        {
+            PropertyChangedEventHandler eventDelegate;
+            eventDelegate = this.aaep;
+            if (((object)eventDelegate) != null)
+            {
+                eventDelegate(value0, value1);
+            }
+        }
+        
+        public virtual event IHostSeganalytics.TrackPropertyDelegate TrackProperty
+        {
+            // Synchronized locks on this instance, so add and remove on every event here share one
+            // lock. Delegate.Combine and Delegate.Remove build a new delegate each time, so a
+            // raise already running keeps the list it read.
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add
+            {
+                // Combining with a null field returns value as it is, and adding the same handler
+                // twice makes it run twice per raise.
+                this.aaeq = (IHostSeganalytics.TrackPropertyDelegate)Delegate.Combine(this.aaeq, value);
+                GC.KeepAlive(this);
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove
+            {
+                // Remove takes off only the last matching entry, and removing a handler that was
+                // never added leaves the list unchanged without error. When the last handler goes,
+                // the field becomes null and raises do nothing.
+                this.aaeq = (IHostSeganalytics.TrackPropertyDelegate)Delegate.Remove(this.aaeq, value);
+                GC.KeepAlive(this);
+            }
+        }
+        
+        [SpecialName]
+        protected virtual void raise_TrackProperty(string value0 , Dictionary<string, string> value1)
+        {
+            IHostSeganalytics.TrackPropertyDelegate eventDelegate;
+            // The delegate is copied to a local before the null check, so a concurrent remove
+            // between the check and the call cannot leave eventDelegate null. Handlers run in
+            // subscription order on the engine's calling thread. An exception thrown by one
+            // handler stops the ones after it and returns to the sink.
+            eventDelegate = this.aaeq;
+            if (((object)eventDelegate) != null)
+            {
+                eventDelegate(value0, value1);
+            }
+        }
+        
+        public virtual event IHostSeganalytics.TrackNameDelegate TrackName
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add
+            {
+                this.aaer = (IHostSeganalytics.TrackNameDelegate)Delegate.Combine(this.aaer, value);
+                GC.KeepAlive(this);
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove
+            {
+                this.aaer = (IHostSeganalytics.TrackNameDelegate)Delegate.Remove(this.aaer, value);
+                GC.KeepAlive(this);
+            }
+        }
+        
+        [SpecialName]
+        protected virtual void raise_TrackName(string value0)
+        {
+            IHostSeganalytics.TrackNameDelegate eventDelegate;
+            eventDelegate = this.aaer;
+            if (((object)eventDelegate) != null)
+            {
+                eventDelegate(value0);
+            }
+        }
+        
+        public virtual event IHostSeganalytics.TrackTypePropertyDelegate TrackTypeProperty
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add
+            {
+                this.aaes = (IHostSeganalytics.TrackTypePropertyDelegate)Delegate.Combine(this.aaes, value);
+                GC.KeepAlive(this);
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove
+            {
+                this.aaes = (IHostSeganalytics.TrackTypePropertyDelegate)Delegate.Remove(this.aaes, value);
+                GC.KeepAlive(this);
+            }
+        }
+        
+        [SpecialName]
+        protected virtual void raise_TrackTypeProperty(EHostSeganalyticsType value0 , Dictionary<string, string> value1)
+        {
+            IHostSeganalytics.TrackTypePropertyDelegate eventDelegate;
+            eventDelegate = this.aaes;
+            if (((object)eventDelegate) != null)
+            {
+                eventDelegate(value0, value1);
+            }
+        }
+        
+        public virtual event IHostSeganalytics.TrackTypeNameDelegate TrackTypeName
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add
+            {
+                this.aaet = (IHostSeganalytics.TrackTypeNameDelegate)Delegate.Combine(this.aaet, value);
+                GC.KeepAlive(this);
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove
+            {
+                this.aaet = (IHostSeganalytics.TrackTypeNameDelegate)Delegate.Remove(this.aaet, value);
+                GC.KeepAlive(this);
+            }
+        }
+        
+        [SpecialName]
+        protected virtual void raise_TrackTypeName(EHostSeganalyticsType value0)
+        {
+            IHostSeganalytics.TrackTypeNameDelegate eventDelegate;
+            eventDelegate = this.aaet;
+            if (((object)eventDelegate) != null)
+            {
+                eventDelegate(value0);
+            }
+        }
+        
+        public virtual event IHostSeganalytics.FlushDelegate Flush
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add
+            {
+                this.aaeu = (IHostSeganalytics.FlushDelegate)Delegate.Combine(this.aaeu, value);
+                GC.KeepAlive(this);
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove
+            {
+                this.aaeu = (IHostSeganalytics.FlushDelegate)Delegate.Remove(this.aaeu, value);
+                GC.KeepAlive(this);
+            }
+        }
+        
+        [SpecialName]
+        protected virtual void raise_Flush()
+        {
+            IHostSeganalytics.FlushDelegate eventDelegate;
+            eventDelegate = this.aaeu;
+            if (((object)eventDelegate) != null)
+            {
+                eventDelegate();
+            }
+        }
+        
+        public virtual event IHostSeganalytics.ResetDelegate Reset
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add
+            {
+                this.aaev = (IHostSeganalytics.ResetDelegate)Delegate.Combine(this.aaev, value);
+                GC.KeepAlive(this);
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove
+            {
+                this.aaev = (IHostSeganalytics.ResetDelegate)Delegate.Remove(this.aaev, value);
+                GC.KeepAlive(this);
+            }
+        }
+        
+        [SpecialName]
+        protected virtual void raise_Reset()
+        {
+            IHostSeganalytics.ResetDelegate eventDelegate;
+            eventDelegate = this.aaev;
+            if (((object)eventDelegate) != null)
+            {
+                eventDelegate();
+            }
+        }
+        
+        public virtual event IHostSeganalytics.FlushAndResetDelegate FlushAndReset
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add
+            {
+                this.aaew = (IHostSeganalytics.FlushAndResetDelegate)Delegate.Combine(this.aaew, value);
+                GC.KeepAlive(this);
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove
+            {
+                this.aaew = (IHostSeganalytics.FlushAndResetDelegate)Delegate.Remove(this.aaew, value);
+                GC.KeepAlive(this);
+            }
+        }
+        
+        [SpecialName]
+        protected virtual void raise_FlushAndReset()
+        {
+            IHostSeganalytics.FlushAndResetDelegate eventDelegate;
+            eventDelegate = this.aaew;
+            if (((object)eventDelegate) != null)
+            {
+                eventDelegate();
+            }
+        }
+        
+        public virtual event IHostSeganalytics.EnableDelegate Enable
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add
+            {
+                this.aaex = (IHostSeganalytics.EnableDelegate)Delegate.Combine(this.aaex, value);
+                GC.KeepAlive(this);
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove
+            {
+                this.aaex = (IHostSeganalytics.EnableDelegate)Delegate.Remove(this.aaex, value);
+                GC.KeepAlive(this);
+            }
+        }
+        
+        [SpecialName]
+        protected virtual void raise_Enable([MarshalAs(UnmanagedType.U1)] bool value0)
+        {
+            IHostSeganalytics.EnableDelegate eventDelegate;
+            eventDelegate = this.aaex;
+            if (((object)eventDelegate) != null)
+            {
+                eventDelegate(value0);
+            }
+        }
+        
+        public virtual event IHostSeganalytics.IdentifyDelegate Identify
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add
+            {
+                this.aaey = (IHostSeganalytics.IdentifyDelegate)Delegate.Combine(this.aaey, value);
+                GC.KeepAlive(this);
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove
+            {
+                this.aaey = (IHostSeganalytics.IdentifyDelegate)Delegate.Remove(this.aaey, value);
+                GC.KeepAlive(this);
+            }
+        }
+        
+        [SpecialName]
+        protected virtual void raise_Identify(string value0)
+        {
+            IHostSeganalytics.IdentifyDelegate eventDelegate;
+            eventDelegate = this.aaey;
+            if (((object)eventDelegate) != null)
+            {
+                eventDelegate(value0);
+            }
+        }
+        
+        public virtual event IHostSeganalytics.IdentifyWithTraitsDelegate IdentifyWithTraits
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add
+            {
+                this.aaez = (IHostSeganalytics.IdentifyWithTraitsDelegate)Delegate.Combine(this.aaez, value);
+                GC.KeepAlive(this);
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove
+            {
+                this.aaez = (IHostSeganalytics.IdentifyWithTraitsDelegate)Delegate.Remove(this.aaez, value);
+                GC.KeepAlive(this);
+            }
+        }
+        
+        [SpecialName]
+        protected virtual void raise_IdentifyWithTraits(string value0 , Dictionary<string, string> value1)
+        {
+            IHostSeganalytics.IdentifyWithTraitsDelegate eventDelegate;
+            eventDelegate = this.aaez;
+            if (((object)eventDelegate) != null)
+            {
+                eventDelegate(value0, value1);
+            }
+        }
+        
+        public virtual event IHostSeganalytics.GroupWithTraitsDelegate GroupWithTraits
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add
+            {
+                this.aafa = (IHostSeganalytics.GroupWithTraitsDelegate)Delegate.Combine(this.aafa, value);
+                GC.KeepAlive(this);
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove
+            {
+                this.aafa = (IHostSeganalytics.GroupWithTraitsDelegate)Delegate.Remove(this.aafa, value);
+                GC.KeepAlive(this);
+            }
+        }
+        
+        [SpecialName]
+        protected virtual void raise_GroupWithTraits(string value0 , Dictionary<string, string> value1)
+        {
+            IHostSeganalytics.GroupWithTraitsDelegate eventDelegate;
+            eventDelegate = this.aafa;
+            if (((object)eventDelegate) != null)
+            {
+                eventDelegate(value0, value1);
+            }
+        }
+        
+        public virtual event IHostSeganalytics.ScreenDelegate Screen
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add
+            {
+                this.aafb = (IHostSeganalytics.ScreenDelegate)Delegate.Combine(this.aafb, value);
+                GC.KeepAlive(this);
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove
+            {
+                this.aafb = (IHostSeganalytics.ScreenDelegate)Delegate.Remove(this.aafb, value);
+                GC.KeepAlive(this);
+            }
+        }
+        
+        [SpecialName]
+        protected virtual void raise_Screen(string value0)
+        {
+            IHostSeganalytics.ScreenDelegate eventDelegate;
+            eventDelegate = this.aafb;
+            if (((object)eventDelegate) != null)
+            {
+                eventDelegate(value0);
+            }
+        }
+        
+        public virtual event IHostSeganalytics.ScreenWithPropertiesDelegate ScreenWithProperties
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add
+            {
+                this.aafc = (IHostSeganalytics.ScreenWithPropertiesDelegate)Delegate.Combine(this.aafc, value);
+                GC.KeepAlive(this);
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove
+            {
+                this.aafc = (IHostSeganalytics.ScreenWithPropertiesDelegate)Delegate.Remove(this.aafc, value);
+                GC.KeepAlive(this);
+            }
+        }
+        
+        [SpecialName]
+        protected virtual void raise_ScreenWithProperties(string value0 , Dictionary<string, string> value1)
+        {
+            IHostSeganalytics.ScreenWithPropertiesDelegate eventDelegate;
+            eventDelegate = this.aafc;
+            if (((object)eventDelegate) != null)
+            {
+                eventDelegate(value0, value1);
+            }
+        }
+        
+        public virtual event IHostSeganalytics.TrackAppLaunchDelegate TrackAppLaunch
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add
+            {
+                this.aafd = (IHostSeganalytics.TrackAppLaunchDelegate)Delegate.Combine(this.aafd, value);
+                GC.KeepAlive(this);
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove
+            {
+                this.aafd = (IHostSeganalytics.TrackAppLaunchDelegate)Delegate.Remove(this.aafd, value);
+                GC.KeepAlive(this);
+            }
+        }
+        
+        [SpecialName]
+        protected virtual void raise_TrackAppLaunch()
+        {
+            IHostSeganalytics.TrackAppLaunchDelegate eventDelegate;
+            eventDelegate = this.aafd;
+            if (((object)eventDelegate) != null)
+            {
+                eventDelegate();
+            }
+        }
+        
+        public virtual event IHostSeganalytics.SetUserEmailDelegate SetUserEmail
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add
+            {
+                this.aafe = (IHostSeganalytics.SetUserEmailDelegate)Delegate.Combine(this.aafe, value);
+                GC.KeepAlive(this);
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove
+            {
+                this.aafe = (IHostSeganalytics.SetUserEmailDelegate)Delegate.Remove(this.aafe, value);
+                GC.KeepAlive(this);
+            }
+        }
+        
+        [SpecialName]
+        protected virtual void raise_SetUserEmail(string value0)
+        {
+            IHostSeganalytics.SetUserEmailDelegate eventDelegate;
+            eventDelegate = this.aafe;
+            if (((object)eventDelegate) != null)
+            {
+                eventDelegate(value0);
+            }
+        }
+        
+        public virtual event IHostSeganalytics.AliasDelegate Alias
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add
+            {
+                this.aaff = (IHostSeganalytics.AliasDelegate)Delegate.Combine(this.aaff, value);
+                GC.KeepAlive(this);
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove
+            {
+                this.aaff = (IHostSeganalytics.AliasDelegate)Delegate.Remove(this.aaff, value);
+                GC.KeepAlive(this);
+            }
+        }
+        
+        [SpecialName]
+        protected virtual void raise_Alias(string value0)
+        {
+            IHostSeganalytics.AliasDelegate eventDelegate;
+            eventDelegate = this.aaff;
+            if (((object)eventDelegate) != null)
+            {
+                eventDelegate(value0);
+            }
+        }
+        
+        /// <summary>
+        /// Adds extra sinks straight to the engine without passing through this view model. The
+        /// caller owns them and must remove them through removeSink, because ReleaseSource removes
+        /// only this instance's own sink.
+        /// </summary>
+        public virtual void addSink(IHostSeganalyticsSink sink)
+        {
+            this.m_source.addSink(sink);
+            GC.KeepAlive(this);
+        }
+        
+        public virtual void removeSink(IHostSeganalyticsSink sink)
+        {
+            this.m_source.removeSink(sink);
+            GC.KeepAlive(this);
+        }
+        
+        /// <summary>
+        /// U1 marshals the bool as one byte. Init calls the same engine method but discards this
+        /// result, so callers that need to know whether setup worked must use this method instead.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual bool init()
+        {
+            bool ret = this.m_source.init();
+            GC.KeepAlive(this);
+            return ret;
+        }
+        
+        public virtual void clean()
+        {
+            this.m_source.clean();
+            GC.KeepAlive(this);
+        }
+        
+        public virtual void trackName(string eventName)
+        {
+            this.m_source.trackName(eventName);
+            GC.KeepAlive(this);
+        }
+        
+        public virtual void trackProperty(string eventName , Dictionary<string, string> properties)
+        {
+            this.m_source.trackProperty(eventName, properties);
+            GC.KeepAlive(this);
+        }
+        
+        public virtual void trackTypeName(EHostSeganalyticsType hostSeganalyticsType)
+        {
+            this.m_source.trackTypeName(hostSeganalyticsType);
+            GC.KeepAlive(this);
+        }
+        
+        public virtual void trackTypeProperty(EHostSeganalyticsType hostSeganalyticsType , Dictionary<string, string> properties)
+        {
+            this.m_source.trackTypeProperty(hostSeganalyticsType, properties);
+            GC.KeepAlive(this);
+        }
+        
+        /// <summary>
+        /// The engine has no matching callback, so this call raises no event here.
+        /// </summary>
+        public virtual void trackUserTraits(string identity , Dictionary<string, string> traits)
+        {
+            this.m_source.trackUserTraits(identity, traits);
+            GC.KeepAlive(this);
+        }
+        
+        public virtual void screen(string name)
+        {
+            this.m_source.screen(name);
+            GC.KeepAlive(this);
+        }
+        
+        public virtual void screenWithProperties(string name , Dictionary<string, string> properties)
+        {
+            this.m_source.screenWithProperties(name, properties);
+            GC.KeepAlive(this);
+        }
+        
+        public virtual void flush()
+        {
+            this.m_source.flush();
+            GC.KeepAlive(this);
+        }
+        
+        public virtual void reset()
+        {
+            this.m_source.reset();
+            GC.KeepAlive(this);
+        }
+        
+        public virtual void flushAndReset()
+        {
+            this.m_source.flushAndReset();
+            GC.KeepAlive(this);
+        }
+        
+        /// <summary>
+        /// Returns a fresh engine without attaching it. Nothing in this class calls it.
+        /// </summary>
+        private DranoNex.IHostSeganalytics CreateTargetInstance()
+        {
+            DranoNex.IHostSeganalytics ret;
+            ret = DranoNex.IHostSeganalytics.createInstance();
+            GC.KeepAlive(this);
+            return ret;
+        }
+        
+        /// <summary>
+        /// The work is done only for an explicit Dispose, with A_0 true, because the engine and
+        /// sink are managed objects that may already be collected during finalization. Calling
+        /// Dispose a second time reaches ReleaseSource with m_source already null.
+        /// </summary>
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        {
+            if (A_0)
+            {
+                this.ReleaseSource();
+            }
+        }
+        
+        /// <summary>
+        /// Follows the standard dispose pattern. SuppressFinalize is harmless because neither class
+        /// declares a finalizer, and KeepAlive stops collection until cleanup has finished.
+        /// </summary>
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+            GC.KeepAlive(this);
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using System.ComponentModel;
+
+namespace DranoNex.ViewModels
+{
+    /// <summary>
+    /// Has no COM attributes, unlike the other view-model interfaces here.
+    /// </summary>
+    public interface ITsFeedBackViewModel : INotifyPropertyChanged, IViewModel
+    {
+        new event PropertyChangedEventHandler PropertyChanged;
+        void init();
+        void clean();
+        void addSink(ITsFeedBackViewModelSink sink);
+        void removeSink(ITsFeedBackViewModelSink sink);
+        void setStarts(EStartsType type, string value);
+        void setIssues(EIssuesType type, string value);
+        void setFeedbackContext(string feedback);
+        void sendFeedback();
+        void sendGenearlFeedback();
+        /// <summary>
+        /// Takes the same star type and value as setStarts.
+        /// </summary>
+        void endWithHighStar(EStartsType type, string value);
+        void endWithCancel();
+    }
+}

@@ -1,0 +1,251 @@
+using System;
+using DranoNex;
+using System.ComponentModel;
+using System.Runtime.InteropServices;
+
+namespace DranoNex.ViewModels
+{
+	/// <summary>
+	/// Wraps a native-backed ILocalParticipantViewModel and re-raises its sink callbacks as .NET
+	/// events. The source must be set before any other member is called, because every call
+	/// forwards to m_source.
+	/// </summary>
+	public class LocalParticipantViewModel : INotifyPropertyChanged, ILocalParticipantViewModel, IDisposable
+	{
+		#region ILocalParticipantViewModel members
+		public virtual event PropertyChangedEventHandler PropertyChanged;
+		protected virtual void raise_PropertyChanged(object value0, PropertyChangedEventArgs value1)
+		{
+			PropertyChangedEventHandler handler = this.PropertyChanged;
+			if (handler != null)
+			{
+				handler(value0, value1);
+			}
+		}
+
+		/// <summary>
+		/// Raised with the frame's Y, U and V plane pointers and strides plus width and height. The
+		/// pointers are passed through unchanged, so read the planes inside the handler.
+		/// </summary>
+		public virtual event ILocalParticipantViewModel.OnLocalVideoframeUpdatedDelegate OnLocalVideoframeUpdated;
+		protected virtual void raise_OnLocalVideoframeUpdated(long value0, int value1, long value2, int value3, long value4, int value5, int value6, int value7)
+		{
+			ILocalParticipantViewModel.OnLocalVideoframeUpdatedDelegate handler = this.OnLocalVideoframeUpdated;
+			if (handler != null)
+			{
+				handler(value0, value1, value2, value3, value4, value5, value6, value7);
+			}
+		}
+
+		public virtual event ILocalParticipantViewModel.OnCameraStateDelegate OnCameraState;
+		protected virtual void raise_OnCameraState(CameraState value0)
+		{
+			ILocalParticipantViewModel.OnCameraStateDelegate handler = this.OnCameraState;
+			if (handler != null)
+			{
+				handler(value0);
+			}
+		}
+
+		public virtual void init()
+		{
+			m_source.init();
+			// Keeps this wrapper reachable until the forwarded call returns, so it is not
+			// collected mid-call. The same pattern follows every forwarding call below.
+			GC.KeepAlive(this);
+		}
+
+		public virtual void clean()
+		{
+			m_source.clean();
+			GC.KeepAlive(this);
+		}
+
+		public virtual void addSink(ILocalParticipantViewModelSink sink)
+		{
+			m_source.addSink(sink);
+			GC.KeepAlive(this);
+		}
+
+		public virtual void removeSink(ILocalParticipantViewModelSink sink)
+		{
+			m_source.removeSink(sink);
+			GC.KeepAlive(this);
+		}
+
+		public virtual void startLocalCameraPreview()
+		{
+			m_source.startLocalCameraPreview();
+			GC.KeepAlive(this);
+		}
+
+		public virtual void stopLocalCameraPreview()
+		{
+			m_source.stopLocalCameraPreview();
+			GC.KeepAlive(this);
+		}
+
+		public virtual void stopLocalCameraRendering()
+		{
+			m_source.stopLocalCameraRendering();
+			GC.KeepAlive(this);
+		}
+
+		public virtual IViewPortViewModel getLocalPreviewViewPort()
+		{
+			IViewPortViewModel result = m_source.getLocalPreviewViewPort();
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		#endregion
+
+		#region Construction and disposal
+
+		/// <summary>
+		/// Receives callbacks from the source and forwards them to the owning view model. It holds
+		/// a plain reference back to the owner, so it must be removed from the source before the
+		/// owner is dropped.
+		/// </summary>
+		private class LocalParticipantViewModelSink : ILocalParticipantViewModelSink, IDisposable
+		{
+			private LocalParticipantViewModel m_viewModel;
+
+			public LocalParticipantViewModelSink(LocalParticipantViewModel viewModel)
+			{
+				m_viewModel = viewModel;
+			}
+
+			// Release references
+			private void CleanUp()
+			{
+				m_viewModel = null;
+			}
+
+			#region ILocalParticipantViewModelSink members
+			public virtual void onLocalVideoframeUpdated(long yptr, int yStride, long uptr, int uStride, long v, int vStride, int width, int height)
+			{
+				// Once CleanUp has nulled m_viewModel, a callback that still arrives throws
+				// NullReferenceException.
+				m_viewModel.raise_OnLocalVideoframeUpdated(yptr, yStride, uptr, uStride, v, vStride, width, height);
+				GC.KeepAlive(this);
+			}
+
+			public virtual void onCameraState(CameraState state)
+			{
+				m_viewModel.raise_OnCameraState(state);
+				GC.KeepAlive(this);
+			}
+			#endregion
+
+			protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+			{
+			    if (disposing)
+			    {
+					this.CleanUp();
+			    }
+			}
+
+			public void Dispose()
+			{
+				Dispose(disposing: true);
+				GC.SuppressFinalize(this);
+				GC.KeepAlive(this);
+			}
+		}
+
+		/// <summary>
+		/// Attaches to an existing source and registers a sink on it. Disposing this wrapper later
+		/// calls clean() on that source as well.
+		/// </summary>
+		public LocalParticipantViewModel(ILocalParticipantViewModel source)
+		{
+			SetViewModelSource(source);
+		}
+
+		/// <summary>
+		/// Creates its own source through createInstance and subscribes to it immediately. The
+		/// source is assigned before addSink runs so that CleanUp can later remove the sink.
+		/// </summary>
+		public LocalParticipantViewModel()
+		{
+			ILocalParticipantViewModel tmp = ILocalParticipantViewModel.createInstance();
+			GC.KeepAlive(this);
+			m_source = tmp;
+			LocalParticipantViewModelSink tmp2 = new LocalParticipantViewModelSink(this);
+			m_delegate = tmp2;
+			m_source.addSink(tmp2);
+			GC.KeepAlive(this);
+		}
+
+		public virtual void Init()
+		{
+			m_source.init();
+			GC.KeepAlive(this);
+		}
+
+		public virtual void Clean()
+		{
+			m_source.clean();
+			GC.KeepAlive(this);
+		}
+
+		/// <summary>
+		/// Calling this again replaces m_delegate without removing the earlier sink. The old sink
+		/// stays registered on the old source and keeps forwarding to this object.
+		/// </summary>
+		public virtual void SetViewModelSource(ILocalParticipantViewModel source)
+		{
+			m_source = source;
+			LocalParticipantViewModelSink tmp = new LocalParticipantViewModelSink(this);
+			m_delegate = tmp;
+			m_source.addSink(tmp);
+			GC.KeepAlive(this);
+		}
+
+		// Release references
+		private void CleanUp()
+		{
+			// The sink is removed before clean() so that no callback reaches a half-torn-down
+			// wrapper. Calling this a second time throws, because m_source is null by then.
+			m_source.removeSink(m_delegate);
+			m_delegate = null;
+			m_source.clean();
+			m_source = null;
+		}
+
+		private LocalParticipantViewModelSink m_delegate = null;
+		private ILocalParticipantViewModel m_source = null;
+
+		/// <summary>
+		/// Returns a new source without attaching a sink to it.
+		/// </summary>
+		private ILocalParticipantViewModel CreateTargetInstance()
+		{
+			ILocalParticipantViewModel tmp = ILocalParticipantViewModel.createInstance();
+			GC.KeepAlive(this);
+			return tmp;
+		}
+
+		/// <summary>
+		/// Only the disposing path releases the source. There is no finalizer, so a wrapper that is
+		/// never disposed keeps its sink registered.
+		/// </summary>
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+		    if (disposing)
+		    {
+				this.CleanUp();
+		    }
+		}
+
+		public void Dispose()
+		{
+			Dispose(disposing: true);
+			GC.SuppressFinalize(this);
+			GC.KeepAlive(this);
+		}
+
+		#endregion
+	}
+}

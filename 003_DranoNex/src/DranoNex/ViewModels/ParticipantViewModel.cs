@@ -1,0 +1,437 @@
+using BELDAVOCommonCoreWrapper;
+using System;
+using System.Collections.Immutable;
+using System.ComponentModel;
+using System.Diagnostics.CodeAnalysis;
+using System.Dynamic;
+using System.Runtime.InteropServices;
+using System.Runtime.Versioning;
+
+namespace DranoNex.ViewModels
+{
+    /// <summary>
+    /// Wraps a native participant source and re-exposes it as a bindable view model. It also
+    /// forwards every IParticipantViewModel call straight to that source. Every forwarding member
+    /// dereferences m_source, so calling one after the parameterless constructor or after Dispose
+    /// throws NullReferenceException until SetViewModelSource is given a non-null source.
+    /// </summary>
+    public class ParticipantViewModel : INotifyPropertyChanged, IParticipantViewModel, IDisposable
+    {
+        /// <summary>
+        /// Receives change callbacks from the source and turns them into property and event
+        /// notifications on the owning view model. After Dispose clears m_viewModel, any callback
+        /// that still arrives throws NullReferenceException, so the sink has to be removed from the
+        /// source before it is disposed.
+        /// </summary>
+        private class ParticipantViewModelSink: IParticipantViewModelSink, IDisposable {
+            private ParticipantViewModel m_viewModel;
+            public ParticipantViewModelSink(ParticipantViewModel viewModel)
+            {
+                this.m_viewModel = viewModel;
+            }
+            protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] System.Boolean disposing)
+            {
+                if (disposing)
+                {
+                    this.m_viewModel = null;
+                }
+            }
+            public void Dispose()
+            {
+                Dispose(true);
+                System.GC.SuppressFinalize(this);
+            }
+            public virtual void onNameUpdated(System.String name)
+            {
+                // The private setter stores the pushed value and raises PropertyChanged("Name").
+                // OnName is raised after it, so binding listeners see the change before direct
+                // event subscribers do.
+                m_viewModel.Name = name;
+                m_viewModel.raise_OnName(name);
+            }
+            public virtual void onInitialsAvatarNameUpdated(System.String initialsAvatarName)
+            {
+                m_viewModel.InitialsAvatarName = initialsAvatarName;
+                m_viewModel.raise_OnInitialsAvatarName(initialsAvatarName);
+            }
+            public virtual void onIsMobileUserUpdated([MarshalAs(UnmanagedType.U1)] System.Boolean isMobileUser)
+            {
+                m_viewModel.IsMobileUser = isMobileUser;
+                m_viewModel.raise_OnIsMobileUser(isMobileUser);
+            }
+            /// <summary>
+            /// Audio, connection, headshot, network quality, reaction and room-extension updates
+            /// change no property here. They only raise the matching event, so data bindings on
+            /// these values are not refreshed by PropertyChanged.
+            /// </summary>
+            public virtual void onAudioUpdate(BELDAVOCommonCoreWrapper.EAudioStatus audioStatus)
+            {
+                m_viewModel.raise_OnAudioUpdate(audioStatus);
+            }
+            public virtual void onAudioConnectionStateUpdate(BELDAVOCommonCoreWrapper.EAudioConnectionState state)
+            {
+                m_viewModel.raise_OnAudioConnectionStateUpdate(state);
+            }
+            public virtual void onHeadShotUrlUpdated(System.String headurl)
+            {
+                m_viewModel.raise_OnHeadShotUrlUpdated(headurl);
+            }
+            public virtual void onNqiDataUpdate(DranoNex.ENqiStatus status)
+            {
+                m_viewModel.raise_OnNqiDataUpdate(status);
+            }
+            public virtual void onUpdateReactionFeedback(DranoNex.EReactionAction feedback)
+            {
+                m_viewModel.raise_OnUpdateReactionFeedback(feedback);
+            }
+            public virtual void onUpdateReactionFeeling(System.String feeling)
+            {
+                m_viewModel.raise_OnUpdateReactionFeeling(feeling);
+            }
+            public virtual void onIsRoomExtensionUpdated([MarshalAs(UnmanagedType.U1)] System.Boolean isRoomExtension)
+            {
+                m_viewModel.raise_OnIsRoomExtensionUpdated(isRoomExtension);
+            }
+        }
+        public virtual event PropertyChangedEventHandler? PropertyChanged;
+        protected virtual void raise_PropertyChanged(object value0, PropertyChangedEventArgs value1)
+        {
+            // The handler is copied to a local first, so a subscriber that detaches on another
+            // thread between the null check and the call cannot cause a null invocation.
+            var handler = this.PropertyChanged;
+            if(handler != null)
+                handler(value0, value1);
+        }
+        private string? m_name = default;
+        public virtual string Name
+        {
+            // The getter always reads through to the source and overwrites the cached field. The
+            // value pushed by the setter is therefore never what a reader sees; it only triggers
+            // the notification. A binding refresh after PropertyChanged picks up whatever the
+            // source reports at that moment.
+            get { var value = getName(); m_name = value; return value; }
+            private set
+            {
+                m_name = value;
+                this.raise_PropertyChanged(this, new PropertyChangedEventArgs("Name"));
+            }
+        }
+        public virtual event IParticipantViewModel.OnNameDelegate? OnName;
+        protected virtual void raise_OnName(System.String value0)
+        {
+            var handler = this.OnName;
+            if(handler != null)
+                handler(value0);
+        }
+        private string? m_initialsAvatarName = default;
+        public virtual string InitialsAvatarName
+        {
+            get { var value = getInitialsAvatarName(); m_initialsAvatarName = value; return value; }
+            private set
+            {
+                m_initialsAvatarName = value;
+                this.raise_PropertyChanged(this, new PropertyChangedEventArgs("InitialsAvatarName"));
+            }
+        }
+        public virtual event IParticipantViewModel.OnInitialsAvatarNameDelegate? OnInitialsAvatarName;
+        protected virtual void raise_OnInitialsAvatarName(System.String value0)
+        {
+            var handler = this.OnInitialsAvatarName;
+            if(handler != null)
+                handler(value0);
+        }
+        private bool m_isMobileUser = default;
+        public virtual bool IsMobileUser
+        {
+            get { var value = getIsMobileUser(); m_isMobileUser = value; return value; }
+            [param: MarshalAs(UnmanagedType.U1)]
+            private set
+            {
+                m_isMobileUser = value;
+                this.raise_PropertyChanged(this, new PropertyChangedEventArgs("IsMobileUser"));
+            }
+        }
+        public virtual event IParticipantViewModel.OnIsMobileUserDelegate? OnIsMobileUser;
+        protected virtual void raise_OnIsMobileUser([MarshalAs(UnmanagedType.U1)] System.Boolean value0)
+        {
+            var handler = this.OnIsMobileUser;
+            if(handler != null)
+                handler(value0);
+        }
+        public virtual event IParticipantViewModel.OnAudioUpdateDelegate? OnAudioUpdate;
+        protected virtual void raise_OnAudioUpdate(BELDAVOCommonCoreWrapper.EAudioStatus value0)
+        {
+            var handler = this.OnAudioUpdate;
+            if(handler != null)
+                handler(value0);
+        }
+        public virtual event IParticipantViewModel.OnAudioConnectionStateUpdateDelegate? OnAudioConnectionStateUpdate;
+        protected virtual void raise_OnAudioConnectionStateUpdate(BELDAVOCommonCoreWrapper.EAudioConnectionState value0)
+        {
+            var handler = this.OnAudioConnectionStateUpdate;
+            if(handler != null)
+                handler(value0);
+        }
+        public virtual event IParticipantViewModel.OnHeadShotUrlUpdatedDelegate? OnHeadShotUrlUpdated;
+        protected virtual void raise_OnHeadShotUrlUpdated(System.String value0)
+        {
+            var handler = this.OnHeadShotUrlUpdated;
+            if(handler != null)
+                handler(value0);
+        }
+        public virtual event IParticipantViewModel.OnNqiDataUpdateDelegate? OnNqiDataUpdate;
+        protected virtual void raise_OnNqiDataUpdate(DranoNex.ENqiStatus value0)
+        {
+            var handler = this.OnNqiDataUpdate;
+            if(handler != null)
+                handler(value0);
+        }
+        public virtual event IParticipantViewModel.OnUpdateReactionFeedbackDelegate? OnUpdateReactionFeedback;
+        protected virtual void raise_OnUpdateReactionFeedback(DranoNex.EReactionAction value0)
+        {
+            var handler = this.OnUpdateReactionFeedback;
+            if(handler != null)
+                handler(value0);
+        }
+        public virtual event IParticipantViewModel.OnUpdateReactionFeelingDelegate? OnUpdateReactionFeeling;
+        protected virtual void raise_OnUpdateReactionFeeling(System.String value0)
+        {
+            var handler = this.OnUpdateReactionFeeling;
+            if(handler != null)
+                handler(value0);
+        }
+        public virtual event IParticipantViewModel.OnIsRoomExtensionUpdatedDelegate? OnIsRoomExtensionUpdated;
+        protected virtual void raise_OnIsRoomExtensionUpdated([MarshalAs(UnmanagedType.U1)] System.Boolean value0)
+        {
+            var handler = this.OnIsRoomExtensionUpdated;
+            if(handler != null)
+                handler(value0);
+        }
+        DranoNex.IParticipantViewModel? m_source;
+        /// <summary>
+        /// A null source passes the nullable signature but fails inside SetViewModelSource when
+        /// addSink is called.
+        /// </summary>
+        public ParticipantViewModel(DranoNex.IParticipantViewModel? source)
+        {
+            SetViewModelSource(source);
+        }
+
+        public ParticipantViewModel()
+        {
+        }
+        ParticipantViewModelSink? m_delegate;
+        /// <summary>
+        /// Init and init both forward to the source's init, as do Clean and clean, so the same
+        /// source sees the same call whichever casing the caller uses.
+        /// </summary>
+        public virtual void Init() { m_source.init(); }
+        public virtual void Clean() { m_source.clean(); }
+        /// <summary>
+        /// Each call creates and registers a new sink. Any sink created earlier is neither removed
+        /// nor disposed, so calling this twice leaves two sinks delivering updates to this
+        /// instance, and each update raises every notification twice.
+        /// </summary>
+        public virtual void SetViewModelSource(DranoNex.IParticipantViewModel? source)
+        {
+            m_source = source;
+            var d = new ParticipantViewModelSink(this);
+            m_delegate = d;
+            m_source.addSink(d);
+        }
+        public virtual void init()
+        {
+            m_source.init();
+        }
+
+        public virtual void clean()
+        {
+            m_source.clean();
+        }
+
+        /// <summary>
+        /// Extra sinks added here are not tracked by this class. ReleaseSource removes only the
+        /// internally created sink, so callers must remove their own sinks.
+        /// </summary>
+        public virtual void addSink(IParticipantViewModelSink sink)
+        {
+            m_source.addSink(sink);
+        }
+
+        public virtual void removeSink(IParticipantViewModelSink sink)
+        {
+            m_source.removeSink(sink);
+        }
+
+        public virtual string getName()
+        {
+            var result = m_source.getName();
+            // The null-forgiving operator only silences the compiler. A null from the source is
+            // passed on unchanged to callers that expect a non-null string.
+            return result!;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual bool isAvaDelegate()
+        {
+            var result = m_source.isAvaDelegate();
+            return result;
+        }
+
+        public virtual long getModelId()
+        {
+            var result = m_source.getModelId();
+            return result;
+        }
+
+        public virtual string getPid()
+        {
+            var result = m_source.getPid();
+            return result!;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual bool isMute()
+        {
+            var result = m_source.isMute();
+            return result;
+        }
+
+        public virtual BELDAVOCommonCoreWrapper.EAudioStatus getAudioStatus()
+        {
+            var result = m_source.getAudioStatus();
+            return result;
+        }
+
+        public virtual BELDAVOCommonCoreWrapper.EAudioConnectionState getAudioConnectionState()
+        {
+            var result = m_source.getAudioConnectionState();
+            return result;
+        }
+
+        public virtual string getHeadshotUrl()
+        {
+            var result = m_source.getHeadshotUrl();
+            return result!;
+        }
+
+        public virtual long getHeadshotColor()
+        {
+            var result = m_source.getHeadshotColor();
+            return result;
+        }
+
+        public virtual string getInitialsAvatarName()
+        {
+            var result = m_source.getInitialsAvatarName();
+            return result!;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual bool isMe()
+        {
+            var result = m_source.isMe();
+            return result;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual bool isWebinarSpeaker()
+        {
+            var result = m_source.isWebinarSpeaker();
+            return result;
+        }
+
+        public virtual DranoNex.EReactionAction getReactionFeedback()
+        {
+            var result = m_source.getReactionFeedback();
+            return result;
+        }
+
+        public virtual string getReactionFeeling()
+        {
+            var result = m_source.getReactionFeeling();
+            return result!;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual bool isRoomExtension()
+        {
+            var result = m_source.isRoomExtension();
+            return result;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual bool isDailIn()
+        {
+            var result = m_source.isDailIn();
+            return result;
+        }
+
+        public virtual DranoNex.ENqiStatus getNqiStatus()
+        {
+            var result = m_source.getNqiStatus();
+            return result;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual bool isScreenSharing()
+        {
+            var result = m_source.isScreenSharing();
+            return result;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual bool isWhiteboardSharing()
+        {
+            var result = m_source.isWhiteboardSharing();
+            return result;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual bool getIsMobileUser()
+        {
+            var result = m_source.getIsMobileUser();
+            return result;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual bool getMediaReconnection()
+        {
+            var result = m_source.getMediaReconnection();
+            return result;
+        }
+
+        /// <summary>
+        /// Order matters here. The internal sink is detached before clean is called on the source,
+        /// so callbacks raised during clean do not reach this view model. The source reference is
+        /// cleared last because the earlier steps still need it.
+        /// </summary>
+        private void ReleaseSource()
+        {
+            // The sink is removed but not disposed, so it keeps its reference to this view model
+            // until it is garbage collected.
+            m_source.removeSink(m_delegate!);
+            m_delegate = null;
+            m_source.clean();
+            m_source = null;
+        }
+
+        /// <summary>
+        /// Only managed cleanup happens here, and the class has no finalizer. Calling Dispose a
+        /// second time throws because m_source is already null.
+        /// </summary>
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] System.Boolean disposing)
+        {
+            if (disposing)
+            {
+                ReleaseSource();
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            System.GC.SuppressFinalize(this);
+        }
+    }
+}

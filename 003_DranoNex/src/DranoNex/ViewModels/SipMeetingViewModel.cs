@@ -1,0 +1,412 @@
+using System;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace DranoNex.ViewModels
+{
+	/// <summary>
+	/// Wraps a native SIP meeting source and re-raises its sink callbacks as .NET events for the
+	/// user interface. The source is owned for the life of this object.
+	/// </summary>
+	public class SipMeetingViewModel : INotifyPropertyChanged, ISipMeetingViewModel, IDisposable
+	{
+		/// <summary>
+		/// Wraps an existing source. Registering the sink here means events can fire during
+		/// construction.
+		/// </summary>
+		public SipMeetingViewModel( ISipMeetingViewModel source )
+		{
+			this.SetViewModelSource( source );
+		}
+		public SipMeetingViewModel()
+		{
+			ISipMeetingViewModel V_0 = ISipMeetingViewModel.createInstance();
+			GC.KeepAlive(this);
+			this.m_source = V_0;
+			SipMeetingViewModelSink V_1 = new SipMeetingViewModelSink(this);
+			this.m_delegate = V_1;
+			this.m_source.addSink(V_1);
+			GC.KeepAlive(this);
+		}
+		/// <summary>
+		/// The sink is detached before clean, so no meeting event arrives mid-teardown. Afterwards
+		/// m_source is null and any further call throws.
+		/// </summary>
+		private void DisposeCommon()
+		{
+			this.m_source.removeSink(this.m_delegate);
+			this.m_delegate = null;
+			this.m_source.clean();
+			this.m_source = null;
+		}
+		public virtual void Init()
+		{
+			this.m_source.init();
+			GC.KeepAlive(this);
+		}
+		public virtual void Clean()
+		{
+			this.m_source.clean();
+			GC.KeepAlive(this);
+		}
+		/// <summary>
+		/// Does not remove the sink from a source set earlier, so repeated calls leave several
+		/// sources raising into this object.
+		/// </summary>
+		public virtual void SetViewModelSource( ISipMeetingViewModel source )
+		{
+			this.m_source = source;
+			SipMeetingViewModelSink V_0 = new SipMeetingViewModelSink(this);
+			this.m_delegate = V_0;
+			this.m_source.addSink(V_0);
+			GC.KeepAlive(this);
+		}
+		/// <summary>
+		/// Unlike the share wrapper, no property here raises PropertyChanged. The event exists only
+		/// to satisfy INotifyPropertyChanged.
+		/// </summary>
+		private PropertyChangedEventHandler PropertyChanged__ = null;
+		public virtual event PropertyChangedEventHandler PropertyChanged
+		{
+			// Synchronized accessors lock on this instance, so concurrent subscribe and
+			// unsubscribe calls cannot drop a handler.
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			add
+			{
+				PropertyChanged__ = (PropertyChangedEventHandler)Delegate.Combine(PropertyChanged__, value);
+				GC.KeepAlive(this);
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			remove
+			{
+				PropertyChanged__ = (PropertyChangedEventHandler)Delegate.Remove(PropertyChanged__, value);
+				GC.KeepAlive(this);
+			}
+		}
+		[SpecialName]
+		protected virtual void raise_PropertyChanged( object sender, PropertyChangedEventArgs e )
+		{
+			// A local snapshot keeps a concurrent unsubscribe from nulling the delegate between
+			// the check and the call.
+			PropertyChangedEventHandler handler = PropertyChanged__;
+			if (handler != null)
+			{
+				handler(sender, e);
+			}
+		}
+		private ISipMeetingViewModel.OnJoinSipMeetingDelegate OnJoinSipMeeting__ = null;
+		public virtual event ISipMeetingViewModel.OnJoinSipMeetingDelegate OnJoinSipMeeting
+		{
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			add
+			{
+				OnJoinSipMeeting__ = (ISipMeetingViewModel.OnJoinSipMeetingDelegate)Delegate.Combine(OnJoinSipMeeting__, value);
+				GC.KeepAlive(this);
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			remove
+			{
+				OnJoinSipMeeting__ = (ISipMeetingViewModel.OnJoinSipMeetingDelegate)Delegate.Remove(OnJoinSipMeeting__, value);
+				GC.KeepAlive(this);
+			}
+		}
+		[SpecialName]
+		protected virtual void raise_OnJoinSipMeeting( string meetId )
+		{
+			ISipMeetingViewModel.OnJoinSipMeetingDelegate handler = OnJoinSipMeeting__;
+			if (handler != null)
+			{
+				handler(meetId);
+			}
+		}
+		private ISipMeetingViewModel.OnInSipMeetingDelegate OnInSipMeeting__ = null;
+		public virtual event ISipMeetingViewModel.OnInSipMeetingDelegate OnInSipMeeting
+		{
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			add
+			{
+				OnInSipMeeting__ = (ISipMeetingViewModel.OnInSipMeetingDelegate)Delegate.Combine(OnInSipMeeting__, value);
+				GC.KeepAlive(this);
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			remove
+			{
+				OnInSipMeeting__ = (ISipMeetingViewModel.OnInSipMeetingDelegate)Delegate.Remove(OnInSipMeeting__, value);
+				GC.KeepAlive(this);
+			}
+		}
+		[SpecialName]
+		protected virtual void raise_OnInSipMeeting()
+		{
+			ISipMeetingViewModel.OnInSipMeetingDelegate handler = OnInSipMeeting__;
+			if (handler != null)
+			{
+				handler();
+			}
+		}
+		private ISipMeetingViewModel.OnLeaveSipMeetingDelegate OnLeaveSipMeeting__ = null;
+		public virtual event ISipMeetingViewModel.OnLeaveSipMeetingDelegate OnLeaveSipMeeting
+		{
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			add
+			{
+				OnLeaveSipMeeting__ = (ISipMeetingViewModel.OnLeaveSipMeetingDelegate)Delegate.Combine(OnLeaveSipMeeting__, value);
+				GC.KeepAlive(this);
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			remove
+			{
+				OnLeaveSipMeeting__ = (ISipMeetingViewModel.OnLeaveSipMeetingDelegate)Delegate.Remove(OnLeaveSipMeeting__, value);
+				GC.KeepAlive(this);
+			}
+		}
+		[SpecialName]
+		protected virtual void raise_OnLeaveSipMeeting()
+		{
+			ISipMeetingViewModel.OnLeaveSipMeetingDelegate handler = OnLeaveSipMeeting__;
+			if (handler != null)
+			{
+				handler();
+			}
+		}
+		private ISipMeetingViewModel.OnConnectSipMeetingDelegate OnConnectSipMeeting__ = null;
+		public virtual event ISipMeetingViewModel.OnConnectSipMeetingDelegate OnConnectSipMeeting
+		{
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			add
+			{
+				OnConnectSipMeeting__ = (ISipMeetingViewModel.OnConnectSipMeetingDelegate)Delegate.Combine(OnConnectSipMeeting__, value);
+				GC.KeepAlive(this);
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			remove
+			{
+				OnConnectSipMeeting__ = (ISipMeetingViewModel.OnConnectSipMeetingDelegate)Delegate.Remove(OnConnectSipMeeting__, value);
+				GC.KeepAlive(this);
+			}
+		}
+		[SpecialName]
+		protected virtual void raise_OnConnectSipMeeting()
+		{
+			ISipMeetingViewModel.OnConnectSipMeetingDelegate handler = OnConnectSipMeeting__;
+			if (handler != null)
+			{
+				handler();
+			}
+		}
+		private ISipMeetingViewModel.OnUpdateLayoutUiModeDelegate OnUpdateLayoutUiMode__ = null;
+		public virtual event ISipMeetingViewModel.OnUpdateLayoutUiModeDelegate OnUpdateLayoutUiMode
+		{
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			add
+			{
+				OnUpdateLayoutUiMode__ = (ISipMeetingViewModel.OnUpdateLayoutUiModeDelegate)Delegate.Combine(OnUpdateLayoutUiMode__, value);
+				GC.KeepAlive(this);
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			remove
+			{
+				OnUpdateLayoutUiMode__ = (ISipMeetingViewModel.OnUpdateLayoutUiModeDelegate)Delegate.Remove(OnUpdateLayoutUiMode__, value);
+				GC.KeepAlive(this);
+			}
+		}
+		/// <summary>
+		/// The display id and mode are relayed exactly as the source sent them, one event per
+		/// display update.
+		/// </summary>
+		[SpecialName]
+		protected virtual void raise_OnUpdateLayoutUiMode( string displayId, ESipLayoutUiMode mode )
+		{
+			ISipMeetingViewModel.OnUpdateLayoutUiModeDelegate handler = OnUpdateLayoutUiMode__;
+			if (handler != null)
+			{
+				handler(displayId, mode);
+			}
+		}
+		private ISipMeetingViewModel.OnUpdateMultiDisplayActionDelegate OnUpdateMultiDisplayAction__ = null;
+		public virtual event ISipMeetingViewModel.OnUpdateMultiDisplayActionDelegate OnUpdateMultiDisplayAction
+		{
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			add
+			{
+				OnUpdateMultiDisplayAction__ = (ISipMeetingViewModel.OnUpdateMultiDisplayActionDelegate)Delegate.Combine(OnUpdateMultiDisplayAction__, value);
+				GC.KeepAlive(this);
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			remove
+			{
+				OnUpdateMultiDisplayAction__ = (ISipMeetingViewModel.OnUpdateMultiDisplayActionDelegate)Delegate.Remove(OnUpdateMultiDisplayAction__, value);
+				GC.KeepAlive(this);
+			}
+		}
+		[SpecialName]
+		protected virtual void raise_OnUpdateMultiDisplayAction( EMultiDisplayAction action )
+		{
+			ISipMeetingViewModel.OnUpdateMultiDisplayActionDelegate handler = OnUpdateMultiDisplayAction__;
+			if (handler != null)
+			{
+				handler(action);
+			}
+		}
+		/// <summary>
+		/// Forwards to the source, keeping this class usable wherever an ISipMeetingViewModel is
+		/// expected.
+		/// </summary>
+		public virtual void init()
+		{
+			this.m_source.init();
+			GC.KeepAlive(this);
+		}
+		public virtual void clean()
+		{
+			this.m_source.clean();
+			GC.KeepAlive(this);
+		}
+		public virtual void addSink( ISipMeetingViewModelSink sink )
+		{
+			this.m_source.addSink(sink);
+			GC.KeepAlive(this);
+		}
+		public virtual void removeSink( ISipMeetingViewModelSink sink )
+		{
+			this.m_source.removeSink(sink);
+			GC.KeepAlive(this);
+		}
+		public virtual string getCurrentSipMeetingType()
+		{
+			string V_0 = this.m_source.getCurrentSipMeetingType();
+			GC.KeepAlive(this);
+			return V_0;
+		}
+		public virtual ESipLayoutUiMode getDisplayUiLayoutMode( string displayId )
+		{
+			ESipLayoutUiMode V_0 = this.m_source.getDisplayUiLayoutMode(displayId);
+			GC.KeepAlive(this);
+			return V_0;
+		}
+		[return: MarshalAs(UnmanagedType.U1)]
+		public virtual bool getSelfViewThumbnailVisibleByDisplay( string displayId )
+		{
+			bool V_0 = this.m_source.getSelfViewThumbnailVisibleByDisplay(displayId);
+			GC.KeepAlive(this);
+			return V_0;
+		}
+		/// <summary>
+		/// The view port is created by the source. The caller pairs it with cleanSipViewPort using
+		/// the same view type.
+		/// </summary>
+		public virtual IViewPortViewModel createSipViewPort( ESipVideoViewType sipVideoViewType, [MarshalAs(UnmanagedType.U1)] bool isRoom, string displayName )
+		{
+			IViewPortViewModel V_0 = this.m_source.createSipViewPort(sipVideoViewType, isRoom, displayName);
+			GC.KeepAlive(this);
+			return V_0;
+		}
+		public virtual void cleanSipViewPort( ESipVideoViewType sipVideoViewType, IViewPortViewModel sipViewPort )
+		{
+			this.m_source.cleanSipViewPort(sipVideoViewType, sipViewPort);
+			GC.KeepAlive(this);
+		}
+		public virtual IThumbnailViewModel createSipThumbnail()
+		{
+			IThumbnailViewModel V_0 = this.m_source.createSipThumbnail();
+			GC.KeepAlive(this);
+			return V_0;
+		}
+		/// <summary>
+		/// Creates a new source through the factory and leaves it unattached.
+		/// </summary>
+		private ISipMeetingViewModel CreateTargetInstance()
+		{
+			ISipMeetingViewModel V_0 = ISipMeetingViewModel.createInstance();
+			GC.KeepAlive(this);
+			return V_0;
+		}
+		/// <summary>
+		/// Only disposing == true releases the source. With no finalizer, the false path is a
+		/// no-op.
+		/// </summary>
+		protected virtual void Dispose( [MarshalAs(UnmanagedType.U1)] bool disposing )
+		{
+			if (disposing)
+			{
+				this.DisposeCommon();
+			}
+		}
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+			GC.KeepAlive(this);
+		}
+		/// <summary>
+		/// Native-facing sink that relays each SIP callback to the owning view model's matching
+		/// event. It holds the view model until disposed.
+		/// </summary>
+		private class SipMeetingViewModelSink : ISipMeetingViewModelSink, IDisposable
+		{
+			private SipMeetingViewModel m_viewModel;
+			public SipMeetingViewModelSink( SipMeetingViewModel viewModel )
+			{
+				this.m_viewModel = viewModel;
+			}
+			/// <summary>
+			/// After this runs, any callback still delivered would throw a NullReferenceException,
+			/// so the owner removes the sink from the source first.
+			/// </summary>
+			private void DisposeCommon()
+			{
+				this.m_viewModel = null;
+			}
+			/// <summary>
+			/// The meeting id is passed through unchanged. There are no state properties to update,
+			/// so only the event fires.
+			/// </summary>
+			public virtual void onJoinSipMeeting( string meetId )
+			{
+				this.m_viewModel.raise_OnJoinSipMeeting(meetId);
+				GC.KeepAlive(this);
+			}
+			public virtual void onInSipMeeting()
+			{
+				this.m_viewModel.raise_OnInSipMeeting();
+				GC.KeepAlive(this);
+			}
+			public virtual void onLeaveSipMeeting()
+			{
+				this.m_viewModel.raise_OnLeaveSipMeeting();
+				GC.KeepAlive(this);
+			}
+			public virtual void onConnectSipMeeting()
+			{
+				this.m_viewModel.raise_OnConnectSipMeeting();
+				GC.KeepAlive(this);
+			}
+			public virtual void onUpdateLayoutUiMode( string displayId, ESipLayoutUiMode mode )
+			{
+				this.m_viewModel.raise_OnUpdateLayoutUiMode(displayId, mode);
+				GC.KeepAlive(this);
+			}
+			public virtual void onUpdateMultiDisplayAction( EMultiDisplayAction action )
+			{
+				this.m_viewModel.raise_OnUpdateMultiDisplayAction(action);
+				GC.KeepAlive(this);
+			}
+			protected virtual void Dispose( [MarshalAs(UnmanagedType.U1)] bool disposing )
+			{
+				if (disposing)
+				{
+					this.DisposeCommon();
+				}
+			}
+			public void Dispose()
+			{
+				Dispose(true);
+				GC.SuppressFinalize(this);
+				GC.KeepAlive(this);
+			}
+		}
+		private SipMeetingViewModelSink m_delegate;
+		private ISipMeetingViewModel m_source;
+	} //end of class SipMeetingViewModel
+} //end of namespace DranoNex.ViewModels

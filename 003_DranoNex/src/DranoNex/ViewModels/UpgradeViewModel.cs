@@ -1,0 +1,452 @@
+#pragma warning disable 1591, 1573, 0419
+
+namespace DranoNex.ViewModels
+{
+    
+    /// <summary>A upgrade view model.</summary>
+    public class UpgradeViewModel : System.ComponentModel.INotifyPropertyChanged, IUpgradeViewModel, System.IDisposable
+    {
+        
+        /// <summary>
+        /// Sink registered with the native source; it is kept here so that removeSink gets the same
+        /// instance during disposal.
+        /// </summary>
+        private _IUpgradeViewModelSink m_delegate;
+        
+        /// <summary>
+        /// Native object that all calls are forwarded to. It is null after Dispose, and forwarding
+        /// calls then throw.
+        /// </summary>
+        private DranoNex.IUpgradeViewModel m_source;
+        
+        /// <summary>Initializes a new instance of the <see cref="UpgradeViewModel"/> class.</summary>
+        /// <param name="source">The source.</param>
+        public UpgradeViewModel(DranoNex.IUpgradeViewModel source)
+        {
+            // Registers a new sink on the given source, which must not be null.
+            this.SetViewModelSource(source);
+        }
+        
+        /// <summary>Initializes a new instance of the <see cref="UpgradeViewModel"/> class.</summary>
+        public UpgradeViewModel()
+        {
+            // Creates its own native instance, so this wrapper owns it and cleans it on disposal.
+            DranoNex.IUpgradeViewModel source = DranoNex.IUpgradeViewModel.createInstance();
+            // Keeps the wrapper reachable across the native call.
+            System.GC.KeepAlive(this);
+            this.m_source = source;
+            // The sink is stored before addSink, because native callbacks may start as soon as it
+            // is registered.
+            _IUpgradeViewModelSink delegateinstance = new _IUpgradeViewModelSink(this);
+            this.m_delegate = delegateinstance;
+            this.m_source.addSink(delegateinstance);
+            System.GC.KeepAlive(this);
+        }
+        
+        /// <summary>Removes the sink described by Sink.</summary>
+        private void Sinkremove5()
+        {
+            // The sink is removed first, so no upgrade callback can land during clean. Clearing
+            // the source last means no further calls can reach a cleaned object.
+            this.m_source.removeSink(this.m_delegate);
+            this.m_delegate = null;
+            // A source supplied from outside is cleaned as well.
+            this.m_source.clean();
+            this.m_source = null;
+        }
+        
+        public virtual void Init()
+        {
+            this.m_source.init();
+            System.GC.KeepAlive(this);
+        }
+        
+        public virtual void Clean()
+        {
+            this.m_source.clean();
+            System.GC.KeepAlive(this);
+        }
+        
+        /// <summary>
+        /// Replacing the source does not unregister the previous sink, so repeated calls leave
+        /// earlier registrations in place.
+        /// </summary>
+        public virtual void SetViewModelSource(DranoNex.IUpgradeViewModel source)
+        {
+            this.m_source = source;
+            _IUpgradeViewModelSink delegateinstance = new _IUpgradeViewModelSink(this);
+            this.m_delegate = delegateinstance;
+            this.m_source.addSink(delegateinstance);
+            System.GC.KeepAlive(this);
+        }
+        
+        /// <summary>Event queue for <c>PropertyChanged</c> event.</summary>
+        private System.ComponentModel.PropertyChangedEventHandler eventq0;
+        
+        /// <summary>Occurs when Property Changed.</summary>
+        public virtual event System.ComponentModel.PropertyChangedEventHandler PropertyChanged
+        {
+            // Synchronized locks on this instance, which serializes concurrent subscribe and
+            // unsubscribe calls.
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            add
+            {
+                this.eventq0 = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Combine(this.eventq0, value)));
+                System.GC.KeepAlive(this);
+            }
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            remove
+            {
+                this.eventq0 = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Remove(this.eventq0, value)));
+                System.GC.KeepAlive(this);
+            }
+        }
+        
+        /// <summary>Raises the property changed event.</summary>
+        /// <param name="value0">The first value.</param>
+        /// <param name="value1">The second value.</param>
+        [System.Runtime.CompilerServices.SpecialName()]
+        protected virtual void raise_PropertyChanged(object value0, System.ComponentModel.PropertyChangedEventArgs value1)
+        {
+            // The local copy prevents a race with an unsubscribe on another thread between the
+            // null check and Invoke.
+            System.ComponentModel.PropertyChangedEventHandler handler = this.eventq0;
+            if ((handler != null))
+            {
+                handler.Invoke(value0, value1);
+            }
+        }
+        
+        /// <summary>Event queue for <c>OnVerifyUpgradeInfo</c> event.</summary>
+        private IUpgradeViewModel.OnVerifyUpgradeInfoDelegate eventq1;
+        
+        /// <summary>
+        /// Delivers two verification results, the first for the controller and the second for the
+        /// host, plus the host's forced-upgrade reason, in that order.
+        /// </summary>
+        public virtual event IUpgradeViewModel.OnVerifyUpgradeInfoDelegate OnVerifyUpgradeInfo
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            add
+            {
+                this.eventq1 = ((IUpgradeViewModel.OnVerifyUpgradeInfoDelegate)(System.Delegate.Combine(this.eventq1, value)));
+                System.GC.KeepAlive(this);
+            }
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            remove
+            {
+                this.eventq1 = ((IUpgradeViewModel.OnVerifyUpgradeInfoDelegate)(System.Delegate.Remove(this.eventq1, value)));
+                System.GC.KeepAlive(this);
+            }
+        }
+        
+        /// <summary>Raises the on verify upgrade information event.</summary>
+        /// <param name="value0">A value0 to process.</param>
+        /// <param name="value1">A value1 to process.</param>
+        /// <param name="value2">A value2 to process.</param>
+        [System.Runtime.CompilerServices.SpecialName()]
+        protected virtual void raise_OnVerifyUpgradeInfo(EVerifyUpgradeResult value0, EVerifyUpgradeResult value1, EForceUpgradeReason value2)
+        {
+            // Argument order follows the sink: controllerStatus, hostStatus, hostReason.
+            IUpgradeViewModel.OnVerifyUpgradeInfoDelegate handler = this.eventq1;
+            if ((handler != null))
+            {
+                handler.Invoke(value0, value1, value2);
+            }
+        }
+        
+        /// <summary>Event queue for <c>OnSyncUpgradingStatus</c> event.</summary>
+        private IUpgradeViewModel.OnSyncUpgradingStatusDelegate eventq2;
+        
+        public virtual event IUpgradeViewModel.OnSyncUpgradingStatusDelegate OnSyncUpgradingStatus
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            add
+            {
+                this.eventq2 = ((IUpgradeViewModel.OnSyncUpgradingStatusDelegate)(System.Delegate.Combine(this.eventq2, value)));
+                System.GC.KeepAlive(this);
+            }
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            remove
+            {
+                this.eventq2 = ((IUpgradeViewModel.OnSyncUpgradingStatusDelegate)(System.Delegate.Remove(this.eventq2, value)));
+                System.GC.KeepAlive(this);
+            }
+        }
+        
+        /// <summary>Raises the on synchronise upgrading status event.</summary>
+        /// <param name="value0">A value0 to process.</param>
+        [System.Runtime.CompilerServices.SpecialName()]
+        protected virtual void raise_OnSyncUpgradingStatus(EUpgradingStatus value0)
+        {
+            IUpgradeViewModel.OnSyncUpgradingStatusDelegate handler = this.eventq2;
+            if ((handler != null))
+            {
+                handler.Invoke(value0);
+            }
+        }
+        
+        /// <summary>Event queue for <c>OnSyncUpgradingResult</c> event.</summary>
+        private IUpgradeViewModel.OnSyncUpgradingResultDelegate eventq3;
+        
+        public virtual event IUpgradeViewModel.OnSyncUpgradingResultDelegate OnSyncUpgradingResult
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            add
+            {
+                this.eventq3 = ((IUpgradeViewModel.OnSyncUpgradingResultDelegate)(System.Delegate.Combine(this.eventq3, value)));
+                System.GC.KeepAlive(this);
+            }
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            remove
+            {
+                this.eventq3 = ((IUpgradeViewModel.OnSyncUpgradingResultDelegate)(System.Delegate.Remove(this.eventq3, value)));
+                System.GC.KeepAlive(this);
+            }
+        }
+        
+        /// <summary>Raises the on synchronise upgrading result event.</summary>
+        /// <param name="value0">A value0 to process.</param>
+        [System.Runtime.CompilerServices.SpecialName()]
+        protected virtual void raise_OnSyncUpgradingResult(EUpgradingResult value0)
+        {
+            IUpgradeViewModel.OnSyncUpgradingResultDelegate handler = this.eventq3;
+            if ((handler != null))
+            {
+                handler.Invoke(value0);
+            }
+        }
+        
+        /// <summary>Event queue for <c>OnSyncUpgradingProcess</c> event.</summary>
+        private IUpgradeViewModel.OnSyncUpgradingProcessDelegate eventq4;
+        
+        /// <summary>
+        /// Progress is reported as two strings, received size and total size. They are passed
+        /// through as they are and never parsed here.
+        /// </summary>
+        public virtual event IUpgradeViewModel.OnSyncUpgradingProcessDelegate OnSyncUpgradingProcess
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            add
+            {
+                this.eventq4 = ((IUpgradeViewModel.OnSyncUpgradingProcessDelegate)(System.Delegate.Combine(this.eventq4, value)));
+                System.GC.KeepAlive(this);
+            }
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            remove
+            {
+                this.eventq4 = ((IUpgradeViewModel.OnSyncUpgradingProcessDelegate)(System.Delegate.Remove(this.eventq4, value)));
+                System.GC.KeepAlive(this);
+            }
+        }
+        
+        /// <summary>Raises the on synchronise upgrading process event.</summary>
+        /// <param name="value0">A value0 to process.</param>
+        /// <param name="value1">A value1 to process.</param>
+        [System.Runtime.CompilerServices.SpecialName()]
+        protected virtual void raise_OnSyncUpgradingProcess(string value0, string value1)
+        {
+            IUpgradeViewModel.OnSyncUpgradingProcessDelegate handler = this.eventq4;
+            if ((handler != null))
+            {
+                handler.Invoke(value0, value1);
+            }
+        }
+        
+        /// <summary>Event queue for <c>OnUpdateFinalUpgradeResult</c> event.</summary>
+        private IUpgradeViewModel.OnUpdateFinalUpgradeResultDelegate eventq5;
+        
+        /// <summary>
+        /// Raised once the native side reports the final remote upgrade status and failure reason.
+        /// </summary>
+        public virtual event IUpgradeViewModel.OnUpdateFinalUpgradeResultDelegate OnUpdateFinalUpgradeResult
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            add
+            {
+                this.eventq5 = ((IUpgradeViewModel.OnUpdateFinalUpgradeResultDelegate)(System.Delegate.Combine(this.eventq5, value)));
+                System.GC.KeepAlive(this);
+            }
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            remove
+            {
+                this.eventq5 = ((IUpgradeViewModel.OnUpdateFinalUpgradeResultDelegate)(System.Delegate.Remove(this.eventq5, value)));
+                System.GC.KeepAlive(this);
+            }
+        }
+        
+        /// <summary>Raises the on update final upgrade result event.</summary>
+        /// <param name="value0">A value0 to process.</param>
+        /// <param name="value1">A value1 to process.</param>
+        [System.Runtime.CompilerServices.SpecialName()]
+        protected virtual void raise_OnUpdateFinalUpgradeResult(ERemoteUpgradeStatus value0, ERemoteUpgradeFailedReason value1)
+        {
+            IUpgradeViewModel.OnUpdateFinalUpgradeResultDelegate handler = this.eventq5;
+            if ((handler != null))
+            {
+                handler.Invoke(value0, value1);
+            }
+        }
+        
+        public virtual void init()
+        {
+            this.m_source.init();
+            System.GC.KeepAlive(this);
+        }
+        
+        public virtual void clean()
+        {
+            this.m_source.clean();
+            System.GC.KeepAlive(this);
+        }
+        
+        /// <summary>
+        /// Adds a caller's sink directly to the native source, alongside the internal one.
+        /// </summary>
+        public virtual void addSink(IUpgradeViewModelSink sink)
+        {
+            this.m_source.addSink(sink);
+            System.GC.KeepAlive(this);
+        }
+        
+        public virtual void removeSink(IUpgradeViewModelSink sink)
+        {
+            this.m_source.removeSink(sink);
+            System.GC.KeepAlive(this);
+        }
+        
+        /// <summary>
+        /// This goes into the native source; it is not the event of the same name. Whether the
+        /// native side then calls back into OnSyncUpgradingResult depends on that source.
+        /// </summary>
+        public virtual void onSyncUpgradingResult(EUpgradingResult status)
+        {
+            this.m_source.onSyncUpgradingResult(status);
+            System.GC.KeepAlive(this);
+        }
+        
+        /// <summary>
+        /// Forwards to the native source to reset the upgrading result; this wrapper keeps no
+        /// result state of its own.
+        /// </summary>
+        public virtual void resetUpgradingResult()
+        {
+            this.m_source.resetUpgradingResult();
+            System.GC.KeepAlive(this);
+        }
+        
+        /// <summary>
+        /// Pushes progress into the native source; the strings are passed unchanged.
+        /// </summary>
+        public virtual void onSyncUpgradingProcess(string recvSize, string totalSize)
+        {
+            this.m_source.onSyncUpgradingProcess(recvSize, totalSize);
+            System.GC.KeepAlive(this);
+        }
+        
+        /// <summary>Creates the target instance.</summary>
+        /// <returns>The new target instance.</returns>
+        private DranoNex.IUpgradeViewModel CreateTargetInstance()
+        {
+            // Unused here; it neither registers a sink nor replaces m_source.
+            DranoNex.IUpgradeViewModel _retval = DranoNex.IUpgradeViewModel.createInstance();
+            System.GC.KeepAlive(this);
+            return _retval;
+        }
+        
+        /// <summary>Dispose the object.</summary>
+        /// <param name="A_0">The first value.</param>
+        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+        {
+            // Teardown happens only on an explicit Dispose; there is no finalizer that reaches it.
+            if (A_0)
+            {
+                this.Sinkremove5();
+            }
+        }
+        
+        public void Dispose()
+        {
+            this.Dispose(true);
+            // Suppresses finalization after teardown.
+            System.GC.SuppressFinalize(this);
+            System.GC.KeepAlive(this);
+        }
+        
+        /// <summary>A upgrade view model sink.</summary>
+        private class _IUpgradeViewModelSink : IUpgradeViewModelSink, System.IDisposable
+        {
+            
+            /// <summary>
+            /// Back-reference to the wrapper. It is null once this sink is disposed, and callbacks
+            /// after that throw.
+            /// </summary>
+            private UpgradeViewModel m_viewModel;
+            
+            /// <summary>Initializes a new instance of the <see cref="UpgradeViewModel._IUpgradeViewModelSink"/> class.</summary>
+            /// <param name="viewModel">The view model.</param>
+            public _IUpgradeViewModelSink(UpgradeViewModel viewModel)
+            {
+                this.m_viewModel = viewModel;
+            }
+            
+            /// <summary>Removes the view model described by viewModel.</summary>
+            private void @_viewModelremove5()
+            {
+                // Only clears the link; the wrapper never disposes this sink itself.
+                this.m_viewModel = null;
+            }
+            
+            public virtual void onVerifyUpgradeInfo(EVerifyUpgradeResult controllerStatus, EVerifyUpgradeResult hostStatus, EForceUpgradeReason hostReason)
+            {
+                // The three values are forwarded unchanged and in the same order to the wrapper's
+                // event.
+                this.m_viewModel.raise_OnVerifyUpgradeInfo(controllerStatus, hostStatus, hostReason);
+                System.GC.KeepAlive(this);
+            }
+            
+            public virtual void onSyncUpgradingStatus(EUpgradingStatus status)
+            {
+                this.m_viewModel.raise_OnSyncUpgradingStatus(status);
+                System.GC.KeepAlive(this);
+            }
+            
+            public virtual void onSyncUpgradingResult(EUpgradingResult status)
+            {
+                this.m_viewModel.raise_OnSyncUpgradingResult(status);
+                System.GC.KeepAlive(this);
+            }
+            
+            public virtual void onSyncUpgradingProcess(string recvSize, string totalSize)
+            {
+                // Runs on the native callback thread; UI handlers must marshal the call
+                // themselves.
+                this.m_viewModel.raise_OnSyncUpgradingProcess(recvSize, totalSize);
+                System.GC.KeepAlive(this);
+            }
+            
+            public virtual void onUpdateFinalUpgradeResult(ERemoteUpgradeStatus status, ERemoteUpgradeFailedReason reason)
+            {
+                this.m_viewModel.raise_OnUpdateFinalUpgradeResult(status, reason);
+                System.GC.KeepAlive(this);
+            }
+            
+            /// <summary>Dispose the object.</summary>
+            /// <param name="A_0">The first value.</param>
+            protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+            {
+                if (A_0)
+                {
+                    this.@_viewModelremove5();
+                }
+            }
+            
+            public void Dispose()
+            {
+                this.Dispose(true);
+                System.GC.SuppressFinalize(this);
+                System.GC.KeepAlive(this);
+            }
+        }
+    }
+}

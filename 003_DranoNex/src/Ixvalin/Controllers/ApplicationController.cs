@@ -1,0 +1,567 @@
+using Ixvalin;
+
+namespace Ixvalin.Controllers
+{
+    /// <summary>
+    /// Wraps an IApplicationController, turning its callbacks into .NET events and forwarding the
+    /// queries. When no controller is present, queries fall back to null, false or 0.
+    /// </summary>
+    public class ApplicationController : Ixvalin.IApplicationController, System.IDisposable
+    {
+        private Ixvalin.IApplicationController.OnATDataUpdatedDelegate m_OnATDataUpdated;
+        private Ixvalin.IApplicationController.OnConnectionChangedDelegate m_OnConnectionChanged;
+        private Ixvalin.IApplicationController.OnAppVersionUpdatedDelegate m_OnAppVersionUpdated;
+        private Ixvalin.IApplicationController.OnPartnerConnectStatusUpdatedDelegate m_OnPartnerConnectStatusUpdated;
+        private ApplicationControllerDelegate m_delegate;
+        private Ixvalin.IApplicationController m_source;
+
+        public ApplicationController(Ixvalin.IApplicationController source)
+        {
+            m_source = source;
+            {
+                // The delegate is created before setDelegate, so callbacks made during
+                // registration already have a target.
+                m_delegate = new ApplicationControllerDelegate(this);
+                Ixvalin.IApplicationController __target_inner__ = m_source;
+                if (__target_inner__ != null)
+                {
+                    __target_inner__.setDelegate(m_delegate);
+                }
+                System.GC.KeepAlive(this);
+            }
+        }
+
+        public ApplicationController()
+        {
+            // Takes the controller from the shared IControllerFactory instance.
+            m_source = CreateTargetInstance();
+            {
+                m_delegate = new ApplicationControllerDelegate(this);
+                Ixvalin.IApplicationController __target_inner__ = m_source;
+                if (__target_inner__ != null)
+                {
+                    __target_inner__.setDelegate(m_delegate);
+                }
+                System.GC.KeepAlive(this);
+            }
+        }
+
+        /// <summary>
+        /// Teardown order: drop the delegate reference, clean the controller, then clear m_source
+        /// so a repeated Dispose does nothing.
+        /// </summary>
+        private void clean_lambda()
+        {
+            m_delegate = null;
+            Ixvalin.IApplicationController __target_inner__ = m_source;
+            if (__target_inner__ != null)
+            {
+                __target_inner__.clean();
+                m_source = null;
+            }
+        }
+
+        public virtual event Ixvalin.IApplicationController.OnATDataUpdatedDelegate OnATDataUpdated
+        {
+            // Synchronized locks this instance, so concurrent add and remove calls cannot drop
+            // handlers.
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            add
+            {
+                m_OnATDataUpdated = (Ixvalin.IApplicationController.OnATDataUpdatedDelegate)System.Delegate.Combine(m_OnATDataUpdated, value);
+                System.GC.KeepAlive(this);
+            }
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            remove
+            {
+                m_OnATDataUpdated = (Ixvalin.IApplicationController.OnATDataUpdatedDelegate)System.Delegate.Remove(m_OnATDataUpdated, value);
+                System.GC.KeepAlive(this);
+            }
+        }
+
+        [System.Runtime.CompilerServices.SpecialName]
+        protected virtual void raise_OnATDataUpdated(System.String value0, System.Collections.Generic.Dictionary<System.String, System.String> value1)
+        {
+            // Copying the handler to a local guards against a concurrent unsubscribe. Handlers run
+            // on the thread the controller used for the callback.
+            Ixvalin.IApplicationController.OnATDataUpdatedDelegate __handler_local__ = m_OnATDataUpdated;
+            if (__handler_local__ != null)
+            {
+                __handler_local__(value0, value1);
+            }
+        }
+
+        public virtual event Ixvalin.IApplicationController.OnConnectionChangedDelegate OnConnectionChanged
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            add
+            {
+                m_OnConnectionChanged = (Ixvalin.IApplicationController.OnConnectionChangedDelegate)System.Delegate.Combine(m_OnConnectionChanged, value);
+                System.GC.KeepAlive(this);
+            }
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            remove
+            {
+                m_OnConnectionChanged = (Ixvalin.IApplicationController.OnConnectionChangedDelegate)System.Delegate.Remove(m_OnConnectionChanged, value);
+                System.GC.KeepAlive(this);
+            }
+        }
+
+        /// <summary>
+        /// The U1 marshalling means the bool crosses as one byte: 0 is false and anything else is
+        /// true.
+        /// </summary>
+        [System.Runtime.CompilerServices.SpecialName]
+        protected virtual void raise_OnConnectionChanged([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0, System.String value1)
+        {
+            Ixvalin.IApplicationController.OnConnectionChangedDelegate __handler_local__ = m_OnConnectionChanged;
+            if (__handler_local__ != null)
+            {
+                __handler_local__(value0, value1);
+            }
+        }
+
+        public virtual event Ixvalin.IApplicationController.OnAppVersionUpdatedDelegate OnAppVersionUpdated
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            add
+            {
+                m_OnAppVersionUpdated = (Ixvalin.IApplicationController.OnAppVersionUpdatedDelegate)System.Delegate.Combine(m_OnAppVersionUpdated, value);
+                System.GC.KeepAlive(this);
+            }
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            remove
+            {
+                m_OnAppVersionUpdated = (Ixvalin.IApplicationController.OnAppVersionUpdatedDelegate)System.Delegate.Remove(m_OnAppVersionUpdated, value);
+                System.GC.KeepAlive(this);
+            }
+        }
+
+        [System.Runtime.CompilerServices.SpecialName]
+        protected virtual void raise_OnAppVersionUpdated()
+        {
+            Ixvalin.IApplicationController.OnAppVersionUpdatedDelegate __handler_local__ = m_OnAppVersionUpdated;
+            if (__handler_local__ != null)
+            {
+                __handler_local__();
+            }
+        }
+
+        public virtual event Ixvalin.IApplicationController.OnPartnerConnectStatusUpdatedDelegate OnPartnerConnectStatusUpdated
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            add
+            {
+                m_OnPartnerConnectStatusUpdated = (Ixvalin.IApplicationController.OnPartnerConnectStatusUpdatedDelegate)System.Delegate.Combine(m_OnPartnerConnectStatusUpdated, value);
+                System.GC.KeepAlive(this);
+            }
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            remove
+            {
+                m_OnPartnerConnectStatusUpdated = (Ixvalin.IApplicationController.OnPartnerConnectStatusUpdatedDelegate)System.Delegate.Remove(m_OnPartnerConnectStatusUpdated, value);
+                System.GC.KeepAlive(this);
+            }
+        }
+
+        [System.Runtime.CompilerServices.SpecialName]
+        protected virtual void raise_OnPartnerConnectStatusUpdated([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
+        {
+            Ixvalin.IApplicationController.OnPartnerConnectStatusUpdatedDelegate __handler_local__ = m_OnPartnerConnectStatusUpdated;
+            if (__handler_local__ != null)
+            {
+                __handler_local__(value0);
+            }
+        }
+
+        public virtual void initialize()
+        {
+            {
+                Ixvalin.IApplicationController __target_inner__ = m_source;
+                if (__target_inner__ != null)
+                {
+                    __target_inner__.initialize();
+                }
+                System.GC.KeepAlive(this);
+            }
+        }
+
+        public virtual void clean()
+        {
+            {
+                Ixvalin.IApplicationController __target_inner__ = m_source;
+                if (__target_inner__ != null)
+                {
+                    __target_inner__.clean();
+                }
+                System.GC.KeepAlive(this);
+            }
+        }
+
+        /// <summary>
+        /// Returns null when no controller is present, the same value a controller could return, so
+        /// null alone does not show which case happened.
+        /// </summary>
+        public virtual System.String getRedirectUri()
+        {
+            {
+                Ixvalin.IApplicationController __target_inner__ = m_source;
+                if (__target_inner__ != null)
+                {
+                    System.String __result__ = __target_inner__.getRedirectUri();
+                    System.GC.KeepAlive(this);
+                    return __result__;
+                }
+                System.GC.KeepAlive(this);
+            }
+            return null;
+        }
+
+        public virtual void setDelegate(Ixvalin.IApplicationControllerDelegate @delegate)
+        {
+            {
+                Ixvalin.IApplicationController __target_inner__ = m_source;
+                if (__target_inner__ != null)
+                {
+                    __target_inner__.setDelegate(@delegate);
+                }
+                System.GC.KeepAlive(this);
+            }
+        }
+
+        public virtual System.String handleATEventRequest(System.String uri)
+        {
+            {
+                Ixvalin.IApplicationController __target_inner__ = m_source;
+                if (__target_inner__ != null)
+                {
+                    System.String __result__ = __target_inner__.handleATEventRequest(uri);
+                    System.GC.KeepAlive(this);
+                    return __result__;
+                }
+                System.GC.KeepAlive(this);
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// With no controller present, this returns null rather than defaultValue. Callers that
+        /// rely on the default must handle null.
+        /// </summary>
+        public virtual System.String getATMockDataByKey(System.String key, System.String defaultValue)
+        {
+            {
+                Ixvalin.IApplicationController __target_inner__ = m_source;
+                if (__target_inner__ != null)
+                {
+                    System.String __result__ = __target_inner__.getATMockDataByKey(key, defaultValue);
+                    System.GC.KeepAlive(this);
+                    return __result__;
+                }
+                System.GC.KeepAlive(this);
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// With no controller present, this returns false whatever defaultValue is. For example,
+        /// getBoolATMockDataByKey("k", true) returns false after Dispose.
+        /// </summary>
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public virtual System.Boolean getBoolATMockDataByKey(System.String key, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean defaultValue)
+        {
+            {
+                Ixvalin.IApplicationController __target_inner__ = m_source;
+                if (__target_inner__ != null)
+                {
+                    System.Boolean __result__ = __target_inner__.getBoolATMockDataByKey(key, defaultValue);
+                    System.GC.KeepAlive(this);
+                    return __result__;
+                }
+                System.GC.KeepAlive(this);
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// With no controller present, this returns 0 and ignores defaultValue. For example,
+        /// getIntATMockDataByKey("k", 5) returns 0 after Dispose.
+        /// </summary>
+        public virtual System.Int32 getIntATMockDataByKey(System.String key, System.Int32 defaultValue)
+        {
+            {
+                Ixvalin.IApplicationController __target_inner__ = m_source;
+                if (__target_inner__ != null)
+                {
+                    System.Int32 __result__ = __target_inner__.getIntATMockDataByKey(key, defaultValue);
+                    System.GC.KeepAlive(this);
+                    return __result__;
+                }
+                System.GC.KeepAlive(this);
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// The provider is passed to the controller; this wrapper keeps no reference to it.
+        /// </summary>
+        public virtual void setHttpServerProvider(Ixvalin.IAtHttpServerProvider provider)
+        {
+            {
+                Ixvalin.IApplicationController __target_inner__ = m_source;
+                if (__target_inner__ != null)
+                {
+                    __target_inner__.setHttpServerProvider(provider);
+                }
+                System.GC.KeepAlive(this);
+            }
+        }
+
+        public virtual void pushATMockEvent(System.Collections.Generic.Dictionary<System.String, System.String> @params)
+        {
+            {
+                Ixvalin.IApplicationController __target_inner__ = m_source;
+                if (__target_inner__ != null)
+                {
+                    __target_inner__.pushATMockEvent(@params);
+                }
+                System.GC.KeepAlive(this);
+            }
+        }
+
+        public virtual void replyATMockRequest(System.Collections.Generic.Dictionary<System.String, System.String> @params)
+        {
+            {
+                Ixvalin.IApplicationController __target_inner__ = m_source;
+                if (__target_inner__ != null)
+                {
+                    __target_inner__.replyATMockRequest(@params);
+                }
+                System.GC.KeepAlive(this);
+            }
+        }
+
+        /// <summary>
+        /// False here can mean either disconnected or already disposed.
+        /// </summary>
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public virtual System.Boolean getConnectionStatus()
+        {
+            {
+                Ixvalin.IApplicationController __target_inner__ = m_source;
+                if (__target_inner__ != null)
+                {
+                    System.Boolean __result__ = __target_inner__.getConnectionStatus();
+                    System.GC.KeepAlive(this);
+                    return __result__;
+                }
+                System.GC.KeepAlive(this);
+            }
+            return false;
+        }
+
+        public virtual System.String getIPAddress()
+        {
+            {
+                Ixvalin.IApplicationController __target_inner__ = m_source;
+                if (__target_inner__ != null)
+                {
+                    System.String __result__ = __target_inner__.getIPAddress();
+                    System.GC.KeepAlive(this);
+                    return __result__;
+                }
+                System.GC.KeepAlive(this);
+            }
+            return null;
+        }
+
+        public virtual System.String getUserAgent()
+        {
+            {
+                Ixvalin.IApplicationController __target_inner__ = m_source;
+                if (__target_inner__ != null)
+                {
+                    System.String __result__ = __target_inner__.getUserAgent();
+                    System.GC.KeepAlive(this);
+                    return __result__;
+                }
+                System.GC.KeepAlive(this);
+            }
+            return null;
+        }
+
+        public virtual System.String getHostAppVersion()
+        {
+            {
+                Ixvalin.IApplicationController __target_inner__ = m_source;
+                if (__target_inner__ != null)
+                {
+                    System.String __result__ = __target_inner__.getHostAppVersion();
+                    System.GC.KeepAlive(this);
+                    return __result__;
+                }
+                System.GC.KeepAlive(this);
+            }
+            return null;
+        }
+
+        public virtual System.String getControllerAppVersion()
+        {
+            {
+                Ixvalin.IApplicationController __target_inner__ = m_source;
+                if (__target_inner__ != null)
+                {
+                    System.String __result__ = __target_inner__.getControllerAppVersion();
+                    System.GC.KeepAlive(this);
+                    return __result__;
+                }
+                System.GC.KeepAlive(this);
+            }
+            return null;
+        }
+
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public virtual System.Boolean getPartnerConnectStatus()
+        {
+            {
+                Ixvalin.IApplicationController __target_inner__ = m_source;
+                if (__target_inner__ != null)
+                {
+                    System.Boolean __result__ = __target_inner__.getPartnerConnectStatus();
+                    System.GC.KeepAlive(this);
+                    return __result__;
+                }
+                System.GC.KeepAlive(this);
+            }
+            return false;
+        }
+
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public virtual System.Boolean getNetworkStatus()
+        {
+            {
+                Ixvalin.IApplicationController __target_inner__ = m_source;
+                if (__target_inner__ != null)
+                {
+                    System.Boolean __result__ = __target_inner__.getNetworkStatus();
+                    System.GC.KeepAlive(this);
+                    return __result__;
+                }
+                System.GC.KeepAlive(this);
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Uses the shared factory instance, the same source that AnalyticsController draws from.
+        /// </summary>
+        private Ixvalin.IApplicationController CreateTargetInstance()
+        {
+            Ixvalin.IApplicationController __result__ = Ixvalin.IControllerFactory.getInstance().createApplicationController();
+            System.GC.KeepAlive(this);
+            return __result__;
+        }
+
+        /// <summary>
+        /// Only the disposing path calls clean_lambda, because there is no finalizer.
+        /// </summary>
+        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean A_0)
+        {
+            if (A_0)
+            {
+                clean_lambda();
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            System.GC.SuppressFinalize(this);
+            System.GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// Turns controller callbacks into the owner's raise_ calls. Its strong reference to the
+        /// owner keeps the owner alive while the controller holds this delegate.
+        /// </summary>
+        private class ApplicationControllerDelegate : Ixvalin.IApplicationControllerDelegate, System.IDisposable
+        {
+            private Controllers.ApplicationController m_controller;
+
+            public ApplicationControllerDelegate(Controllers.ApplicationController controller)
+            {
+                m_controller = controller;
+            }
+
+            public virtual void onATDataUpdated(System.String host, System.Collections.Generic.Dictionary<System.String, System.String> @params)
+            {
+                {
+                    Controllers.ApplicationController __target_inner__ = m_controller;
+                    if (__target_inner__ != null)
+                    {
+                        __target_inner__.raise_OnATDataUpdated(host, @params);
+                    }
+                    System.GC.KeepAlive(this);
+                }
+            }
+
+            /// <summary>
+            /// connected and ipAddress are forwarded as they are; no check is made that ipAddress
+            /// is set when connected is true.
+            /// </summary>
+            public virtual void onConnectionChanged([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean connected, System.String ipAddress)
+            {
+                {
+                    Controllers.ApplicationController __target_inner__ = m_controller;
+                    if (__target_inner__ != null)
+                    {
+                        __target_inner__.raise_OnConnectionChanged(connected, ipAddress);
+                    }
+                    System.GC.KeepAlive(this);
+                }
+            }
+
+            public virtual void onAppVersionUpdated()
+            {
+                {
+                    Controllers.ApplicationController __target_inner__ = m_controller;
+                    if (__target_inner__ != null)
+                    {
+                        __target_inner__.raise_OnAppVersionUpdated();
+                    }
+                    System.GC.KeepAlive(this);
+                }
+            }
+
+            public virtual void onPartnerConnectStatusUpdated([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean connected)
+            {
+                {
+                    Controllers.ApplicationController __target_inner__ = m_controller;
+                    if (__target_inner__ != null)
+                    {
+                        __target_inner__.raise_OnPartnerConnectStatusUpdated(connected);
+                    }
+                    System.GC.KeepAlive(this);
+                }
+            }
+
+            protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean A_0)
+            {
+                if (A_0)
+                {
+                    // After this, callbacks are ignored. The owner's teardown never calls this
+                    // Dispose.
+                    m_controller = null;
+                }
+            }
+
+            public void Dispose()
+            {
+                Dispose(true);
+                System.GC.SuppressFinalize(this);
+                System.GC.KeepAlive(this);
+            }
+
+        }
+
+    }
+}

@@ -1,0 +1,451 @@
+using System;
+using System.Collections.Generic;
+
+namespace Ixvalin.Controllers
+{
+    /// <summary>
+    /// Wraps a Ixvalin.IRoomsFeatureFlagController and turns its callbacks into .NET events. If the
+    /// source is null, queries return the type's default.
+    /// </summary>
+    public class RoomsFeatureFlagController : IRoomsFeatureFlagController, IDisposable
+    {
+        private RoomsFeatureFlagControllerDelegate m_delegate;
+        private Ixvalin.IRoomsFeatureFlagController m_source;
+
+        /// <summary>
+        /// A null source is accepted. Every query then returns false, 0 or null.
+        /// </summary>
+        public RoomsFeatureFlagController(Ixvalin.IRoomsFeatureFlagController source)
+        {
+            m_source = source;
+
+            // Registered during construction, so flag callbacks can fire before the caller has
+            // subscribed to any event. Those early notifications are missed. Subscribers should
+            // check isPublicKeyReady and isUserKeyReady after subscribing.
+            var @delegate = new RoomsFeatureFlagControllerDelegate(this);
+            m_delegate = @delegate;
+            var genVarsa = m_source;
+            if (genVarsa != null)
+            {
+                genVarsa.setDelegate(@delegate);
+            }
+        }
+        /// <summary>
+        /// Gets the controller from IControllerFactory's shared instance.
+        /// </summary>
+        public RoomsFeatureFlagController()
+        {
+            m_source = CreateTargetInstance();
+            var @delegate = new RoomsFeatureFlagControllerDelegate(this);
+            m_delegate = @delegate;
+            var genVarsa = m_source;
+            if (genVarsa != null)
+            {
+                genVarsa.setDelegate(@delegate);
+            }
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                __disposeProxy();
+            }
+        }
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+        /// <summary>
+        /// Calls clean on the source once, then drops it. Repeated Dispose calls skip clean.
+        /// Afterwards every query answers with its default, so isFeatureEnabled reports false for
+        /// every key.
+        /// </summary>
+        private void __disposeProxy()
+        {
+            // The delegate stays registered with the source and still points back here. Any later
+            // callback still raises events on this object.
+            this.m_delegate = null;
+            var genVarsa = m_source;
+            if (genVarsa != null)
+            {
+                genVarsa.clean();
+
+                m_source = null;
+            }
+        }
+
+        public virtual event IRoomsFeatureFlagController.OnFeatureToggleChangedDelegate OnFeatureToggleChanged
+        {
+            // Synchronized locks on this instance. Outside code that locks the same object will
+            // contend with subscription changes.
+            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            add
+            {
+                eventHandler0 = (IRoomsFeatureFlagController.OnFeatureToggleChangedDelegate)Delegate.Combine(eventHandler0, value);
+            }
+            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            remove
+            {
+                eventHandler0 = (IRoomsFeatureFlagController.OnFeatureToggleChangedDelegate)Delegate.Remove(eventHandler0, value);
+            }
+        }
+
+        private IRoomsFeatureFlagController.OnFeatureToggleChangedDelegate eventHandler0;
+
+        [global::System.Runtime.CompilerServices.SpecialName]
+        protected virtual void raise_OnFeatureToggleChanged(
+            string value0
+        )
+        {
+            // Snapshot of the handler list. A concurrent remove after this point does not stop the
+            // removed handler from running this one time.
+            var eh = eventHandler0;
+            if (eh != null)
+            {
+                eh.Invoke(value0);
+            }
+        }
+        /// <summary>
+        /// Takes no arguments. Subscribers must query the flags they care about again after it
+        /// fires.
+        /// </summary>
+        public virtual event IRoomsFeatureFlagController.OnExchangedFeatureListDelegate OnExchangedFeatureList
+        {
+            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            add
+            {
+                eventHandler1 = (IRoomsFeatureFlagController.OnExchangedFeatureListDelegate)Delegate.Combine(eventHandler1, value);
+            }
+            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            remove
+            {
+                eventHandler1 = (IRoomsFeatureFlagController.OnExchangedFeatureListDelegate)Delegate.Remove(eventHandler1, value);
+            }
+        }
+
+        private IRoomsFeatureFlagController.OnExchangedFeatureListDelegate eventHandler1;
+
+        [global::System.Runtime.CompilerServices.SpecialName]
+        protected virtual void raise_OnExchangedFeatureList(
+        )
+        {
+            var eh = eventHandler1;
+            if (eh != null)
+            {
+                eh.Invoke();
+            }
+        }
+        public virtual event IRoomsFeatureFlagController.OnPublicFeatureFlagReadyDelegate OnPublicFeatureFlagReady
+        {
+            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            add
+            {
+                eventHandler2 = (IRoomsFeatureFlagController.OnPublicFeatureFlagReadyDelegate)Delegate.Combine(eventHandler2, value);
+            }
+            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            remove
+            {
+                eventHandler2 = (IRoomsFeatureFlagController.OnPublicFeatureFlagReadyDelegate)Delegate.Remove(eventHandler2, value);
+            }
+        }
+
+        private IRoomsFeatureFlagController.OnPublicFeatureFlagReadyDelegate eventHandler2;
+
+        [global::System.Runtime.CompilerServices.SpecialName]
+        protected virtual void raise_OnPublicFeatureFlagReady(
+        )
+        {
+            var eh = eventHandler2;
+            if (eh != null)
+            {
+                eh.Invoke();
+            }
+        }
+        public virtual event IRoomsFeatureFlagController.OnUserFeatureFlagReadyDelegate OnUserFeatureFlagReady
+        {
+            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            add
+            {
+                eventHandler3 = (IRoomsFeatureFlagController.OnUserFeatureFlagReadyDelegate)Delegate.Combine(eventHandler3, value);
+            }
+            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            remove
+            {
+                eventHandler3 = (IRoomsFeatureFlagController.OnUserFeatureFlagReadyDelegate)Delegate.Remove(eventHandler3, value);
+            }
+        }
+
+        private IRoomsFeatureFlagController.OnUserFeatureFlagReadyDelegate eventHandler3;
+
+        [global::System.Runtime.CompilerServices.SpecialName]
+        protected virtual void raise_OnUserFeatureFlagReady(
+        )
+        {
+            var eh = eventHandler3;
+            if (eh != null)
+            {
+                eh.Invoke();
+            }
+        }
+        public virtual void initialize()
+        {
+            var genVarsa = m_source;
+            if (genVarsa != null)
+            {
+                genVarsa.initialize();
+            }
+        }
+        /// <summary>
+        /// Unlike Dispose, the source is kept. Forwarding continues, and a later Dispose calls
+        /// clean a second time.
+        /// </summary>
+        public virtual void clean()
+        {
+            var genVarsa = m_source;
+            if (genVarsa != null)
+            {
+                genVarsa.clean();
+            }
+        }
+        /// <summary>
+        /// Overrides the registration made in the constructor. This object's events then fire only
+        /// if the new delegate calls into it.
+        /// </summary>
+        public virtual void setDelegate(
+            IRoomsFeatureFlagControllerDelegate @delegate
+        )
+        {
+            var genVarsa = m_source;
+            if (genVarsa != null)
+            {
+                genVarsa.setDelegate(@delegate);
+            }
+        }
+        /// <summary>
+        /// With no source this returns false. That is the same answer as a disabled flag, so
+        /// callers cannot tell the two apart here.
+        /// </summary>
+        public virtual bool isFeatureEnabled(
+            string key
+        )
+        {
+            var genVarsa = m_source;
+            if (genVarsa != null)
+            {
+                return genVarsa.isFeatureEnabled(key);
+            }
+            return default(bool);
+        }
+        public virtual bool isUserKeyReady()
+        {
+            var genVarsa = m_source;
+            if (genVarsa != null)
+            {
+                return genVarsa.isUserKeyReady();
+            }
+            return default(bool);
+        }
+        public virtual bool isPublicKeyReady()
+        {
+            var genVarsa = m_source;
+            if (genVarsa != null)
+            {
+                return genVarsa.isPublicKeyReady();
+            }
+            return default(bool);
+        }
+        public virtual bool isFeatureCompatible(
+            string key
+        )
+        {
+            var genVarsa = m_source;
+            if (genVarsa != null)
+            {
+                return genVarsa.isFeatureCompatible(key);
+            }
+            return default(bool);
+        }
+        /// <summary>
+        /// With no source this returns 0. That cannot be told apart from a flag whose value is 0.
+        /// </summary>
+        public virtual long getFeatureFlagInt(
+            string key
+        )
+        {
+            var genVarsa = m_source;
+            if (genVarsa != null)
+            {
+                return genVarsa.getFeatureFlagInt(key);
+            }
+            return default(long);
+        }
+        /// <summary>
+        /// With no source this returns null rather than an empty string.
+        /// </summary>
+        public virtual string getFeatureFlagString(
+            string key
+        )
+        {
+            var genVarsa = m_source;
+            if (genVarsa != null)
+            {
+                return genVarsa.getFeatureFlagString(key);
+            }
+            return default(string);
+        }
+        public virtual string getFeatureFlagJson(
+            string key
+        )
+        {
+            var genVarsa = m_source;
+            if (genVarsa != null)
+            {
+                return genVarsa.getFeatureFlagJson(key);
+            }
+            return default(string);
+        }
+        /// <summary>
+        /// The wrapper does not interpret defaultValue itself. It is only passed to the source,
+        /// when one exists.
+        /// </summary>
+        public virtual bool isFeatureEnabledWithDefault(
+            string key,
+        bool defaultValue
+        )
+        {
+            var genVarsa = m_source;
+            if (genVarsa != null)
+            {
+                return genVarsa.isFeatureEnabledWithDefault(key, defaultValue);
+            }
+            return default(bool);
+        }
+        public virtual long getFeatureFlagIntWithDefault(
+            string key,
+        long defaultValue
+        )
+        {
+            var genVarsa = m_source;
+            if (genVarsa != null)
+            {
+                return genVarsa.getFeatureFlagIntWithDefault(key, defaultValue);
+            }
+            return default(long);
+        }
+        public virtual string getFeatureFlagStringWithDefault(
+            string key,
+            string defaultValue
+        )
+        {
+            var genVarsa = m_source;
+            if (genVarsa != null)
+            {
+                return genVarsa.getFeatureFlagStringWithDefault(key, defaultValue ?? null);
+            }
+            return default(string);
+        }
+        public virtual string getFeatureFlagJsonWithDefault(
+            string key,
+            string defaultValue
+        )
+        {
+            var genVarsa = m_source;
+            if (genVarsa != null)
+            {
+                return genVarsa.getFeatureFlagJsonWithDefault(key, defaultValue ?? null);
+            }
+            return default(string);
+        }
+        private Ixvalin.IRoomsFeatureFlagController CreateTargetInstance()
+        {
+            var @value = IControllerFactory.getInstance().createRoomsFeatureFlagController();
+            return @value;
+        }
+
+
+        /// <summary>
+        /// Callback sink given to the native feature-flag controller. Each method forwards to the
+        /// matching raise method on the owner.
+        /// </summary>
+        private class RoomsFeatureFlagControllerDelegate : IRoomsFeatureFlagControllerDelegate, IDisposable
+        {
+            private RoomsFeatureFlagController m_controller;
+
+            public RoomsFeatureFlagControllerDelegate(
+                RoomsFeatureFlagController controller
+            )
+            {
+                m_controller = controller;
+            }
+
+            protected virtual void Dispose(bool disposing)
+            {
+                if (disposing)
+                {
+                    __disposeProxy();
+                }
+            }
+
+            public void Dispose()
+            {
+                Dispose(true);
+                GC.SuppressFinalize(this);
+            }
+
+            /// <summary>
+            /// Clears the back-reference so callbacks arriving afterwards are ignored instead of
+            /// raising events.
+            /// </summary>
+            private void __disposeProxy()
+            {
+                m_controller = null;
+            }
+
+            /// <summary>
+            /// key is forwarded as received, and a null or unknown key is passed on unchanged.
+            /// </summary>
+            public virtual void onFeatureToggleChanged(
+                string key
+            )
+            {
+                // Copying to a local means the null check and the raise call see the same
+                // reference even if __disposeProxy runs concurrently.
+                var genVarsa = m_controller;
+                if (genVarsa != null)
+                {
+                    genVarsa.raise_OnFeatureToggleChanged(key);
+                }
+            }
+            public virtual void onExchangedFeatureList(
+            )
+            {
+                var genVarsa = m_controller;
+                if (genVarsa != null)
+                {
+                    genVarsa.raise_OnExchangedFeatureList();
+                }
+            }
+            public virtual void onPublicFeatureFlagReady(
+            )
+            {
+                var genVarsa = m_controller;
+                if (genVarsa != null)
+                {
+                    genVarsa.raise_OnPublicFeatureFlagReady();
+                }
+            }
+            public virtual void onUserFeatureFlagReady(
+            )
+            {
+                var genVarsa = m_controller;
+                if (genVarsa != null)
+                {
+                    genVarsa.raise_OnUserFeatureFlagReady();
+                }
+            }
+
+        }
+    }
+}

@@ -1,0 +1,250 @@
+using System;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Ixvalin;
+
+namespace Ixvalin.ViewModels {
+
+/// <summary>
+/// View model over the native breakout-room controller. It mirrors auto-close data into a property
+/// and raises both PropertyChanged and OnBRAutoCloseData when native code pushes an update.
+/// </summary>
+public class BreakoutRoomViewModel : INotifyPropertyChanged, IBreakoutRoomViewModel, IDisposable {
+
+	private class BreakoutRoomViewModelDelegate : IBreakoutRoomViewModelControllerDelegate, IDisposable {
+
+		private BreakoutRoomViewModel m_viewModel;
+
+		public BreakoutRoomViewModelDelegate(BreakoutRoomViewModel viewModel) {
+			m_viewModel = viewModel;
+		}
+
+		/// <summary>
+		/// Sets the property first so PropertyChanged fires, then raises the dedicated event.
+		/// Handlers of the second event therefore see the updated cached value.
+		/// </summary>
+		public virtual void onBRAutoCloseDataUpdated(AutoCloseDataOfBR BRAutoCloseData) {
+			BreakoutRoomViewModel eventOwner = m_viewModel;
+			if (eventOwner != null) {
+				eventOwner.BRAutoCloseData = BRAutoCloseData;
+				// Uses m_viewModel again rather than eventOwner. This relies on m_viewModel not
+				// being cleared between the two lines.
+				m_viewModel.raise_OnBRAutoCloseData(BRAutoCloseData);
+			}
+			GC.KeepAlive(this);
+		}
+
+		protected virtual void Dispose(bool A_0) {
+			if (A_0) {
+				// Clearing the back-reference stops native updates from reaching a disposed view
+				// model.
+				m_viewModel = null;
+			}
+		}
+
+		public void Dispose() {
+			Dispose(true);
+			GC.SuppressFinalize(this);
+			GC.KeepAlive(this);
+		}
+
+	}
+
+	private PropertyChangedEventHandler m_propertyChanged;
+	private AutoCloseDataOfBR m_BRAutoCloseData;
+	private IBreakoutRoomViewModel.OnBRAutoCloseDataDelegate m_onBRAutoCloseData;
+	private BreakoutRoomViewModelDelegate m_delegate;
+	private IBreakoutRoomViewModelController m_source;
+
+	public BreakoutRoomViewModel(IBreakoutRoomViewModelController source) {
+		m_source = source;
+		// The delegate is rooted through m_delegate for as long as the view model holds it.
+		BreakoutRoomViewModelDelegate @delegate = new BreakoutRoomViewModelDelegate(this);
+		m_delegate = @delegate;
+		// With a null source the view model never receives updates, and its getters return
+		// defaults.
+		IBreakoutRoomViewModelController tmp0 = m_source;
+		if (tmp0 != null) {
+			tmp0.setDelegate(@delegate);
+		}
+		GC.KeepAlive(this);
+	}
+
+	public BreakoutRoomViewModel() {
+		m_source = CreateTargetInstance();
+		BreakoutRoomViewModelDelegate @delegate = new BreakoutRoomViewModelDelegate(this);
+		m_delegate = @delegate;
+		IBreakoutRoomViewModelController tmp0 = m_source;
+		if (tmp0 != null) {
+			tmp0.setDelegate(@delegate);
+		}
+		GC.KeepAlive(this);
+	}
+
+	private void ReleaseSource() {
+		// Clears the delegate, cleans the native side, then nulls m_source so repeated Dispose
+		// calls are harmless.
+		m_delegate = null;
+		IBreakoutRoomViewModelController tmp0 = m_source;
+		if (tmp0 != null) {
+			tmp0.clean();
+			m_source = null;
+		}
+	}
+
+	public virtual event PropertyChangedEventHandler PropertyChanged {
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		add {
+			m_propertyChanged =  (PropertyChangedEventHandler)Delegate.Combine(m_propertyChanged, value);
+			GC.KeepAlive(this);
+		}
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		remove {
+			m_propertyChanged =  (PropertyChangedEventHandler)Delegate.Remove(m_propertyChanged, value);
+			GC.KeepAlive(this);
+		}
+	}
+
+	[SpecialName]
+	protected virtual void raise_PropertyChanged(Object value0, PropertyChangedEventArgs value1) {
+		// Local copy guards against a concurrent removal between the null check and the invoke.
+		PropertyChangedEventHandler tmp0 = m_propertyChanged;
+		if (tmp0 != null) {
+			tmp0.Invoke(value0, value1);
+		}
+	}
+
+	/// <summary>
+	/// The getter always re-reads from the native controller and overwrites the cache. It raises no
+	/// change notification; only the private setter does.
+	/// </summary>
+	public virtual AutoCloseDataOfBR BRAutoCloseData {
+		get {
+			// Without a source this yields default(AutoCloseDataOfBR), and that value replaces the
+			// cached one.
+			AutoCloseDataOfBR tmp0 = getBRAutoCloseData();
+			m_BRAutoCloseData = tmp0;
+			return tmp0;
+		}
+		// Private: only the native callback path updates the value and notifies listeners.
+		private set {
+			m_BRAutoCloseData = value;
+			raise_PropertyChanged(this, new PropertyChangedEventArgs("BRAutoCloseData"));
+		}
+	}
+
+	public virtual event IBreakoutRoomViewModel.OnBRAutoCloseDataDelegate OnBRAutoCloseData {
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		add {
+			m_onBRAutoCloseData =  (IBreakoutRoomViewModel.OnBRAutoCloseDataDelegate)Delegate.Combine(m_onBRAutoCloseData, value);
+			GC.KeepAlive(this);
+		}
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		remove {
+			m_onBRAutoCloseData =  (IBreakoutRoomViewModel.OnBRAutoCloseDataDelegate)Delegate.Remove(m_onBRAutoCloseData, value);
+			GC.KeepAlive(this);
+		}
+	}
+
+	[SpecialName]
+	protected virtual void raise_OnBRAutoCloseData(AutoCloseDataOfBR value0) {
+		IBreakoutRoomViewModel.OnBRAutoCloseDataDelegate tmp0 = m_onBRAutoCloseData;
+		if (tmp0 != null) {
+			tmp0.Invoke(value0);
+		}
+	}
+
+	public virtual void initialize() {
+		IBreakoutRoomViewModelController tmp0 = m_source;
+		if (tmp0 != null) {
+			tmp0.initialize();
+		}
+		GC.KeepAlive(this);
+	}
+
+	public virtual void clean() {
+		IBreakoutRoomViewModelController tmp0 = m_source;
+		if (tmp0 != null) {
+			tmp0.clean();
+		}
+		GC.KeepAlive(this);
+	}
+
+	public virtual void setDelegate(IBreakoutRoomViewModelControllerDelegate @delegate) {
+		IBreakoutRoomViewModelController tmp0 = m_source;
+		if (tmp0 != null) {
+			tmp0.setDelegate(@delegate);
+		}
+		GC.KeepAlive(this);
+	}
+
+	/// <summary>
+	/// Returns false when no source is attached.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	public virtual bool enableBRAutoClose() {
+		IBreakoutRoomViewModelController tmp0 = m_source;
+		if (tmp0 != null) {
+			bool tmp1 = tmp0.enableBRAutoClose();
+			GC.KeepAlive(this);
+			return tmp1;
+		}
+		GC.KeepAlive(this);
+		return default(bool);
+	}
+
+	/// <summary>
+	/// Returns false when no source is attached.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	public virtual bool enableBRCountDown() {
+		IBreakoutRoomViewModelController tmp0 = m_source;
+		if (tmp0 != null) {
+			bool tmp1 = tmp0.enableBRCountDown();
+			GC.KeepAlive(this);
+			return tmp1;
+		}
+		GC.KeepAlive(this);
+		return default(bool);
+	}
+
+	public virtual AutoCloseDataOfBR getBRAutoCloseData() {
+		IBreakoutRoomViewModelController tmp0 = m_source;
+		if (tmp0 != null) {
+			AutoCloseDataOfBR tmp1 = tmp0.getBRAutoCloseData();
+			GC.KeepAlive(this);
+			return tmp1;
+		}
+		GC.KeepAlive(this);
+		return default(AutoCloseDataOfBR);
+	}
+
+	/// <summary>
+	/// The native controller comes from the view-model factory, not the controller factory used
+	/// elsewhere.
+	/// </summary>
+	private IBreakoutRoomViewModelController CreateTargetInstance() {
+		IBreakoutRoomViewModelController tmp0 = IViewModelControllerFactory.getInstance().createBreakoutRoomViewModelController();
+		GC.KeepAlive(this);
+		return tmp0;
+	}
+
+	/// <summary>
+	/// Native cleanup happens only when disposing explicitly. There is no finalizer path.
+	/// </summary>
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0) {
+		if (A_0) {
+			ReleaseSource();
+		}
+	}
+
+	public void Dispose() {
+		Dispose(true);
+		GC.SuppressFinalize(this);
+		GC.KeepAlive(this);
+	}
+
+}
+
+}

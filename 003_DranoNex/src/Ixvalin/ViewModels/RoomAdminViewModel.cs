@@ -1,0 +1,340 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+
+namespace Ixvalin.ViewModels
+{
+    /// <summary>
+    /// Wraps an IRoomAdminViewModelController and turns its delegate callbacks into .NET events. If
+    /// the source is null, every call does nothing.
+    /// </summary>
+    public class RoomAdminViewModel : INotifyPropertyChanged, IRoomAdminViewModel, IDisposable
+    {
+        private RoomAdminViewModelDelegate m_delegate;
+        private IRoomAdminViewModelController m_source;
+
+        /// <summary>
+        /// The caller supplies the controller. A null source is accepted and leaves the object
+        /// inert.
+        /// </summary>
+        public RoomAdminViewModel(IRoomAdminViewModelController source)
+        {
+            m_source = source;
+
+            // The delegate is created and registered before the constructor returns, so callbacks
+            // may arrive as soon as setDelegate runs. Keeping it in m_delegate holds a managed
+            // reference to it for the life of this object.
+            var @delegate = new RoomAdminViewModelDelegate(this);
+            m_delegate = @delegate;
+            var genVarsa = m_source;
+            if (genVarsa != null)
+            {
+                genVarsa.setDelegate(@delegate);
+            }
+        }
+        /// <summary>
+        /// Gets the controller from the shared view-model factory instead of taking it from the
+        /// caller.
+        /// </summary>
+        public RoomAdminViewModel()
+        {
+            m_source = CreateTargetInstance();
+            var @delegate = new RoomAdminViewModelDelegate(this);
+            m_delegate = @delegate;
+            var genVarsa = m_source;
+            if (genVarsa != null)
+            {
+                genVarsa.setDelegate(@delegate);
+            }
+        }
+
+        /// <summary>
+        /// Only the managed path does work. The class declares no finalizer, so disposing is false
+        /// only if a subclass passes it.
+        /// </summary>
+        protected virtual void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                __disposeProxy();
+            }
+        }
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+        /// <summary>
+        /// Calls clean on the source, then drops it. A second Dispose finds m_source null and does
+        /// not call clean again. Every later forwarding call becomes a no-op.
+        /// </summary>
+        private void __disposeProxy()
+        {
+            // Dropping this reference does not unhook the delegate from the source. The delegate
+            // keeps its own back-reference to this object.
+            this.m_delegate = null;
+            var genVarsa = m_source;
+            if (genVarsa != null)
+            {
+                genVarsa.clean();
+
+                m_source = null;
+            }
+        }
+
+        public virtual event PropertyChangedEventHandler PropertyChanged
+        {
+            // Synchronized takes a lock on this instance, so concurrent add and remove calls
+            // cannot lose a handler during the read-modify-write of the field.
+            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            add
+            {
+                eventHandler0 = (PropertyChangedEventHandler)Delegate.Combine(eventHandler0, value);
+            }
+            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            remove
+            {
+                eventHandler0 = (PropertyChangedEventHandler)Delegate.Remove(eventHandler0, value);
+            }
+        }
+
+        private PropertyChangedEventHandler eventHandler0;
+
+        [global::System.Runtime.CompilerServices.SpecialName]
+        protected virtual void raise_PropertyChanged(
+            object value0,
+            PropertyChangedEventArgs value1
+        )
+        {
+            // Reading the field into a local means a handler removed on another thread between the
+            // null check and Invoke cannot cause a null dereference. That removed handler may
+            // still run once.
+            var eh = eventHandler0;
+            if (eh != null)
+            {
+                // Handlers run on whatever thread the native callback used. An exception from a
+                // handler propagates back into that callback.
+                eh.Invoke(value0, value1);
+            }
+        }
+        public virtual event IRoomAdminViewModel.OnAdminSignInUrlUpdateDelegate OnAdminSignInUrlUpdate
+        {
+            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            add
+            {
+                eventHandler1 = (IRoomAdminViewModel.OnAdminSignInUrlUpdateDelegate)Delegate.Combine(eventHandler1, value);
+            }
+            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            remove
+            {
+                eventHandler1 = (IRoomAdminViewModel.OnAdminSignInUrlUpdateDelegate)Delegate.Remove(eventHandler1, value);
+            }
+        }
+
+        private IRoomAdminViewModel.OnAdminSignInUrlUpdateDelegate eventHandler1;
+
+        [global::System.Runtime.CompilerServices.SpecialName]
+        protected virtual void raise_OnAdminSignInUrlUpdate(
+            string value0
+        )
+        {
+            var eh = eventHandler1;
+            if (eh != null)
+            {
+                eh.Invoke(value0);
+            }
+        }
+        public virtual event IRoomAdminViewModel.OnRoomadminSigninSuccessDelegate OnRoomadminSigninSuccess
+        {
+            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            add
+            {
+                eventHandler2 = (IRoomAdminViewModel.OnRoomadminSigninSuccessDelegate)Delegate.Combine(eventHandler2, value);
+            }
+            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            remove
+            {
+                eventHandler2 = (IRoomAdminViewModel.OnRoomadminSigninSuccessDelegate)Delegate.Remove(eventHandler2, value);
+            }
+        }
+
+        private IRoomAdminViewModel.OnRoomadminSigninSuccessDelegate eventHandler2;
+
+        [global::System.Runtime.CompilerServices.SpecialName]
+        protected virtual void raise_OnRoomadminSigninSuccess(
+        )
+        {
+            var eh = eventHandler2;
+            if (eh != null)
+            {
+                eh.Invoke();
+            }
+        }
+        public virtual event IRoomAdminViewModel.OnRoomadminSigninErrorDelegate OnRoomadminSigninError
+        {
+            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            add
+            {
+                eventHandler3 = (IRoomAdminViewModel.OnRoomadminSigninErrorDelegate)Delegate.Combine(eventHandler3, value);
+            }
+            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            remove
+            {
+                eventHandler3 = (IRoomAdminViewModel.OnRoomadminSigninErrorDelegate)Delegate.Remove(eventHandler3, value);
+            }
+        }
+
+        private IRoomAdminViewModel.OnRoomadminSigninErrorDelegate eventHandler3;
+
+        /// <summary>
+        /// The error code comes from the native side unchanged, with no mapping or range check
+        /// here.
+        /// </summary>
+        [global::System.Runtime.CompilerServices.SpecialName]
+        protected virtual void raise_OnRoomadminSigninError(
+            ESignInoutErrorCode value0
+        )
+        {
+            var eh = eventHandler3;
+            if (eh != null)
+            {
+                eh.Invoke(value0);
+            }
+        }
+        public virtual void initialize()
+        {
+            var genVarsa = m_source;
+            if (genVarsa != null)
+            {
+                genVarsa.initialize();
+            }
+        }
+        /// <summary>
+        /// This is the same call Dispose makes, but it keeps the source. Forwarding continues
+        /// afterwards, and Dispose will call clean again.
+        /// </summary>
+        public virtual void clean()
+        {
+            var genVarsa = m_source;
+            if (genVarsa != null)
+            {
+                genVarsa.clean();
+            }
+        }
+        /// <summary>
+        /// Replaces the delegate registered by the constructor. After this, the events on this
+        /// object stop firing unless the new delegate raises them.
+        /// </summary>
+        public virtual void setDelegate(
+            IRoomAdminViewModelControllerDelegate @delegate
+        )
+        {
+            var genVarsa = m_source;
+            if (genVarsa != null)
+            {
+                genVarsa.setDelegate(@delegate);
+            }
+        }
+        public virtual void requestSigninUrl()
+        {
+            var genVarsa = m_source;
+            if (genVarsa != null)
+            {
+                genVarsa.requestSigninUrl();
+            }
+        }
+        /// <summary>
+        /// code is passed through as given, and null is not rejected here.
+        /// </summary>
+        public virtual void loginViaAuthcode(
+            string code,
+            string externDiscoveryUri,
+            string tokenUri
+        )
+        {
+            var genVarsa = m_source;
+            if (genVarsa != null)
+            {
+                genVarsa.loginViaAuthcode(code, externDiscoveryUri ?? null, tokenUri ?? null);
+            }
+        }
+        private IRoomAdminViewModelController CreateTargetInstance()
+        {
+            var @value = IViewModelControllerFactory.getInstance().createRoomAdminViewModelController();
+            return @value;
+        }
+
+
+        /// <summary>
+        /// Callback sink handed to the native controller. It forwards each callback to the owning
+        /// view model's raise methods.
+        /// </summary>
+        private class RoomAdminViewModelDelegate : IRoomAdminViewModelControllerDelegate, IDisposable
+        {
+            private RoomAdminViewModel m_viewModel;
+
+            public RoomAdminViewModelDelegate(
+                RoomAdminViewModel viewModel
+            )
+            {
+                m_viewModel = viewModel;
+            }
+
+            protected virtual void Dispose(bool disposing)
+            {
+                if (disposing)
+                {
+                    __disposeProxy();
+                }
+            }
+
+            public void Dispose()
+            {
+                Dispose(true);
+                GC.SuppressFinalize(this);
+            }
+
+            /// <summary>
+            /// After this, callbacks still delivered to this object are dropped silently instead of
+            /// raising events.
+            /// </summary>
+            private void __disposeProxy()
+            {
+                m_viewModel = null;
+            }
+
+            public virtual void onAdminSignInUrlUpdate(
+                string url
+            )
+            {
+                // Copying to a local keeps the null check and the call consistent if
+                // __disposeProxy runs on another thread meanwhile.
+                var genVarsa = m_viewModel;
+                if (genVarsa != null)
+                {
+                    genVarsa.raise_OnAdminSignInUrlUpdate(url);
+                }
+            }
+            public virtual void onRoomadminSigninSuccess(
+            )
+            {
+                var genVarsa = m_viewModel;
+                if (genVarsa != null)
+                {
+                    genVarsa.raise_OnRoomadminSigninSuccess();
+                }
+            }
+            public virtual void onRoomadminSigninError(
+                ESignInoutErrorCode errorcode
+            )
+            {
+                var genVarsa = m_viewModel;
+                if (genVarsa != null)
+                {
+                    genVarsa.raise_OnRoomadminSigninError(errorcode);
+                }
+            }
+        }
+
+    }
+}

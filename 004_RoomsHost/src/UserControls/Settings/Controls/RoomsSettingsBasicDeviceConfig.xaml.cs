@@ -1,0 +1,31 @@
+using DranoNex.Entity;
+using DranoNex.Services.Telemetry;
+using DranoNex.Utils;
+using RoomsHost.I18N;
+using RoomsHost.Tracking;
+using RoomsHost.Tracking.DataTracking;
+using RoomsHost.Tracking.PageTracking;
+using RoomsHost.UserControls.DialogHost;
+using RoomsHost.UserControls.Toast;
+using RoomsHost.Utils.Logger;
+using RoomsHost.Views.Bases;
+using RoomsHost.Views.View.Control;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace RoomsHost.UserControls.Settings.Controls
+{
+    /// <summary>
+    /// Interaction logic for RoomsSettingsBasicDeviceConfig.xaml
+    /// </summary>
+    public partial class RoomsSettingsBasicDeviceConfig : UserControl
+    {
+        /// <summary>
+        /// Content is defined entirely in XAML; the code-behind only loads the component.
+        /// </summary>
+        public RoomsSettingsBasicDeviceConfig()
+        {
+            InitializeComponent();
+        }
+    }
+}

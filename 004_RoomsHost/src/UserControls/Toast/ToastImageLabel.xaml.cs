@@ -1,0 +1,15 @@
+using System.Windows.Controls;
+
+namespace RoomsHost.UserControls.Toast
+{
+    /// <summary>
+    /// Picks the icon shown next to the toast text.
+    /// </summary>
+    public enum ImageImageToastType
+    {
+        Error,
+        Success,
+        Warning,
+        ThumbsUp
+    }
+}

@@ -1,0 +1,48 @@
+using RoomsHostMgr;
+using RoomsHost.Common.Constants;
+using RoomsHost.Common.Enums;
+using RoomsHost.Common.Enums.Device;
+using RoomsHost.Common.Interfaces;
+using RoomsHost.Common.Wrapper;
+using RoomsHost.ConstantStrings;
+using RoomsHost.Core;
+using RoomsHost.I18N;
+using RoomsHost.Interface;
+using RoomsHost.UserControls.WebView;
+using RoomsHost.Utils;
+using RoomsHost.Utils.Config;
+using RoomsHost.Utils.DataVirtualization;
+using RoomsHost.Utils.Inside;
+using RoomsHost.Utils.Logger;
+using RoomsHost.Views.Meeting;
+using RoomsHost.ViewModels.ViewPortViewModel;
+using RoomsHost.ViewModels.WebinarAttendee;
+using Render.Core.Entites;
+using System;
+using System.Timers;
+using System.Windows;
+
+namespace RoomsHost.ViewModels.SignIn
+{
+    /// <summary>
+    /// Runs one sign-in method. Init comes before LoadUrl, and Clean undoes what Init set up.
+    /// </summary>
+    public interface ISigninController
+    {
+        void Init(LogTransInfo logTransInfo);
+
+        void Clean(LogTransInfo logTransInfo);
+
+        /// <summary>
+        /// Returns whether the given address is an acceptable sign-in redirect.
+        /// </summary>
+        bool ValidateUri(LogTransInfo logTransInfo, Uri uri);
+
+        void LoadUrl();
+
+        /// <summary>
+        /// Runs the script as each navigation starts, before the page loads.
+        /// </summary>
+        void ExecuteScriptOnNavigationStarting();
+    }
+}

@@ -1,0 +1,26 @@
+using DranoNex;
+using RoomsHost.Utils.Logger;
+using RoomsHost.Utils.Render.RenderElements;
+
+namespace RoomsHost.Views.Sip
+{
+    public partial class SipActiveSpeakerView
+    {
+        public SipActiveSpeakerView(
+            ESipVideoViewType sipVideoViewType, ViewType viewType)
+            : base(sipVideoViewType, viewType)
+        {
+            InitializeComponent();
+
+            // Set in the constructor so the locator knows its view before Initialize runs on first
+            // load.
+            activeSpeakerLocator.ViewName = ViewName;
+        }
+
+        protected override void OnViewFirstLoaded(LogTransInfo logTransInfo)
+        {
+            base.OnViewFirstLoaded(logTransInfo);
+            activeSpeakerLocator?.Initialize(logTransInfo);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace RoomsHost.Views.Toolbar.Items
+{
+    public interface IButtonItem
+    {
+        void OnClick();
+    }
+}

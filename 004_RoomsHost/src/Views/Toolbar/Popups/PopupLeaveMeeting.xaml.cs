@@ -1,0 +1,19 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace RoomsHost.Views.Toolbar.Popups
+{
+    /// <summary>
+    /// Interaction logic for PopupLeaveMeeting.xaml
+    /// </summary>
+    public partial class PopupLeaveMeeting : UserControl
+    {
+        /// <summary>
+        /// Layout and behaviour live in the XAML.
+        /// </summary>
+        public PopupLeaveMeeting()
+        {
+            InitializeComponent();
+        }
+    }
+}

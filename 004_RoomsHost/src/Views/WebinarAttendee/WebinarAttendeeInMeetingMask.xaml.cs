@@ -1,0 +1,33 @@
+using RoomsHost.UserControls.Base;
+using RoomsHost.Utils.Logger;
+using RoomsHost.ViewModels.WebinarAttendee;
+using RoomsHost.Views.Bases;
+
+namespace RoomsHost.Views.WebinarAttendee
+{
+    /// <summary>
+    /// WebinarAttendeeInMeetingMask.xaml 的交互逻辑
+    /// </summary>
+    public partial class WebinarAttendeeInMeetingMask : RoomsUserControl
+    {
+        public WebinarAttendeeInMeetingMask()
+        {
+            InitializeComponent();
+        }
+
+        protected override void OnInitialize(LogTransInfo logTransInfo)
+        {
+            base.OnInitialize(logTransInfo);
+
+            // Binds to the shared in-meeting view model; OnClean must release the same one.
+            WebinarAttendeeViewModelManager.Instance.InMeetingViewModel.UseDataContext(logTransInfo, this);
+        }
+        protected override void OnClean(LogTransInfo logTransInfo)
+        {
+            // Released before base cleanup, the reverse of the order used in OnInitialize.
+            WebinarAttendeeViewModelManager.Instance.InMeetingViewModel.RemoveDataContext(logTransInfo, this);
+
+            base.OnClean(logTransInfo);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace RoomsHost.Common.Enums;
+
+public enum DoubleResourceKey
+{
+    /// <summary>
+    /// Keys of double resources, 0 and 1 by order.
+    /// </summary>
+    ParticipantNameNormalWidth,
+    ParticipantNameLongWidth
+}

@@ -1,0 +1,99 @@
+namespace RoomsHost.Common.Enums;
+
+public enum DrawingImageResourceKey
+{
+    /// <summary>
+    /// 默认值，禁止使用
+    /// </summary>
+    None,
+
+    /// <summary>
+    /// 横幅中显示的警告图片
+    /// </summary>
+    BannerWarningImageSource,
+
+    // Participant list
+    SvgParticipantListMicOff,
+    /// <summary>
+    /// Values follow declaration order, so new keys go at the end to keep earlier values.
+    /// </summary>
+    SvgParticipantListMicOn,
+    SvgParticipantListMicLock,
+    SvgParticipantListVideoOff,
+    SvgParticipantListVideoOn,
+    SvgParticipantListVideoLock,
+    SvgParticipantListDialInOff,
+    SvgParticipantListDialInOn,
+    SvgParticipantListDialInLock,
+    SvgParticipantListMicOffDisabled,
+    SvgParticipantListMicOnDisabled,
+    SvgParticipantListMicLockDisabled,
+    SvgParticipantListVideoOffDisabled,
+    SvgParticipantListVideoOnDisabled,
+    SvgParticipantListVideoLockDisabled,
+    SvgParticipantListDialInOffDisabled,
+    SvgParticipantListDialInOnDisabled,
+    SvgParticipantListDialInLockDisabled,
+    // Connection Indicator
+    ParticipantListNqiPoorSvg,
+    /// <summary>
+    /// Groups are marked only by comments; the numbering runs on across them.
+    /// </summary>
+    ParticipantListNqiDisconnectSvg,
+
+    // Avatar
+    AvatarDialinImageSource,
+    AvatarRoomsImageSource,
+    AvatarDefaultImageSource,
+
+    //Toolbar
+    ToolbarItemIconWhiteboard,
+    /// <summary>
+    /// Toolbar and more-menu icons take consecutive values in this order.
+    /// </summary>
+    ToolbarItemIconStopShare,
+    ToolbarItemIconEndCall,
+    ToolbarItemIconEndCallSelected,
+    ToolbarItemIconUnmute,
+    ToolbarItemIconMute,
+    ToolbarItemIconMore,
+
+    ToolbarMoreItemIconInvite,
+    ToolbarMoreItemIconSetting,
+    ToolbarMoreItemIconVolume0,
+    ToolbarMoreItemIconVolume1,
+    ToolbarMoreItemIconVolume2,
+    ToolbarMoreItemIconVolume3,
+
+    ToolbarItemIconParticipant,
+    ToolbarItemIconVideoOn,
+    ToolbarItemIconVideoOff,
+    ToolbarItemIconView,
+    ToolbarItemIconShare,
+    ToolbarItemIconSharing,
+
+    ToolbarVewItemIconGallery,
+    ToolbarVewItemIconActivespeaker,
+    ToolbarVewItemIconFilmstrip,
+    ToolbarVewItemIconContentOnly,
+
+    //Star
+    TouchRateQualityStarActiveSvg,
+    TouchRateQualityStarSvg,
+
+    //WirelessSharing
+    ShareGuideWirelessAppIcon,
+    ShareGuideWirelessAppDebrandIcon,
+    // GT_FEEDBACK_CONTROLS_START
+
+    // BE_RIGHT_BACK
+    FeedbackBeRightBack,
+    // BE_RIGHT_BACK_V2
+    FeedbackBeRightBackV2,
+    // RAISE_HAND
+    FeedbackRaiseHand,
+    // RAISE_HAND_V2
+    FeedbackRaiseHandV2,
+
+    // GT_FEEDBACK_CONTROLS_END
+}

@@ -1,0 +1,25 @@
+namespace RoomsHost.Common.Enums;
+
+/// <summary>
+/// Record exit type to reg and windows event for support to trouble shotting.
+/// </summary>
+public enum ExitType
+{
+    /// <summary>
+    /// Declaration order sets the values; append new reasons at the end.
+    /// </summary>
+    None,
+    Reboot_Debug_Panel,
+    Reboot_SW_Remote,
+    Reboot_SW_Schedule,
+    Update_SW_Remote,
+    Update_SW_Schedule,
+    Update_Manaully,
+    Update_Force,
+    System_End_Session,
+    /// <summary>
+    /// includs from debug panel logout and sign out app, kill by task manager.
+    /// </summary>
+    Manually,
+    CLRRuntime
+}

@@ -1,0 +1,11 @@
+namespace RoomsHost.Common.Enums;
+
+public enum FontFamilyResourceKey
+{
+    /// <summary>
+    /// Values 0 to 2 by order.
+    /// </summary>
+    RegularFontFamily,
+    MediumFontFamily,
+    BoldFontFamily
+}

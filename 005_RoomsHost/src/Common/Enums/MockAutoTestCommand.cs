@@ -1,0 +1,16 @@
+namespace RoomsHost.Common.Enums;
+
+public enum MockAutoTestCommand
+{
+    /// <summary>
+    /// None is 0, meaning no command.
+    /// </summary>
+    None,
+    NavigateToEnterAccountView,
+    NavigateToEnterActivationCodeView,
+    PrintLogAboutVideoResolution,
+    ShowDebugPanel,
+    EnterAutoTestMode,
+    ExcuteGCCollect,
+    ExcuteDisposeRenderPools,
+}

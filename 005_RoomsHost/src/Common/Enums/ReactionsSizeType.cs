@@ -1,0 +1,14 @@
+namespace RoomsHost.Common.Enums;
+
+public enum ReactionsSizeType
+{
+    /// <summary>
+    /// Sizes rise from 1 to 5; 0 means none.
+    /// </summary>
+    NONE = 0,
+    SIZE_MINIMUM = 1,
+    SIZE_SMALL = 2,
+    SIZE_MIDDLE = 3,
+    SIZE_LARGE = 4,
+    SIZE_MAX = 5,
+}

@@ -1,0 +1,11 @@
+namespace RoomsHost.Common.Enums;
+
+public enum RoomsInteractiveMode
+{
+    /// <summary>
+    /// Unknow is 0, so an unset mode reads as Unknow.
+    /// </summary>
+    Unknow,
+    StandardRooms,
+    TouchRooms
+}

@@ -1,0 +1,13 @@
+namespace RoomsHost.Common.Enums;
+
+public enum SipMeetingState
+{
+    /// <summary>
+    /// NotInMeeting is 0 and so the default.
+    /// </summary>
+    NotInMeeting = 0,
+    Connected,           // 设别连接成功
+    Joined,              // 设备已加入会议
+    InMeeting,           // 设备在会中
+    LeaveMeeting,        // 设备离开会议
+}

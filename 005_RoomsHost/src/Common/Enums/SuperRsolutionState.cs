@@ -1,0 +1,11 @@
+namespace RoomsHost.Common.Enums;
+
+public enum SuperRsolutionState
+{
+    /// <summary>
+    /// Hide is 0 and so the default.
+    /// </summary>
+    Hide,
+    Disable,
+    Enable,
+}

@@ -1,0 +1,16 @@
+namespace RoomsHost.Common.Enums;
+
+/// <summary>
+/// 缩略图的位置
+/// </summary>
+public enum ThumbnailPosition
+{
+    /// <summary>
+    /// Hide is 0 and so the default.
+    /// </summary>
+    Hide,
+    LeftTop,
+    LeftBottom,
+    RightTop,
+    RightBottom
+}

@@ -1,0 +1,15 @@
+namespace RoomsHost.Common.Enums;
+
+/// <summary>
+/// VideoTile的大小类型
+/// </summary>
+public enum VideoTileSizeType
+{
+    /// <summary>
+    /// Sizes rise from Small at 0 to XLarge at 3.
+    /// </summary>
+    Small, 
+    Medium, 
+    Large,
+    XLarge,
+}

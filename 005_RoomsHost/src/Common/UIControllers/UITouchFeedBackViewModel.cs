@@ -1,0 +1,16 @@
+using DranoNex.ViewModels;
+using RoomsHost.Common.Interfaces;
+
+namespace RoomsHost.Common.UIControllers
+{
+    /// <summary>
+    /// Exposes the base init() through IUIController's initialize().
+    /// </summary>
+    public class UITouchFeedBackViewModel : TsFeedBackViewModel, IUIController
+    {
+        public void initialize()
+        {
+            init();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using Ixvalin.Controllers;
+using RoomsHost.Common.Interfaces;
+
+namespace RoomsHost.Common.UIControllers
+{
+    /// <summary>
+    /// Marks the ultrasonic controller as an IUIController, so the host can register it alongside
+    /// the others.
+    /// </summary>
+    public class UIUltrasonicController : UltrasonicController, IUIController
+    {
+    }
+}

@@ -1,0 +1,23 @@
+using DranoNex.ViewModels;
+using RoomsHost.Common.Analytics;
+using RoomsHost.Common.Interfaces;
+using RoomsHost.UIController.UIService;
+using RoomsHost.Utils.Logger;
+using System.Windows;
+using RoomsHost.UIController;
+using DranoNex;
+using DranoNex.Services;
+
+namespace RoomsHost.Common.UIControllers
+{
+    /// <summary>
+    /// Registers through the generic IUIController, typed to IViewPortViewModel.
+    /// </summary>
+    public class UIViewPortViewModel : ViewPortViewModel, IUIController<IViewPortViewModel>
+    {
+        public void initialize()
+        {
+            init();
+        }
+    }
+}

@@ -1,0 +1,18 @@
+namespace RoomsHost.Event
+{
+    /// <summary>
+    /// 带参数的事件 Key
+    /// </summary>
+    public enum EventParamKey
+    {
+        /// <summary>
+        /// 内容
+        /// </summary>
+        Message,
+
+        /// <summary>
+        /// 参会方
+        /// </summary>
+        Participant,
+    }
+}

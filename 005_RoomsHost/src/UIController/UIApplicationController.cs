@@ -1,0 +1,11 @@
+using Ixvalin.Controllers;
+using RoomsHost.Common.Interfaces;
+namespace RoomsHost.UIController
+{
+    /// <summary>
+    /// Adapts ApplicationController to the IUIController contract without adding behaviour.
+    /// </summary>
+    public class UIApplicationController : ApplicationController, IUIController
+    {
+    }
+}
