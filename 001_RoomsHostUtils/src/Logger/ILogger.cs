@@ -43,6 +43,14 @@ public interface ILogger
     void WriteLog(string moudleName, LoggingType loggingType, string message, LogTransInfo? logTransInfo, string callerMemberName, string callerFileName, int callerLineNumber);
 
     /// <summary>
+    /// 写入日志, 不带调用者信息.
+    /// </summary>
+    /// <param name="moudleName">模块名称.</param>
+    /// <param name="loggingType">日志类型.</param>
+    /// <param name="message">日志内容.</param>
+    void WriteLog(string moudleName, LoggingType loggingType, string message) => WriteLog(moudleName, loggingType, message, null, string.Empty, string.Empty, -1);
+
+    /// <summary>
     /// 错误日志.
     /// <para>分行显示调用堆栈.</para>
     /// </summary>
@@ -133,4 +141,9 @@ public enum LoggingType
     /// 一般不可预测的程序异常信息，不可恢复的错误如内存溢出、文件读写错误，不可接受的系统严重错误.
     /// </summary>
     Error,
+
+    /// <summary>
+    /// 服务运行信息.
+    /// </summary>
+    Service,
 }

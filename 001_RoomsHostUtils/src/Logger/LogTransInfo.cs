@@ -66,4 +66,17 @@ public readonly struct LogTransInfo
         DeepLength = logTransInfo.DeepLength + 1;
         TransInfo = $"{logTransInfo.TransInfo}-{DeepLength}";
     }
+
+    /// <summary>
+    /// 创建一个新的<see cref="LogTransInfo"/>实例; 没有父令牌时生成新令牌.
+    /// </summary>
+    /// <param name="logTransInfo">令牌.</param>
+    public LogTransInfo(LogTransInfo? logTransInfo)
+        : this()
+    {
+        if (logTransInfo.HasValue)
+        {
+            this = new LogTransInfo(logTransInfo.Value);
+        }
+    }
 }
