@@ -2,7 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using NativeLayouts;
 
-namespace AppCore
+namespace Ixvalin
 {
 	/// <summary>
 	/// Carries one progress message for the request named by RequestId.
@@ -153,7 +153,7 @@ namespace AppCore
 	}
 }
 
-namespace AppCore.Controllers
+namespace Ixvalin.Controllers
 {
 	public partial class DiagnosisIssueConnector : IModel, IDisposable
 	{

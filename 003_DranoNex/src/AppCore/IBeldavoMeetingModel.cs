@@ -2,7 +2,7 @@ using System;
 using System.Runtime;
 using System.Runtime.InteropServices;
 
-namespace AppCore {
+namespace Ixvalin {
   /// <summary>
   /// Read-only view of the current meeting's state.
   /// </summary>

@@ -1,7 +1,7 @@
 using System.Runtime;
 using System.Runtime.InteropServices;
 
-namespace AppCore {
+namespace Ixvalin {
   /// <summary>
   /// Host-side pairing contract; calls initialize before use and clean when done.
   /// </summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime;
 
-namespace AppCore {
+namespace Ixvalin {
   /// <summary>
   /// Callbacks raised by the native core as pairing and host sign-in progress.
   /// </summary>

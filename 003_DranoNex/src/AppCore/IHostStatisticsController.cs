@@ -1,7 +1,7 @@
 using System.Runtime;
 using System.Collections.Generic;
 
-namespace AppCore {
+namespace Ixvalin {
   /// <summary>
   /// Statistics contract; the provideBuiltIn methods return data held by the native core.
   /// </summary>

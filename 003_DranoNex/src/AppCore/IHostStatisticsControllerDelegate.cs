@@ -2,7 +2,7 @@ using System.Runtime;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
-namespace AppCore {
+namespace Ixvalin {
   /// <summary>
   /// Callbacks the native core uses to pull live measurements from the host.
   /// </summary>

@@ -2,7 +2,7 @@ using System.Runtime;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
-namespace AppCore {
+namespace Ixvalin {
   [StructLayout(LayoutKind.Sequential, Size = 16)]
   [NativeCppClass]
   internal struct IHostStatisticsControllerDelegateCsCppImpl

@@ -2,7 +2,7 @@ using System;
 using System.Runtime;
 using System.Runtime.InteropServices;
 
-namespace AppCore {
+namespace Ixvalin {
   /// <summary>
   /// Event reporting contract; both report methods return a one-byte native bool.
   /// </summary>

@@ -1,7 +1,7 @@
 using System.Runtime;
 using System.Runtime.InteropServices;
 
-namespace AppCore {
+namespace Ixvalin {
   /// <summary>
   /// Layout settings addressed by display label; isSetting selects the editing copy over the live
   /// one.

@@ -2,7 +2,7 @@ using System.Runtime;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
-namespace AppCore {
+namespace Ixvalin {
   /// <summary>
   /// Layout state for one display; the plain methods take isSharingView, and the Current variants
   /// act on whichever view is active.

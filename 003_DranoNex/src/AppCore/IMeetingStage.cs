@@ -1,7 +1,7 @@
 using System;
 using System.Runtime;
 
-namespace AppCore {
+namespace Ixvalin {
   /// <summary>
   /// Snapshot of the meeting stage, passed as both old and new values to stage-change callbacks.
   /// </summary>

@@ -1,6 +1,6 @@
 using System.Runtime;
 
-namespace AppCore {
+namespace Ixvalin {
   /// <summary>
   /// Base lifecycle: initialize before use, clean to release.
   /// </summary>

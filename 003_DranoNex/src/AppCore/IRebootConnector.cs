@@ -1,7 +1,7 @@
 using System.Runtime;
 using System.Runtime.InteropServices;
 
-namespace AppCore {
+namespace Ixvalin {
   /// <summary>
   /// Unlike the other controllers, initialize here reports success as a one-byte bool.
   /// </summary>

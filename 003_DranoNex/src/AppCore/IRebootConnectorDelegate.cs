@@ -1,6 +1,6 @@
 using System.Runtime;
 
-namespace AppCore {
+namespace Ixvalin {
   /// <summary>
   /// Called before the reboot and then when it is carried out.
   /// </summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime;
 
-namespace AppCore {
+namespace Ixvalin {
   /// <summary>
   /// Maps a tone name to a file path.
   /// </summary>

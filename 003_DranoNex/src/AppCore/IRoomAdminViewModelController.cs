@@ -1,7 +1,7 @@
 using System;
 using System.Runtime;
 
-namespace AppCore {
+namespace Ixvalin {
   /// <summary>
   /// Room admin sign-in: request a URL, then log in with the returned auth code.
   /// </summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime;
 
-namespace AppCore {
+namespace Ixvalin {
   /// <summary>
   /// Sign-in results for the room admin flow.
   /// </summary>

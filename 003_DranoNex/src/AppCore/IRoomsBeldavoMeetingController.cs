@@ -3,7 +3,7 @@ using System.Runtime;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
-namespace AppCore {
+namespace Ixvalin {
   /// <summary>
   /// Meeting control; the bool-returning calls report whether the request was accepted.
   /// </summary>

@@ -2,7 +2,7 @@ using System;
 using System.Runtime;
 using System.Collections.Generic;
 
-namespace AppCore {
+namespace Ixvalin {
   /// <summary>
   /// Meeting events raised by the native core.
   /// </summary>

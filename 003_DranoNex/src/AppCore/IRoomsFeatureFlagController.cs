@@ -2,7 +2,7 @@ using System;
 using System.Runtime;
 using System.Runtime.InteropServices;
 
-namespace AppCore {
+namespace Ixvalin {
   /// <summary>
   /// Feature flag lookups by key; the WithDefault variants return the caller's value when a flag
   /// cannot be resolved.

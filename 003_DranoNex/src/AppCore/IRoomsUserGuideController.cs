@@ -3,7 +3,7 @@ using System.Runtime;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
-namespace AppCore {
+namespace Ixvalin {
   /// <summary>
   /// User guide contract; exposure calls record which guides have been shown.
   /// </summary>

@@ -1,6 +1,6 @@
 using System.Runtime;
 
-namespace AppCore {
+namespace Ixvalin {
   /// <summary>
   /// Raised when the guide list changes or a new exposure cycle starts.
   /// </summary>

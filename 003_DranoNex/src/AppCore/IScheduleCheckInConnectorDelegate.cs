@@ -2,7 +2,7 @@ using System.Runtime;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
-namespace AppCore {
+namespace Ixvalin {
   /// <summary>
   /// Notifications mirroring the connector's getters; durations are in minutes.
   /// </summary>

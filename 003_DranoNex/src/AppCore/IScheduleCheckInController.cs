@@ -2,7 +2,7 @@ using System.Runtime;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
-namespace AppCore {
+namespace Ixvalin {
   /// <summary>
   /// Check-in and check-out by event id or meeting link; durations are in minutes.
   /// </summary>

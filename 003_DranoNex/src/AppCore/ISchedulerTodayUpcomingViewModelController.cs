@@ -2,7 +2,7 @@ using System;
 using System.Runtime;
 using System.Collections.Generic;
 
-namespace AppCore {
+namespace Ixvalin {
   /// <summary>
   /// Today's upcoming meetings; the list is also pushed via the delegate.
   /// </summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime;
 
-namespace AppCore {
+namespace Ixvalin {
   /// <summary>
   /// Room selection: filter the list by pattern, then sign in by extension id.
   /// </summary>

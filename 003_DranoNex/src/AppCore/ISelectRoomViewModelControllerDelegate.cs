@@ -1,7 +1,7 @@
 using System.Runtime;
 using System.Collections.Generic;
 
-namespace AppCore {
+namespace Ixvalin {
   /// <summary>
   /// Room list, sign-in and admin sign-out results.
   /// </summary>

@@ -1,6 +1,6 @@
 using System.Runtime;
 
-namespace AppCore {
+namespace Ixvalin {
   /// <summary>
   /// Share guide UI connector with the standard lifecycle.
   /// </summary>

@@ -1,6 +1,6 @@
 using System.Runtime;
 
-namespace AppCore {
+namespace Ixvalin {
   /// <summary>
   /// Raised when the share guide opens on a tab and when it closes.
   /// </summary>

@@ -2,7 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using NativeLayouts;
 
-namespace AppCore.Controllers
+namespace Ixvalin.Controllers
 {
 	public partial class WirelessSharingController : IModel, IDisposable
 	{

@@ -2,7 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using NativeLayouts;
 
-namespace AppCore.Windows
+namespace Ixvalin.Windows
 {
 	public sealed partial class VoiceInputDeviceManager : IDisposable
 	{
