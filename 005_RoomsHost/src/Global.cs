@@ -1,7 +1,6 @@
 using System;
 using RoomsHost.Utils;
 using RoomsHost.Utils.Logger;
-using RoomsHost.Utils.Settings;
 using RoomsHost.Common.Helpers;
 using System.Runtime.Versioning;
 using RoomsHost.Common.Services;

@@ -2,7 +2,6 @@ using Ixvalin;
 using RoomsHost.Common.Extensions;
 using RoomsHost.Common.Helpers;
 using RoomsHost.Utils.Logger;
-using RoomsHost.Utils.Settings;
 using System.Windows.Media;
 
 namespace RoomsHost.Models

@@ -13,6 +13,7 @@ public enum RoomsMainView
     /// <summary>
     /// 会议界面
     /// </summary>
+    MainMeetingView = 20,
     BeldavoMeetingView = 21,
     /// <summary>
     /// SIP会议界面

@@ -54,5 +54,6 @@ public enum SolidColorBrushResourceKey
     /// <summary>
     /// The last key; new keys added after it keep earlier values.
     /// </summary>
-    VideoRenderLayerBackgroundColor
+    VideoRenderLayerBackgroundColor,
+    None
 }

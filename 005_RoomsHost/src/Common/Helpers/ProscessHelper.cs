@@ -1,5 +1,5 @@
 using RoomsHost.Common.Models;
-using RoomsHost.Common.Provider.NativeProviderCenter;
+using RoomsHost.Common.Provider;
 using RoomsHost.Utils.Logger;
 using System.Diagnostics;
 using System.Linq;

@@ -4,7 +4,6 @@ using RoomsHost.Common.Enums;
 using RoomsHost.Common.Models;
 using RoomsHost.Common.Theme;
 using RoomsHost.Event;
-using RoomsHost.Service.Settings;
 using RoomsHost.Utils.Logger;
 
 namespace RoomsHost.Common.Interfaces;

@@ -7,15 +7,15 @@ public interface IRoomsBase
     /// <summary>
     /// Identity and the display the item belongs to.
     /// </summary>
-    string KeyWord { get; }
+    string KeyWord => $"{TypeName}<{HashCode}>";
 
-    string DeviceId { get; }
+    string DeviceId => string.Empty;
 
-    int DisplayIndex { get; }
+    int DisplayIndex => 9;
 
-    bool IsPrimaryWindow { get; }
+    bool IsPrimaryWindow => false;
 
-    string TypeName { get; }
+    string TypeName => GetType().Name;
 
-    int HashCode { get; }
+    int HashCode => GetHashCode();
 }

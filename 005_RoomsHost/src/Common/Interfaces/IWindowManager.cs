@@ -19,9 +19,9 @@ public interface IWindowManager
     bool IsPrimaryWindow(string deviceId);
 
     /// <summary>
-    /// Returns null when the element has no monitor.
+    /// Returns RoomsMonitor.Empty when the element has no monitor.
     /// </summary>
-    RoomsMonitor? GetCurrentMonitorInfo(UIElement element);
+    RoomsMonitor GetCurrentMonitorInfo(UIElement element);
 
     /// <summary>
     /// Outputs the design size and dpi for the given pixel size and dpi.

@@ -1,3 +1,5 @@
+using RoomsHost.Common.Helpers;
+
 namespace RoomsHost.Common.Models;
 
 /// <summary>

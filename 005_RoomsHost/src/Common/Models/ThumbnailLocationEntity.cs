@@ -91,12 +91,12 @@ public class ThumbnailLocationEntity : RoomsBaseClass
     public void UpdateSize(LogTransInfo logTransInfo, DranoNex.EIconSize size)
     {
         LogTransInfo currentTransInfo = new(logTransInfo);
-        LogInfo($"Start,Input={size}", transToken: currentTransInfo);
+        LogInfo($"Start,Input={size}", logTransInfo: currentTransInfo);
 
         // Returns before the callback, so the listener is told only about real size changes.
         if (Size == size)
         {
-            LogInfo($"Return,No change,Current={Size}", transToken: currentTransInfo);
+            LogInfo($"Return,No change,Current={Size}", logTransInfo: currentTransInfo);
             return;
         }
 
@@ -115,19 +115,19 @@ public class ThumbnailLocationEntity : RoomsBaseClass
                 break;
         }
         _onSizeOrLocationChanged?.Invoke(currentTransInfo);
-        LogInfo($"End,Current={Size}", transToken: currentTransInfo);
+        LogInfo($"End,Current={Size}", logTransInfo: currentTransInfo);
     }
 
     public void UpdatePosition(LogTransInfo logTransInfo, ThumbnailPosition position)
     {
         LogTransInfo currentTransInfo = new(logTransInfo);
-        LogInfo($"Start,Input={position}", transToken: currentTransInfo);
+        LogInfo($"Start,Input={position}", logTransInfo: currentTransInfo);
 
         // Because Position starts as Hide, calling UpdatePosition(Hide) first returns here and
         // does not apply the hide margin.
         if (Position == position)
         {
-            LogInfo($"Return,No change,Current={Position}", transToken: currentTransInfo);
+            LogInfo($"Return,No change,Current={Position}", logTransInfo: currentTransInfo);
             return;
         }
 
@@ -167,6 +167,6 @@ public class ThumbnailLocationEntity : RoomsBaseClass
         // Invoked only after Margin and both alignments are set, so the listener reads a
         // consistent layout.
         _onSizeOrLocationChanged?.Invoke(currentTransInfo);
-        LogInfo($"End,Current={Position}", transToken: currentTransInfo);
+        LogInfo($"End,Current={Position}", logTransInfo: currentTransInfo);
     }
 }

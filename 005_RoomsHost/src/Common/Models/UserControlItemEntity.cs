@@ -33,9 +33,9 @@ public abstract class UserControlItemEntity<TInitOwner, TApplyConfig> : RoomsBas
     public void Init(LogTransInfo? logTransInfo)
     {
         LogTransInfo currentTransInfo = new(logTransInfo);
-        LogInfo("Start", transToken: currentTransInfo);
+        LogInfo("Start", logTransInfo: currentTransInfo);
         OnInit(currentTransInfo);
-        LogInfo("End", transToken: currentTransInfo);
+        LogInfo("End", logTransInfo: currentTransInfo);
     }
 
     /// <summary>
@@ -47,7 +47,7 @@ public abstract class UserControlItemEntity<TInitOwner, TApplyConfig> : RoomsBas
     public void Apply(LogTransInfo logTransInfo, TApplyConfig applyConfig)
     {
         LogTransInfo currentTransInfo = new(logTransInfo);
-        LogInfo($"Start,applyConfig={applyConfig}", transToken: currentTransInfo);
+        LogInfo($"Start,applyConfig={applyConfig}", logTransInfo: currentTransInfo);
 
         // ApplyConfig is set before OnApply so the subclass can read it there.
         ApplyConfig = applyConfig;
@@ -55,7 +55,7 @@ public abstract class UserControlItemEntity<TInitOwner, TApplyConfig> : RoomsBas
         // Set only after OnApply returns; if OnApply throws, the item stays available.
         Available = false;
 
-        LogInfo("End", transToken: currentTransInfo);
+        LogInfo("End", logTransInfo: currentTransInfo);
     }
 
     /// <summary>
@@ -67,13 +67,13 @@ public abstract class UserControlItemEntity<TInitOwner, TApplyConfig> : RoomsBas
     public void Free(LogTransInfo logTransInfo)
     {
         LogTransInfo currentTransInfo = new(logTransInfo);
-        LogInfo("Start", transToken: currentTransInfo);
+        LogInfo("Start", logTransInfo: currentTransInfo);
 
         OnFree(currentTransInfo);
         // ApplyConfig is not cleared here, so it keeps the last value until the next Apply.
         Available = true;
 
-        LogInfo("End", transToken: currentTransInfo);
+        LogInfo("End", logTransInfo: currentTransInfo);
     }
 
     /// <summary>
@@ -85,12 +85,12 @@ public abstract class UserControlItemEntity<TInitOwner, TApplyConfig> : RoomsBas
     public void Clean(LogTransInfo logTransInfo)
     {
         LogTransInfo currentTransInfo = new(logTransInfo);
-        LogInfo("Start", transToken: currentTransInfo);
+        LogInfo("Start", logTransInfo: currentTransInfo);
 
         // Clean does not change Available, so the caller decides whether an item may be cleaned.
         OnClean(currentTransInfo);
 
-        LogInfo("End", transToken: currentTransInfo);
+        LogInfo("End", logTransInfo: currentTransInfo);
     }
 
     /// <summary>

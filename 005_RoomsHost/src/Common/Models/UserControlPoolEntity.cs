@@ -53,7 +53,7 @@ public abstract class UserControlPoolEntity<TInitOwner, TApplyConfig, TUserContr
             if (_isInitialized)
                 return;
 
-            LogInfo("Start,OwnerLayer=" + OwnerLayer.KeyWord, transToken: currentTransInfo);
+            LogInfo("Start,OwnerLayer=" + OwnerLayer.KeyWord, logTransInfo: currentTransInfo);
             for (int i = 0; i < MaxPersistentCount; i++)
             {
                 AddNewItem(currentTransInfo, ControlLifeCycle.Persistent);
@@ -62,7 +62,7 @@ public abstract class UserControlPoolEntity<TInitOwner, TApplyConfig, TUserContr
             // runs the whole loop again.
             _isInitialized = true;
 
-            LogInfo($"End,Persistent Count={_allItems.Count}", transToken: currentTransInfo);
+            LogInfo($"End,Persistent Count={_allItems.Count}", logTransInfo: currentTransInfo);
         }
     }
 
@@ -76,7 +76,7 @@ public abstract class UserControlPoolEntity<TInitOwner, TApplyConfig, TUserContr
         {
             LogTransInfo currentTransInfo = new(logTransInfo);
 
-            LogInfo("Start," + GetAllItemsStatus(), transToken: currentTransInfo);
+            LogInfo("Start," + GetAllItemsStatus(), logTransInfo: currentTransInfo);
             foreach (var item in _allItems)
             {
                 item.Clean(currentTransInfo);
@@ -84,7 +84,7 @@ public abstract class UserControlPoolEntity<TInitOwner, TApplyConfig, TUserContr
             // _isInitialized stays true after this, so a later Init does not recreate the
             // persistent items.
             _allItems.Clear();
-            LogInfo("End,All items disposed", transToken: currentTransInfo);
+            LogInfo("End,All items disposed", logTransInfo: currentTransInfo);
         }
     }
 
@@ -95,7 +95,7 @@ public abstract class UserControlPoolEntity<TInitOwner, TApplyConfig, TUserContr
     private TUserControlItem AddNewItem(LogTransInfo? logTransInfo, ControlLifeCycle lifeCycle)
     {
         LogTransInfo currentTransInfo = new(logTransInfo);
-        LogInfo($"Start,LifeCycle={lifeCycle}", transToken: currentTransInfo);
+        LogInfo($"Start,LifeCycle={lifeCycle}", logTransInfo: currentTransInfo);
         var newItem = new TUserControlItem
         {
             IndexId = _itemIndex,
@@ -107,18 +107,18 @@ public abstract class UserControlPoolEntity<TInitOwner, TApplyConfig, TUserContr
         newItem.Init(currentTransInfo);
         _allItems.Add(newItem);
         _itemIndex++;
-        LogInfo("End,new item=" + newItem.KeyWord, transToken: currentTransInfo);
+        LogInfo("End,new item=" + newItem.KeyWord, logTransInfo: currentTransInfo);
         return newItem;
     }
 
     private bool RemoveItem(LogTransInfo logTransInfo, TUserControlItem item)
     {
         LogTransInfo currentTransInfo = new(logTransInfo);
-        LogInfo("Start,item=" + item.KeyWord, transToken: currentTransInfo);
+        LogInfo("Start,item=" + item.KeyWord, logTransInfo: currentTransInfo);
         // Items still in use are never cleaned or removed; the method reports false.
         if (!item.Available)
         {
-            LogWarn("Error, item is in use,item=" + item.KeyWord, transToken: currentTransInfo);
+            LogWarn("Error, item is in use,item=" + item.KeyWord, logTransInfo: currentTransInfo);
             return false;
         }
 
@@ -126,11 +126,11 @@ public abstract class UserControlPoolEntity<TInitOwner, TApplyConfig, TUserContr
 
         if (_allItems.Remove(item))
         {
-            LogInfo("End,removed item,item=" + item.KeyWord, transToken: currentTransInfo);
+            LogInfo("End,removed item,item=" + item.KeyWord, logTransInfo: currentTransInfo);
             return true;
         }
 
-        LogError("Error,fail to remove item from list,item=" + item.KeyWord, transToken: currentTransInfo);
+        LogError("Error,fail to remove item from list,item=" + item.KeyWord, logTransInfo: currentTransInfo);
         return false;
     }
 
@@ -153,19 +153,19 @@ public abstract class UserControlPoolEntity<TInitOwner, TApplyConfig, TUserContr
         {
             LogTransInfo currentTransInfo = new(logTransInfo);
 
-            LogInfo("Start", transToken: currentTransInfo);
+            LogInfo("Start", logTransInfo: currentTransInfo);
             // Free persistent items are used before free temporary ones, so temporary items are
             // made only when none of either kind is available.
             var item = GetAvailableItem(ControlLifeCycle.Persistent) ?? GetAvailableItem(ControlLifeCycle.Temporary);
             if (item == null)
             {
                 item = AddNewItem(currentTransInfo, ControlLifeCycle.Temporary);
-                LogInfo("No available item found,created new temporary item,item=" + item.KeyWord, transToken: currentTransInfo);
+                LogInfo("No available item found,created new temporary item,item=" + item.KeyWord, logTransInfo: currentTransInfo);
             }
             // A null config is passed on as it is, even though the item's Apply expects a non-null
             // one.
             item.Apply(currentTransInfo, applyConfig);
-            LogInfo("End,Applied item,item=" + item.KeyWord, transToken: currentTransInfo);
+            LogInfo("End,Applied item,item=" + item.KeyWord, logTransInfo: currentTransInfo);
             return item;
         }
     }
@@ -180,13 +180,13 @@ public abstract class UserControlPoolEntity<TInitOwner, TApplyConfig, TUserContr
             // belong to this pool.
             if (item.Available)
             {
-                LogWarn("item already available, item=" + item.KeyWord, transToken: currentTransInfo);
+                LogWarn("item already available, item=" + item.KeyWord, logTransInfo: currentTransInfo);
                 return false;
             }
 
-            LogInfo("Start,item=" + item.KeyWord, transToken: currentTransInfo);
+            LogInfo("Start,item=" + item.KeyWord, logTransInfo: currentTransInfo);
             item.Free(currentTransInfo);
-            LogInfo("End,Freed item,item=" + item.KeyWord, transToken: currentTransInfo);
+            LogInfo("End,Freed item,item=" + item.KeyWord, logTransInfo: currentTransInfo);
             return true;
         }
     }
@@ -200,7 +200,7 @@ public abstract class UserControlPoolEntity<TInitOwner, TApplyConfig, TUserContr
         {
             LogTransInfo currentTransInfo = new(logTransInfo);
 
-            LogInfo("Start," + GetAllItemsStatus(), transToken: currentTransInfo);
+            LogInfo("Start," + GetAllItemsStatus(), logTransInfo: currentTransInfo);
             // Collected first and removed afterwards, because removing while iterating _allItems
             // would break the enumeration.
             var itemsToRemove = new List<TUserControlItem>();
@@ -217,7 +217,7 @@ public abstract class UserControlPoolEntity<TInitOwner, TApplyConfig, TUserContr
             }
 
             int removedCount = 0;
-            LogInfo($"Found {itemsToRemove.Count} temporary items to remove", transToken: currentTransInfo);
+            LogInfo($"Found {itemsToRemove.Count} temporary items to remove", logTransInfo: currentTransInfo);
 
             // 批量移除收集到的元素
             foreach (var item in itemsToRemove)
@@ -227,7 +227,7 @@ public abstract class UserControlPoolEntity<TInitOwner, TApplyConfig, TUserContr
                     removedCount++;
                 }
             }
-            LogInfo($"End,Removed {removedCount}/{itemsToRemove.Count} temporary items,{GetAllItemsStatus()}", transToken: currentTransInfo);
+            LogInfo($"End,Removed {removedCount}/{itemsToRemove.Count} temporary items,{GetAllItemsStatus()}", logTransInfo: currentTransInfo);
         }
     }
 

@@ -1,14 +1,7 @@
-using Rooms.Web.Bridge;
 using RoomsHost.Common.Extensions;
 using RoomsHost.Common.UIControllers;
 using RoomsHost.Service.Base;
 using RoomsHost.UIController;
-using RoomsHost.UIController.AppConstants;
-using RoomsHost.UIController.Emunerators;
-using RoomsHost.UIController.Models;
-using RoomsHost.UIController.UIModel.Content.Model.Meeting;
-using RoomsHost.UIController.UIModel.Layout.Template;
-using RoomsHost.UIController.UIService;
 using RoomsHost.Utils.Logger;
 using System;
 using System.Collections.Generic;

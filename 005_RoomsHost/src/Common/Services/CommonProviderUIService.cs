@@ -1,7 +1,6 @@
 using RoomsHost.Service.Base;
 using RoomsHost.Common.UIControllers;
 using RoomsHost.Utils.Logger;
-using RoomsHost.UIController.UIService;
 using Ixvalin;
 
 

@@ -1,5 +1,3 @@
-using DranoNex.Support;
-using DranoNex.Ultrasonic.Common;
 using Ixvalin.Windows;
 using RoomsHost.Common.UIControllers;
 using RoomsHost.Utils.Logger;

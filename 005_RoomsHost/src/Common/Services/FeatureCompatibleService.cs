@@ -2,7 +2,6 @@ using DranoNex.ViewModels;
 using System;
 using System.Collections.Generic;
 using Ixvalin;
-using RoomsHost.Common.Configs;
 using RoomsHost.Common.Helpers;
 using RoomsHost.Common.Services;
 using RoomsHost.Common.Managers;

@@ -1,5 +1,4 @@
 using Ixvalin;
-using RoomsHost.Common.Configs;
 using RoomsHost.Common.Managers;
 using RoomsHost.Common.UIControllers;
 using RoomsHost.Service.Base;

@@ -1,6 +1,5 @@
 using Microsoft.Win32;
 using RoomsHost.Common;
-using RoomsHost.Common.Configs;
 using RoomsHost.Common.Enums;
 using RoomsHost.Common.Helpers;
 using RoomsHost.Common.Managers;

@@ -5,7 +5,6 @@ using RoomsHost.Utils.Logger;
 using RoomsHost.Utils.Render.RenderElements;
 using System;
 using System.Text;
-using static RoomsHostMgr.Program;
 
 namespace RoomsHost.Common.Services
 {

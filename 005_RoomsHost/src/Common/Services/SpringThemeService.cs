@@ -58,7 +58,7 @@ namespace RoomsHost.Common.Services
 
             // The initial theme is light. A later successful color load switches to the mode
             // reported by that load.
-            RefreshTheme(ESpringThemeMode.ESpringThemeModeLightMode);
+            RefreshTheme(ESpringThemeMode.LIGHT);
         }
 
         void OnColorsLoaded(RSpringColorLoadResult result)

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Timers;
+using Timer = System.Timers.Timer;
 
 
 namespace RoomsHost.Common.Services

@@ -182,7 +182,7 @@ namespace RoomsHost.Common.Services
                     LogError(
                         "Event=StartFailed,Source=" + requestSource +
                         ",Reason=MissingApiKey");
-                    SendError(EVoiceInputError.EVoiceInput_Error_Service,
+                    SendError(EVoiceInputError.RECOGNITION_FAILED,
                         "Speech recognition API key is not configured.");
                     return;
                 }
@@ -201,7 +201,7 @@ namespace RoomsHost.Common.Services
                     $"IsAvailable={isAvailable}");
                 if (string.IsNullOrWhiteSpace(microphoneId) || !isAvailable)
                 {
-                    SendError(EVoiceInputError.EVoiceInput_Error_Device,
+                    SendError(EVoiceInputError.NO_MICROPHONE,
                         "The IXVALIN-selected microphone is not available.");
                     return;
                 }
@@ -235,7 +235,7 @@ namespace RoomsHost.Common.Services
                             notifyStopped: false, waitForStreaming: false);
                         SendError(
                             captureError?.Error
-                                ?? EVoiceInputError.EVoiceInput_Error_Service,
+                                ?? EVoiceInputError.RECOGNITION_FAILED,
                             captureError?.Message
                                 ?? "Unable to initialize Windows audio capture.",
                             session);
@@ -265,7 +265,7 @@ namespace RoomsHost.Common.Services
                             notifyStopped: false, waitForStreaming: false);
                         SendError(
                             captureError?.Error
-                                ?? EVoiceInputError.EVoiceInput_Error_Service,
+                                ?? EVoiceInputError.RECOGNITION_FAILED,
                             captureError?.Message
                                 ?? "Unable to start Windows audio capture.",
                             session);
@@ -350,7 +350,7 @@ namespace RoomsHost.Common.Services
                     await StopSessionAsync(session,
                         notifyStopped: false, waitForStreaming: false);
                     SendError(
-                        EVoiceInputError.EVoiceInput_Error_Device,
+                        EVoiceInputError.NO_MICROPHONE,
                         "The IXVALIN-selected microphone was removed or changed while voice input was active.",
                         session);
                 }
@@ -714,7 +714,7 @@ namespace RoomsHost.Common.Services
                     notifyStopped: false, waitForStreaming: false);
                 var errorCode = error is VoiceInputException voiceError
                     ? voiceError.Error
-                    : EVoiceInputError.EVoiceInput_Error_Service;
+                    : EVoiceInputError.RECOGNITION_FAILED;
                 SendError(errorCode,
                     SafeErrorMessage(error, "Microphone capture failed."),
                     session);
@@ -758,7 +758,7 @@ namespace RoomsHost.Common.Services
             if (error is VoiceInputException voiceError)
                 return voiceError.Error;
             if (error is UnauthorizedAccessException)
-                return EVoiceInputError.EVoiceInput_Error_Permission;
+                return EVoiceInputError.PERMISSION_DENIED;
             return MapStreamingError(error);
         }
 
@@ -772,9 +772,9 @@ namespace RoomsHost.Common.Services
                 || rpcError.StatusCode == StatusCode.DeadlineExceeded
                 || rpcError.StatusCode == StatusCode.Unavailable))
             {
-                return EVoiceInputError.EVoiceInput_Error_Connection;
+                return EVoiceInputError.NETWORK_ERROR;
             }
-            return EVoiceInputError.EVoiceInput_Error_Service;
+            return EVoiceInputError.RECOGNITION_FAILED;
         }
 
         private void SendError(

@@ -1,10 +1,7 @@
 using DranoNex.ViewModels;
 using RoomsHost.Common.Interfaces;
-using RoomsHost.Common.Commands;
 using System.Windows;
-using RoomsHost.Common.Analytics;
 using RoomsHost.Utils.Logger;
-using DranoNex.Services;
 
 namespace RoomsHost.Common.UIControllers
 {

@@ -2,7 +2,6 @@ using System.Windows;
 using Ixvalin.Controllers;
 using RoomsHost.Common.Interfaces;
 using RoomsHost.UIController;
-using RoomsHost.UIController.UIModel.Layout.Template;
 
 namespace RoomsHost.Common.UIControllers
 {

@@ -1,8 +1,6 @@
 using DranoNex.ViewModels;
 using RoomsHost.Common.Interfaces;
 using System.Windows;
-using RoomsHost.Common.Commands;
-using RoomsHost.UIController.UIService;
 using RoomsHost.UIController;
 using DranoNex;
 

@@ -1,12 +1,8 @@
-using RoomsHost.Common.Analytics;
-using RoomsHost.Common.Commands;
 using RoomsHost.Common.Interfaces;
-using RoomsHost.UIController.UIService;
 using RoomsHost.Utils.Logger;
 using System.Windows;
 using DranoNex.ViewModels;
 using DranoNex;
-using DranoNex.Services;
 
 namespace RoomsHost.Common.UIControllers
 {

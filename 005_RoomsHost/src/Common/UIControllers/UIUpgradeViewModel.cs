@@ -1,10 +1,8 @@
 using DranoNex.ViewModels;
-using DranoNex.Providers;
 using RoomsHost.Common.Interfaces;
 using RoomsHost.Utils.Logger;
 using System.Windows;
 using DranoNex;
-using DranoNex.Services;
 
 namespace RoomsHost.Common.UIControllers
 {

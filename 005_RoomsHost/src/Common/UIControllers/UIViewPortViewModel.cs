@@ -1,12 +1,9 @@
 using DranoNex.ViewModels;
-using RoomsHost.Common.Analytics;
 using RoomsHost.Common.Interfaces;
-using RoomsHost.UIController.UIService;
 using RoomsHost.Utils.Logger;
 using System.Windows;
 using RoomsHost.UIController;
 using DranoNex;
-using DranoNex.Services;
 
 namespace RoomsHost.Common.UIControllers
 {

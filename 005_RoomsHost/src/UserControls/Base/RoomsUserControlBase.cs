@@ -134,7 +134,7 @@ public class RoomsUserControlBase : UserControl, INotifyPropertyChanged
         string finalMessage = $"{KeyWord},{message}";
         Log.Instance.Error(
             message: finalMessage,
-            callerName: callerMemberName,
+            callerMemberName: callerMemberName,
             callerFilePath: callerFilePath,
             callerLineNumber: callerLineNumber);
     }
@@ -148,7 +148,7 @@ public class RoomsUserControlBase : UserControl, INotifyPropertyChanged
         string finalMessage = $"{KeyWord},{message}";
         Log.Instance.Info(
             message: finalMessage,
-            callerName: callerMemberName,
+            callerMemberName: callerMemberName,
             callerFilePath: callerFilePath,
             callerLineNumber: callerLineNumber);
     }
@@ -164,7 +164,7 @@ public class RoomsUserControlBase : UserControl, INotifyPropertyChanged
         Log.Instance.Info(
             message: finalMessage,
             logTransInfo: logTransInfo,
-            callerName: callerMemberName,
+            callerMemberName: callerMemberName,
             callerFilePath: callerFilePath,
             callerLineNumber: callerLineNumber);
     }
@@ -178,7 +178,7 @@ public class RoomsUserControlBase : UserControl, INotifyPropertyChanged
         string finalMessage = $"{KeyWord},{message}";
         Log.Instance.Warn(
             message: finalMessage,
-            callerName: callerMemberName,
+            callerMemberName: callerMemberName,
             callerFilePath: callerFilePath,
             callerLineNumber: callerLineNumber);
     }
@@ -194,7 +194,7 @@ public class RoomsUserControlBase : UserControl, INotifyPropertyChanged
         Log.Instance.Warn(
             message: finalMessage,
             logTransInfo: logTransInfo,
-            callerName: callerMemberName,
+            callerMemberName: callerMemberName,
             callerFilePath: callerFilePath,
             callerLineNumber: callerLineNumber);
     }
@@ -210,7 +210,7 @@ public class RoomsUserControlBase : UserControl, INotifyPropertyChanged
         Log.Instance.Debug(
             message: finalMessage,
             logTransInfo: logTransInfo,
-            callerName: callerMemberName,
+            callerMemberName: callerMemberName,
             callerFilePath: callerFilePath,
             callerLineNumber: callerLineNumber);
     }

@@ -9,6 +9,7 @@ using RoomsHost.Utils.Logger;
 using RoomsHost.Utils.Manager;
 using RoomsHost.Utils.Windows;
 using RoomsHost.Utils.Win32Api;
+using NativeStructs = RoomsHost.Utils.Win32Api.NativeStructs;
 
 namespace RoomsHost.Utils.Base;
 

@@ -1,4 +1,3 @@
-using IxvalinViewModels.Common;
 using RoomsHost.Common.Interfaces;
 using RoomsHost.Common.Models;
 using RoomsHost.Service.Base;

@@ -1,6 +1,4 @@
 using RoomsHost.Common.Theme;
-using RoomsHost.Utils.Extended;
-using RoomsHost.Utils.MyAttribute;
 using System.Text;
 using System.Windows;
 using System.Windows.Media;
@@ -93,13 +91,13 @@ namespace RoomsHost.Utils.Extension
         {
             return FindClassResource<SolidColorBrush>(key.ToString());
         }
-        public static System.Windows.Media.Color GetColorResource(Theme.SpringColorKey key)
+        public static System.Windows.Media.Color GetColorResource(SpringColorKey key)
         {
             FindStructResource<System.Windows.Media.Color>(key.ToString());
             return System.Windows.Media.Colors.Transparent;
         }
 
-        public static SolidColorBrush? GetSolidColorBrushResource(Theme.SpringBrushKey key)
+        public static SolidColorBrush? GetSolidColorBrushResource(SpringBrushKey key)
         {
             return FindClassResource<SolidColorBrush>(key.ToString());
         }

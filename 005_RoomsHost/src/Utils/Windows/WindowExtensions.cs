@@ -1,6 +1,7 @@
 using RoomsHost.Utils.Base;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Utils.Win32Api;
+using NativeStructs = RoomsHost.Utils.Win32Api.NativeStructs;
 using RoomsHost.Views.Bases;
 using System.Diagnostics;
 

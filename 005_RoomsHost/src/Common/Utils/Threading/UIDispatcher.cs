@@ -30,7 +30,7 @@ namespace RoomsHost.Common.Utils.Threading
                         new System.Windows.Threading.DispatcherSynchronizationContext(dispatcher));
                     // Must run before Dispatcher.Run, which blocks until this dispatcher shuts
                     // down.
-                    reportResult(dispatcher, new Exception());
+                    reportResult(dispatcher, null);
                     System.Windows.Threading.Dispatcher.Run();
                 }
                 catch (Exception ex)

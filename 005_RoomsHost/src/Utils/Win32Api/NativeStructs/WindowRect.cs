@@ -6,7 +6,7 @@ namespace RoomsHost.Utils.Win32Api.NativeStructs
     /// 窗口状态信息
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
-    public struct WindowRect
+    public struct RECT
     {
         /// <summary>
         /// Sequential four-int layout must match the native rectangle it is read into; do not
@@ -16,5 +16,8 @@ namespace RoomsHost.Utils.Win32Api.NativeStructs
         public int Top;
         public int Right;
         public int Bottom;
+
+        public int Width => Right - Left;
+        public int Height => Bottom - Top;
     }
 }

@@ -1,0 +1,9 @@
+using Ixvalin.ViewModels;
+using RoomsHost.Common.Interfaces;
+
+namespace RoomsHost.Common.UIControllers
+{
+    public class UIDebugSettingViewModel : DebugSettingViewModel, IUIController
+    {
+    }
+}
