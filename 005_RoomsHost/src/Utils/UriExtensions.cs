@@ -27,9 +27,9 @@ namespace RoomsHost.Utils
 
         public static string GetQueryParameter(this Uri uri, string key)
         {
-            // Returns null when the key is not present.
+            // Returns null when the key is not present; the value comes back unescaped.
             uri.ParseQueryString().TryGetValue(key, out var value);
-            return value;
+            return value == null ? null : Uri.UnescapeDataString(value);
         }
     }
 }
