@@ -2,9 +2,9 @@ namespace RoomsHost.Utils
 {
     using System.Text.RegularExpressions;
 
-    public class StringHelper
+    public static class StringHelper
     {
-        public static bool IsEnglishLettersAndNumbers(string value)
+        public static bool IsEnglishLettersAndNumbers(this string value)
         {
             if (string.IsNullOrEmpty(value))
             {
@@ -24,7 +24,7 @@ namespace RoomsHost.Utils
         /// <summary>
         /// Determine whether a string is null empty or white space.
         /// </summary>
-        public static bool IsNullOrEmptyOrWhiteSpace(string value)
+        public static bool IsNullOrEmptyOrWhiteSpace(this string value)
         {
             // IsNullOrWhiteSpace already covers null and empty, so the first test never changes
             // the result.

@@ -15,12 +15,12 @@ namespace RoomsHost.Utils
     /// Static helpers that search, measure and detach elements in the WPF visual tree. All searches
     /// walk the visual tree only, so elements that are not yet loaded or realized are not found.
     /// </summary>
-    public class VisualTreeUtil
+    public static class VisualTreeUtil
     {
         /// <summary>
         /// Retrieves the child of type t from the Visual Tree.
         /// </summary>
-        public static T GetChild<T>(DependencyObject parent) where T : class
+        public static T GetChild<T>(this DependencyObject parent) where T : class
         {
             if (null == parent)
             {
@@ -187,7 +187,7 @@ namespace RoomsHost.Utils
         /// <summary>
         /// 부모를 반환합니다
         /// </summary>
-        public static T GetVisualParent<T>(DependencyObject child) where T : System.Windows.Media.Visual
+        public static T GetVisualParent<T>(this DependencyObject child) where T : System.Windows.Media.Visual
         {
             if (null == child)
             {

@@ -7,13 +7,13 @@ namespace RoomsHost.Utils.Extension
     /// File lookups that return a CommonResult, which logs the outcome and throws when failure is
     /// not allowed.
     /// </summary>
-    public class FileUtil
+    public static class FileUtil
     {
         /// <summary>
         /// Resolves against Global.BaseDirectory; a rooted relativePath makes Path.Combine return
         /// it unchanged.
         /// </summary>
-        public static CommonResult<string> GetAbsolutePath(string relativePath, bool allowFail = true)
+        public static CommonResult<string> GetAbsolutePath(this string relativePath, bool allowFail = true)
         {
             string _keyword = $"relativePath={relativePath},allowFail={allowFail}";
 
@@ -29,7 +29,7 @@ namespace RoomsHost.Utils.Extension
             return new CommonResult<string>(_keyword, allowFail, _result);
         }
 
-        public static CommonResult<string> CheckExists(string absolutePath, bool allowFail = true)
+        public static CommonResult<string> CheckExists(this string absolutePath, bool allowFail = true)
         {
             string _keyword = $"absolutePath={absolutePath},allowFail={allowFail}";
 
