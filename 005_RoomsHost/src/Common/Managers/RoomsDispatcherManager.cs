@@ -73,7 +73,7 @@ namespace RoomsHost.Common.Managers
             CommonServiceCenter.TaskScheduleService.AddAction(transToken,
                 BackgroundTaskDispatcher,
                 TimerTaskCheckDispatcherIsBlocked, TaskScheduleInterval.Sec5,
-                isExecFristTask: true);
+                runNow: true);
             // The monitor is set up on the background thread; the FPS check skips its work until
             // the monitor has data.
             BackgroundTaskDispatcher.DispatchToInvoke(() => RoomsMoniter.Instance.Init(transToken));
