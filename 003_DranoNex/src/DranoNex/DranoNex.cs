@@ -16,13 +16,17 @@ public enum ClosedCaptionsEventType
 public enum ClosedCaptionsLayoutType
 {
 	PINNED,
-	OVERLAY
+	OVERLAY,
+	Layout1,
 }
 public enum ClosedCaptionsTextSize
 {
 	SMALL,
 	MEDIUM,
-	LARGE
+	LARGE,
+	Large = LARGE,
+	Medium = MEDIUM,
+	Small = SMALL,
 }
 /// <summary>
 /// Values follow declaration order from 0, so a value stored or sent as a number stays valid only
@@ -69,7 +73,47 @@ public enum CustomEventName
 	ROOM_CONNECTION_MEDIA_RECONNECTING,
 	BELDAVO_ROOM_CONNECTION_RESUMED,
 	WEBINAR_ROOM_CONNECTION_RESUMED,
-	SELF_CAMERA_NOT_RESPONDING
+	SELF_CAMERA_NOT_RESPONDING,
+	AirPlayNotYetConnected,
+	AuthenticationLimitedMode,
+	BreakoutMeetingLeftTime,
+	CUSTOM_EVENT_SIP_GOOGLE_MEET_JOINING,
+	CalendarERRNotConnected,
+	CalendarERROR,
+	CannotEnterWaitingRoomWebinarUnknown,
+	CannotSwitchRCMWebinar,
+	ConnectWithWebinar,
+	ConnectWithWebinarPrepare,
+	CustomEventAutoRecordWhenSharingStart,
+	CustomEventNameWebinarLiveEnded,
+	CustomEventNotifyDeviceInTakerMode,
+	CustomEventReconnectingPhase4RejoinSucceeded,
+	CustomEventWebinarReconnectingPhase4RejoinSucceeded,
+	DSUrlEmpty,
+	DigitalSignageUrlIsEmpty,
+	Emuluation,
+	EnterPairingCodeOnController,
+	ErrorCode,
+	ExternalVideoError,
+	HostMutedByHostAdmin,
+	HostOrManageTurnOnMyVideoPointNotify,
+	HostOrManageUnmuteMePointNotify,
+	HostVideoMutedByHostAdmin,
+	PairCode,
+	PairSignInConnectionLost,
+	ReConnectingPhase2TryReconnect,
+	ReserveReleaseNotification,
+	RestrictedAttendeeJoinWebinar500,
+	ShareVideoDeviceOccupy,
+	ShowBannerLcAlertDisconnectedInMeeting,
+	ShowBannerLcAlertDisconnectedOutOfMeeting,
+	ShowBannerWebinarAttendeeWebinarPoorNetwork,
+	SipInviteTimeout,
+	SipRejecteBusinessGrade,
+	SuperResStart,
+	SuperResStop,
+	UiShowEchoWarning,
+	UpgradeFailed,
 }
 public enum EAnimationType
 {
@@ -83,7 +127,9 @@ public enum EAnimationType
 public enum EAssignModeratorSectionType
 {
 	COWORKER,
-	GUEST
+	GUEST,
+	Cowoker = COWORKER,
+	Guest = GUEST,
 }
 /// <summary>
 /// The default value 0 is UNKNOWN, so a field never assigned reads as unknown rather than as a real
@@ -95,7 +141,11 @@ public enum EAudioConnectionState
 	NO_AUDIO,
 	CONNECTING,
 	CONNECTED,
-	LOST_CONNECTION
+	LOST_CONNECTION,
+	Disconnected,
+	Reconnected,
+	Reconnecting,
+	Unstable,
 }
 /// <summary>
 /// The default value 0 is AUDIO_HIDE; members keep their spelling because renaming changes the name
@@ -110,7 +160,11 @@ public enum EAudioStatus
 	AUDIO_NORMAL,
 	AUDIO_MUTE,
 	AUDIO_SPEAKING,
-	AUDIO_DISCONNECT
+	AUDIO_DISCONNECT,
+	Noaudio,
+	EAudioStatus_MicMute = AUDIO_MUTE,
+	Mute = AUDIO_MUTE,
+	Unmute = AUDIO_NORMAL,
 }
 public enum EAvatarType
 {
@@ -146,13 +200,18 @@ public enum EE2eeSwitchStatus
 	TURNING_ON,
 	TURNED_ON,
 	TURNING_OFF,
-	TURNED_OFF
+	TURNED_OFF,
+	kE2EEStatus_ENCRYPTING = TURNING_ON,
+	kE2EEStatus_ENCRYPTED = TURNED_ON,
+	kE2EEStatus_DECRYPTING = TURNING_OFF,
+	kE2EEStatus_DECRYPTED = TURNED_OFF,
 }
 public enum EEnvType
 {
 	ENV_ALL,
 	ENV_STABLE,
-	ENV_CUSTOM
+	ENV_CUSTOM,
+	BETA,
 }
 public enum EEventMeetingType
 {
@@ -175,7 +234,10 @@ public enum EForceUpgradeReason
 {
 	NONE,
 	OLD_VERSION,
-	MINI_VERSION
+	MINI_VERSION,
+	AllowToHalt,
+	None = NONE,
+	MIN_REQUIRED = MINI_VERSION,
 }
 public enum EHomeviewWebinarError
 {
@@ -193,13 +255,16 @@ public enum EHomeviewWebinarError
 	WEBINAR_ERROR_PASSWORD_ERROR,
 	WEBINAR_ERROR_EXPIRED,
 	WEBINAR_ERROR_RESTRICT_EMAIL_INVALID,
-	WEBINAR_ERROR_RESTRICT_USE_OTHER_LINK
+	WEBINAR_ERROR_RESTRICT_USE_OTHER_LINK,
+	EWebinarError_Meeting_NotLive,
+	None = WEBINAR_ERROR_NONE,
 }
 public enum EHorizontalAlignment
 {
 	KLEFT,
 	KCENTER,
-	KRIGHT
+	KRIGHT,
+	HorizontalAlignment_Left = KLEFT,
 }
 public enum EHostMeetingLayoutType
 {
@@ -209,7 +274,16 @@ public enum EHostMeetingLayoutType
 	CONTENT_ONLY_VIEW,
 	FILM_STRIP_VIEW,
 	CONTENT_WITH_SPEAKER,
-	CONTENT_WITH_FILMSTRIP
+	CONTENT_WITH_FILMSTRIP,
+	EHOST_MEETING_LAYOUT_HIDDEN,
+	ASSIGNMENT,
+	MIX,
+	Whiteboard,
+	Meeting_Layout_Type_None = NONE,
+	EHOST_MEETING_LAYOUT_GALLERY = GALLERY_VIEW,
+	EHOST_MEETING_LAYOUT_ACTIVESPEAKER = ACTIVE_SPEAKER_VIEW,
+	EHOST_MEETING_LAYOUT_CONTENTONLY = CONTENT_ONLY_VIEW,
+	EHOST_MEETING_LAYOUT_FILMSTRIP = FILM_STRIP_VIEW,
 }
 public enum EHostSeganalyticsType
 {
@@ -225,19 +299,49 @@ public enum EHostSeganalyticsType
 	IN_MEETING_SPEAKER_VOLUME,
 	MOBILE_CHANGE_VIDEO_AUDIO_STATUS,
 	DYNAMIC_E2EE,
-	PARTICIPANT_MEETING_MINUTES
+	PARTICIPANT_MEETING_MINUTES,
+	SignedIn = SIGN_IN,
+	Logout = LOGOUT,
+	Exit = EXIT,
+	HomeScreen = HOME_SCREEN,
+	MeetingConnected = ACTIVE_MEETING,
+	LeaveMeeting = END_MEETING,
+	EscalateLocalShare = ESCALATE_LOCAL_SHARE,
+	StopLocalShare = STOP_LOCAL_SHARE,
+	MeetingRequest = MOBILE_MEETING_REQUEST,
+	MeetingControlStatus = IN_MEETING_SPEAKER_VOLUME,
+	MeetingMobileControlVideoStatus = MOBILE_CHANGE_VIDEO_AUDIO_STATUS,
+	DynamicE2EEStatusUpdate = DYNAMIC_E2EE,
+	SendMeetingNote = PARTICIPANT_MEETING_MINUTES,
 }
 public enum EIconPosition
 {
 	LEFT_TOP,
 	LEFT_BOTTOM,
 	RIGHT_TOP,
-	RIGHT_BOTTOM
+	RIGHT_BOTTOM,
+	NONE,
+	THUMBNAIL_END,
+	Default,
+	TopLeft = LEFT_TOP,
+	TopRight = RIGHT_TOP,
+	BottomLeft = LEFT_BOTTOM,
+	BottomRight = RIGHT_BOTTOM,
+	EIconTopLeft = LEFT_TOP,
+	EIconTopRight = RIGHT_TOP,
+	EIconBottomLeft = LEFT_BOTTOM,
+	EIconBottomRight = RIGHT_BOTTOM,
 }
 public enum EIconSize
 {
 	NORMAL,
-	LARGE
+	LARGE,
+	Default = NORMAL,
+	Large = LARGE,
+	eIconSmall = NORMAL,
+	eIconBig = LARGE,
+	EIconSize1x = NORMAL,
+	EIconSize2x = LARGE,
 }
 public enum EImageType
 {
@@ -256,21 +360,30 @@ public enum EInMeetingProcessType
 	NEED_PASSWORD,
 	WAITING_ROOM,
 	JOIN_AFTER_HOST,
-	DENY_FROM_WAITING_ROOM
+	DENY_FROM_WAITING_ROOM,
+	WaitingRoomHost,
+	NeedPassword = NEED_PASSWORD,
+	WaitingRoom = WAITING_ROOM,
+	JoinBeforeHost = JOIN_AFTER_HOST,
 }
 public enum EIndicatorAreaStretchMode
 {
 	KBYPERCENT,
-	KBYMARGIN
+	KBYMARGIN,
+	IndicatorAreaStretchMode_No,
 }
 public enum EInvitationResultType
 {
 	SENDING,
 	SENT,
 	FAILED,
-	LIMITED
+	LIMITED,
+	INVITATION_RESULT_EMAIL_OK,
+	INVITATION_RESULT_SERVER_STATE_FAILED,
+	INVITATION_RESULT_SEND_SUCCESSED = SENT,
+	INVITATION_RESULT_SEND_FAILED = FAILED,
 }
-public enum EIssuesType
+public enum EIssuesCategory
 {
 	AUDIO_ISSUES,
 	SHARING_ISSUES,
@@ -287,7 +400,8 @@ public enum EJoinAction
 	NONE,
 	SIP,
 	WEBINAR_AUDIENCE,
-	WEBINAR_PANELIST
+	WEBINAR_PANELIST,
+	EJoinActionShow,
 }
 public enum EJoinNowEventActionType
 {
@@ -307,7 +421,8 @@ public enum EJoinNowEventStatus
 	IDLE,
 	UPCOMING,
 	ONGOING,
-	END
+	END,
+	EJoinNowEventStatusJoinable,
 }
 public enum EJoinNowEventType
 {
@@ -326,13 +441,20 @@ public enum ELoggingType
 	LOGGING_DEBUG,
 	LOGGING_INFO,
 	LOGGING_WARN,
-	LOGGING_ERROR
+	LOGGING_ERROR,
+	Service,
+	Info = LOGGING_INFO,
+	Warn = LOGGING_WARN,
+	Error = LOGGING_ERROR,
 }
 public enum EMediaInfoDisplayMode
 {
 	NONE,
 	SIMPLE,
-	FULL
+	FULL,
+	Review,
+	None = NONE,
+	Simple = SIMPLE,
 }
 /// <summary>
 /// Kept in the same order as ERoomsUpcomingEventDisplayStyle; a change here needs the same change
@@ -345,7 +467,12 @@ public enum EMeetingDisplayStyle
 	MEETING_DISPLAY_HIDE_HOST_NAME,
 	MEETING_DISPLAY_HIDE_SUBJECT_AND_HOST_NAME,
 	MEETING_DISPLAY_CHANGE_SUBJECT,
-	MEETING_DISPLAY_HIDE_HOST_NAME_AND_CHANGE_SUBJECT
+	MEETING_DISPLAY_HIDE_HOST_NAME_AND_CHANGE_SUBJECT,
+	EMeetingDisplayStyleWithoutTitle = MEETING_DISPLAY_HIDE_SUBJECT,
+	EMeetingDisplayStyleWithoutOrganizer = MEETING_DISPLAY_HIDE_HOST_NAME,
+	EMeetingDisplayStyleWithoutTitleAndOrganizer = MEETING_DISPLAY_HIDE_SUBJECT_AND_HOST_NAME,
+	EMeetingDisplayStyleOrganizerAsTitle = MEETING_DISPLAY_CHANGE_SUBJECT,
+	EMeetingDisplayStylePrivate = MEETING_DISPLAY_HIDE_HOST_NAME_AND_CHANGE_SUBJECT,
 }
 /// <summary>
 /// DEFAULT_ERROR is 0 and so is what an unset error status reads as.
@@ -359,14 +486,23 @@ public enum EMeetingErrorStatus
 	TAP_LOCKED_EXCEEDED_CONCURENT_CONF_FOR_OWNER,
 	TAP_UNEXPECTED_RESPONSE_ERROR,
 	TAP_PARSE_ERROR,
-	TAP_INTERNAL_SERVER_ERROR
+	TAP_INTERNAL_SERVER_ERROR,
+	EMeetingErrorStatusUsedUp,
+	EMeetingErrorStatusCreateMeetingFailed,
+	EMeetingErrorStatusReportCapabilitiesFailed,
+	EMeetingErrorStatusRequestAppletFailed,
+	EMeetingErrorStatusRequestServerFailed,
+	EMeetingErrorStatusUnknow = TAP_UNKNOWN_ERROR,
+	EMeetingErrorStatusTimeOut = TAP_TIME_OUT,
 }
 public enum EMeetingRoomConnectionStatus
 {
 	CONNECTED,
 	SILENT_RECONNECTING,
 	FULL_RECONNECTING,
-	REJOINING
+	REJOINING,
+	Deactive,
+	Connected = CONNECTED,
 }
 /// <summary>
 /// MEETING_NONE is 0 and therefore also the default for an unset meeting state.
@@ -376,7 +512,11 @@ public enum EMeetingState
 	MEETING_NONE,
 	MEETING_JOINED,
 	MEETING_INPROCESS,
-	MEETING_ENDING
+	MEETING_ENDING,
+	PreviewMeeting,
+	NotStarted = MEETING_NONE,
+	InMeeting = MEETING_JOINED,
+	Connecting = MEETING_INPROCESS,
 }
 public enum EMeetingTransitionType
 {
@@ -389,7 +529,12 @@ public enum EMultiDisplayAction
 	ENTER,
 	LEAVE,
 	SWAP,
-	UPDATE
+	UPDATE,
+	None,
+	MultiDisplayActionClone,
+	MultiDisplayActionExtend,
+	MultiDisplayActionPause,
+	MultiDisplayActionResume,
 }
 /// <summary>
 /// UNKNOWN comes last with value 5, so it sorts above STABLE; any comparison that treats a higher
@@ -402,7 +547,13 @@ public enum ENqiStatus
 	MEDIUM,
 	GOOD,
 	STABLE,
-	UNKNOWN
+	UNKNOWN,
+	None,
+	Unset,
+	Disconnected = DISCONNECTED,
+	Poor = POOR,
+	Good = GOOD,
+	Excellent = STABLE,
 }
 public enum EReactionAction
 {
@@ -422,7 +573,8 @@ public enum EReactionAction
 	APPLAUSE,
 	SURPRISED,
 	LAUGHING,
-	SAD
+	SAD,
+	None = NONE,
 }
 /// <summary>
 /// Members keep their spelling; their names are what ToString returns and what Enum.Parse matches.
@@ -450,14 +602,19 @@ public enum ERemoteUpgradeStatus
 	NONE,
 	UPGRADE_INITIATED,
 	UPGRADE_SUCCESSFULLY,
-	UPGRADE_FAILED
+	UPGRADE_FAILED,
+	Success = UPGRADE_SUCCESSFULLY,
+	Failed = UPGRADE_FAILED,
 }
 public enum EReportIssueType
 {
 	REPORT_NONE,
 	REPORT_LOGS,
 	REPORT_DUMPS,
-	REPORT_ALL
+	REPORT_ALL,
+	IssueInCall,
+	SelfTest,
+	SomethingElse,
 }
 public enum ERoomType
 {
@@ -473,7 +630,10 @@ public enum ERoomsModelType
 	UN_KNOWN,
 	TOUCH_MODEL,
 	NORMAL_MODEL,
-	AUTO_MODEL
+	AUTO_MODEL,
+	ERoomsModelType_HDMI_Touchscreen = TOUCH_MODEL,
+	ERoomsModelType_HDMI = NORMAL_MODEL,
+	ERoomsModelType_Automatic_Determination = AUTO_MODEL,
 }
 /// <summary>
 /// Members mirror EMeetingDisplayStyle in order, so casting one to the other by value keeps the
@@ -486,7 +646,12 @@ public enum ERoomsUpcomingEventDisplayStyle
 	DISPLAY_HIDE_HOST_NAME,
 	DISPLAY_HIDE_SUBJECT_AND_HOST_NAME,
 	DISPLAY_CHANGE_SUBJECT,
-	DISPLAY_HIDE_HOST_NAME_AND_CHANGE_SUBJECT
+	DISPLAY_HIDE_HOST_NAME_AND_CHANGE_SUBJECT,
+	TITLE_END_TIME,
+	TITLE_START_END_TIME,
+	ORGANIZER_END_TIME,
+	ORGANIZER_START_END_TIME,
+	ORGANIZER_EMAIL_END_TIME,
 }
 public enum EShareScreenTabPage
 {
@@ -494,7 +659,9 @@ public enum EShareScreenTabPage
 	SSTP_BROWSER_APP,
 	SSTP_PREVIEW_CAMERA,
 	SSTP_MANUAL_HDMI_SHARE,
-	SSTP_WIRELESSLY
+	SSTP_WIRELESSLY,
+	Browser = SSTP_BROWSER_APP,
+	Telrario = SSTP_DESKTOP_APP,
 }
 public enum ESharingPriority
 {
@@ -508,14 +675,31 @@ public enum ESipLayoutUiMode
 	LOCAL,
 	REMOTE,
 	SHARING,
-	SHARING_THUMBNAIL
+	SHARING_THUMBNAIL,
+	DominantSpeaker,
+	ShareContent,
+	DominantSpeakerAndShareContent,
+	DominantSpeakerWithThumbnail,
 }
 public enum ESipVideoViewType
 {
 	VIDEO_VIEW_TYPE_LOCAL,
 	VIDEO_VIEW_TYPE_REMOTE,
 	VIDEO_VIEW_TYPE_SHARING_LOCAL,
-	VIDEO_VIEW_TYPE_SHARING_REMOTE
+	VIDEO_VIEW_TYPE_SHARING_REMOTE,
+	ActiveSpeakerWithEveryone,
+	ActiveSpeakerWithoutEveryone,
+	FullScreenRemoteView,
+	FullScreenView,
+	LocalDominantSpeaker,
+	LocalShareContent,
+	MainView,
+	RemoteDominantSpeaker,
+	RemoteShareContent,
+	RemoteView,
+	SelfViewSip,
+	ShareContentWithEveryone,
+	ShareContentWithoutEveryone,
 }
 /// <summary>
 /// Ratings run 0 for VERY_POOR to 4 for VERY_GOOD, so the numeric value orders them from worst to
@@ -527,7 +711,8 @@ public enum EStartsType
 	POOR,
 	MEDIUM,
 	GOOD,
-	VERY_GOOD
+	VERY_GOOD,
+	AppDefault,
 }
 public enum EToneType
 {
@@ -543,23 +728,38 @@ public enum EUpgradingResult
 	START,
 	UPGRADING,
 	SUCCESS,
-	FAILED
+	FAILED,
+	QueryUpgradeStatus,
+	RemindUpgrade,
+	ForceQuit,
+	Successful = SUCCESS,
+	Failed = FAILED,
+	UpgradeFailed = FAILED,
 }
 public enum EUpgradingStatus
 {
 	IDLE,
 	UPGRADING,
-	CANCEL
+	CANCEL,
+	start,
+	ready,
+	done,
+	Start = start,
+	End = done,
 }
 public enum EVerifyUpgradeResult
 {
 	NONE,
 	AVAILABLE_UPGRADE,
-	FORCE_UPGRADE
+	FORCE_UPGRADE,
+	Allowable = AVAILABLE_UPGRADE,
+	BlockByVersion = FORCE_UPGRADE,
+	Forbidden = FORCE_UPGRADE,
 }
 public enum EVerticalAlignment
 {
 	KTOP,
 	KCENTER,
-	KBOTTOM
+	KBOTTOM,
+	VerticalAlignment_Center = KCENTER,
 }

@@ -23,5 +23,16 @@ public enum EWhiteboardSharingResult
   CLOSE_WHITEBOARD_FAILED,
   OPEN_WHITEBOARD_BY_OTHER_PARTICIENT,
   CLOSE_WHITEBOARD_BY_OTHER_PARTICIENT,
+  Normal,
+  Local,
+  Share,
+  SharedByOther,
+  Connecting,
+  Connected,
+  Inviting,
+  Conflict,
+  BeingDrag,
+  Success,
+  END,
 }
 }

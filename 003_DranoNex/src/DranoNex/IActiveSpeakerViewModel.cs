@@ -9,7 +9,7 @@ namespace DranoNex
 /// Active-speaker view contract. Callers register sinks with addSink and release them with
 /// removeSink before clean.
 /// </summary>
-public interface IActiveSpeakerViewModel
+public interface IActiveSpeakerViewModelNative
 {
   /// <summary>
   /// Call before the other members. The clean call below pairs with it.

@@ -8,7 +8,7 @@ namespace DranoNex
 /// <summary>
 /// Annotation contract. The view model from getAnnotationsModel is read after sink notifications.
 /// </summary>
-public interface IAnnotationsController
+public interface IAnnotationsControllerNative
 {
   void init();
   void clean();

@@ -8,7 +8,7 @@ namespace DranoNex
 /// <summary>
 /// Banner events come in through IUiEventSink instead of a dedicated sink type.
 /// </summary>
-public interface IBannerViewModel
+public interface IBannerViewModelNative
 {
   void init();
   void clean();

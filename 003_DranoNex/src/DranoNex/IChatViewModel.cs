@@ -9,7 +9,7 @@ namespace DranoNex
 /// <summary>
 /// Chat contract. Changes arrive through IChatViewModelSink.
 /// </summary>
-public interface IChatViewModel
+public interface IChatViewModelNative
 {
   void init();
   void clean();

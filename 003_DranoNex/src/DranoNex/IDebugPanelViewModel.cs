@@ -9,7 +9,7 @@ namespace DranoNex
 /// <summary>
 /// Debug-panel commands. Every member forwards to the engine for diagnostic use.
 /// </summary>
-public interface IDebugPanelViewModel
+public interface IDebugPanelViewModelNative
 {
   void init();
   void clean();

@@ -9,7 +9,7 @@ namespace DranoNex
 /// Registry for managed providers that the native side looks up. Each getter returns what the
 /// matching setter stored.
 /// </summary>
-public interface IDotnetProviderCenter
+public partial interface IDotnetProviderCenter
 {
   void setFileProvider(IFileUtilProvider provider);
   IFileUtilProvider getFileProvider();

@@ -10,7 +10,7 @@ namespace DranoNex
 /// Filmstrip contract. It holds separate cell sizes for the active, filmstrip and screen-sharing
 /// cells.
 /// </summary>
-public interface IFilmstripViewModel
+public interface IFilmstripViewModelNative
 {
   void init();
   void clean();

@@ -8,7 +8,7 @@ namespace DranoNex
 /// <summary>
 /// Gallery contract. Pagination state can be polled here or received through the sink.
 /// </summary>
-public interface IGalleryViewModel
+public interface IGalleryViewModelNative
 {
   void init();
   void clean();

@@ -10,7 +10,7 @@ namespace DranoNex
 /// Logging contract. Configure it with setParameters, call init, then writeLog, and finish with
 /// clean. Messages below the configured log level are dropped.
 /// </summary>
-public interface IHostLoggingManager
+public partial interface IHostLoggingManager
 {
   /* @brief config log moudle parameters.
    * @param maxKeepSeconds The maximum length of retained logs, dynamically reused according to size and time.

@@ -9,7 +9,7 @@ namespace DranoNex
 /// <summary>
 /// Analytics front end. Sinks receive the events that are tracked here.
 /// </summary>
-public interface IHostSeganalytics
+public interface IHostSeganalyticsNative
 {
   void addSink(IHostSeganalyticsSink sink);
   void removeSink(IHostSeganalyticsSink sink);

@@ -9,7 +9,7 @@ namespace DranoNex
 /// <summary>
 /// In-meeting state and actions. State changes arrive through IInmeetingViewModelSink.
 /// </summary>
-public interface IInmeetingViewModel
+public interface IInmeetingViewModelNative
 {
   void init();
   void clean();

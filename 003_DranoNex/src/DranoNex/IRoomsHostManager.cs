@@ -3,7 +3,7 @@ namespace DranoNex;
 /// <summary>
 /// Process-level manager for environment, resolution and storage path settings.
 /// </summary>
-public interface IRoomsHostManager
+public partial interface IRoomsHostManager
 {
     /// <summary>
     /// Init mgr

@@ -86,7 +86,11 @@ public enum InmeetingShareGuideType
 	CAMERAPREVIEW = 5,
 	HDMISHARING = 6,
 	WIRELESS = 7,
-	WIRELESSWITHPROXIMITY = 8
+	WIRELESSWITHPROXIMITY = 8,
+	NoSharing,
+	Pairing,
+	PresenterView,
+	SharePreview,
 }
 
 /// <summary>
@@ -100,7 +104,7 @@ internal struct ITsShareScreenPageControlViewModelSinkCsCppImpl
 	private long _native;
 }
 
-public interface ITsShareScreenPageControlViewModel
+public interface ITsShareScreenPageControlViewModelNative
 {
 	void init();
 
@@ -169,7 +173,7 @@ internal struct IUpgradeViewModelSinkCsCppImpl
 	private long _native;
 }
 
-public interface IUpgradeViewModel
+public interface IUpgradeViewModelNative
 {
 	void init();
 
@@ -189,7 +193,7 @@ public interface IUpgradeViewModel
 	void onSyncUpgradingProcess(string recvSize, string totalSize);
 }
 
-public interface ITsViewLaoutControlViewModel
+public interface ITsViewLaoutControlViewModelNative
 {
 	void init();
 
@@ -218,7 +222,7 @@ public interface ITsViewLaoutControlViewModel
 	bool isShowAllParticipants();
 }
 
-public interface ITsRoomInviteByCompanyViewModel
+public interface ITsRoomInviteByCompanyViewModelNative
 {
 	void addSink(ITsRoomInviteByCompanyViewModelSink sink);
 
@@ -242,7 +246,7 @@ public interface ITsRoomInviteByCompanyViewModel
 	List<ITsInviteContactViewModel> getSearchResultList(int index, int length);
 }
 
-public interface ITsThumbnailViewModel
+public interface ITsThumbnailViewModelNative
 {
 	void init();
 
@@ -273,7 +277,7 @@ public interface ITsThumbnailViewModel
 	void setActiveCellSize(double width, double height);
 }
 
-public interface ITsRoomInviteByEmailViewModel
+public interface ITsRoomInviteByEmailViewModelNative
 {
 	void addSink(ITsRoomInviteByEmailViewModelSink sink);
 
@@ -309,7 +313,7 @@ internal struct IViewPortViewModelSinkCsCppImpl
 	private long _native;
 }
 
-public interface IViewPortViewModel
+public interface IViewPortViewModelNative
 {
 	void init();
 
@@ -488,7 +492,7 @@ public interface IUpgradeViewModelSink
 	void onUpdateFinalUpgradeResult(ERemoteUpgradeStatus status, ERemoteUpgradeFailedReason reason);
 }
 
-public interface IWhiteboardViewModel
+public interface IWhiteboardViewModelNative
 {
 	void init();
 

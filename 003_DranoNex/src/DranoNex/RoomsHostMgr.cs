@@ -258,7 +258,7 @@ namespace DranoNex
     /// <summary>
     /// Local camera preview model; listeners are added and removed around the init and clean calls.
     /// </summary>
-    public interface ILocalParticipantViewModel
+    public interface ILocalParticipantViewModelNative
     {
         
         void init();
@@ -329,7 +329,7 @@ namespace DranoNex
         IHostIpcProvider getHostIpcProvider();
     }
     
-    public interface IParticipantOperationViewModel
+    public interface IParticipantOperationViewModelNative
     {
         
         void init();
@@ -424,7 +424,7 @@ namespace DranoNex
     /// Per-participant model; changes arrive through sinks registered with addSink and stop after
     /// removeSink.
     /// </summary>
-    public interface IParticipantViewModel
+    public interface IParticipantViewModelNative
     {
         
         void init();
@@ -528,7 +528,7 @@ namespace DranoNex
     /// Application-wide room model; most getters mirror state the native core also pushes through
     /// IRoomApplicationViewModelSink.
     /// </summary>
-    public interface IRoomApplicationViewModel
+    public interface IRoomApplicationViewModelNative
     {
         
         void addSink(IRoomApplicationViewModelSink sink);
@@ -777,7 +777,7 @@ namespace DranoNex
     /// <summary>
     /// Home screen model; the card view event it returns follows the IJoinNowEvent contract.
     /// </summary>
-    public interface IRoomHomeViewModel
+    public interface IRoomHomeViewModelNative
     {
         
         void addSink(IRoomHomeViewModelSink sink);
@@ -889,7 +889,7 @@ namespace DranoNex
     /// Pairing code model; codes may change while the screen is open, so listeners get every update
     /// through the sink.
     /// </summary>
-    public interface IRoomHostPairingCodeViewModel
+    public interface IRoomHostPairingCodeViewModelNative
     {
         
         void addSink(IRoomHostPairingCodeViewModelSink sink);
@@ -935,7 +935,7 @@ namespace DranoNex
     /// Softphone model; its call flags match the incoming and managed call updates sent to the
     /// sink.
     /// </summary>
-    public interface IRoomSoftphoneViewModel
+    public interface IRoomSoftphoneViewModelNative
     {
         
         void addSink(IRoomSoftphoneViewModelSink sink);
@@ -1008,7 +1008,7 @@ namespace DranoNex
     /// Splash model; checkNextStep picks the next screen, reported through one of the onShow
     /// callbacks.
     /// </summary>
-    public interface IRoomSplashViewModel
+    public interface IRoomSplashViewModelNative
     {
         
         void addSink(IRoomSplashViewModelSink sink);
@@ -1064,7 +1064,7 @@ namespace DranoNex
     /// Upcoming meetings model; loadUpcomingInfo refreshes the list, which listeners receive in
     /// full through the sink.
     /// </summary>
-    public interface IRoomUpcomingInfoViewModel
+    public interface IRoomUpcomingInfoViewModelNative
     {
         
         void addSink(IRoomUpcomingInfoViewModelSink sink);

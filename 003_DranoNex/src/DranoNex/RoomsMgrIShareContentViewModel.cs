@@ -30,7 +30,7 @@ public interface IShareContentViewModelSink
 /// <summary>
 /// View model for shared content, from screen, whiteboard, HDMI, AirPlay or camera sources.
 /// </summary>
-public interface IShareContentViewModel
+public interface IShareContentViewModelNative
 {
     /// <summary>
     /// Init call this function after add all the things

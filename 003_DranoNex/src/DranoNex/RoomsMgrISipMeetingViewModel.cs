@@ -3,7 +3,7 @@ namespace DranoNex;
 /// <summary>
 /// Per-display layout state of the SIP meeting view.
 /// </summary>
-public enum ESipLayoutUiMode
+public enum ESipLayoutLoadingState
 {
     /// <summary>
     /// Default state, used when no SIP layout is active.
@@ -57,7 +57,7 @@ public interface ISipMeetingViewModelSink
 /// SIP meeting view model; viewports and thumbnails are created per display and cleaned by the same
 /// video type.
 /// </summary>
-public interface ISipMeetingViewModel
+public interface ISipMeetingViewModelNative
 {
     /// <summary>
     /// Main/Second init call this function after add all the things

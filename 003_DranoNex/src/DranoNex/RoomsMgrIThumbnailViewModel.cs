@@ -23,7 +23,7 @@ public interface IThumbnailViewModelSink
 /// <summary>
 /// Small self-view thumbnail placed over the active cell.
 /// </summary>
-public interface IThumbnailViewModel
+public interface IThumbnailViewModelNative
 {
     ///After addIThumbnailViewModelSink, you have to call init
     ///You call init after addSink any othter api.

@@ -11,7 +11,7 @@ public interface ITsFeedBackViewModelSink
 /// <summary>
 /// Collects ratings, issues and text for feedback after a meeting.
 /// </summary>
-public interface ITsFeedBackViewModel
+public interface ITsFeedBackViewModelNative
 {
     /// <summary>
     /// The view model init

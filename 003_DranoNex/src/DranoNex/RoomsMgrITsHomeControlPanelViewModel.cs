@@ -61,7 +61,7 @@ public interface ITsHomeControlPanelViewModelSink
 /// <summary>
 /// Home screen view model: joining, creating and calling, plus local share and whiteboard.
 /// </summary>
-public interface ITsHomeControlPanelViewModel
+public interface ITsHomeControlPanelViewModelNative
 {
     /// <summary>
     /// The view model init

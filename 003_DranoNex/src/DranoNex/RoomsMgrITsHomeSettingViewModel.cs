@@ -38,7 +38,7 @@ public interface ITsHomeSettingViewModelSink
 /// <summary>
 /// Settings screen view model with passcode gating, lock timer and welcome and QR join toggles.
 /// </summary>
-public interface ITsHomeSettingViewModel
+public interface ITsHomeSettingViewModelNative
 {
     /// <summary>
     /// The view model init

@@ -106,7 +106,7 @@ public interface ITsInMeetingControlPanelViewModelSink
 /// <summary>
 /// In-meeting control panel for mute, volume, leave or end, sharing, invites and whiteboard.
 /// </summary>
-public interface ITsInMeetingControlPanelViewModel
+public interface ITsInMeetingControlPanelViewModelNative
 {
     /// <summary>
     /// The view model init

@@ -16,7 +16,7 @@ public interface ITsInmeetingProcessViewModelSink
 /// <summary>
 /// View model for joining, covering password entry and join errors.
 /// </summary>
-public interface ITsInmeetingProcessViewModel
+public interface ITsInmeetingProcessViewModelNative
 {
     /// <summary>
     /// The view model init

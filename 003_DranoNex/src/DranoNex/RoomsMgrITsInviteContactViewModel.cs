@@ -56,7 +56,7 @@ public interface ITsInviteContactViewModelSink
 /// <summary>
 /// One contact in the invite list; each getter matches a sink update.
 /// </summary>
-public interface ITsInviteContactViewModel
+public interface ITsInviteContactViewModelNative
 {
     /// <summary>
     /// Adds a sink that will be notified of the corresponding events.

@@ -14,7 +14,7 @@ public interface ITsLocalShareControlPanelViewModelSink
 /// <summary>
 /// Control panel shown while sharing locally without a meeting.
 /// </summary>
-public interface ITsLocalShareControlPanelViewModel
+public interface ITsLocalShareControlPanelViewModelNative
 {
 
     /// <summary>

@@ -32,7 +32,7 @@ public interface ITsMeetingAssignModeratorViewModelSink
 /// <summary>
 /// Lists participants in sections for choosing moderators, with search and checked state.
 /// </summary>
-public interface ITsMeetingAssignModeratorViewModel
+public interface ITsMeetingAssignModeratorViewModelNative
 {
     /// <summary>
     /// The view model init

@@ -15,7 +15,7 @@ public interface ITsMeetingParticipantsOperationViewModelSink
 /// <summary>
 /// Host actions on participants: mute all, sharing, meeting lock and a paged participant list.
 /// </summary>
-public interface ITsMeetingParticipantsOperationViewModel
+public interface ITsMeetingParticipantsOperationViewModelNative
 {
     /// <summary>
     /// The view model init

@@ -27,7 +27,7 @@ public interface IRoomWhatsNewViewModelSink
 /// <summary>
 /// Serves the slim and full screen what's new pages and tracks which one is showing.
 /// </summary>
-public interface IRoomWhatsNewViewModel
+public interface IRoomWhatsNewViewModelNative
 {
     /// <summary>
     /// Add whats new sink

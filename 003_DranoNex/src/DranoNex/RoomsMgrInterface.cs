@@ -3,7 +3,7 @@ namespace DranoNex;
 /// <summary>
 /// Prepares the embedded web view component that the webinar and what's new pages render in.
 /// </summary>
-public interface IRoomWebViewInstallManager
+public partial interface IRoomWebViewInstallManager
 {
     bool installWebView();
 
@@ -16,7 +16,7 @@ public interface IRoomWebViewInstallManager
 /// <summary>
 /// Rating categories passed with a value to setStarts and endWithHighStar.
 /// </summary>
-public enum EStartsType
+public enum EStartsCategory
 {
     EStartsType_Quality,
     EStartsType_Delay
@@ -46,7 +46,7 @@ public interface IShareCameraPreviewViewModelSink
 /// <summary>
 /// Camera preview used for camera sharing; frames reach both managed and native frame sinks.
 /// </summary>
-public interface IShareCameraPreviewViewModel
+public interface IShareCameraPreviewViewModelNative
 {
     void init();
 
@@ -84,7 +84,7 @@ public interface IRoomWebinarViewModelSink
 /// Drives the webinar web page: the host hands it a web view sink, then it asks for a URL and
 /// reports each navigation step.
 /// </summary>
-public interface IRoomWebinarViewModel
+public interface IRoomWebinarViewModelNative
 {
     /// <summary>
     /// Add webinarSink

@@ -4,7 +4,7 @@ namespace Ixvalin;
 /// Factory that returns one controller per view model. Each call yields whatever the implementation
 /// creates.
 /// </summary>
-public interface IViewModelControllerFactory
+public partial interface IViewModelControllerFactory
 {
     IHostPaircodeViewModelController createHostPaircodeViewModelController();
 

@@ -7,6 +7,9 @@ namespace Ixvalin {
         BR_AUTOCLOSE_GREEN = 1,
         BR_AUTOCLOSE_ORANGE = 2,
         BR_AUTOCLOSE_RED = 3,
+        eIxvalinColorOfAutoCloseInBR_Grey,
+        eIxvalinColorOfAutoCloseInBR_Green = BR_AUTOCLOSE_GREEN,
+        eIxvalinColorOfAutoCloseInBR_Red = BR_AUTOCLOSE_RED,
     }
     /// <summary>
     /// Opaque 40-byte block holding native memory. Size fixes the managed footprint to match the
@@ -29,6 +32,8 @@ namespace Ixvalin {
         WEBRTC_MEDIA = 4,
         ROOMS_SERVICE = 5,
         THIRD_PARTY_SIP = 6,
+        BasicDiagnosis = BASIC,
+        FullDiagnosis = FULL,
     }
 }
 
@@ -354,6 +359,8 @@ namespace Ixvalin {
         NONE = 0,
         PRIMARY = 1,
         SECONDARY = 2,
+        EditDisplayIndicator1 = PRIMARY,
+        EditDisplayIndicator2 = SECONDARY,
     }
     public enum EEmojiCategory : int {
         FREQUENTLY = 0,
@@ -382,10 +389,27 @@ namespace Ixvalin {
         LEFT_BOTTOM = 1,
         RIGHT_TOP = 2,
         RIGHT_BOTTOM = 3,
+        NONE,
+        THUMBNAIL_END,
+        Default,
+        TopLeft = LEFT_TOP,
+        TopRight = RIGHT_TOP,
+        BottomLeft = LEFT_BOTTOM,
+        BottomRight = RIGHT_BOTTOM,
+        EIconTopLeft = LEFT_TOP,
+        EIconTopRight = RIGHT_TOP,
+        EIconBottomLeft = LEFT_BOTTOM,
+        EIconBottomRight = RIGHT_BOTTOM,
     }
     public enum EIconSize : int {
         NORMAL = 0,
         LARGE = 1,
+        Default = NORMAL,
+        Large = LARGE,
+        eIconSmall = NORMAL,
+        eIconBig = LARGE,
+        EIconSize1x = NORMAL,
+        EIconSize2x = LARGE,
     }
     /// <summary>
     /// Icon choice for a layout, with NONE at 0. The values do not line up with ELayoutMode or
@@ -407,6 +431,7 @@ namespace Ixvalin {
         SIP = 3,
         WEBINAR_AUDIENCE = 4,
         WEBINAR_PANELIST = 5,
+        EJoinActionShow,
     }
     /// <summary>
     /// ACTIVE_SPEAKER is 0 here, so a zero-initialised value means active speaker, not "no layout".
@@ -460,6 +485,7 @@ namespace Ixvalin {
         PAUSED = 2,
         RESUME = 3,
         STOPPED = 4,
+        LIVE_TRANSCRIPTION_STATUS_NONE = NONE,
     }
     /// <summary>
     /// STATUS_OK is 0, so zero means success. MAX_ERROR (79) bounds the range and is not itself an
@@ -567,6 +593,11 @@ namespace Ixvalin {
         WIRED = 2,
         CELLULAR = 3,
         OTHERS = 4,
+        Invalid,
+        Wifi = WIFI,
+        Ethernet = WIRED,
+        Mobile = CELLULAR,
+        Other = OTHERS,
     }
     public enum EPresentationType : int {
         K_UNKNOW = 0,
@@ -592,6 +623,7 @@ namespace Ixvalin {
         SURPRISED = 10,
         LAUGHING = 11,
         SAD = 12,
+        None = NONE,
     }
     public enum ERebootType : int {
         SCHEDULE_REBOOT = 0,

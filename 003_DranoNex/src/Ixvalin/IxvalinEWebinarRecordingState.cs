@@ -11,4 +11,5 @@ public enum IxvalinEWebinarRecordingState : int
     NOTSTARTED,
     STARTED,
     PAUSED,
+    IxvalinERecordingStateStarted = STARTED,
 }

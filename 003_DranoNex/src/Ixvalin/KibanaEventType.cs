@@ -19,4 +19,5 @@ public enum KibanaEventType : int
     DRIVER_INFO,
     RENDER_EVENT,
     MEETING_FEATURE_FLAGS_SNAPSHOT,
+    Exception,
 }

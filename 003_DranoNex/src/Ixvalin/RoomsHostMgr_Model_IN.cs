@@ -15,7 +15,9 @@ namespace Ixvalin
         WEBINAR_PANELIST = 2,
         WEBINAR_AUDIENCE = 3,
         PHONE_CALL = 4,
-        BREAKOUT_ROOMS = 5
+        BREAKOUT_ROOMS = 5,
+        MeetingTypeUnlink,
+        MeetingTypePstn = PHONE_CALL,
     }
 
     // -- Type declaration: ERoomParticipantRole
@@ -30,7 +32,9 @@ namespace Ixvalin
         MODERATOR = 2,
         WEBINAR_PANELIST = 3,
         WEBINAR_CO_HOST = 4,
-        WEBINAR_HOST = 5
+        WEBINAR_HOST = 5,
+        ROOM_PARTICIPANT_ROLE_HOST = HOST,
+        ROOM_PARTICIPANT_ROLE_MODERATOR = MODERATOR,
     }
 
     // -- Type declaration: ESharingDisplayType
@@ -116,7 +120,8 @@ namespace Ixvalin
         HDMI = 0,
         CAMERA = 1,
         WIRELESS = 2,
-        DEFAULT = 3
+        DEFAULT = 3,
+        Share,
     }
 
     // -- Type declaration: EShowExistRoomsAlertType
@@ -131,7 +136,17 @@ namespace Ixvalin
         EXIST_OLD_WIN_ROOMS_SYSTEM = 6,
         EXIST_OLD_WIN_ROOMS_DEVICES = 7,
         FAILED_TO_CHECK_EXIST_ROOMS = 8,
-        EXIST_ROOMS_SCHEDULER = 9
+        EXIST_ROOMS_SCHEDULER = 9,
+        ActiveMeeting,
+        None,
+        EXIST_ROOMS_DEVICE = EXIST_ROOMS_DEVICES,
+        EXIST_OLD_WIN_ROOMS_DEVICE = EXIST_OLD_WIN_ROOMS_DEVICES,
+        EXIST_ROOMS_SYSTEM_INMEETING = EXIST_ROOMS_SYSTEM_IN_MEETING,
+        FAILED_TO_CHECK_EXIST_ROOMS2 = FAILED_TO_CHECK_EXIST_ROOMS,
+        ExistRoomsSystem = EXIST_ROOMS_SYSTEM,
+        ExistRoomsSystemInMeeting = EXIST_ROOMS_SYSTEM_IN_MEETING,
+        ExistOldWinRoomsSystem = EXIST_OLD_WIN_ROOMS_SYSTEM,
+        FailedToCheckExistRooms = FAILED_TO_CHECK_EXIST_ROOMS,
     }
 
     // -- Type declaration: ESignInoutErrorCode
@@ -171,7 +186,31 @@ namespace Ixvalin
         /// <summary>
         /// UNKNOWN_ERROR is the last member and does not mark a range boundary.
         /// </summary>
-        UNKNOWN_ERROR = 24
+        UNKNOWN_ERROR = 24,
+        RoomDeleted,
+        SignInOutInProgress,
+        NO_ROOMS,
+        RINGOUT_DEVICE_NOT_ASSIGNED,
+        ECODE_SUCCESS = NO_ERROR_CODE,
+        ECODE_NETWORK = NETWORK_NOT_AVAILABLE,
+        ECODE_INCORRECT_USERNAME_PASSWORD = INVALID_LOGIN,
+        ECODE_ACCOUNT_IS_LOCKED = ACCOUNT_LOCKED,
+        ECODE_REQUEST_TIMEOUT = REQUEST_TIMEOUT,
+        ECODE_EXTENSION_MISMATCH = RC_ACCOUNT_EXTENSION_MISMATCH,
+        ECODE_ROOMACCOUNT_HAVENO_ADMIN_PERMISSIONS = NO_ROOM_ADMIN_MEETING_PERMISSION,
+        ECODE_MYROOM_IS_UNCONFIGURED = NO_ROOMS_EXTENSION,
+        NONE = NO_ERROR_CODE,
+        None = NO_ERROR_CODE,
+        NO_INTERNET = NETWORK_NOT_AVAILABLE,
+        NetWorkNotReachable = NETWORK_NOT_AVAILABLE,
+        NoInternetConnection = NETWORK_NOT_AVAILABLE,
+        API_REQUEST_TIMEOUT = REQUEST_TIMEOUT,
+        IncorrectEmailOrPassword = INVALID_LOGIN,
+        AccountLocked = ACCOUNT_LOCKED,
+        AccountNoPermission = NO_ROOM_ADMIN_MEETING_PERMISSION,
+        AccountNotConfigured = NO_ROOMS_EXTENSION,
+        UsernameDoesNotMatch = RC_ACCOUNT_MISMATCH,
+        Others = UNKNOWN_ERROR,
     }
 
     // -- Type declaration: ESpringColorKey
@@ -253,7 +292,10 @@ namespace Ixvalin
     public enum ESpringThemeMode
     {
         LIGHT = 0,
-        DARK = 1
+        DARK = 1,
+        Light = LIGHT,
+        Dark = DARK,
+        ESpringThemeModeLightMode = LIGHT,
     }
 
     // -- Type declaration: EUpcomingEventDisplayStyle
@@ -287,7 +329,12 @@ namespace Ixvalin
         PRIVATE_MEETING = 1,
         ROOMS_NAME_MEETING = 2,
         ORGANIZER_NAME_MEETING = 3,
-        PRIVATE_WEBINAR = 4
+        PRIVATE_WEBINAR = 4,
+        KEUpcomingMeetingNoTitle = NO_TITLE,
+        KEUpcomingMeetingPrivate = PRIVATE_MEETING,
+        KEUpcomingMeetingSelf = ROOMS_NAME_MEETING,
+        KEUpcomingMeetingOther = ORGANIZER_NAME_MEETING,
+        KEUpcomingWebinarPrivate = PRIVATE_WEBINAR,
     }
 
     // -- Type declaration: EUltrasonicError
@@ -318,7 +365,9 @@ namespace Ixvalin
         STARTING = 1,
         PLAYING = 2,
         STOPPING = 3,
-        FAILED = 4
+        FAILED = 4,
+        UltrasonicStateStart = PLAYING,
+        UltrasonicStateStop = STOPPED,
     }
 
     // -- Type declaration: EVoiceInputError
@@ -333,7 +382,11 @@ namespace Ixvalin
         NETWORK_ERROR = 3,
         RECOGNITION_FAILED = 4,
         TIMEOUT = 5,
-        HOST_DISCONNECTED = 6
+        HOST_DISCONNECTED = 6,
+        EVoiceInput_Error_Device = NO_MICROPHONE,
+        EVoiceInput_Error_Permission = PERMISSION_DENIED,
+        EVoiceInput_Error_Connection = NETWORK_ERROR,
+        EVoiceInput_Error_Service = RECOGNITION_FAILED,
     }
 
     // -- Type declaration: EVoiceInputState

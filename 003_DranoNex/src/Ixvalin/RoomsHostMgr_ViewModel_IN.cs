@@ -494,7 +494,7 @@ namespace Ixvalin
     /// Names starting with create suggest a new object on each call, while
     /// getCommonProviderController names a getter.
     /// </summary>
-    public interface IControllerFactory
+    public partial interface IControllerFactory
     {
         // -- Function: createApplicationController
         Ixvalin.IApplicationController createApplicationController();

@@ -6,4 +6,5 @@ namespace Ixvalin;
 public enum WirelessSharingType : int
 {
     AIRPLAY,
+    Airplay = AIRPLAY,
 }

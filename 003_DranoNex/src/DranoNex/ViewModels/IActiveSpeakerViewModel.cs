@@ -1,10 +1,10 @@
 using System.ComponentModel;
 
-namespace DranoNex.ViewModels
+namespace DranoNex
 {
     /// Active speaker viewmodel interface
     /// 
-    public interface IActiveSpeakerViewModel : INotifyPropertyChanged, IViewModel
+    public partial interface IActiveSpeakerViewModel : INotifyPropertyChanged, ViewModels.IViewModel, IActiveSpeakerViewModelNative
     {
         /// Active speaker view property changed event
         /// 

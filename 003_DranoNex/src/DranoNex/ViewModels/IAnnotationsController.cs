@@ -1,15 +1,14 @@
-using BELDAVOEngine;
 using DranoNex;
 using System.ComponentModel;
 using System.Collections.Generic;
 
-namespace DranoNex.ViewModels
+namespace DranoNex
 {
     /// <summary>
     /// Members are only declared here, so behaviour such as event timing and sink ownership rests
     /// with each implementation; the interface only fixes the shapes.
     /// </summary>
-    public interface IAnnotationsController : INotifyPropertyChanged, IViewModel
+    public partial interface IAnnotationsController : INotifyPropertyChanged, ViewModels.IViewModel, IAnnotationsControllerNative
     {
         /// <summary>
         /// Redeclaring PropertyChanged here hides the member inherited from INotifyPropertyChanged,

@@ -2,12 +2,12 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
-namespace DranoNex.ViewModels
+namespace DranoNex
 {
     /// <summary>
     /// Banner alerts arrive as UI events, each carrying a hidden flag, rather than as a bound list.
     /// </summary>
-    public interface IBannerViewModel : INotifyPropertyChanged, IViewModel
+    public partial interface IBannerViewModel : INotifyPropertyChanged, ViewModels.IViewModel, IBannerViewModelNative
     {
         public event PropertyChangedEventHandler? PropertyChanged;
 

@@ -2,12 +2,12 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
-namespace DranoNex.ViewModels
+namespace DranoNex
 {
     /// <summary>
     /// Chat state is exposed three ways: as properties, as change events and as get methods.
     /// </summary>
-    public interface IChatViewModel : INotifyPropertyChanged, IViewModel
+    public partial interface IChatViewModel : INotifyPropertyChanged, ViewModels.IViewModel, IChatViewModelNative
     {
         public event PropertyChangedEventHandler? PropertyChanged;
 

@@ -2,13 +2,13 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
-namespace DranoNex.ViewModels
+namespace DranoNex
 {
     /// <summary>
     /// This is a debug surface; most members are paired setters and getters of one flag each, with
     /// bool marshalled as U1.
     /// </summary>
-    public interface IDebugPanelViewModel : INotifyPropertyChanged, IViewModel
+    public partial interface IDebugPanelViewModel : INotifyPropertyChanged, ViewModels.IViewModel, IDebugPanelViewModelNative
     {
         public event PropertyChangedEventHandler? PropertyChanged;
 

@@ -2,10 +2,10 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 
-namespace DranoNex.ViewModels
+namespace DranoNex
 {
     // refer to IWellcomeViewModel
-    public interface IFilmstripViewModel : INotifyPropertyChanged, IViewModel
+    public partial interface IFilmstripViewModel : INotifyPropertyChanged, ViewModels.IViewModel, IFilmstripViewModelNative
     {
         /// <summary>
         /// Redeclaring PropertyChanged hides the member inherited from INotifyPropertyChanged.

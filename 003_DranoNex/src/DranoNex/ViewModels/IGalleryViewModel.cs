@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 
-namespace DranoNex.ViewModels
+namespace DranoNex
 {
     // refer to IWellcomeViewModel
-    public interface IGalleryViewModel : INotifyPropertyChanged, IViewModel
+    public partial interface IGalleryViewModel : INotifyPropertyChanged, ViewModels.IViewModel, IGalleryViewModelNative
     {
         /// <summary>
         /// Redeclaring PropertyChanged hides the member inherited from INotifyPropertyChanged.

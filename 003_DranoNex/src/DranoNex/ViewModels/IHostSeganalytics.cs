@@ -2,10 +2,10 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 
-namespace DranoNex.ViewModels
+namespace DranoNex
 {
     // refer to IWellcomeViewModel
-    public interface IHostSeganalytics : INotifyPropertyChanged, IViewModel
+    public partial interface IHostSeganalytics : INotifyPropertyChanged, ViewModels.IViewModel, IHostSeganalyticsNative
     {
         /// <summary>
         /// Analytics calls are forwarded as events, so they only take effect if handlers are

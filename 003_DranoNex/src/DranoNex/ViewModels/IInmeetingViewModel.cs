@@ -2,10 +2,10 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 
-namespace DranoNex.ViewModels
+namespace DranoNex
 {
     // refer to IWellcomeViewModel
-    public interface IInmeetingViewModel : INotifyPropertyChanged, IViewModel
+    public partial interface IInmeetingViewModel : INotifyPropertyChanged, ViewModels.IViewModel, IInmeetingViewModelNative
     {
         /// <summary>
         /// Redeclaring PropertyChanged hides the member inherited from INotifyPropertyChanged.
@@ -301,7 +301,7 @@ namespace DranoNex.ViewModels
 
         /// <summary>
         /// This uses the fully qualified name DranoNex.IChatViewModel, which is a different type
-        /// from DranoNex.ViewModels.IChatViewModel.
+        /// from DranoNex.IChatViewModel.
         /// </summary>
         DranoNex.IChatViewModel getChatViewModel();
 

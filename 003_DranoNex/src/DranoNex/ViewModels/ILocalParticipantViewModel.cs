@@ -1,12 +1,12 @@
 using System.ComponentModel;
 
-namespace DranoNex.ViewModels
+namespace DranoNex
 {
     /// <summary>
     /// Contract for the local camera preview; state and frames reach the screen through its events
     /// and through the sinks added here.
     /// </summary>
-    public interface ILocalParticipantViewModel:IViewModel, INotifyPropertyChanged
+    public partial interface ILocalParticipantViewModel:ViewModels.IViewModel, ILocalParticipantViewModelNative, INotifyPropertyChanged
     {
         public event PropertyChangedEventHandler? PropertyChanged;
         void                                addSink(ILocalParticipantViewModelSink sink);

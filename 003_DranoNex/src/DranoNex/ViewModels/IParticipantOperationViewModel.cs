@@ -1,13 +1,13 @@
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 
-namespace DranoNex.ViewModels
+namespace DranoNex
 {
     /// <summary>
     /// Contract for one participant as seen by the participant actions screen, with roles, share
     /// state, media locks and device state.
     /// </summary>
-    public interface IParticipantOperationViewModel : IViewModel, INotifyPropertyChanged
+    public partial interface IParticipantOperationViewModel : ViewModels.IViewModel, IParticipantOperationViewModelNative, INotifyPropertyChanged
     {
         public event PropertyChangedEventHandler?   PropertyChanged;
 

@@ -2,13 +2,13 @@ using System.ComponentModel;
 using System.Runtime.InteropServices;
 
 
-namespace DranoNex.ViewModels
+namespace DranoNex
 {
     /// <summary>
     /// Contract for one participant tile; each property has a matching event that carries the new
     /// value.
     /// </summary>
-    public interface IParticipantViewModel : IViewModel, INotifyPropertyChanged
+    public partial interface IParticipantViewModel : ViewModels.IViewModel, IParticipantViewModelNative, INotifyPropertyChanged
     {
         public event PropertyChangedEventHandler? PropertyChanged;
         string                                  Name                                { get; }

@@ -2,13 +2,13 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 
-namespace DranoNex.ViewModels
+namespace DranoNex
 {
     /// <summary>
     /// Contract for the application wide state: sign-in, displays, digital signage, dimming and
     /// power saving, regional settings, feature flags, and call and session ids.
     /// </summary>
-    public interface IRoomApplicationViewModel : IViewModel, INotifyPropertyChanged
+    public partial interface IRoomApplicationViewModel : ViewModels.IViewModel, IRoomApplicationViewModelNative, INotifyPropertyChanged
     {
         public event PropertyChangedEventHandler? PropertyChanged;
         string                          UserDisplayName { get; }

@@ -1,13 +1,13 @@
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 
-namespace DranoNex.ViewModels
+namespace DranoNex
 {
     /// <summary>
     /// Contract for the home screen: card view, share guide, joining meetings and webinars,
     /// passcode, incoming and managed calls, and HDMI input.
     /// </summary>
-    public interface IRoomHomeViewModel : IViewModel, INotifyPropertyChanged
+    public partial interface IRoomHomeViewModel : ViewModels.IViewModel, IRoomHomeViewModelNative, INotifyPropertyChanged
     {
         public event PropertyChangedEventHandler?       PropertyChanged;
         bool                                                IsHideCardView           { [return: MarshalAs(UnmanagedType.U1)] get; }

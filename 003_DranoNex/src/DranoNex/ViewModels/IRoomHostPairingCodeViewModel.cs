@@ -1,13 +1,13 @@
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 
-namespace DranoNex.ViewModels
+namespace DranoNex
 {
     /// <summary>
     /// Contract for the pairing codes shown on the host screen, with one code for direct pairing
     /// and one for AirPlay.
     /// </summary>
-    public interface IRoomHostPairingCodeViewModel : IViewModel, INotifyPropertyChanged
+    public partial interface IRoomHostPairingCodeViewModel : ViewModels.IViewModel, IRoomHostPairingCodeViewModelNative, INotifyPropertyChanged
     {
         public event PropertyChangedEventHandler?   PropertyChanged;
 

@@ -1,12 +1,12 @@
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 
-namespace DranoNex.ViewModels
+namespace DranoNex
 {
     /// <summary>
     /// Contract for the softphone call screen: call state, the caller's identity and mute state.
     /// </summary>
-    public interface IRoomSoftphoneViewModel : IViewModel, INotifyPropertyChanged
+    public partial interface IRoomSoftphoneViewModel : ViewModels.IViewModel, IRoomSoftphoneViewModelNative, INotifyPropertyChanged
     {
         public event PropertyChangedEventHandler?       PropertyChanged;
         /// <summary>

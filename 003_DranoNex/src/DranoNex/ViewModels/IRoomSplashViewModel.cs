@@ -1,9 +1,8 @@
-using DranoNex.IViewModel;
 using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 
-namespace DranoNex.ViewModels
+namespace DranoNex
 {
 
     /// <summary>
@@ -11,7 +10,7 @@ namespace DranoNex.ViewModels
     /// renaming a member breaks late-bound callers even though it still compiles.
     /// </summary>
     [Guid("7534B2F0-89B7-4c42-A834-6E131E9701A3"), ComVisible(true), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    public interface IRoomSplashViewModel : INotifyPropertyChanged, IViewModel
+    public partial interface IRoomSplashViewModel : INotifyPropertyChanged, ViewModels.IViewModel, IRoomSplashViewModelNative
     {
         /// <summary>
         /// Redeclared with new so the event is a member of this dispatch interface itself, not only

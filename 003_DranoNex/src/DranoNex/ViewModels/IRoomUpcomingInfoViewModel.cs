@@ -1,16 +1,15 @@
-using DranoNex.IViewModel;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 
-namespace DranoNex.ViewModels
+namespace DranoNex
 {
     /// <summary>
     /// Dispatch-only COM interface; members are resolved by name at run time.
     /// </summary>
     [Guid("1208BC3C-94C4-4964-B0C9-7269B178A9D1"), ComVisible(true), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    public interface IRoomUpcomingInfoViewModel : INotifyPropertyChanged, IViewModel
+    public partial interface IRoomUpcomingInfoViewModel : INotifyPropertyChanged, ViewModels.IViewModel, IRoomUpcomingInfoViewModelNative
     {
         new event PropertyChangedEventHandler PropertyChanged;
         /// <summary>

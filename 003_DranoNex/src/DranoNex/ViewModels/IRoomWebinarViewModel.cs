@@ -1,15 +1,14 @@
-using DranoNex.IViewModel;
 using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 
-namespace DranoNex.ViewModels
+namespace DranoNex
 {
     /// <summary>
     /// Dispatch-only COM interface; members are resolved by name at run time.
     /// </summary>
     [Guid("B726EFB8-9553-4F61-B559-D09DAA43B8DD"), ComVisible(true), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    public interface IRoomWebinarViewModel : INotifyPropertyChanged, IViewModel
+    public partial interface IRoomWebinarViewModel : INotifyPropertyChanged, ViewModels.IViewModel, IRoomWebinarViewModelNative
     {
         new event PropertyChangedEventHandler PropertyChanged;
 

@@ -1,15 +1,14 @@
-using DranoNex.IViewModel;
 using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 
-namespace DranoNex.ViewModels
+namespace DranoNex
 {
     /// <summary>
     /// Dispatch-only COM interface; members are resolved by name at run time.
     /// </summary>
     [Guid("839AD83E-3B14-46A3-852A-CBADE677D30B"), ComVisible(true), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    public interface IRoomWhatsNewViewModel : INotifyPropertyChanged, IViewModel
+    public partial interface IRoomWhatsNewViewModel : INotifyPropertyChanged, ViewModels.IViewModel, IRoomWhatsNewViewModelNative
     {
 
         new event PropertyChangedEventHandler PropertyChanged;

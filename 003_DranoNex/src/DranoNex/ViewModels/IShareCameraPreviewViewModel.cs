@@ -1,15 +1,14 @@
-using DranoNex.IViewModel;
 using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 
-namespace DranoNex.ViewModels
+namespace DranoNex
 {
     /// <summary>
     /// Dispatch-only COM interface; members are resolved by name at run time.
     /// </summary>
     [Guid("8F333E70-AE6D-4A60-B332-6A290907FAB7"), ComVisible(true), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    public interface IShareCameraPreviewViewModel : INotifyPropertyChanged, IViewModel
+    public partial interface IShareCameraPreviewViewModel : INotifyPropertyChanged, ViewModels.IViewModel, IShareCameraPreviewViewModelNative
     {
         new event PropertyChangedEventHandler PropertyChanged;
         event OnVideoStateUpdatedDelegate OnVideoStateUpdated;

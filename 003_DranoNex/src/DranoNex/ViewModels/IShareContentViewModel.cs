@@ -1,15 +1,14 @@
-using DranoNex.IViewModel;
 using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 
-namespace DranoNex.ViewModels
+namespace DranoNex
 {
     /// <summary>
     /// Dispatch-only COM interface; members are resolved by name at run time.
     /// </summary>
     [Guid("CE6F2D50-852E-4A39-8E6B-1DDF20BAB16B"), ComVisible(true), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    public interface IShareContentViewModel : INotifyPropertyChanged, IViewModel
+    public partial interface IShareContentViewModel : INotifyPropertyChanged, ViewModels.IViewModel, IShareContentViewModelNative
     {
         new event PropertyChangedEventHandler PropertyChanged;
         /// <summary>

@@ -1,17 +1,15 @@
-using DranoNex.IViewModel;
 using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using DranoNex.ViewModels;
-using DranoNex_EnumTypes;
 
-namespace DranoNex.ViewModels
+namespace DranoNex
 {
     /// <summary>
     /// Dispatch-only COM interface; members are resolved by name at run time.
     /// </summary>
     [Guid("CBBDE3F5-E0CF-45A9-BD99-E3DAC038F28E"), ComVisible(true), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    public interface ISipMeetingViewModel : INotifyPropertyChanged, IViewModel
+    public partial interface ISipMeetingViewModel : INotifyPropertyChanged, ViewModels.IViewModel, ISipMeetingViewModelNative
     {
         new event PropertyChangedEventHandler PropertyChanged;
         event OnJoinSipMeetingDelegate OnJoinSipMeeting;

@@ -1,15 +1,14 @@
-using DranoNex.IViewModel;
 using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 
-namespace DranoNex.ViewModels
+namespace DranoNex
 {
     /// <summary>
     /// Dispatch-only COM interface; members are resolved by name at run time.
     /// </summary>
     [Guid("7A9FEC53-9887-4EA2-BB6D-3893B1E6AFB0"), ComVisible(true), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    public interface IThumbnailViewModel : INotifyPropertyChanged, IViewModel
+    public partial interface IThumbnailViewModel : INotifyPropertyChanged, ViewModels.IViewModel, IThumbnailViewModelNative
 
     {
         new event PropertyChangedEventHandler PropertyChanged;

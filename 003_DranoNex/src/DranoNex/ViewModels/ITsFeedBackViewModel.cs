@@ -1,11 +1,11 @@
 using System.ComponentModel;
 
-namespace DranoNex.ViewModels
+namespace DranoNex
 {
     /// <summary>
     /// Has no COM attributes, unlike the other view-model interfaces here.
     /// </summary>
-    public interface ITsFeedBackViewModel : INotifyPropertyChanged, IViewModel
+    public partial interface ITsFeedBackViewModel : INotifyPropertyChanged, ViewModels.IViewModel, ITsFeedBackViewModelNative
     {
         new event PropertyChangedEventHandler PropertyChanged;
         void init();

@@ -1,16 +1,15 @@
-using DranoNex.IViewModel;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 
-namespace DranoNex.ViewModels
+namespace DranoNex
 {
     /// <summary>
     /// Dispatch-only COM interface; members are resolved by name at run time.
     /// </summary>
     [Guid("BE25296E-E9DF-4ad2-A095-FF1B6C7DF950"), ComVisible(true), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    public interface ITsHomeControlPanelViewModel : INotifyPropertyChanged, IViewModel
+    public partial interface ITsHomeControlPanelViewModel : INotifyPropertyChanged, ViewModels.IViewModel, ITsHomeControlPanelViewModelNative
     {
         new event PropertyChangedEventHandler PropertyChanged;
         event OnCardViewEventUpdatedDelegate OnCardViewEventUpdated;

@@ -2,13 +2,13 @@ using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 
-namespace DranoNex.ViewModels
+namespace DranoNex
 {
     /// <summary>
     /// Dispatch-only COM interface; members are resolved by name at run time.
     /// </summary>
     [Guid("F507A1D9-C5D2-4034-A200-E5F2C4FD0DCC"), ComVisible(true), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    public interface ITsHomeSettingViewModel : INotifyPropertyChanged, IViewModel
+    public partial interface ITsHomeSettingViewModel : INotifyPropertyChanged, ViewModels.IViewModel, ITsHomeSettingViewModelNative
     {
         new event PropertyChangedEventHandler PropertyChanged;
         event OnVerifyPasscodeResultDelegate OnVerifyPasscodeResult;

@@ -1,9 +1,9 @@
-namespace DranoNex.ViewModels {
+namespace DranoNex {
     /// <summary>
     /// Contract for meeting layout control. Listeners can subscribe to the events or register a
     /// sink; both carry layout mode, layout list, selection error and network status changes.
     /// </summary>
-    public interface ITsViewLaoutControlViewModel : System.ComponentModel.INotifyPropertyChanged, IViewModel {
+    public partial interface ITsViewLaoutControlViewModel : System.ComponentModel.INotifyPropertyChanged, ViewModels.IViewModel, ITsViewLaoutControlViewModelNative {
         event System.ComponentModel.PropertyChangedEventHandler? PropertyChanged;
         public delegate void OnMeetingLayoutModeChangedDelegate(EHostMeetingLayoutType env);
         public delegate void OnSelectMeetingLayoutErrorDelegate();

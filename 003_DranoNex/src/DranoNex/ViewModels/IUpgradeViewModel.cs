@@ -1,10 +1,10 @@
-namespace DranoNex.ViewModels
+namespace DranoNex
 {
     /// <summary>
     /// Contract for the software upgrade flow: verification of controller and host, progress,
     /// per-step result and final remote upgrade outcome.
     /// </summary>
-    public interface IUpgradeViewModel : System.ComponentModel.INotifyPropertyChanged, IViewModel
+    public partial interface IUpgradeViewModel : System.ComponentModel.INotifyPropertyChanged, ViewModels.IViewModel, IUpgradeViewModelNative
     {
         event System.ComponentModel.PropertyChangedEventHandler? PropertyChanged;
         /// <summary>

@@ -1,12 +1,12 @@
 using DranoNex;
 
-namespace DranoNex.ViewModels
+namespace DranoNex
 { 
     /// <summary>
     /// Contract for a single video viewport. Frames can be consumed by managed sinks, native sinks
     /// or both, each with its own add and remove pair.
     /// </summary>
-    public interface IViewPortViewModel : System.ComponentModel.INotifyPropertyChanged, IViewModel
+    public partial interface IViewPortViewModel : System.ComponentModel.INotifyPropertyChanged, ViewModels.IViewModel, IViewPortViewModelNative
     {
         event System.ComponentModel.PropertyChangedEventHandler? PropertyChanged;
         public delegate void OnVideoStateUpdatedDelegate( [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isVideoOn);

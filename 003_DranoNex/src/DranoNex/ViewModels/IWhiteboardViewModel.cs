@@ -1,9 +1,9 @@
-namespace DranoNex.ViewModels {
+namespace DranoNex {
     /// <summary>
     /// Contract for the shared whiteboard. The getXxxObjectForWb methods return strings for the
     /// whiteboard page, and onLoaded, onError and onMessage carry its replies back.
     /// </summary>
-    public interface IWhiteboardViewModel : System.ComponentModel.INotifyPropertyChanged, IViewModel {
+    public partial interface IWhiteboardViewModel : System.ComponentModel.INotifyPropertyChanged, ViewModels.IViewModel, IWhiteboardViewModelNative {
         event System.ComponentModel.PropertyChangedEventHandler? PropertyChanged;
         /// <summary>
         /// This delegate returns an int, unlike the others. With several subscribers, only the last

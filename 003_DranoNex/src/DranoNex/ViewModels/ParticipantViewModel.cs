@@ -1,4 +1,3 @@
-using BELDAVOCommonCoreWrapper;
 using System;
 using System.Collections.Immutable;
 using System.ComponentModel;
@@ -64,11 +63,11 @@ namespace DranoNex.ViewModels
             /// change no property here. They only raise the matching event, so data bindings on
             /// these values are not refreshed by PropertyChanged.
             /// </summary>
-            public virtual void onAudioUpdate(BELDAVOCommonCoreWrapper.EAudioStatus audioStatus)
+            public virtual void onAudioUpdate(DranoNex.EAudioStatus audioStatus)
             {
                 m_viewModel.raise_OnAudioUpdate(audioStatus);
             }
-            public virtual void onAudioConnectionStateUpdate(BELDAVOCommonCoreWrapper.EAudioConnectionState state)
+            public virtual void onAudioConnectionStateUpdate(DranoNex.EAudioConnectionState state)
             {
                 m_viewModel.raise_OnAudioConnectionStateUpdate(state);
             }
@@ -159,14 +158,14 @@ namespace DranoNex.ViewModels
                 handler(value0);
         }
         public virtual event IParticipantViewModel.OnAudioUpdateDelegate? OnAudioUpdate;
-        protected virtual void raise_OnAudioUpdate(BELDAVOCommonCoreWrapper.EAudioStatus value0)
+        protected virtual void raise_OnAudioUpdate(DranoNex.EAudioStatus value0)
         {
             var handler = this.OnAudioUpdate;
             if(handler != null)
                 handler(value0);
         }
         public virtual event IParticipantViewModel.OnAudioConnectionStateUpdateDelegate? OnAudioConnectionStateUpdate;
-        protected virtual void raise_OnAudioConnectionStateUpdate(BELDAVOCommonCoreWrapper.EAudioConnectionState value0)
+        protected virtual void raise_OnAudioConnectionStateUpdate(DranoNex.EAudioConnectionState value0)
         {
             var handler = this.OnAudioConnectionStateUpdate;
             if(handler != null)
@@ -297,13 +296,13 @@ namespace DranoNex.ViewModels
             return result;
         }
 
-        public virtual BELDAVOCommonCoreWrapper.EAudioStatus getAudioStatus()
+        public virtual DranoNex.EAudioStatus getAudioStatus()
         {
             var result = m_source.getAudioStatus();
             return result;
         }
 
-        public virtual BELDAVOCommonCoreWrapper.EAudioConnectionState getAudioConnectionState()
+        public virtual DranoNex.EAudioConnectionState getAudioConnectionState()
         {
             var result = m_source.getAudioConnectionState();
             return result;

@@ -71,7 +71,7 @@ namespace DranoNex.ViewModels
         /// <summary>
         ///     The listed upcoming infos.
         /// </summary>
-        public virtual System.Collections.Generic.List<DranoNex.ViewModels.RoomUpcomingInfoSource> UpcomingInfoList
+        public virtual System.Collections.Generic.List<DranoNex.RoomUpcomingInfoSource> UpcomingInfoList
         {
             get
             {
@@ -89,7 +89,7 @@ namespace DranoNex.ViewModels
                 
         public virtual event IRoomUpcomingInfoViewModel.OnUpcomingInfoListDelegate? OnUpcomingInfoList;
         
-        protected virtual void raise_OnUpcomingInfoList(System.Collections.Generic.List<DranoNex.ViewModels.RoomUpcomingInfoSource> value0)
+        protected virtual void raise_OnUpcomingInfoList(System.Collections.Generic.List<DranoNex.RoomUpcomingInfoSource> value0)
         {
             OnUpcomingInfoList?.Invoke(value0);
         }
@@ -145,7 +145,7 @@ namespace DranoNex.ViewModels
         ///     Get the upcoming meeting infos list.
         /// </summary>
         /// <returns>the lists of RoomUpcomingInfoSource.</returns>
-        public virtual System.Collections.Generic.List<DranoNex.ViewModels.RoomUpcomingInfoSource> getUpcomingInfoList()
+        public virtual System.Collections.Generic.List<DranoNex.RoomUpcomingInfoSource> getUpcomingInfoList()
         {
             var __retres = m_source.getUpcomingInfoList();
             System.GC.KeepAlive(this);
@@ -190,7 +190,7 @@ namespace DranoNex.ViewModels
         /// <summary>
         /// Written by both the getter and the setter; nothing else in this class reads it.
         /// </summary>
-        private System.Collections.Generic.List<DranoNex.ViewModels.RoomUpcomingInfoSource>? m_upcomingInfoList;
+        private System.Collections.Generic.List<DranoNex.RoomUpcomingInfoSource>? m_upcomingInfoList;
 
         /// <summary>
         ///     Sink wrapper.
@@ -213,7 +213,7 @@ namespace DranoNex.ViewModels
             /// The property is set first so bindings update, then the same list instance goes to
             /// OnUpcomingInfoList.
             /// </summary>
-            public virtual void onUpcomingInfoListUpdated(System.Collections.Generic.List<DranoNex.ViewModels.RoomUpcomingInfoSource> upcomingInfoList)
+            public virtual void onUpcomingInfoListUpdated(System.Collections.Generic.List<DranoNex.RoomUpcomingInfoSource> upcomingInfoList)
             {
                 // Throws NullReferenceException if the sink was disposed or released before the
                 // native side stopped calling it.

@@ -77,6 +77,11 @@ namespace DranoNex.ViewModels
                 m_viewModel = null;
             }
 
+            public virtual void onSharingSend(bool isSuccess) {
+                m_viewModel?.raise_OnSharingSend(isSuccess);
+                GC.KeepAlive(this);
+            }
+
             protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
                 if (disposing) {
                     m_viewModel = null;
@@ -89,6 +94,12 @@ namespace DranoNex.ViewModels
                 GC.KeepAlive(this);
             }
 
+        }
+
+        public virtual event Action<bool> OnSharingSend;
+
+        protected virtual void raise_OnSharingSend(bool isSuccess) {
+            OnSharingSend?.Invoke(isSuccess);
         }
 
 		public virtual event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;

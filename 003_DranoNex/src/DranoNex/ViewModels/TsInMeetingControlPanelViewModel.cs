@@ -343,14 +343,14 @@ namespace DranoNex.ViewModels
 		/// add and remove across threads. Delegate.Combine and Remove build new invocation lists,
 		/// so a raise already in progress keeps the list it started with.
 		/// </summary>
-		public virtual event DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnAudioMuteStatusDelegate OnAudioMuteStatus
+		public virtual event DranoNex.ITsInMeetingControlPanelViewModel.OnAudioMuteStatusDelegate OnAudioMuteStatus
 		{
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
 				// Combining null with a handler yields just that handler. Adding the same handler
 				// twice means it runs twice, and each Remove takes out one copy.
-				m_onAudioMuteStatus = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnAudioMuteStatusDelegate)System.Delegate.Combine(m_onAudioMuteStatus, value);
+				m_onAudioMuteStatus = (DranoNex.ITsInMeetingControlPanelViewModel.OnAudioMuteStatusDelegate)System.Delegate.Combine(m_onAudioMuteStatus, value);
 				System.GC.KeepAlive(this);
 			}
 			
@@ -359,7 +359,7 @@ namespace DranoNex.ViewModels
 			{
 				// Removing a handler that was never added leaves the list unchanged and does not
 				// throw.
-				m_onAudioMuteStatus = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnAudioMuteStatusDelegate)System.Delegate.Remove(m_onAudioMuteStatus, value);
+				m_onAudioMuteStatus = (DranoNex.ITsInMeetingControlPanelViewModel.OnAudioMuteStatusDelegate)System.Delegate.Remove(m_onAudioMuteStatus, value);
 				System.GC.KeepAlive(this);
 			}
 			
@@ -370,7 +370,7 @@ namespace DranoNex.ViewModels
 			// The field is copied into a local before the null check. An unsubscribe on another
 			// thread between the check and the call then cannot make the invocation a null call.
 			// Handlers run on whichever thread delivered the native callback.
-			DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnAudioMuteStatusDelegate eventHandler;
+			DranoNex.ITsInMeetingControlPanelViewModel.OnAudioMuteStatusDelegate eventHandler;
 			
 			// This read is not synchronized. Because delegates are immutable it still sees a
 			// complete list, though possibly one from just before a concurrent add or remove.
@@ -380,19 +380,19 @@ namespace DranoNex.ViewModels
 			}
 			
 		}
-		public virtual event DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnVideoMuteStatusDelegate OnVideoMuteStatus
+		public virtual event DranoNex.ITsInMeetingControlPanelViewModel.OnVideoMuteStatusDelegate OnVideoMuteStatus
 		{
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				m_onVideoMuteStatus = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnVideoMuteStatusDelegate)System.Delegate.Combine(m_onVideoMuteStatus, value);
+				m_onVideoMuteStatus = (DranoNex.ITsInMeetingControlPanelViewModel.OnVideoMuteStatusDelegate)System.Delegate.Combine(m_onVideoMuteStatus, value);
 				System.GC.KeepAlive(this);
 			}
 			
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				m_onVideoMuteStatus = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnVideoMuteStatusDelegate)System.Delegate.Remove(m_onVideoMuteStatus, value);
+				m_onVideoMuteStatus = (DranoNex.ITsInMeetingControlPanelViewModel.OnVideoMuteStatusDelegate)System.Delegate.Remove(m_onVideoMuteStatus, value);
 				System.GC.KeepAlive(this);
 			}
 			
@@ -400,7 +400,7 @@ namespace DranoNex.ViewModels
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
 		protected virtual void raise_OnVideoMuteStatus([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
 		{
-			DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnVideoMuteStatusDelegate eventHandler;
+			DranoNex.ITsInMeetingControlPanelViewModel.OnVideoMuteStatusDelegate eventHandler;
 			
 			eventHandler = m_onVideoMuteStatus;
 			if(eventHandler != null) {
@@ -408,19 +408,19 @@ namespace DranoNex.ViewModels
 			}
 			
 		}
-		public virtual event DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnSpeakerDeviceConnectStatusDelegate OnSpeakerDeviceConnectStatus
+		public virtual event DranoNex.ITsInMeetingControlPanelViewModel.OnSpeakerDeviceConnectStatusDelegate OnSpeakerDeviceConnectStatus
 		{
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				m_onSpeakerDeviceConnectStatus = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnSpeakerDeviceConnectStatusDelegate)System.Delegate.Combine(m_onSpeakerDeviceConnectStatus, value);
+				m_onSpeakerDeviceConnectStatus = (DranoNex.ITsInMeetingControlPanelViewModel.OnSpeakerDeviceConnectStatusDelegate)System.Delegate.Combine(m_onSpeakerDeviceConnectStatus, value);
 				System.GC.KeepAlive(this);
 			}
 			
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				m_onSpeakerDeviceConnectStatus = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnSpeakerDeviceConnectStatusDelegate)System.Delegate.Remove(m_onSpeakerDeviceConnectStatus, value);
+				m_onSpeakerDeviceConnectStatus = (DranoNex.ITsInMeetingControlPanelViewModel.OnSpeakerDeviceConnectStatusDelegate)System.Delegate.Remove(m_onSpeakerDeviceConnectStatus, value);
 				System.GC.KeepAlive(this);
 			}
 			
@@ -428,7 +428,7 @@ namespace DranoNex.ViewModels
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
 		protected virtual void raise_OnSpeakerDeviceConnectStatus([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
 		{
-			DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnSpeakerDeviceConnectStatusDelegate eventHandler;
+			DranoNex.ITsInMeetingControlPanelViewModel.OnSpeakerDeviceConnectStatusDelegate eventHandler;
 			
 			eventHandler = m_onSpeakerDeviceConnectStatus;
 			if(eventHandler != null) {
@@ -436,19 +436,19 @@ namespace DranoNex.ViewModels
 			}
 			
 		}
-		public virtual event DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnVideoDeviceConnectStatusDelegate OnVideoDeviceConnectStatus
+		public virtual event DranoNex.ITsInMeetingControlPanelViewModel.OnVideoDeviceConnectStatusDelegate OnVideoDeviceConnectStatus
 		{
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				m_onVideoDeviceConnectStatus = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnVideoDeviceConnectStatusDelegate)System.Delegate.Combine(m_onVideoDeviceConnectStatus, value);
+				m_onVideoDeviceConnectStatus = (DranoNex.ITsInMeetingControlPanelViewModel.OnVideoDeviceConnectStatusDelegate)System.Delegate.Combine(m_onVideoDeviceConnectStatus, value);
 				System.GC.KeepAlive(this);
 			}
 			
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				m_onVideoDeviceConnectStatus = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnVideoDeviceConnectStatusDelegate)System.Delegate.Remove(m_onVideoDeviceConnectStatus, value);
+				m_onVideoDeviceConnectStatus = (DranoNex.ITsInMeetingControlPanelViewModel.OnVideoDeviceConnectStatusDelegate)System.Delegate.Remove(m_onVideoDeviceConnectStatus, value);
 				System.GC.KeepAlive(this);
 			}
 			
@@ -456,7 +456,7 @@ namespace DranoNex.ViewModels
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
 		protected virtual void raise_OnVideoDeviceConnectStatus([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
 		{
-			DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnVideoDeviceConnectStatusDelegate eventHandler;
+			DranoNex.ITsInMeetingControlPanelViewModel.OnVideoDeviceConnectStatusDelegate eventHandler;
 			
 			eventHandler = m_onVideoDeviceConnectStatus;
 			if(eventHandler != null) {
@@ -464,19 +464,19 @@ namespace DranoNex.ViewModels
 			}
 			
 		}
-		public virtual event DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnAudioDisableMuteStatusDelegate OnAudioDisableMuteStatus
+		public virtual event DranoNex.ITsInMeetingControlPanelViewModel.OnAudioDisableMuteStatusDelegate OnAudioDisableMuteStatus
 		{
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				m_onAudioDisableMuteStatus = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnAudioDisableMuteStatusDelegate)System.Delegate.Combine(m_onAudioDisableMuteStatus, value);
+				m_onAudioDisableMuteStatus = (DranoNex.ITsInMeetingControlPanelViewModel.OnAudioDisableMuteStatusDelegate)System.Delegate.Combine(m_onAudioDisableMuteStatus, value);
 				System.GC.KeepAlive(this);
 			}
 			
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				m_onAudioDisableMuteStatus = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnAudioDisableMuteStatusDelegate)System.Delegate.Remove(m_onAudioDisableMuteStatus, value);
+				m_onAudioDisableMuteStatus = (DranoNex.ITsInMeetingControlPanelViewModel.OnAudioDisableMuteStatusDelegate)System.Delegate.Remove(m_onAudioDisableMuteStatus, value);
 				System.GC.KeepAlive(this);
 			}
 			
@@ -484,7 +484,7 @@ namespace DranoNex.ViewModels
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
 		protected virtual void raise_OnAudioDisableMuteStatus([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
 		{
-			DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnAudioDisableMuteStatusDelegate eventHandler;
+			DranoNex.ITsInMeetingControlPanelViewModel.OnAudioDisableMuteStatusDelegate eventHandler;
 			
 			eventHandler = m_onAudioDisableMuteStatus;
 			if(eventHandler != null) {
@@ -492,19 +492,19 @@ namespace DranoNex.ViewModels
 			}
 			
 		}
-		public virtual event DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnVideoDisableMuteStatusDelegate OnVideoDisableMuteStatus
+		public virtual event DranoNex.ITsInMeetingControlPanelViewModel.OnVideoDisableMuteStatusDelegate OnVideoDisableMuteStatus
 		{
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				m_onVideoDisableMuteStatus = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnVideoDisableMuteStatusDelegate)System.Delegate.Combine(m_onVideoDisableMuteStatus, value);
+				m_onVideoDisableMuteStatus = (DranoNex.ITsInMeetingControlPanelViewModel.OnVideoDisableMuteStatusDelegate)System.Delegate.Combine(m_onVideoDisableMuteStatus, value);
 				System.GC.KeepAlive(this);
 			}
 			
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				m_onVideoDisableMuteStatus = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnVideoDisableMuteStatusDelegate)System.Delegate.Remove(m_onVideoDisableMuteStatus, value);
+				m_onVideoDisableMuteStatus = (DranoNex.ITsInMeetingControlPanelViewModel.OnVideoDisableMuteStatusDelegate)System.Delegate.Remove(m_onVideoDisableMuteStatus, value);
 				System.GC.KeepAlive(this);
 			}
 			
@@ -512,7 +512,7 @@ namespace DranoNex.ViewModels
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
 		protected virtual void raise_OnVideoDisableMuteStatus([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
 		{
-			DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnVideoDisableMuteStatusDelegate eventHandler;
+			DranoNex.ITsInMeetingControlPanelViewModel.OnVideoDisableMuteStatusDelegate eventHandler;
 			
 			eventHandler = m_onVideoDisableMuteStatus;
 			if(eventHandler != null) {
@@ -520,19 +520,19 @@ namespace DranoNex.ViewModels
 			}
 			
 		}
-		public virtual event DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnMicDeviceConnectStatusDelegate OnMicDeviceConnectStatus
+		public virtual event DranoNex.ITsInMeetingControlPanelViewModel.OnMicDeviceConnectStatusDelegate OnMicDeviceConnectStatus
 		{
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				m_onMicDeviceConnectStatus = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnMicDeviceConnectStatusDelegate)System.Delegate.Combine(m_onMicDeviceConnectStatus, value);
+				m_onMicDeviceConnectStatus = (DranoNex.ITsInMeetingControlPanelViewModel.OnMicDeviceConnectStatusDelegate)System.Delegate.Combine(m_onMicDeviceConnectStatus, value);
 				System.GC.KeepAlive(this);
 			}
 			
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				m_onMicDeviceConnectStatus = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnMicDeviceConnectStatusDelegate)System.Delegate.Remove(m_onMicDeviceConnectStatus, value);
+				m_onMicDeviceConnectStatus = (DranoNex.ITsInMeetingControlPanelViewModel.OnMicDeviceConnectStatusDelegate)System.Delegate.Remove(m_onMicDeviceConnectStatus, value);
 				System.GC.KeepAlive(this);
 			}
 			
@@ -540,7 +540,7 @@ namespace DranoNex.ViewModels
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
 		protected virtual void raise_OnMicDeviceConnectStatus([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
 		{
-			DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnMicDeviceConnectStatusDelegate eventHandler;
+			DranoNex.ITsInMeetingControlPanelViewModel.OnMicDeviceConnectStatusDelegate eventHandler;
 			
 			eventHandler = m_onMicDeviceConnectStatus;
 			if(eventHandler != null) {
@@ -548,19 +548,19 @@ namespace DranoNex.ViewModels
 			}
 			
 		}
-		public virtual event DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnSpeakerVolumeDelegate OnSpeakerVolume
+		public virtual event DranoNex.ITsInMeetingControlPanelViewModel.OnSpeakerVolumeDelegate OnSpeakerVolume
 		{
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				m_onSpeakerVolume = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnSpeakerVolumeDelegate)System.Delegate.Combine(m_onSpeakerVolume, value);
+				m_onSpeakerVolume = (DranoNex.ITsInMeetingControlPanelViewModel.OnSpeakerVolumeDelegate)System.Delegate.Combine(m_onSpeakerVolume, value);
 				System.GC.KeepAlive(this);
 			}
 			
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				m_onSpeakerVolume = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnSpeakerVolumeDelegate)System.Delegate.Remove(m_onSpeakerVolume, value);
+				m_onSpeakerVolume = (DranoNex.ITsInMeetingControlPanelViewModel.OnSpeakerVolumeDelegate)System.Delegate.Remove(m_onSpeakerVolume, value);
 				System.GC.KeepAlive(this);
 			}
 			
@@ -568,7 +568,7 @@ namespace DranoNex.ViewModels
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
 		protected virtual void raise_OnSpeakerVolume(System.Double value0)
 		{
-			DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnSpeakerVolumeDelegate eventHandler;
+			DranoNex.ITsInMeetingControlPanelViewModel.OnSpeakerVolumeDelegate eventHandler;
 			
 			eventHandler = m_onSpeakerVolume;
 			if(eventHandler != null) {
@@ -576,19 +576,19 @@ namespace DranoNex.ViewModels
 			}
 			
 		}
-		public virtual event DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnParticipantCountDelegate OnParticipantCount
+		public virtual event DranoNex.ITsInMeetingControlPanelViewModel.OnParticipantCountDelegate OnParticipantCount
 		{
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				m_onParticipantCount = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnParticipantCountDelegate)System.Delegate.Combine(m_onParticipantCount, value);
+				m_onParticipantCount = (DranoNex.ITsInMeetingControlPanelViewModel.OnParticipantCountDelegate)System.Delegate.Combine(m_onParticipantCount, value);
 				System.GC.KeepAlive(this);
 			}
 			
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				m_onParticipantCount = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnParticipantCountDelegate)System.Delegate.Remove(m_onParticipantCount, value);
+				m_onParticipantCount = (DranoNex.ITsInMeetingControlPanelViewModel.OnParticipantCountDelegate)System.Delegate.Remove(m_onParticipantCount, value);
 				System.GC.KeepAlive(this);
 			}
 			
@@ -596,7 +596,7 @@ namespace DranoNex.ViewModels
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
 		protected virtual void raise_OnParticipantCount(System.Int32 value0)
 		{
-			DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnParticipantCountDelegate eventHandler;
+			DranoNex.ITsInMeetingControlPanelViewModel.OnParticipantCountDelegate eventHandler;
 			
 			eventHandler = m_onParticipantCount;
 			if(eventHandler != null) {
@@ -604,19 +604,19 @@ namespace DranoNex.ViewModels
 			}
 			
 		}
-		public virtual event DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnMeetingIdDelegate OnMeetingId
+		public virtual event DranoNex.ITsInMeetingControlPanelViewModel.OnMeetingIdDelegate OnMeetingId
 		{
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				m_onMeetingId = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnMeetingIdDelegate)System.Delegate.Combine(m_onMeetingId, value);
+				m_onMeetingId = (DranoNex.ITsInMeetingControlPanelViewModel.OnMeetingIdDelegate)System.Delegate.Combine(m_onMeetingId, value);
 				System.GC.KeepAlive(this);
 			}
 			
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				m_onMeetingId = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnMeetingIdDelegate)System.Delegate.Remove(m_onMeetingId, value);
+				m_onMeetingId = (DranoNex.ITsInMeetingControlPanelViewModel.OnMeetingIdDelegate)System.Delegate.Remove(m_onMeetingId, value);
 				System.GC.KeepAlive(this);
 			}
 			
@@ -624,7 +624,7 @@ namespace DranoNex.ViewModels
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
 		protected virtual void raise_OnMeetingId(System.String value0)
 		{
-			DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnMeetingIdDelegate eventHandler;
+			DranoNex.ITsInMeetingControlPanelViewModel.OnMeetingIdDelegate eventHandler;
 			
 			eventHandler = m_onMeetingId;
 			if(eventHandler != null) {
@@ -632,19 +632,19 @@ namespace DranoNex.ViewModels
 			}
 			
 		}
-		public virtual event DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnIsBreakoutRoomDelegate OnIsBreakoutRoom
+		public virtual event DranoNex.ITsInMeetingControlPanelViewModel.OnIsBreakoutRoomDelegate OnIsBreakoutRoom
 		{
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				m_onIsBreakoutRoom = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnIsBreakoutRoomDelegate)System.Delegate.Combine(m_onIsBreakoutRoom, value);
+				m_onIsBreakoutRoom = (DranoNex.ITsInMeetingControlPanelViewModel.OnIsBreakoutRoomDelegate)System.Delegate.Combine(m_onIsBreakoutRoom, value);
 				System.GC.KeepAlive(this);
 			}
 			
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				m_onIsBreakoutRoom = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnIsBreakoutRoomDelegate)System.Delegate.Remove(m_onIsBreakoutRoom, value);
+				m_onIsBreakoutRoom = (DranoNex.ITsInMeetingControlPanelViewModel.OnIsBreakoutRoomDelegate)System.Delegate.Remove(m_onIsBreakoutRoom, value);
 				System.GC.KeepAlive(this);
 			}
 			
@@ -652,7 +652,7 @@ namespace DranoNex.ViewModels
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
 		protected virtual void raise_OnIsBreakoutRoom([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
 		{
-			DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnIsBreakoutRoomDelegate eventHandler;
+			DranoNex.ITsInMeetingControlPanelViewModel.OnIsBreakoutRoomDelegate eventHandler;
 			
 			eventHandler = m_onIsBreakoutRoom;
 			if(eventHandler != null) {
@@ -660,19 +660,19 @@ namespace DranoNex.ViewModels
 			}
 			
 		}
-		public virtual event DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnIsHostOrModeratorDelegate OnIsHostOrModerator
+		public virtual event DranoNex.ITsInMeetingControlPanelViewModel.OnIsHostOrModeratorDelegate OnIsHostOrModerator
 		{
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				m_onIsHostOrModerator = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnIsHostOrModeratorDelegate)System.Delegate.Combine(m_onIsHostOrModerator, value);
+				m_onIsHostOrModerator = (DranoNex.ITsInMeetingControlPanelViewModel.OnIsHostOrModeratorDelegate)System.Delegate.Combine(m_onIsHostOrModerator, value);
 				System.GC.KeepAlive(this);
 			}
 			
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				m_onIsHostOrModerator = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnIsHostOrModeratorDelegate)System.Delegate.Remove(m_onIsHostOrModerator, value);
+				m_onIsHostOrModerator = (DranoNex.ITsInMeetingControlPanelViewModel.OnIsHostOrModeratorDelegate)System.Delegate.Remove(m_onIsHostOrModerator, value);
 				System.GC.KeepAlive(this);
 			}
 			
@@ -680,7 +680,7 @@ namespace DranoNex.ViewModels
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
 		protected virtual void raise_OnIsHostOrModerator([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
 		{
-			DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnIsHostOrModeratorDelegate eventHandler;
+			DranoNex.ITsInMeetingControlPanelViewModel.OnIsHostOrModeratorDelegate eventHandler;
 			
 			eventHandler = m_onIsHostOrModerator;
 			if(eventHandler != null) {
@@ -688,19 +688,19 @@ namespace DranoNex.ViewModels
 			}
 			
 		}
-		public virtual event DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnIsShowInviteDelegate OnIsShowInvite
+		public virtual event DranoNex.ITsInMeetingControlPanelViewModel.OnIsShowInviteDelegate OnIsShowInvite
 		{
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				m_onIsShowInvite = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnIsShowInviteDelegate)System.Delegate.Combine(m_onIsShowInvite, value);
+				m_onIsShowInvite = (DranoNex.ITsInMeetingControlPanelViewModel.OnIsShowInviteDelegate)System.Delegate.Combine(m_onIsShowInvite, value);
 				System.GC.KeepAlive(this);
 			}
 			
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				m_onIsShowInvite = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnIsShowInviteDelegate)System.Delegate.Remove(m_onIsShowInvite, value);
+				m_onIsShowInvite = (DranoNex.ITsInMeetingControlPanelViewModel.OnIsShowInviteDelegate)System.Delegate.Remove(m_onIsShowInvite, value);
 				System.GC.KeepAlive(this);
 			}
 			
@@ -708,7 +708,7 @@ namespace DranoNex.ViewModels
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
 		protected virtual void raise_OnIsShowInvite([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
 		{
-			DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnIsShowInviteDelegate eventHandler;
+			DranoNex.ITsInMeetingControlPanelViewModel.OnIsShowInviteDelegate eventHandler;
 			
 			eventHandler = m_onIsShowInvite;
 			if(eventHandler != null) {
@@ -720,19 +720,19 @@ namespace DranoNex.ViewModels
 		/// Fired when the core reports that the meeting ended. The event has no arguments, and this
 		/// class keeps no state for it.
 		/// </summary>
-		public virtual event DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnMeetingEndDelegate OnMeetingEnd
+		public virtual event DranoNex.ITsInMeetingControlPanelViewModel.OnMeetingEndDelegate OnMeetingEnd
 		{
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				m_onMeetingEnd = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnMeetingEndDelegate)System.Delegate.Combine(m_onMeetingEnd, value);
+				m_onMeetingEnd = (DranoNex.ITsInMeetingControlPanelViewModel.OnMeetingEndDelegate)System.Delegate.Combine(m_onMeetingEnd, value);
 				System.GC.KeepAlive(this);
 			}
 			
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				m_onMeetingEnd = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnMeetingEndDelegate)System.Delegate.Remove(m_onMeetingEnd, value);
+				m_onMeetingEnd = (DranoNex.ITsInMeetingControlPanelViewModel.OnMeetingEndDelegate)System.Delegate.Remove(m_onMeetingEnd, value);
 				System.GC.KeepAlive(this);
 			}
 			
@@ -740,7 +740,7 @@ namespace DranoNex.ViewModels
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
 		protected virtual void raise_OnMeetingEnd()
 		{
-			DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnMeetingEndDelegate eventHandler;
+			DranoNex.ITsInMeetingControlPanelViewModel.OnMeetingEndDelegate eventHandler;
 			
 			eventHandler = m_onMeetingEnd;
 			if(eventHandler != null) {
@@ -748,19 +748,19 @@ namespace DranoNex.ViewModels
 			}
 			
 		}
-		public virtual event DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnNetworkConnectedStatusUpdatedDelegate OnNetworkConnectedStatusUpdated
+		public virtual event DranoNex.ITsInMeetingControlPanelViewModel.OnNetworkConnectedStatusUpdatedDelegate OnNetworkConnectedStatusUpdated
 		{
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				m_onNetworkConnectedStatusUpdated = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnNetworkConnectedStatusUpdatedDelegate)System.Delegate.Combine(m_onNetworkConnectedStatusUpdated, value);
+				m_onNetworkConnectedStatusUpdated = (DranoNex.ITsInMeetingControlPanelViewModel.OnNetworkConnectedStatusUpdatedDelegate)System.Delegate.Combine(m_onNetworkConnectedStatusUpdated, value);
 				System.GC.KeepAlive(this);
 			}
 			
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				m_onNetworkConnectedStatusUpdated = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnNetworkConnectedStatusUpdatedDelegate)System.Delegate.Remove(m_onNetworkConnectedStatusUpdated, value);
+				m_onNetworkConnectedStatusUpdated = (DranoNex.ITsInMeetingControlPanelViewModel.OnNetworkConnectedStatusUpdatedDelegate)System.Delegate.Remove(m_onNetworkConnectedStatusUpdated, value);
 				System.GC.KeepAlive(this);
 			}
 			
@@ -768,7 +768,7 @@ namespace DranoNex.ViewModels
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
 		protected virtual void raise_OnNetworkConnectedStatusUpdated([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
 		{
-			DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnNetworkConnectedStatusUpdatedDelegate eventHandler;
+			DranoNex.ITsInMeetingControlPanelViewModel.OnNetworkConnectedStatusUpdatedDelegate eventHandler;
 			
 			eventHandler = m_onNetworkConnectedStatusUpdated;
 			if(eventHandler != null) {
@@ -776,19 +776,19 @@ namespace DranoNex.ViewModels
 			}
 			
 		}
-		public virtual event DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnShowLeaveMeetingDialogDelegate OnShowLeaveMeetingDialog
+		public virtual event DranoNex.ITsInMeetingControlPanelViewModel.OnShowLeaveMeetingDialogDelegate OnShowLeaveMeetingDialog
 		{
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				m_onShowLeaveMeetingDialog = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnShowLeaveMeetingDialogDelegate)System.Delegate.Combine(m_onShowLeaveMeetingDialog, value);
+				m_onShowLeaveMeetingDialog = (DranoNex.ITsInMeetingControlPanelViewModel.OnShowLeaveMeetingDialogDelegate)System.Delegate.Combine(m_onShowLeaveMeetingDialog, value);
 				System.GC.KeepAlive(this);
 			}
 			
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				m_onShowLeaveMeetingDialog = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnShowLeaveMeetingDialogDelegate)System.Delegate.Remove(m_onShowLeaveMeetingDialog, value);
+				m_onShowLeaveMeetingDialog = (DranoNex.ITsInMeetingControlPanelViewModel.OnShowLeaveMeetingDialogDelegate)System.Delegate.Remove(m_onShowLeaveMeetingDialog, value);
 				System.GC.KeepAlive(this);
 			}
 			
@@ -796,7 +796,7 @@ namespace DranoNex.ViewModels
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
 		protected virtual void raise_OnShowLeaveMeetingDialog()
 		{
-			DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnShowLeaveMeetingDialogDelegate eventHandler;
+			DranoNex.ITsInMeetingControlPanelViewModel.OnShowLeaveMeetingDialogDelegate eventHandler;
 			
 			eventHandler = m_onShowLeaveMeetingDialog;
 			if(eventHandler != null) {
@@ -804,19 +804,19 @@ namespace DranoNex.ViewModels
 			}
 			
 		}
-		public virtual event DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnShowAssignModeratorViewDelegate OnShowAssignModeratorView
+		public virtual event DranoNex.ITsInMeetingControlPanelViewModel.OnShowAssignModeratorViewDelegate OnShowAssignModeratorView
 		{
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				m_onShowAssignModeratorView = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnShowAssignModeratorViewDelegate)System.Delegate.Combine(m_onShowAssignModeratorView, value);
+				m_onShowAssignModeratorView = (DranoNex.ITsInMeetingControlPanelViewModel.OnShowAssignModeratorViewDelegate)System.Delegate.Combine(m_onShowAssignModeratorView, value);
 				System.GC.KeepAlive(this);
 			}
 			
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				m_onShowAssignModeratorView = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnShowAssignModeratorViewDelegate)System.Delegate.Remove(m_onShowAssignModeratorView, value);
+				m_onShowAssignModeratorView = (DranoNex.ITsInMeetingControlPanelViewModel.OnShowAssignModeratorViewDelegate)System.Delegate.Remove(m_onShowAssignModeratorView, value);
 				System.GC.KeepAlive(this);
 			}
 			
@@ -824,7 +824,7 @@ namespace DranoNex.ViewModels
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
 		protected virtual void raise_OnShowAssignModeratorView()
 		{
-			DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnShowAssignModeratorViewDelegate eventHandler;
+			DranoNex.ITsInMeetingControlPanelViewModel.OnShowAssignModeratorViewDelegate eventHandler;
 			
 			eventHandler = m_onShowAssignModeratorView;
 			if(eventHandler != null) {
@@ -832,19 +832,19 @@ namespace DranoNex.ViewModels
 			}
 			
 		}
-		public virtual event DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnViewLayoutShowStatusUpdatedDelegate OnViewLayoutShowStatusUpdated
+		public virtual event DranoNex.ITsInMeetingControlPanelViewModel.OnViewLayoutShowStatusUpdatedDelegate OnViewLayoutShowStatusUpdated
 		{
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				m_onViewLayoutShowStatusUpdated = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnViewLayoutShowStatusUpdatedDelegate)System.Delegate.Combine(m_onViewLayoutShowStatusUpdated, value);
+				m_onViewLayoutShowStatusUpdated = (DranoNex.ITsInMeetingControlPanelViewModel.OnViewLayoutShowStatusUpdatedDelegate)System.Delegate.Combine(m_onViewLayoutShowStatusUpdated, value);
 				System.GC.KeepAlive(this);
 			}
 			
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				m_onViewLayoutShowStatusUpdated = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnViewLayoutShowStatusUpdatedDelegate)System.Delegate.Remove(m_onViewLayoutShowStatusUpdated, value);
+				m_onViewLayoutShowStatusUpdated = (DranoNex.ITsInMeetingControlPanelViewModel.OnViewLayoutShowStatusUpdatedDelegate)System.Delegate.Remove(m_onViewLayoutShowStatusUpdated, value);
 				System.GC.KeepAlive(this);
 			}
 			
@@ -852,7 +852,7 @@ namespace DranoNex.ViewModels
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
 		protected virtual void raise_OnViewLayoutShowStatusUpdated([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
 		{
-			DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnViewLayoutShowStatusUpdatedDelegate eventHandler;
+			DranoNex.ITsInMeetingControlPanelViewModel.OnViewLayoutShowStatusUpdatedDelegate eventHandler;
 			
 			eventHandler = m_onViewLayoutShowStatusUpdated;
 			if(eventHandler != null) {
@@ -860,19 +860,19 @@ namespace DranoNex.ViewModels
 			}
 			
 		}
-		public virtual event DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnParticipantRoleUpdatedDelegate OnParticipantRoleUpdated
+		public virtual event DranoNex.ITsInMeetingControlPanelViewModel.OnParticipantRoleUpdatedDelegate OnParticipantRoleUpdated
 		{
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				m_onParticipantRoleUpdated = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnParticipantRoleUpdatedDelegate)System.Delegate.Combine(m_onParticipantRoleUpdated, value);
+				m_onParticipantRoleUpdated = (DranoNex.ITsInMeetingControlPanelViewModel.OnParticipantRoleUpdatedDelegate)System.Delegate.Combine(m_onParticipantRoleUpdated, value);
 				System.GC.KeepAlive(this);
 			}
 			
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				m_onParticipantRoleUpdated = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnParticipantRoleUpdatedDelegate)System.Delegate.Remove(m_onParticipantRoleUpdated, value);
+				m_onParticipantRoleUpdated = (DranoNex.ITsInMeetingControlPanelViewModel.OnParticipantRoleUpdatedDelegate)System.Delegate.Remove(m_onParticipantRoleUpdated, value);
 				System.GC.KeepAlive(this);
 			}
 			
@@ -880,7 +880,7 @@ namespace DranoNex.ViewModels
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
 		protected virtual void raise_OnParticipantRoleUpdated([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
 		{
-			DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnParticipantRoleUpdatedDelegate eventHandler;
+			DranoNex.ITsInMeetingControlPanelViewModel.OnParticipantRoleUpdatedDelegate eventHandler;
 			
 			eventHandler = m_onParticipantRoleUpdated;
 			if(eventHandler != null) {
@@ -888,19 +888,19 @@ namespace DranoNex.ViewModels
 			}
 			
 		}
-		public virtual event DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnShareScreenButtonShowStatusUpdateDelegate OnShareScreenButtonShowStatusUpdate
+		public virtual event DranoNex.ITsInMeetingControlPanelViewModel.OnShareScreenButtonShowStatusUpdateDelegate OnShareScreenButtonShowStatusUpdate
 		{
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				m_onShareScreenButtonShowStatusUpdate = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnShareScreenButtonShowStatusUpdateDelegate)System.Delegate.Combine(m_onShareScreenButtonShowStatusUpdate, value);
+				m_onShareScreenButtonShowStatusUpdate = (DranoNex.ITsInMeetingControlPanelViewModel.OnShareScreenButtonShowStatusUpdateDelegate)System.Delegate.Combine(m_onShareScreenButtonShowStatusUpdate, value);
 				System.GC.KeepAlive(this);
 			}
 			
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				m_onShareScreenButtonShowStatusUpdate = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnShareScreenButtonShowStatusUpdateDelegate)System.Delegate.Remove(m_onShareScreenButtonShowStatusUpdate, value);
+				m_onShareScreenButtonShowStatusUpdate = (DranoNex.ITsInMeetingControlPanelViewModel.OnShareScreenButtonShowStatusUpdateDelegate)System.Delegate.Remove(m_onShareScreenButtonShowStatusUpdate, value);
 				System.GC.KeepAlive(this);
 			}
 			
@@ -908,7 +908,7 @@ namespace DranoNex.ViewModels
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
 		protected virtual void raise_OnShareScreenButtonShowStatusUpdate([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
 		{
-			DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnShareScreenButtonShowStatusUpdateDelegate eventHandler;
+			DranoNex.ITsInMeetingControlPanelViewModel.OnShareScreenButtonShowStatusUpdateDelegate eventHandler;
 			
 			eventHandler = m_onShareScreenButtonShowStatusUpdate;
 			if(eventHandler != null) {
@@ -916,19 +916,19 @@ namespace DranoNex.ViewModels
 			}
 			
 		}
-		public virtual event DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnShareScreenButtonTextUpdateDelegate OnShareScreenButtonTextUpdate
+		public virtual event DranoNex.ITsInMeetingControlPanelViewModel.OnShareScreenButtonTextUpdateDelegate OnShareScreenButtonTextUpdate
 		{
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				m_onShareScreenButtonTextUpdate = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnShareScreenButtonTextUpdateDelegate)System.Delegate.Combine(m_onShareScreenButtonTextUpdate, value);
+				m_onShareScreenButtonTextUpdate = (DranoNex.ITsInMeetingControlPanelViewModel.OnShareScreenButtonTextUpdateDelegate)System.Delegate.Combine(m_onShareScreenButtonTextUpdate, value);
 				System.GC.KeepAlive(this);
 			}
 			
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				m_onShareScreenButtonTextUpdate = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnShareScreenButtonTextUpdateDelegate)System.Delegate.Remove(m_onShareScreenButtonTextUpdate, value);
+				m_onShareScreenButtonTextUpdate = (DranoNex.ITsInMeetingControlPanelViewModel.OnShareScreenButtonTextUpdateDelegate)System.Delegate.Remove(m_onShareScreenButtonTextUpdate, value);
 				System.GC.KeepAlive(this);
 			}
 			
@@ -936,7 +936,7 @@ namespace DranoNex.ViewModels
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
 		protected virtual void raise_OnShareScreenButtonTextUpdate([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
 		{
-			DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnShareScreenButtonTextUpdateDelegate eventHandler;
+			DranoNex.ITsInMeetingControlPanelViewModel.OnShareScreenButtonTextUpdateDelegate eventHandler;
 			
 			eventHandler = m_onShareScreenButtonTextUpdate;
 			if(eventHandler != null) {
@@ -944,19 +944,19 @@ namespace DranoNex.ViewModels
 			}
 			
 		}
-		public virtual event DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnShowStopScreenSharingErrorDelegate OnShowStopScreenSharingError
+		public virtual event DranoNex.ITsInMeetingControlPanelViewModel.OnShowStopScreenSharingErrorDelegate OnShowStopScreenSharingError
 		{
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				m_onShowStopScreenSharingError = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnShowStopScreenSharingErrorDelegate)System.Delegate.Combine(m_onShowStopScreenSharingError, value);
+				m_onShowStopScreenSharingError = (DranoNex.ITsInMeetingControlPanelViewModel.OnShowStopScreenSharingErrorDelegate)System.Delegate.Combine(m_onShowStopScreenSharingError, value);
 				System.GC.KeepAlive(this);
 			}
 			
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				m_onShowStopScreenSharingError = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnShowStopScreenSharingErrorDelegate)System.Delegate.Remove(m_onShowStopScreenSharingError, value);
+				m_onShowStopScreenSharingError = (DranoNex.ITsInMeetingControlPanelViewModel.OnShowStopScreenSharingErrorDelegate)System.Delegate.Remove(m_onShowStopScreenSharingError, value);
 				System.GC.KeepAlive(this);
 			}
 			
@@ -964,7 +964,7 @@ namespace DranoNex.ViewModels
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
 		protected virtual void raise_OnShowStopScreenSharingError()
 		{
-			DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnShowStopScreenSharingErrorDelegate eventHandler;
+			DranoNex.ITsInMeetingControlPanelViewModel.OnShowStopScreenSharingErrorDelegate eventHandler;
 			
 			eventHandler = m_onShowStopScreenSharingError;
 			if(eventHandler != null) {
@@ -972,19 +972,19 @@ namespace DranoNex.ViewModels
 			}
 			
 		}
-		public virtual event DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnInviteEmailResultDelegate OnInviteEmailResult
+		public virtual event DranoNex.ITsInMeetingControlPanelViewModel.OnInviteEmailResultDelegate OnInviteEmailResult
 		{
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				m_onInviteEmailResult = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnInviteEmailResultDelegate)System.Delegate.Combine(m_onInviteEmailResult, value);
+				m_onInviteEmailResult = (DranoNex.ITsInMeetingControlPanelViewModel.OnInviteEmailResultDelegate)System.Delegate.Combine(m_onInviteEmailResult, value);
 				System.GC.KeepAlive(this);
 			}
 			
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				m_onInviteEmailResult = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnInviteEmailResultDelegate)System.Delegate.Remove(m_onInviteEmailResult, value);
+				m_onInviteEmailResult = (DranoNex.ITsInMeetingControlPanelViewModel.OnInviteEmailResultDelegate)System.Delegate.Remove(m_onInviteEmailResult, value);
 				System.GC.KeepAlive(this);
 			}
 			
@@ -992,7 +992,7 @@ namespace DranoNex.ViewModels
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
 		protected virtual void raise_OnInviteEmailResult(DranoNex.EInvitationResultType value0)
 		{
-			DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnInviteEmailResultDelegate eventHandler;
+			DranoNex.ITsInMeetingControlPanelViewModel.OnInviteEmailResultDelegate eventHandler;
 			
 			eventHandler = m_onInviteEmailResult;
 			if(eventHandler != null) {
@@ -1000,19 +1000,19 @@ namespace DranoNex.ViewModels
 			}
 			
 		}
-		public virtual event DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnInviteCompanyResultDelegate OnInviteCompanyResult
+		public virtual event DranoNex.ITsInMeetingControlPanelViewModel.OnInviteCompanyResultDelegate OnInviteCompanyResult
 		{
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				m_onInviteCompanyResult = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnInviteCompanyResultDelegate)System.Delegate.Combine(m_onInviteCompanyResult, value);
+				m_onInviteCompanyResult = (DranoNex.ITsInMeetingControlPanelViewModel.OnInviteCompanyResultDelegate)System.Delegate.Combine(m_onInviteCompanyResult, value);
 				System.GC.KeepAlive(this);
 			}
 			
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				m_onInviteCompanyResult = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnInviteCompanyResultDelegate)System.Delegate.Remove(m_onInviteCompanyResult, value);
+				m_onInviteCompanyResult = (DranoNex.ITsInMeetingControlPanelViewModel.OnInviteCompanyResultDelegate)System.Delegate.Remove(m_onInviteCompanyResult, value);
 				System.GC.KeepAlive(this);
 			}
 			
@@ -1020,7 +1020,7 @@ namespace DranoNex.ViewModels
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
 		protected virtual void raise_OnInviteCompanyResult(DranoNex.EInvitationResultType value0)
 		{
-			DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnInviteCompanyResultDelegate eventHandler;
+			DranoNex.ITsInMeetingControlPanelViewModel.OnInviteCompanyResultDelegate eventHandler;
 			
 			eventHandler = m_onInviteCompanyResult;
 			if(eventHandler != null) {
@@ -1028,19 +1028,19 @@ namespace DranoNex.ViewModels
 			}
 			
 		}
-		public virtual event DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnWhiteboardSharingResultDelegate OnWhiteboardSharingResult
+		public virtual event DranoNex.ITsInMeetingControlPanelViewModel.OnWhiteboardSharingResultDelegate OnWhiteboardSharingResult
 		{
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				m_onWhiteboardSharingResult = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnWhiteboardSharingResultDelegate)System.Delegate.Combine(m_onWhiteboardSharingResult, value);
+				m_onWhiteboardSharingResult = (DranoNex.ITsInMeetingControlPanelViewModel.OnWhiteboardSharingResultDelegate)System.Delegate.Combine(m_onWhiteboardSharingResult, value);
 				System.GC.KeepAlive(this);
 			}
 			
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				m_onWhiteboardSharingResult = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnWhiteboardSharingResultDelegate)System.Delegate.Remove(m_onWhiteboardSharingResult, value);
+				m_onWhiteboardSharingResult = (DranoNex.ITsInMeetingControlPanelViewModel.OnWhiteboardSharingResultDelegate)System.Delegate.Remove(m_onWhiteboardSharingResult, value);
 				System.GC.KeepAlive(this);
 			}
 			
@@ -1048,7 +1048,7 @@ namespace DranoNex.ViewModels
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
 		protected virtual void raise_OnWhiteboardSharingResult(DranoNex.EWhiteboardSharingResult value0)
 		{
-			DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnWhiteboardSharingResultDelegate eventHandler;
+			DranoNex.ITsInMeetingControlPanelViewModel.OnWhiteboardSharingResultDelegate eventHandler;
 			
 			eventHandler = m_onWhiteboardSharingResult;
 			if(eventHandler != null) {
@@ -1056,19 +1056,19 @@ namespace DranoNex.ViewModels
 			}
 			
 		}
-		public virtual event DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnLDOfWhiteboardChangedDelegate OnLDOfWhiteboardChanged
+		public virtual event DranoNex.ITsInMeetingControlPanelViewModel.OnLDOfWhiteboardChangedDelegate OnLDOfWhiteboardChanged
 		{
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				m_onLDOfWhiteboardChanged = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnLDOfWhiteboardChangedDelegate)System.Delegate.Combine(m_onLDOfWhiteboardChanged, value);
+				m_onLDOfWhiteboardChanged = (DranoNex.ITsInMeetingControlPanelViewModel.OnLDOfWhiteboardChangedDelegate)System.Delegate.Combine(m_onLDOfWhiteboardChanged, value);
 				System.GC.KeepAlive(this);
 			}
 			
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				m_onLDOfWhiteboardChanged = (DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnLDOfWhiteboardChangedDelegate)System.Delegate.Remove(m_onLDOfWhiteboardChanged, value);
+				m_onLDOfWhiteboardChanged = (DranoNex.ITsInMeetingControlPanelViewModel.OnLDOfWhiteboardChangedDelegate)System.Delegate.Remove(m_onLDOfWhiteboardChanged, value);
 				System.GC.KeepAlive(this);
 			}
 			
@@ -1076,7 +1076,7 @@ namespace DranoNex.ViewModels
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
 		protected virtual void raise_OnLDOfWhiteboardChanged([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
 		{
-			DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnLDOfWhiteboardChangedDelegate eventHandler;
+			DranoNex.ITsInMeetingControlPanelViewModel.OnLDOfWhiteboardChangedDelegate eventHandler;
 			
 			eventHandler = m_onLDOfWhiteboardChanged;
 			if(eventHandler != null) {
@@ -1408,53 +1408,53 @@ namespace DranoNex.ViewModels
 		/// </summary>
 		[global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 		System.Boolean m_audioMuteStatus;
-		DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnAudioMuteStatusDelegate m_onAudioMuteStatus;
+		DranoNex.ITsInMeetingControlPanelViewModel.OnAudioMuteStatusDelegate m_onAudioMuteStatus;
 		[global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 		System.Boolean m_videoMuteStatus;
-		DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnVideoMuteStatusDelegate m_onVideoMuteStatus;
+		DranoNex.ITsInMeetingControlPanelViewModel.OnVideoMuteStatusDelegate m_onVideoMuteStatus;
 		[global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 		System.Boolean m_speakerDeviceConnectStatus;
-		DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnSpeakerDeviceConnectStatusDelegate m_onSpeakerDeviceConnectStatus;
+		DranoNex.ITsInMeetingControlPanelViewModel.OnSpeakerDeviceConnectStatusDelegate m_onSpeakerDeviceConnectStatus;
 		[global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 		System.Boolean m_videoDeviceConnectStatus;
-		DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnVideoDeviceConnectStatusDelegate m_onVideoDeviceConnectStatus;
+		DranoNex.ITsInMeetingControlPanelViewModel.OnVideoDeviceConnectStatusDelegate m_onVideoDeviceConnectStatus;
 		[global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 		System.Boolean m_audioDisableMuteStatus;
-		DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnAudioDisableMuteStatusDelegate m_onAudioDisableMuteStatus;
+		DranoNex.ITsInMeetingControlPanelViewModel.OnAudioDisableMuteStatusDelegate m_onAudioDisableMuteStatus;
 		[global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 		System.Boolean m_videoDisableMuteStatus;
-		DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnVideoDisableMuteStatusDelegate m_onVideoDisableMuteStatus;
+		DranoNex.ITsInMeetingControlPanelViewModel.OnVideoDisableMuteStatusDelegate m_onVideoDisableMuteStatus;
 		[global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 		System.Boolean m_micDeviceConnectStatus;
-		DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnMicDeviceConnectStatusDelegate m_onMicDeviceConnectStatus;
+		DranoNex.ITsInMeetingControlPanelViewModel.OnMicDeviceConnectStatusDelegate m_onMicDeviceConnectStatus;
 		System.Double m_speakerVolume;
-		DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnSpeakerVolumeDelegate m_onSpeakerVolume;
+		DranoNex.ITsInMeetingControlPanelViewModel.OnSpeakerVolumeDelegate m_onSpeakerVolume;
 		System.Int32 m_participantCount;
-		DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnParticipantCountDelegate m_onParticipantCount;
+		DranoNex.ITsInMeetingControlPanelViewModel.OnParticipantCountDelegate m_onParticipantCount;
 		System.String m_meetingId;
-		DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnMeetingIdDelegate m_onMeetingId;
+		DranoNex.ITsInMeetingControlPanelViewModel.OnMeetingIdDelegate m_onMeetingId;
 		[global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 		System.Boolean m_isBreakoutRoom;
-		DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnIsBreakoutRoomDelegate m_onIsBreakoutRoom;
+		DranoNex.ITsInMeetingControlPanelViewModel.OnIsBreakoutRoomDelegate m_onIsBreakoutRoom;
 		[global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 		System.Boolean m_isHostOrModerator;
-		DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnIsHostOrModeratorDelegate m_onIsHostOrModerator;
+		DranoNex.ITsInMeetingControlPanelViewModel.OnIsHostOrModeratorDelegate m_onIsHostOrModerator;
 		[global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 		System.Boolean m_isShowInvite;
-		DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnIsShowInviteDelegate m_onIsShowInvite;
-		DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnMeetingEndDelegate m_onMeetingEnd;
-		DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnNetworkConnectedStatusUpdatedDelegate m_onNetworkConnectedStatusUpdated;
-		DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnShowLeaveMeetingDialogDelegate m_onShowLeaveMeetingDialog;
-		DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnShowAssignModeratorViewDelegate m_onShowAssignModeratorView;
-		DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnViewLayoutShowStatusUpdatedDelegate m_onViewLayoutShowStatusUpdated;
-		DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnParticipantRoleUpdatedDelegate m_onParticipantRoleUpdated;
-		DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnShareScreenButtonShowStatusUpdateDelegate m_onShareScreenButtonShowStatusUpdate;
-		DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnShareScreenButtonTextUpdateDelegate m_onShareScreenButtonTextUpdate;
-		DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnShowStopScreenSharingErrorDelegate m_onShowStopScreenSharingError;
-		DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnInviteEmailResultDelegate m_onInviteEmailResult;
-		DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnInviteCompanyResultDelegate m_onInviteCompanyResult;
-		DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnWhiteboardSharingResultDelegate m_onWhiteboardSharingResult;
-		DranoNex.ViewModels.ITsInMeetingControlPanelViewModel.OnLDOfWhiteboardChangedDelegate m_onLDOfWhiteboardChanged;
+		DranoNex.ITsInMeetingControlPanelViewModel.OnIsShowInviteDelegate m_onIsShowInvite;
+		DranoNex.ITsInMeetingControlPanelViewModel.OnMeetingEndDelegate m_onMeetingEnd;
+		DranoNex.ITsInMeetingControlPanelViewModel.OnNetworkConnectedStatusUpdatedDelegate m_onNetworkConnectedStatusUpdated;
+		DranoNex.ITsInMeetingControlPanelViewModel.OnShowLeaveMeetingDialogDelegate m_onShowLeaveMeetingDialog;
+		DranoNex.ITsInMeetingControlPanelViewModel.OnShowAssignModeratorViewDelegate m_onShowAssignModeratorView;
+		DranoNex.ITsInMeetingControlPanelViewModel.OnViewLayoutShowStatusUpdatedDelegate m_onViewLayoutShowStatusUpdated;
+		DranoNex.ITsInMeetingControlPanelViewModel.OnParticipantRoleUpdatedDelegate m_onParticipantRoleUpdated;
+		DranoNex.ITsInMeetingControlPanelViewModel.OnShareScreenButtonShowStatusUpdateDelegate m_onShareScreenButtonShowStatusUpdate;
+		DranoNex.ITsInMeetingControlPanelViewModel.OnShareScreenButtonTextUpdateDelegate m_onShareScreenButtonTextUpdate;
+		DranoNex.ITsInMeetingControlPanelViewModel.OnShowStopScreenSharingErrorDelegate m_onShowStopScreenSharingError;
+		DranoNex.ITsInMeetingControlPanelViewModel.OnInviteEmailResultDelegate m_onInviteEmailResult;
+		DranoNex.ITsInMeetingControlPanelViewModel.OnInviteCompanyResultDelegate m_onInviteCompanyResult;
+		DranoNex.ITsInMeetingControlPanelViewModel.OnWhiteboardSharingResultDelegate m_onWhiteboardSharingResult;
+		DranoNex.ITsInMeetingControlPanelViewModel.OnLDOfWhiteboardChangedDelegate m_onLDOfWhiteboardChanged;
 		/// <summary>
 		/// Receives callbacks from the native core and forwards each one to the owning view model.
 		/// Each handler does two things: it assigns the property's private setter, which raises

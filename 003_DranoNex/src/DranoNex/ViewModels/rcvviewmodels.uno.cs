@@ -1,11 +1,11 @@
-namespace DranoNex.ViewModels
+namespace DranoNex
 {
     /// <summary>
     /// Each state value here has three parts: a read-only property, a delegate carrying the new
     /// value, and an event of that delegate type. The matching get method reads the same value. A
     /// change should keep all of them in step.
     /// </summary>
-    public interface ITsInMeetingControlPanelViewModel : System.ComponentModel.INotifyPropertyChanged, IViewModel
+    public partial interface ITsInMeetingControlPanelViewModel : System.ComponentModel.INotifyPropertyChanged, ViewModels.IViewModel, ITsInMeetingControlPanelViewModelNative
     {
         /// <summary>
         /// This redeclares PropertyChanged and hides the inherited INotifyPropertyChanged event. A
@@ -177,7 +177,7 @@ namespace DranoNex.ViewModels
         EWhiteboardSharingResult getWhiteboardSharingResutl();
     }
 
-    public interface ITsInmeetingProcessViewModel : System.ComponentModel.INotifyPropertyChanged, IViewModel
+    public partial interface ITsInmeetingProcessViewModel : System.ComponentModel.INotifyPropertyChanged, ViewModels.IViewModel, ITsInmeetingProcessViewModelNative
     {
         event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         /// <summary>
@@ -204,7 +204,7 @@ namespace DranoNex.ViewModels
         string getMeetingName();
     }
 
-    public interface ITsInviteContactViewModel : System.ComponentModel.INotifyPropertyChanged, IViewModel
+    public partial interface ITsInviteContactViewModel : System.ComponentModel.INotifyPropertyChanged, ViewModels.IViewModel, ITsInviteContactViewModelNative
     {
         event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         string DisplayName { get; }
@@ -266,7 +266,7 @@ namespace DranoNex.ViewModels
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]bool getIsInMeeting();
     }
         
-    public interface ITsLocalShareControlPanelViewModel : System.ComponentModel.INotifyPropertyChanged, IViewModel
+    public partial interface ITsLocalShareControlPanelViewModel : System.ComponentModel.INotifyPropertyChanged, ViewModels.IViewModel, ITsLocalShareControlPanelViewModelNative
     {
         event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         public delegate void OnNetworkConnectedStatusUpdatedDelegate([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool status);
@@ -284,7 +284,7 @@ namespace DranoNex.ViewModels
         void stopShare();
     }
 
-    public interface ITsMeetingAssignModeratorViewModel : System.ComponentModel.INotifyPropertyChanged, IViewModel
+    public partial interface ITsMeetingAssignModeratorViewModel : System.ComponentModel.INotifyPropertyChanged, ViewModels.IViewModel, ITsMeetingAssignModeratorViewModelNative
     {
         event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         bool IsSearchModel { [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]get; }
@@ -345,7 +345,7 @@ namespace DranoNex.ViewModels
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]bool isCurrentUserHostOrModerator();
         void search(string filter);
     }
-    public interface ITsMeetingParticipantsOperationViewModel : System.ComponentModel.INotifyPropertyChanged, IViewModel
+    public partial interface ITsMeetingParticipantsOperationViewModel : System.ComponentModel.INotifyPropertyChanged, ViewModels.IViewModel, ITsMeetingParticipantsOperationViewModelNative
     {
         event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         int ParticipantsCount { get; }
@@ -380,7 +380,7 @@ namespace DranoNex.ViewModels
         System.Collections.Generic.List<DranoNex.IParticipantOperationViewModel> getParticipantsByPageIndex(int beginPageIndex, int pageCount);
         int getParticipantsCount();
     }
-    public interface ITsRoomInviteByCompanyViewModel : System.ComponentModel.INotifyPropertyChanged, IViewModel
+    public partial interface ITsRoomInviteByCompanyViewModel : System.ComponentModel.INotifyPropertyChanged, ViewModels.IViewModel, ITsRoomInviteByCompanyViewModelNative
     {
         event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         bool IsAllowInvite { [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]get; }
@@ -410,7 +410,7 @@ namespace DranoNex.ViewModels
         System.Collections.Generic.List<DranoNex.ITsInviteContactViewModel> getSearchResultList(int index, int length);
     }
 
-    public interface ITsRoomInviteByEmailViewModel : System.ComponentModel.INotifyPropertyChanged, IViewModel
+    public partial interface ITsRoomInviteByEmailViewModel : System.ComponentModel.INotifyPropertyChanged, ViewModels.IViewModel, ITsRoomInviteByEmailViewModelNative
     {
         event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         string Subject { get; }
@@ -451,7 +451,7 @@ namespace DranoNex.ViewModels
         void getEmailTemplateAsync();
     }
 
-    public interface ITsShareScreenPageControlViewModel : System.ComponentModel.INotifyPropertyChanged, IViewModel
+    public partial interface ITsShareScreenPageControlViewModel : System.ComponentModel.INotifyPropertyChanged, ViewModels.IViewModel, ITsShareScreenPageControlViewModelNative
     {
         event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         void init();
@@ -464,7 +464,7 @@ namespace DranoNex.ViewModels
         void setShareScreenTabPage(EShareScreenTabPage guideType);
         void cancelShare();
     }
-    public interface ITsThumbnailViewModel : System.ComponentModel.INotifyPropertyChanged, IViewModel
+    public partial interface ITsThumbnailViewModel : System.ComponentModel.INotifyPropertyChanged, ViewModels.IViewModel, ITsThumbnailViewModelNative
     {
         event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         /// <summary>

@@ -8,10 +8,10 @@ namespace Ixvalin.Controllers
     /// </summary>
     public class ApplicationController : Ixvalin.IApplicationController, System.IDisposable
     {
-        private Ixvalin.IApplicationController.OnATDataUpdatedDelegate m_OnATDataUpdated;
-        private Ixvalin.IApplicationController.OnConnectionChangedDelegate m_OnConnectionChanged;
-        private Ixvalin.IApplicationController.OnAppVersionUpdatedDelegate m_OnAppVersionUpdated;
-        private Ixvalin.IApplicationController.OnPartnerConnectStatusUpdatedDelegate m_OnPartnerConnectStatusUpdated;
+        private Ixvalin.Controllers.IApplicationController.OnATDataUpdatedDelegate m_OnATDataUpdated;
+        private Ixvalin.Controllers.IApplicationController.OnConnectionChangedDelegate m_OnConnectionChanged;
+        private Ixvalin.Controllers.IApplicationController.OnAppVersionUpdatedDelegate m_OnAppVersionUpdated;
+        private Ixvalin.Controllers.IApplicationController.OnPartnerConnectStatusUpdatedDelegate m_OnPartnerConnectStatusUpdated;
         private ApplicationControllerDelegate m_delegate;
         private Ixvalin.IApplicationController m_source;
 
@@ -61,20 +61,20 @@ namespace Ixvalin.Controllers
             }
         }
 
-        public virtual event Ixvalin.IApplicationController.OnATDataUpdatedDelegate OnATDataUpdated
+        public virtual event Ixvalin.Controllers.IApplicationController.OnATDataUpdatedDelegate OnATDataUpdated
         {
             // Synchronized locks this instance, so concurrent add and remove calls cannot drop
             // handlers.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                m_OnATDataUpdated = (Ixvalin.IApplicationController.OnATDataUpdatedDelegate)System.Delegate.Combine(m_OnATDataUpdated, value);
+                m_OnATDataUpdated = (Ixvalin.Controllers.IApplicationController.OnATDataUpdatedDelegate)System.Delegate.Combine(m_OnATDataUpdated, value);
                 System.GC.KeepAlive(this);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                m_OnATDataUpdated = (Ixvalin.IApplicationController.OnATDataUpdatedDelegate)System.Delegate.Remove(m_OnATDataUpdated, value);
+                m_OnATDataUpdated = (Ixvalin.Controllers.IApplicationController.OnATDataUpdatedDelegate)System.Delegate.Remove(m_OnATDataUpdated, value);
                 System.GC.KeepAlive(this);
             }
         }
@@ -84,25 +84,25 @@ namespace Ixvalin.Controllers
         {
             // Copying the handler to a local guards against a concurrent unsubscribe. Handlers run
             // on the thread the controller used for the callback.
-            Ixvalin.IApplicationController.OnATDataUpdatedDelegate __handler_local__ = m_OnATDataUpdated;
+            Ixvalin.Controllers.IApplicationController.OnATDataUpdatedDelegate __handler_local__ = m_OnATDataUpdated;
             if (__handler_local__ != null)
             {
                 __handler_local__(value0, value1);
             }
         }
 
-        public virtual event Ixvalin.IApplicationController.OnConnectionChangedDelegate OnConnectionChanged
+        public virtual event Ixvalin.Controllers.IApplicationController.OnConnectionChangedDelegate OnConnectionChanged
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                m_OnConnectionChanged = (Ixvalin.IApplicationController.OnConnectionChangedDelegate)System.Delegate.Combine(m_OnConnectionChanged, value);
+                m_OnConnectionChanged = (Ixvalin.Controllers.IApplicationController.OnConnectionChangedDelegate)System.Delegate.Combine(m_OnConnectionChanged, value);
                 System.GC.KeepAlive(this);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                m_OnConnectionChanged = (Ixvalin.IApplicationController.OnConnectionChangedDelegate)System.Delegate.Remove(m_OnConnectionChanged, value);
+                m_OnConnectionChanged = (Ixvalin.Controllers.IApplicationController.OnConnectionChangedDelegate)System.Delegate.Remove(m_OnConnectionChanged, value);
                 System.GC.KeepAlive(this);
             }
         }
@@ -114,25 +114,25 @@ namespace Ixvalin.Controllers
         [System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnConnectionChanged([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0, System.String value1)
         {
-            Ixvalin.IApplicationController.OnConnectionChangedDelegate __handler_local__ = m_OnConnectionChanged;
+            Ixvalin.Controllers.IApplicationController.OnConnectionChangedDelegate __handler_local__ = m_OnConnectionChanged;
             if (__handler_local__ != null)
             {
                 __handler_local__(value0, value1);
             }
         }
 
-        public virtual event Ixvalin.IApplicationController.OnAppVersionUpdatedDelegate OnAppVersionUpdated
+        public virtual event Ixvalin.Controllers.IApplicationController.OnAppVersionUpdatedDelegate OnAppVersionUpdated
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                m_OnAppVersionUpdated = (Ixvalin.IApplicationController.OnAppVersionUpdatedDelegate)System.Delegate.Combine(m_OnAppVersionUpdated, value);
+                m_OnAppVersionUpdated = (Ixvalin.Controllers.IApplicationController.OnAppVersionUpdatedDelegate)System.Delegate.Combine(m_OnAppVersionUpdated, value);
                 System.GC.KeepAlive(this);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                m_OnAppVersionUpdated = (Ixvalin.IApplicationController.OnAppVersionUpdatedDelegate)System.Delegate.Remove(m_OnAppVersionUpdated, value);
+                m_OnAppVersionUpdated = (Ixvalin.Controllers.IApplicationController.OnAppVersionUpdatedDelegate)System.Delegate.Remove(m_OnAppVersionUpdated, value);
                 System.GC.KeepAlive(this);
             }
         }
@@ -140,25 +140,25 @@ namespace Ixvalin.Controllers
         [System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnAppVersionUpdated()
         {
-            Ixvalin.IApplicationController.OnAppVersionUpdatedDelegate __handler_local__ = m_OnAppVersionUpdated;
+            Ixvalin.Controllers.IApplicationController.OnAppVersionUpdatedDelegate __handler_local__ = m_OnAppVersionUpdated;
             if (__handler_local__ != null)
             {
                 __handler_local__();
             }
         }
 
-        public virtual event Ixvalin.IApplicationController.OnPartnerConnectStatusUpdatedDelegate OnPartnerConnectStatusUpdated
+        public virtual event Ixvalin.Controllers.IApplicationController.OnPartnerConnectStatusUpdatedDelegate OnPartnerConnectStatusUpdated
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                m_OnPartnerConnectStatusUpdated = (Ixvalin.IApplicationController.OnPartnerConnectStatusUpdatedDelegate)System.Delegate.Combine(m_OnPartnerConnectStatusUpdated, value);
+                m_OnPartnerConnectStatusUpdated = (Ixvalin.Controllers.IApplicationController.OnPartnerConnectStatusUpdatedDelegate)System.Delegate.Combine(m_OnPartnerConnectStatusUpdated, value);
                 System.GC.KeepAlive(this);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                m_OnPartnerConnectStatusUpdated = (Ixvalin.IApplicationController.OnPartnerConnectStatusUpdatedDelegate)System.Delegate.Remove(m_OnPartnerConnectStatusUpdated, value);
+                m_OnPartnerConnectStatusUpdated = (Ixvalin.Controllers.IApplicationController.OnPartnerConnectStatusUpdatedDelegate)System.Delegate.Remove(m_OnPartnerConnectStatusUpdated, value);
                 System.GC.KeepAlive(this);
             }
         }
@@ -166,7 +166,7 @@ namespace Ixvalin.Controllers
         [System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnPartnerConnectStatusUpdated([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
         {
-            Ixvalin.IApplicationController.OnPartnerConnectStatusUpdatedDelegate __handler_local__ = m_OnPartnerConnectStatusUpdated;
+            Ixvalin.Controllers.IApplicationController.OnPartnerConnectStatusUpdatedDelegate __handler_local__ = m_OnPartnerConnectStatusUpdated;
             if (__handler_local__ != null)
             {
                 __handler_local__(value0);

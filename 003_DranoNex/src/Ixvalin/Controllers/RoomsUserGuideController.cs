@@ -306,7 +306,7 @@ namespace Ixvalin.Controllers
         private global::Ixvalin.IRoomsUserGuideController CreateTargetInstance()
         {
             // The factory singleton must be available before the parameterless constructor runs.
-            var __ret = global::Ixvalin.Controllers.IControllerFactory.getInstance().createRoomsUserGuideController();
+            var __ret = global::Ixvalin.IControllerFactory.getInstance().createRoomsUserGuideController();
             GC.KeepAlive(this);
             return __ret;
         }

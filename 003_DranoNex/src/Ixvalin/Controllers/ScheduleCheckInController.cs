@@ -580,7 +580,7 @@ namespace Ixvalin.Controllers
         private global::Ixvalin.IScheduleCheckInController CreateTargetInstance()
         {
             // The factory singleton must be available before the parameterless constructor runs.
-            var __ret = global::Ixvalin.Controllers.IControllerFactory.getInstance().createScheduleCheckInController();
+            var __ret = global::Ixvalin.IControllerFactory.getInstance().createScheduleCheckInController();
             GC.KeepAlive(this);
             return __ret;
         }

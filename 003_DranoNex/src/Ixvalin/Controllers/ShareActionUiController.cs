@@ -8,12 +8,12 @@ namespace Ixvalin.Controllers {
     /// </summary>
     public class ShareActionUiController : IShareActionUiController, IDisposable {
         private ShareActionUiControllerDelegate m_delegate;
-        private IShareActionUiController m_source;
+        private global::Ixvalin.IShareActionUiController m_source;
 
         /// <summary>
         /// The given source may be null. In that case every method here returns without effect.
         /// </summary>
-        public ShareActionUiController(IShareActionUiController source) {
+        public ShareActionUiController(global::Ixvalin.IShareActionUiController source) {
             m_source = source;
             ShareActionUiControllerDelegate __dg__ = new ShareActionUiControllerDelegate(this);
             m_delegate = __dg__;
@@ -94,8 +94,8 @@ namespace Ixvalin.Controllers {
         /// <summary>
         /// Uses IControllerFactory, not the view-model factory used for room selection.
         /// </summary>
-        private IShareActionUiController CreateTargetInstance() {
-            IShareActionUiController ret_ = IControllerFactory.getInstance().createShareActionUiController();
+        private global::Ixvalin.IShareActionUiController CreateTargetInstance() {
+            global::Ixvalin.IShareActionUiController ret_ = IControllerFactory.getInstance().createShareActionUiController();
             GC.KeepAlive(this);
             return ret_;
         }

@@ -16,15 +16,15 @@ namespace Ixvalin.Controllers
         /// <summary>
         /// May be null, either from construction or after Dispose.
         /// </summary>
-        private ISpringThemeController m_source;
+        private global::Ixvalin.ISpringThemeController m_source;
 
-        public SpringThemeController(ISpringThemeController source)
+        public SpringThemeController(global::Ixvalin.ISpringThemeController source)
         {
             m_source = source;
 
             SpringThemeControllerDelegate __dg__ = new SpringThemeControllerDelegate(this);
             m_delegate = __dg__;
-            ISpringThemeController __tg__ = m_source;
+            global::Ixvalin.ISpringThemeController __tg__ = m_source;
             if (__tg__ != null)
             {
                 __tg__.setDelegate(__dg__);
@@ -39,7 +39,7 @@ namespace Ixvalin.Controllers
 
             SpringThemeControllerDelegate __dg__ = new SpringThemeControllerDelegate(this);
             m_delegate = __dg__;
-            ISpringThemeController __tg__ = m_source;
+            global::Ixvalin.ISpringThemeController __tg__ = m_source;
             if (__tg__ != null)
             {
                 __tg__.setDelegate(__dg__);
@@ -55,7 +55,7 @@ namespace Ixvalin.Controllers
         private void ClearHandlers()
         {
             m_delegate = null;
-            ISpringThemeController __tg__ = m_source;
+            global::Ixvalin.ISpringThemeController __tg__ = m_source;
             if (__tg__ != null)
             {
                 __tg__.clean();
@@ -81,7 +81,7 @@ namespace Ixvalin.Controllers
 
         public virtual void initialize()
         {
-            ISpringThemeController __tg__ = m_source;
+            global::Ixvalin.ISpringThemeController __tg__ = m_source;
             if (__tg__ != null)
             {
                 __tg__.initialize();
@@ -91,7 +91,7 @@ namespace Ixvalin.Controllers
 
         public virtual void clean()
         {
-            ISpringThemeController __tg__ = m_source;
+            global::Ixvalin.ISpringThemeController __tg__ = m_source;
             if (__tg__ != null)
             {
                 __tg__.clean();
@@ -101,7 +101,7 @@ namespace Ixvalin.Controllers
 
         public virtual void setDelegate(ISpringThemeControllerDelegate @delegate)
         {
-            ISpringThemeController __tg__ = m_source;
+            global::Ixvalin.ISpringThemeController __tg__ = m_source;
             if (__tg__ != null)
             {
                 __tg__.setDelegate(@delegate);
@@ -115,7 +115,7 @@ namespace Ixvalin.Controllers
         /// </summary>
         public virtual ESpringThemeMode getCurrentThemeMode()
         {
-            ISpringThemeController __tg__ = m_source;
+            global::Ixvalin.ISpringThemeController __tg__ = m_source;
             if (__tg__ != null)
             {
                 ESpringThemeMode ret_ = __tg__.getCurrentThemeMode();
@@ -128,7 +128,7 @@ namespace Ixvalin.Controllers
 
         public virtual void switchTheme(ESpringThemeMode mode)
         {
-            ISpringThemeController __tg__ = m_source;
+            global::Ixvalin.ISpringThemeController __tg__ = m_source;
             if (__tg__ != null)
             {
                 __tg__.switchTheme(mode);
@@ -142,7 +142,7 @@ namespace Ixvalin.Controllers
         /// </summary>
         public virtual RSpringColor getColor(ESpringColorKey key)
         {
-            ISpringThemeController __tg__ = m_source;
+            global::Ixvalin.ISpringThemeController __tg__ = m_source;
             if (__tg__ != null)
             {
                 RSpringColor ret_ = __tg__.getColor(key);
@@ -159,7 +159,7 @@ namespace Ixvalin.Controllers
         /// </summary>
         public virtual Dictionary<ESpringColorKey, RSpringColor> getAllColors()
         {
-            ISpringThemeController __tg__ = m_source;
+            global::Ixvalin.ISpringThemeController __tg__ = m_source;
             if (__tg__ != null)
             {
                 Dictionary<ESpringColorKey, RSpringColor> ret_ = __tg__.getAllColors();
@@ -176,7 +176,7 @@ namespace Ixvalin.Controllers
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isLoadFinish()
         {
-            ISpringThemeController __tg__ = m_source;
+            global::Ixvalin.ISpringThemeController __tg__ = m_source;
             if (__tg__ != null)
             {
                 bool ret_ = __tg__.isLoadFinish();
@@ -187,9 +187,9 @@ namespace Ixvalin.Controllers
             return default(bool);
         }
 
-        private ISpringThemeController CreateTargetInstance()
+        private global::Ixvalin.ISpringThemeController CreateTargetInstance()
         {
-            ISpringThemeController ret_ = IControllerFactory.getInstance().createSpringThemeController();
+            global::Ixvalin.ISpringThemeController ret_ = IControllerFactory.getInstance().createSpringThemeController();
             GC.KeepAlive(this);
             return ret_;
         }

@@ -10,11 +10,11 @@ namespace Ixvalin.ViewModels
     public class ActivationCodeViewModel : System.ComponentModel.INotifyPropertyChanged, IActivationCodeViewModel, System.IDisposable
     {
         private System.ComponentModel.PropertyChangedEventHandler m_PropertyChanged;
-        private Ixvalin.IActivationCodeViewModel.OnSigninProcessDelegate m_OnSigninProcess;
-        private Ixvalin.IActivationCodeViewModel.OnSigninSuccessDelegate m_OnSigninSuccess;
-        private Ixvalin.IActivationCodeViewModel.OnSigninErrorDelegate m_OnSigninError;
-        private Ixvalin.IActivationCodeViewModel.OnActiveCodeUrlUpdateDelegate m_OnActiveCodeUrlUpdate;
-        private Ixvalin.IActivationCodeViewModel.OnShowExistRoomsAlertDelegate m_OnShowExistRoomsAlert;
+        private Ixvalin.ViewModels.IActivationCodeViewModel.OnSigninProcessDelegate m_OnSigninProcess;
+        private Ixvalin.ViewModels.IActivationCodeViewModel.OnSigninSuccessDelegate m_OnSigninSuccess;
+        private Ixvalin.ViewModels.IActivationCodeViewModel.OnSigninErrorDelegate m_OnSigninError;
+        private Ixvalin.ViewModels.IActivationCodeViewModel.OnActiveCodeUrlUpdateDelegate m_OnActiveCodeUrlUpdate;
+        private Ixvalin.ViewModels.IActivationCodeViewModel.OnShowExistRoomsAlertDelegate m_OnShowExistRoomsAlert;
         private ActivationCodeViewModelDelegate m_delegate;
         private Ixvalin.IActivationCodeViewModelController m_source;
 
@@ -108,18 +108,18 @@ namespace Ixvalin.ViewModels
             }
         }
 
-        public virtual event Ixvalin.IActivationCodeViewModel.OnSigninProcessDelegate OnSigninProcess
+        public virtual event Ixvalin.ViewModels.IActivationCodeViewModel.OnSigninProcessDelegate OnSigninProcess
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                m_OnSigninProcess = (Ixvalin.IActivationCodeViewModel.OnSigninProcessDelegate)System.Delegate.Combine(m_OnSigninProcess, value);
+                m_OnSigninProcess = (Ixvalin.ViewModels.IActivationCodeViewModel.OnSigninProcessDelegate)System.Delegate.Combine(m_OnSigninProcess, value);
                 System.GC.KeepAlive(this);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                m_OnSigninProcess = (Ixvalin.IActivationCodeViewModel.OnSigninProcessDelegate)System.Delegate.Remove(m_OnSigninProcess, value);
+                m_OnSigninProcess = (Ixvalin.ViewModels.IActivationCodeViewModel.OnSigninProcessDelegate)System.Delegate.Remove(m_OnSigninProcess, value);
                 System.GC.KeepAlive(this);
             }
         }
@@ -127,25 +127,25 @@ namespace Ixvalin.ViewModels
         [System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnSigninProcess()
         {
-            Ixvalin.IActivationCodeViewModel.OnSigninProcessDelegate __handler_local__ = m_OnSigninProcess;
+            Ixvalin.ViewModels.IActivationCodeViewModel.OnSigninProcessDelegate __handler_local__ = m_OnSigninProcess;
             if (__handler_local__ != null)
             {
                 __handler_local__();
             }
         }
 
-        public virtual event Ixvalin.IActivationCodeViewModel.OnSigninSuccessDelegate OnSigninSuccess
+        public virtual event Ixvalin.ViewModels.IActivationCodeViewModel.OnSigninSuccessDelegate OnSigninSuccess
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                m_OnSigninSuccess = (Ixvalin.IActivationCodeViewModel.OnSigninSuccessDelegate)System.Delegate.Combine(m_OnSigninSuccess, value);
+                m_OnSigninSuccess = (Ixvalin.ViewModels.IActivationCodeViewModel.OnSigninSuccessDelegate)System.Delegate.Combine(m_OnSigninSuccess, value);
                 System.GC.KeepAlive(this);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                m_OnSigninSuccess = (Ixvalin.IActivationCodeViewModel.OnSigninSuccessDelegate)System.Delegate.Remove(m_OnSigninSuccess, value);
+                m_OnSigninSuccess = (Ixvalin.ViewModels.IActivationCodeViewModel.OnSigninSuccessDelegate)System.Delegate.Remove(m_OnSigninSuccess, value);
                 System.GC.KeepAlive(this);
             }
         }
@@ -153,25 +153,25 @@ namespace Ixvalin.ViewModels
         [System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnSigninSuccess()
         {
-            Ixvalin.IActivationCodeViewModel.OnSigninSuccessDelegate __handler_local__ = m_OnSigninSuccess;
+            Ixvalin.ViewModels.IActivationCodeViewModel.OnSigninSuccessDelegate __handler_local__ = m_OnSigninSuccess;
             if (__handler_local__ != null)
             {
                 __handler_local__();
             }
         }
 
-        public virtual event Ixvalin.IActivationCodeViewModel.OnSigninErrorDelegate OnSigninError
+        public virtual event Ixvalin.ViewModels.IActivationCodeViewModel.OnSigninErrorDelegate OnSigninError
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                m_OnSigninError = (Ixvalin.IActivationCodeViewModel.OnSigninErrorDelegate)System.Delegate.Combine(m_OnSigninError, value);
+                m_OnSigninError = (Ixvalin.ViewModels.IActivationCodeViewModel.OnSigninErrorDelegate)System.Delegate.Combine(m_OnSigninError, value);
                 System.GC.KeepAlive(this);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                m_OnSigninError = (Ixvalin.IActivationCodeViewModel.OnSigninErrorDelegate)System.Delegate.Remove(m_OnSigninError, value);
+                m_OnSigninError = (Ixvalin.ViewModels.IActivationCodeViewModel.OnSigninErrorDelegate)System.Delegate.Remove(m_OnSigninError, value);
                 System.GC.KeepAlive(this);
             }
         }
@@ -183,25 +183,25 @@ namespace Ixvalin.ViewModels
         [System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnSigninError(Ixvalin.ESignInoutErrorCode value0)
         {
-            Ixvalin.IActivationCodeViewModel.OnSigninErrorDelegate __handler_local__ = m_OnSigninError;
+            Ixvalin.ViewModels.IActivationCodeViewModel.OnSigninErrorDelegate __handler_local__ = m_OnSigninError;
             if (__handler_local__ != null)
             {
                 __handler_local__(value0);
             }
         }
 
-        public virtual event Ixvalin.IActivationCodeViewModel.OnActiveCodeUrlUpdateDelegate OnActiveCodeUrlUpdate
+        public virtual event Ixvalin.ViewModels.IActivationCodeViewModel.OnActiveCodeUrlUpdateDelegate OnActiveCodeUrlUpdate
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                m_OnActiveCodeUrlUpdate = (Ixvalin.IActivationCodeViewModel.OnActiveCodeUrlUpdateDelegate)System.Delegate.Combine(m_OnActiveCodeUrlUpdate, value);
+                m_OnActiveCodeUrlUpdate = (Ixvalin.ViewModels.IActivationCodeViewModel.OnActiveCodeUrlUpdateDelegate)System.Delegate.Combine(m_OnActiveCodeUrlUpdate, value);
                 System.GC.KeepAlive(this);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                m_OnActiveCodeUrlUpdate = (Ixvalin.IActivationCodeViewModel.OnActiveCodeUrlUpdateDelegate)System.Delegate.Remove(m_OnActiveCodeUrlUpdate, value);
+                m_OnActiveCodeUrlUpdate = (Ixvalin.ViewModels.IActivationCodeViewModel.OnActiveCodeUrlUpdateDelegate)System.Delegate.Remove(m_OnActiveCodeUrlUpdate, value);
                 System.GC.KeepAlive(this);
             }
         }
@@ -212,25 +212,25 @@ namespace Ixvalin.ViewModels
         [System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnActiveCodeUrlUpdate(System.String value0)
         {
-            Ixvalin.IActivationCodeViewModel.OnActiveCodeUrlUpdateDelegate __handler_local__ = m_OnActiveCodeUrlUpdate;
+            Ixvalin.ViewModels.IActivationCodeViewModel.OnActiveCodeUrlUpdateDelegate __handler_local__ = m_OnActiveCodeUrlUpdate;
             if (__handler_local__ != null)
             {
                 __handler_local__(value0);
             }
         }
 
-        public virtual event Ixvalin.IActivationCodeViewModel.OnShowExistRoomsAlertDelegate OnShowExistRoomsAlert
+        public virtual event Ixvalin.ViewModels.IActivationCodeViewModel.OnShowExistRoomsAlertDelegate OnShowExistRoomsAlert
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                m_OnShowExistRoomsAlert = (Ixvalin.IActivationCodeViewModel.OnShowExistRoomsAlertDelegate)System.Delegate.Combine(m_OnShowExistRoomsAlert, value);
+                m_OnShowExistRoomsAlert = (Ixvalin.ViewModels.IActivationCodeViewModel.OnShowExistRoomsAlertDelegate)System.Delegate.Combine(m_OnShowExistRoomsAlert, value);
                 System.GC.KeepAlive(this);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                m_OnShowExistRoomsAlert = (Ixvalin.IActivationCodeViewModel.OnShowExistRoomsAlertDelegate)System.Delegate.Remove(m_OnShowExistRoomsAlert, value);
+                m_OnShowExistRoomsAlert = (Ixvalin.ViewModels.IActivationCodeViewModel.OnShowExistRoomsAlertDelegate)System.Delegate.Remove(m_OnShowExistRoomsAlert, value);
                 System.GC.KeepAlive(this);
             }
         }
@@ -238,7 +238,7 @@ namespace Ixvalin.ViewModels
         [System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnShowExistRoomsAlert(Ixvalin.EShowExistRoomsAlertType value0)
         {
-            Ixvalin.IActivationCodeViewModel.OnShowExistRoomsAlertDelegate __handler_local__ = m_OnShowExistRoomsAlert;
+            Ixvalin.ViewModels.IActivationCodeViewModel.OnShowExistRoomsAlertDelegate __handler_local__ = m_OnShowExistRoomsAlert;
             if (__handler_local__ != null)
             {
                 __handler_local__(value0);

@@ -1,4 +1,3 @@
-using Ixvalin.Models.Objects;
 using System.ComponentModel;
 namespace Ixvalin.ViewModels
 {

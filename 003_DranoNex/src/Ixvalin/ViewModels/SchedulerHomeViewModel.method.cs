@@ -284,7 +284,7 @@ namespace Ixvalin.ViewModels
         private ISchedulerHomeViewModelController CreateTargetInstance()
         {
             ISchedulerHomeViewModelController result;
-            result = Ixvalin.ViewModels.IViewModelControllerFactory.getInstance().createSchedulerHomeViewModelController
+            result = Ixvalin.IViewModelControllerFactory.getInstance().createSchedulerHomeViewModelController
                 ();
              {
                 GC.KeepAlive (this );

@@ -98,7 +98,7 @@ namespace Ixvalin.ViewModels
         private ISchedulerTodayUpcomingViewModelController CreateTargetInstance()
         {
             ISchedulerTodayUpcomingViewModelController result;
-            result = Ixvalin.ViewModels.IViewModelControllerFactory.getInstance().createSchedulerTodayUpcomingViewModelController
+            result = Ixvalin.IViewModelControllerFactory.getInstance().createSchedulerTodayUpcomingViewModelController
                 ();
              {
                 GC.KeepAlive (this );

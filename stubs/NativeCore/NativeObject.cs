@@ -1,0 +1,167 @@
+// Stands in for the native meeting core, which cannot be had: one object of this kind plays each
+// native object that the bridge (DranoNex) reaches through an interface.
+using System.Collections;
+using System.Reflection;
+
+namespace NativeCore;
+
+/// <summary>
+/// A native object seen through one interface. It keeps what is set through it (setX, properties,
+/// sinks, delegates, event handlers) and gives it back (getX/isX, properties); anything else
+/// answers an empty value: "", empty collections, zero, or a child object for interfaces it hands
+/// out. A behaviour for one interface derives from this class, overrides <see cref="Call"/> and is
+/// marked with <see cref="NativeBehaviourAttribute"/>.
+/// </summary>
+internal class NativeObject : DispatchProxy
+{
+    private readonly object _lock = new();
+    private readonly Dictionary<string, object> _values = new(StringComparer.OrdinalIgnoreCase);
+    private readonly Dictionary<string, Delegate> _events = new();
+    private readonly Dictionary<string, object> _children = new();
+    private readonly List<object> _sinks = new();
+
+    internal Type Interface { get; set; }
+
+    protected sealed override object Invoke(MethodInfo method, object[] args)
+        => Call(method, args ?? Array.Empty<object>());
+
+    /// <summary>Answers one call; behaviours override it and fall back to base.Call.</summary>
+    protected virtual object Call(MethodInfo method, object[] args)
+    {
+        string name = method.Name;
+        if (method.IsSpecialName)
+        {
+            string member = name.Substring(name.IndexOf('_') + 1);
+            switch (name.Substring(0, name.IndexOf('_')))
+            {
+                case "add": AddHandler(member, (Delegate)args[0]); return null;
+                case "remove": RemoveHandler(member, (Delegate)args[0]); return null;
+                case "set": Set(member, args[^1]); return null;
+                case "get": return Get(member, method.ReturnType);
+            }
+        }
+        switch (name)
+        {
+            case "addSink":
+                lock (_lock) { if (args[0] != null && !_sinks.Contains(args[0])) _sinks.Add(args[0]); }
+                return null;
+            case "removeSink":
+                lock (_lock) { _sinks.Remove(args[0]); }
+                return null;
+            case "setDelegate":
+                lock (_lock) { _sinks.Clear(); if (args[0] != null) _sinks.Add(args[0]); }
+                return null;
+        }
+        if (name.StartsWith("set") && name.Length > 3 && args.Length > 0)
+        {
+            Set(Key(name.Substring(3), args[..^1]), args[^1]);
+            return method.ReturnType == typeof(void) ? null : EmptyValue(method);
+        }
+        string stem = name.StartsWith("get") ? name.Substring(3) : name.StartsWith("is") ? name.Substring(2) : null;
+        if (stem != null && TryGet(Key(stem, args), out object kept))
+            return kept;
+        return EmptyValue(method, args);
+    }
+
+    /// <summary>The sinks or delegates registered on this object, in order.</summary>
+    protected List<T> Sinks<T>()
+    {
+        lock (_lock) { return _sinks.OfType<T>().ToList(); }
+    }
+
+    /// <summary>Calls the handlers added to the interface event of that name.</summary>
+    protected void Raise(string eventName, params object[] args)
+    {
+        Delegate handlers;
+        lock (_lock) { _events.TryGetValue(eventName, out handlers); }
+        handlers?.DynamicInvoke(args);
+    }
+
+    protected void Set(string key, object value)
+    {
+        lock (_lock) { _values[key] = value; }
+    }
+
+    protected bool TryGet(string key, out object value)
+    {
+        lock (_lock) { return _values.TryGetValue(key, out value); }
+    }
+
+    private object Get(string key, Type type) => TryGet(key, out object value) ? value : EmptyOf(type);
+
+    private void AddHandler(string eventName, Delegate handler)
+    {
+        lock (_lock) { _events[eventName] = Delegate.Combine(_events.GetValueOrDefault(eventName), handler); }
+    }
+
+    private void RemoveHandler(string eventName, Delegate handler)
+    {
+        lock (_lock) { _events[eventName] = Delegate.Remove(_events.GetValueOrDefault(eventName), handler); }
+    }
+
+    private bool HasMethod(string name)
+        => Interface != null && Interface.GetInterfaces().Append(Interface).Any(i => i.GetMethods().Any(m => m.Name == name));
+
+    private static string Key(string stem, object[] args)
+        => args.Length == 0 ? stem : stem + "(" + string.Join(",", args) + ")";
+
+    /// <summary>
+    /// What a call answers when nothing was kept for it. An interface the object hands out is a
+    /// child object: a new one for create*, the same one again otherwise; an interface that has a
+    /// matching setter (a provider the host registers) stays null until it is set.
+    /// </summary>
+    private object EmptyValue(MethodInfo method, object[] args = null)
+    {
+        Type type = method.ReturnType;
+        if (type.IsInterface && !typeof(IEnumerable).IsAssignableFrom(type))
+        {
+            string stem = method.Name.StartsWith("get") ? method.Name.Substring(3) : null;
+            if (stem != null && HasMethod("set" + stem))
+                return null;
+            if (method.Name.StartsWith("create"))
+                return Core.Create(type);
+            lock (_lock)
+            {
+                string key = Key(method.Name, args ?? Array.Empty<object>());
+                if (!_children.TryGetValue(key, out object child))
+                    _children[key] = child = Core.Create(type);
+                return child;
+            }
+        }
+        return EmptyOf(type);
+    }
+
+    internal static object EmptyOf(Type type)
+    {
+        if (type == typeof(void) || type == typeof(object) || typeof(Delegate).IsAssignableFrom(type))
+            return null;
+        if (type == typeof(string))
+            return string.Empty;
+        if (type.IsValueType)
+            return Activator.CreateInstance(type);
+        if (type.IsArray)
+            return Array.CreateInstance(type.GetElementType(), 0);
+        if (type.IsInterface && type.IsGenericType && typeof(IEnumerable).IsAssignableFrom(type))
+        {
+            Type[] arguments = type.GetGenericArguments();
+            Type concrete = arguments.Length == 2 ? typeof(Dictionary<,>) : typeof(List<>);
+            return Activator.CreateInstance(concrete.MakeGenericType(arguments));
+        }
+        if (type.IsInterface)
+            return Core.Create(type);
+        bool isCollection = typeof(IEnumerable).IsAssignableFrom(type);
+        bool isData = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly).All(m => m.IsSpecialName);
+        if ((isCollection || isData) && type.GetConstructor(Type.EmptyTypes) != null)
+            return Activator.CreateInstance(type);
+        return null;
+    }
+}
+
+/// <summary>Marks a <see cref="NativeObject"/> subclass as the behaviour of one interface.</summary>
+[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+internal sealed class NativeBehaviourAttribute : Attribute
+{
+    public NativeBehaviourAttribute(Type interfaceType) => InterfaceType = interfaceType;
+
+    public Type InterfaceType { get; }
+}
