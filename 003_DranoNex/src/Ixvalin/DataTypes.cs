@@ -105,6 +105,7 @@ namespace Ixvalin
 
     public class RSpringColor
     {
+        public string hex;
     }
 
     public class RSpringColorLoadResult
