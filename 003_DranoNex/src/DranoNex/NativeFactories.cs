@@ -206,3 +206,8 @@ public partial interface IDotnetProviderCenter
 {
     static IDotnetProviderCenter getInstance() => Core.Instance<IDotnetProviderCenter>();
 }
+
+public partial interface INativeProviderCenter
+{
+    static INativeProviderCenter getInstance() => Core.Instance<INativeProviderCenter>();
+}

@@ -321,7 +321,7 @@ namespace DranoNex
         private long alignment;
     }
     
-    public interface INativeProviderCenter
+    public partial interface INativeProviderCenter
     {
         
         IDeviceInfoProvider getDeivceInfoProvider();
