@@ -96,9 +96,9 @@ namespace RoomsHost.Common.Services
             // change shares one trace while staying linked to the caller.
             LogTransInfo newLogTransInfo = new LogTransInfo(logTransInfo);
             this.LogInfo($"Start,{this.CurrentRoomsInteractiveMode}==>{roomsInteractiveModel}", newLogTransInfo);
-            if (this.LastRoomsInteractiveMode == roomsInteractiveModel)
+            if (this.CurrentRoomsInteractiveMode == roomsInteractiveModel)
             {
-                this.LogInfo($"Return,LastRoomsInteractiveModel == roomsInteractiveModel=={roomsInteractiveModel}", newLogTransInfo);
+                this.LogInfo($"Return,CurrentRoomsInteractiveModel == roomsInteractiveModel=={roomsInteractiveModel}", newLogTransInfo);
                 return;
             }
             this.LogInfo($"RoomsStateChanged,RoomsInteractiveModel,{this.CurrentRoomsInteractiveMode}==>{roomsInteractiveModel}", newLogTransInfo);
@@ -120,9 +120,9 @@ namespace RoomsHost.Common.Services
         {
             LogTransInfo newLogTransInfo = new LogTransInfo(logTransInfo);
             this.LogInfo($"Start,{this.CurrentRoomsBusinessMode}==>{roomsBusinessMode}", newLogTransInfo);
-            if (this.LastRoomsBusinessMode == roomsBusinessMode)
+            if (this.CurrentRoomsBusinessMode == roomsBusinessMode)
             {
-                this.LogInfo($"Return,LastRoomsBusinessMode == roomsBusinessMode=={roomsBusinessMode}", newLogTransInfo);
+                this.LogInfo($"Return,CurrentRoomsBusinessMode == roomsBusinessMode=={roomsBusinessMode}", newLogTransInfo);
                 return;
             }
             this.LogInfo($"RoomsStateChanged,RoomsBusinessMode,{this.CurrentRoomsBusinessMode}==>{roomsBusinessMode}", newLogTransInfo);
