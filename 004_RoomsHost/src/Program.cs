@@ -8,7 +8,7 @@ using RoomsHost.Common.Helpers;
 using RoomsHost.Common.Services;
 using RoomsHost.Provider;
 using RoomsHost.Service;
-using RoomsHost.Service.ServiceCenter;
+using static RoomsHost.Service.ServiceCenter;
 using RoomsHost.Utils;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Utils.Web;

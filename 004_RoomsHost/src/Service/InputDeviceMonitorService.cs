@@ -5,7 +5,6 @@ using RoomsHost.Common.Managers;
 using RoomsHost.Common.Services;
 using RoomsHost.Common.Utils.Hook;
 using RoomsHost.Service.Base;
-using RoomsHost.Utils.Common.Hook;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Utils.Manager;
 using RoomsHost.Utils.Windows;

@@ -1,4 +1,3 @@
-using RoomsHost.Common.Global;
 using RoomsHost.I18N;
 using RoomsHost.Service.Base;
 using RoomsHost.UIController;

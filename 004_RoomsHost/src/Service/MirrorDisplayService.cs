@@ -1,6 +1,5 @@
 using RoomsHost.Common.Enums;
 using RoomsHost.Common.Extensions;
-using RoomsHost.Common.Global;
 using RoomsHost.Common.Models;
 using RoomsHost.Common.Services;
 using RoomsHost.Service.Base;

@@ -1,5 +1,4 @@
 using CommunityToolkit.Mvvm.Messaging;
-using RoomsHost.Common.Global;
 using RoomsHost.Common.Helpers;
 using RoomsHost.Common.Models;
 using RoomsHost.Common.Services;

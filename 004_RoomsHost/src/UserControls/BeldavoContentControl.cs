@@ -9,6 +9,7 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Threading;
+using Logger = RoomsHost.Utils.Logger;
 
 namespace RoomsHost.UserControls
 {

@@ -6,7 +6,6 @@ using RoomsHost.Service.RoomsServices.Meeting;
 using RoomsHost.Service.Web.Util;
 using RoomsHost.Service.Web.Util.Managers;
 using RoomsHost.Test.Local;
-using RoomsHost.Utils.Dispatcher;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Views.Bases;
 using RoomsHost.ViewModels.Meeting;

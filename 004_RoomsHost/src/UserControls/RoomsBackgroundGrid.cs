@@ -1,7 +1,7 @@
 using System.Windows.Automation;
 using System.Windows.Controls;
 using System.Windows.Media;
-using RoomsHost.Service.ServiceCenter;
+using static RoomsHost.Service.ServiceCenter;
 
 namespace RoomsHost.UserControls;
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using RoomsHost.Common.Enums;
 using RoomsHost.Common.Models;
 using RoomsHost.Common.Services;
-using RoomsHost.Service.ServiceCenter;
+using static RoomsHost.Service.ServiceCenter;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Utils.Windows;
 using RoomsHost.Views.Bases;

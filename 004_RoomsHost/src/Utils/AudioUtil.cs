@@ -1,6 +1,6 @@
 using RoomsHost.Brand;
 using RoomsHost.I18N;
-using RoomsHost.Service.ServiceCenter;
+using static RoomsHost.Service.ServiceCenter;
 using RoomsHost.Utils.Extension;
 using RoomsHost.Utils.Logger;
 using System.Collections.Generic;

@@ -1,7 +1,7 @@
 using RoomsHost.Common.Constants;
 using RoomsHost.Common.Extensions;
 using RoomsHost.Common.IO.Tracking;
-using RoomsHost.Service.ServiceCenter;
+using static RoomsHost.Service.ServiceCenter;
 using RoomsHost.UserControls.Base;
 using RoomsHost.Utils;
 using RoomsHost.Utils.Extension;

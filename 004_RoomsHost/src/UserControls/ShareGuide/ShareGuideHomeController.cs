@@ -1,7 +1,7 @@
 using RoomsHost.Common.Extensions;
 using RoomsHost.Common.Models;
 using RoomsHost.Common.StringResource;
-using RoomsHost.Service.ServiceCenter;
+using static RoomsHost.Service.ServiceCenter;
 using RoomsHost.Utils;
 using RoomsHost.Utils.Base;
 using RoomsHost.Utils.Logger;

@@ -1,4 +1,4 @@
-using RoomsHost.Service.ServiceCenter;
+using static RoomsHost.Service.ServiceCenter;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Views.Banners;
 using System;

@@ -3,7 +3,7 @@ using DranoNex;
 using Ixvalin;
 using RoomsHost.Event;
 using RoomsHost.I18N;
-using RoomsHost.Service.ServiceCenter;
+using static RoomsHost.Service.ServiceCenter;
 using RoomsHost.UserControls.Passcode;
 using RoomsHost.Utils;
 using RoomsHost.Utils.Logger;

@@ -4,7 +4,7 @@ using RoomsHost.UserControls.Dialog;
 using RoomsHost.Utils;
 using DranoNex;
 using DranoNex.ViewModels;
-using RoomsHost.Tracking.DataTracking;
+using static RoomsHost.Tracking.DataTracking;
 using RoomsHost.Utils.Logger;
 
 namespace RoomsHost.ViewModels.Meeting

@@ -2,7 +2,7 @@ using System.Net.NetworkInformation;
 using RoomsHost.Common.Helpers;
 using RoomsHost.Common.Validation;
 using DranoNex.ViewModels;
-using RoomsHost.Tracking.DataTracking;
+using static RoomsHost.Tracking.DataTracking;
 using RoomsHost.Tracking.TrackingUtils;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Utils;

@@ -6,7 +6,7 @@ using RoomsHost.Common.Enums;
 using RoomsHost.Common.Extensions;
 using RoomsHost.Common.Models;
 using RoomsHost.Service;
-using RoomsHost.Service.ServiceCenter;
+using static RoomsHost.Service.ServiceCenter;
 using RoomsHost.UserControls.ShareGuide;
 using RoomsHost.Utils.Logger;
 

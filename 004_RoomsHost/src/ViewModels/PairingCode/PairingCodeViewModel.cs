@@ -11,7 +11,7 @@ using RoomsHost.I18N;
 using RoomsHost.Loggers;
 using RoomsHost.Properties;
 using RoomsHost.Tracking;
-using RoomsHost.Tracking.DataTracking;
+using static RoomsHost.Tracking.DataTracking;
 using RoomsHost.UserControls;
 using RoomsHost.Utils;
 using RoomsHost.Utils.Loading;

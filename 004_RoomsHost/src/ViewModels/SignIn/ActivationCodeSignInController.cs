@@ -4,7 +4,7 @@ using RoomsHost.Common.Extensions;
 using RoomsHost.Event;
 using RoomsHost.I18N;
 using RoomsHost.Tracking;
-using RoomsHost.Tracking.DataTracking;
+using static RoomsHost.Tracking.DataTracking;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Views.WebView;
 

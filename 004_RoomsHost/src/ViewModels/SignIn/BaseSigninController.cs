@@ -7,7 +7,7 @@ using RoomsHost.Common.Extensions;
 using RoomsHost.Common.Services;
 using RoomsHost.Event;
 using RoomsHost.I18N;
-using RoomsHost.Service.ServiceCenter;
+using static RoomsHost.Service.ServiceCenter;
 using RoomsHost.Tracking;
 using RoomsHost.Utils;
 using RoomsHost.Utils.Logger;

@@ -2,7 +2,7 @@ using CommonCI_Intl;
 using DranoNex;
 using DranoNex.Interfaces;
 using DranoNex.ViewModels;
-using RoomsHost.Common.Services.CommonServiceCenter;
+using static RoomsHost.Common.Services.CommonServiceCenter;
 using RoomsHost.Common.Telemetry.Events;
 using RoomsHost.Events;
 using RoomsHost.Utils;

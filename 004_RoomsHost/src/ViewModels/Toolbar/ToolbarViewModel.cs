@@ -3,7 +3,7 @@ using CommonCI_Intl;
 using CommunityToolkit.Mvvm.Messaging;
 using DranoNex;
 using DranoNex.ViewModels;
-using RoomsHost.Common.Services.CommonServiceCenter;
+using static RoomsHost.Common.Services.CommonServiceCenter;
 using RoomsHost.Controls.BottomBar;
 using RoomsHost.Event;
 using RoomsHost.Utils;

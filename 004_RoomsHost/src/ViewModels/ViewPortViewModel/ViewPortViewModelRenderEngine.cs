@@ -3,7 +3,7 @@ using CommunityToolkit.Mvvm.Messaging;
 using DranoNex;
 using RoomsHost.Common.Interfaces;
 using RoomsHost.Common.Models;
-using RoomsHost.Common.Services.CommonServiceCenter;
+using static RoomsHost.Common.Services.CommonServiceCenter;
 using RoomsHost.Event;
 using RoomsHost.Utils;
 using RoomsHost.Utils.Base;

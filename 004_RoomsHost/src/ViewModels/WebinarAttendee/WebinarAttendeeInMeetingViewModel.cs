@@ -3,7 +3,7 @@ namespace RoomsHost.ViewModels.WebinarAttendee
     using System;
     using System.Globalization;
     using RoomsHost.I18N;
-    using RoomsHost.Service.ServiceCenter;
+    using static RoomsHost.Service.ServiceCenter;
     using RoomsHost.Utils.Logger;
 
     /// <summary>

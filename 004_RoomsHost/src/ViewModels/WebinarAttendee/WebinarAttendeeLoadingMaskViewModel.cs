@@ -1,7 +1,7 @@
 namespace RoomsHost.ViewModels.WebinarAttendee
 {
     using RoomsHost.I18N;
-    using RoomsHost.Service.ServiceCenter;
+    using static RoomsHost.Service.ServiceCenter;
     using RoomsHost.Utils.Logger;
 
     /// <summary>

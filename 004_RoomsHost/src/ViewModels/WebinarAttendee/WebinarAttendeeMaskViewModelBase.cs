@@ -4,7 +4,7 @@ namespace RoomsHost.ViewModels.WebinarAttendee
     using System.Globalization;
     using RoomsHost.I18N;
     using RoomsHost.Models;
-    using RoomsHost.Service.ServiceCenter;
+    using static RoomsHost.Service.ServiceCenter;
     using RoomsHost.Utils.Logger;
     using Ixvalin;
 

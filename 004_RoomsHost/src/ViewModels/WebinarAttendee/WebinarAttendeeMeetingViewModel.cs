@@ -1,6 +1,6 @@
 namespace RoomsHost.ViewModels.WebinarAttendee
 {
-    using RoomsHost.Service.ServiceCenter;
+    using static RoomsHost.Service.ServiceCenter;
     using RoomsHost.Utils.Logger;
 
     /// <summary>

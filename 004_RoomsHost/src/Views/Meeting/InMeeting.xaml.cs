@@ -1,7 +1,7 @@
 using CommunityToolkit.Mvvm.Messaging;
 using RoomsHost.Common.Enums;
 using RoomsHost.Event;
-using RoomsHost.Service.ServiceCenter;
+using static RoomsHost.Service.ServiceCenter;
 using RoomsHost.UserControls;
 using RoomsHost.UserControls.ShareGuide;
 using RoomsHost.Utils;

@@ -1,7 +1,7 @@
 using RoomsHost.Common.Enums;
 using RoomsHost.Common.Helpers;
 using RoomsHost.Common.Services;
-using RoomsHost.Service.ServiceCenter;
+using static RoomsHost.Service.ServiceCenter;
 using RoomsHost.UserControls;
 using RoomsHost.UserControls.MeetingDetail;
 using RoomsHost.Utils;

@@ -3,7 +3,7 @@ using RoomsHost.Common.Helpers;
 using RoomsHost.Common.Services;
 using RoomsHost.Event;
 using RoomsHost.Event.RoomServices;
-using RoomsHost.Service.ServiceCenter;
+using static RoomsHost.Service.ServiceCenter;
 using RoomsHost.UserControls;
 using RoomsHost.UserControls.MeetingDetail;
 using RoomsHost.UserControls.MeetingDetail.Gallery;

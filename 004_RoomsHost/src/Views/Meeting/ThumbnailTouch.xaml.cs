@@ -8,7 +8,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
 using RoomsHost.Common.UIControllers;
-using RoomsHost.Tracking.DataTracking;
+using static RoomsHost.Tracking.DataTracking;
 using RoomsHost.UserControls.Dialog;
 using RoomsHost.Utils;
 using RoomsHost.Utils.Logger;

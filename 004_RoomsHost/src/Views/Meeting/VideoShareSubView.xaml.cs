@@ -1,6 +1,6 @@
 using DranoNex;
 using RoomsHost.I18N;
-using RoomsHost.Tracking.DataTracking;
+using static RoomsHost.Tracking.DataTracking;
 using RoomsHost.UserControls.Annotations;
 using RoomsHost.UserControls.Menu;
 using RoomsHost.ViewModels;

@@ -3,7 +3,7 @@ using RoomsHost.UserControls;
 using RoomsHost.ViewModels.Meeting;
 using RoomsHost.Views.Bases;
 using System.Windows.Controls;
-using RoomsHost.Tracking.DataTracking;
+using static RoomsHost.Tracking.DataTracking;
 using DranoNex;
 using RoomsHost.Utils;
 

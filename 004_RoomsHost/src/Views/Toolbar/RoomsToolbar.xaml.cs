@@ -9,7 +9,7 @@ using DranoNex;
 using RoomsHost.Common.Utils.Hook;
 using RoomsHost.Event;
 using RoomsHost.I18N;
-using RoomsHost.Service.ServiceCenter;
+using static RoomsHost.Service.ServiceCenter;
 using RoomsHost.UserControls.Dialog;
 using RoomsHost.UserControls.Popups;
 using RoomsHost.Utils;
@@ -19,6 +19,7 @@ using RoomsHost.Views.Bases;
 using RoomsHost.Views.MainWindow;
 using RoomsHost.Views.Toolbar.Items;
 using RoomsHostMgr.Utils.ViewUtil;
+using Logger = RoomsHost.Utils.Logger;
 
 namespace RoomsHost.Views.Toolbar;
 

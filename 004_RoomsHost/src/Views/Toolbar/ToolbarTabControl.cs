@@ -13,6 +13,7 @@ using RoomsHost.Views.Toolbar.Layout;
 using RoomsHost.Views.Toolbar.Notifications;
 using RoomsHost.Views.Toolbar.Panels;
 using RoomsHost.Views.Toolbar.Popups;
+using Logger = RoomsHost.Utils.Logger;
 
 namespace RoomsHost.Views.Toolbar
 {

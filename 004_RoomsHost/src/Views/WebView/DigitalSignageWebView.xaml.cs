@@ -3,7 +3,7 @@ using RoomsHost.Common.Enums;
 using RoomsHost.Common.Models;
 using RoomsHost.Common.Services;
 using RoomsHost.I18N;
-using RoomsHost.Service.ServiceCenter;
+using static RoomsHost.Service.ServiceCenter;
 using RoomsHost.UserControls.WebView;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Views.Bases;

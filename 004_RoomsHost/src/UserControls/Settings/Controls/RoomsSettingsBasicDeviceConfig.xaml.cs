@@ -3,7 +3,7 @@ using DranoNex.Services.Telemetry;
 using DranoNex.Utils;
 using RoomsHost.I18N;
 using RoomsHost.Tracking;
-using RoomsHost.Tracking.DataTracking;
+using static RoomsHost.Tracking.DataTracking;
 using RoomsHost.Tracking.PageTracking;
 using RoomsHost.UserControls.DialogHost;
 using RoomsHost.UserControls.Toast;

@@ -1,7 +1,7 @@
 using DranoNex.ViewModels;
 using RoomsHost.Common.Enums;
 using RoomsHost.I18N;
-using RoomsHost.Tracking.DataTracking;
+using static RoomsHost.Tracking.DataTracking;
 using RoomsHost.UserControls.Settings.Entity;
 using RoomsHost.UserControls.Toast;
 using RoomsHost.Utils;

@@ -3,7 +3,7 @@ using DranoNex.Utils;
 using DranoNex.ViewModels;
 using RoomsHost.I18N;
 using RoomsHost.Tracking;
-using RoomsHost.Tracking.DataTracking;
+using static RoomsHost.Tracking.DataTracking;
 using RoomsHost.Tracking.PageTracking;
 using RoomsHost.UserControls.Settings;
 using RoomsHost.UserControls.Settings.Controls;

@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using RoomsHost.Common.Interfaces;
 using RoomsHost.Common.Models;
-using RoomsHost.IOC;
+using static RoomsHost.IOC;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Utils.Manager;
 

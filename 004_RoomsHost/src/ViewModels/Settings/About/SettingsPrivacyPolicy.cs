@@ -1,5 +1,5 @@
 using RoomsHost.I18N;
-using RoomsHost.Service.ServiceCenter;
+using static RoomsHost.Service.ServiceCenter;
 using RoomsHost.UserControls.Settings.Entity;
 using RoomsHost.UserControls.Settings.Manager;
 using RoomsHost.Utils.Logger;

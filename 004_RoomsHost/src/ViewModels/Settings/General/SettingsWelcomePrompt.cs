@@ -1,7 +1,7 @@
 using RoomsHost.I18N;
 using RoomsHost.UserControls.Settings.Entity;
 using RoomsHost.Utils.Logger;
-using RoomsHost.Tracking.DataTracking;
+using static RoomsHost.Tracking.DataTracking;
 using RoomsHost.Utils;
 using DranoNex.ViewModels;
 

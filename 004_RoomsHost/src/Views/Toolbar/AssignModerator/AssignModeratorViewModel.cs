@@ -17,7 +17,8 @@ using RoomsHost.ViewModels;
 using DranoNex;
 using DranoNex.ViewModels;
 using RoomsHost.Event;
-using RoomsHost.Tracking.DataTracking;
+using static RoomsHost.Tracking.DataTracking;
+using Logger = RoomsHost.Utils.Logger;
 
 namespace RoomsHost.Views.Toolbar.AssignModerator
 {

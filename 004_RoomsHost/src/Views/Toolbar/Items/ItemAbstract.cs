@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Windows.Data;
 using RoomsHost.Utils;
 using System;
+using Logger = RoomsHost.Utils.Logger;
 
 namespace RoomsHost.Views.Toolbar.Items;
 /// <summary>

@@ -3,6 +3,7 @@ using System.Windows.Data;
 using System.Windows.Media;
 
 using RoomsHost.Utils;
+using Logger = RoomsHost.Utils.Logger;
 
 namespace RoomsHost.Views.Toolbar.Items;
 

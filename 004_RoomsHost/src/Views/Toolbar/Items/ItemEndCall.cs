@@ -10,6 +10,7 @@ using RoomsHost.Views.Toolbar.Panels;
 using RoomsHost.Views.Toolbar.Popups;
 using System.Windows;
 using System.Windows.Data;
+using Logger = RoomsHost.Utils.Logger;
 
 namespace RoomsHost.Views.Toolbar.Items;
 /// <summary>

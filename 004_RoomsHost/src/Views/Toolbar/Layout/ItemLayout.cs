@@ -18,6 +18,7 @@ namespace RoomsHost.Views.Toolbar.Layout
     using DranoNex;
     using DranoNex.ViewModels;
     using RoomsHost.Tracking;
+    using Logger = RoomsHost.Utils.Logger;
 
     /// <summary>
     /// ItemLayout

@@ -19,7 +19,6 @@ using RoomsHost.Utils.Logger;
 using RoomsHost.Utils.Logger.Analyzer;
 using RoomsHost.ViewModels.Toolbar;
 using RoomsHost.Views.Bases;
-using RoomsHost.Views.Dialog;
 using RoomsHost.Views.ParticipantControl;
 using MessageBox = RoomsHost.Views.Dialog.MessageBox;
 using RoomsHost.Utils.Windows;

@@ -1,6 +1,6 @@
 using RoomsHost.Common.Helpers;
 using RoomsHost.I18N;
-using RoomsHost.Service.ServiceCenter;
+using static RoomsHost.Service.ServiceCenter;
 using RoomsHost.UserControls;
 using RoomsHost.UserControls.Settings.Entity;
 using RoomsHost.UserControls.Settings.Manager;
