@@ -15,7 +15,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
-using static DranoNex.ViewModels.ITsMeetingAssignModeratorViewModel;
+using static DranoNex.ITsMeetingAssignModeratorViewModel;
 
 namespace RoomsHost.ViewModels.Toolbar
 {

@@ -14,7 +14,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Markup;
 using System.Windows.Threading;
-using static DranoNex.ViewModels.ITsHomeControlPanelViewModel;
+using static DranoNex.ITsHomeControlPanelViewModel;
 
 namespace RoomsHost.UserControls.HomeContent.TouchControls
 {

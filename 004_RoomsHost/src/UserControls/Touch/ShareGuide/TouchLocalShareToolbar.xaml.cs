@@ -13,7 +13,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
-using static DranoNex.ViewModels.ITsLocalShareControlPanelViewModel;
+using static DranoNex.ITsLocalShareControlPanelViewModel;
 
 namespace RoomsHost.UserControls.Touch.ShareGuide;
 
