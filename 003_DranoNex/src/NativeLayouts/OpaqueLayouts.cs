@@ -199,7 +199,6 @@ namespace NativeLayouts
     [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct PlatformCommunicationProviderPointer { private long alignment; }
     [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct PlatformCommunicationProviderDelegatePointer { private long alignment; }
     [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct StatisticsParticipantAllocator { private long alignment; }
-    [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct WideStringStorage { private long alignment; }
     [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct NativeGuardOwner35 { private long alignment; [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct _Clear_guard { private long pending; } }
     [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct NativeGuardOwner36 { private long alignment; [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct _Clear_guard { private long pending; } }
     [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct NativeGuardOwner37 { private long alignment; [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct _Clear_guard { private long pending; } }
@@ -220,18 +219,9 @@ namespace NativeLayouts
     [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct RoomsDeleteOwner { private long alignment; [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct _Clear_guard { private long pending; } }
     [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct RoomsExistOwner { private long alignment; [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct _Clear_guard { private long pending; } }
     [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct NodeSetOwner { private long alignment; [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct _Clear_guard { private long pending; } }
-    [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] public struct WideString { private long alignment; }
 }
 
 namespace ixvalin
 {
     [StructLayout(LayoutKind.Sequential, Size = 160), NativeCppClass] internal struct StatisticsParticipantData { private long alignment; }
-}
-
-namespace Ixvalin
-{
-    [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct JadeRow { private long alignment; }
-    [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct OakBlock { private long alignment; }
-    [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct WedgeBlock { private long alignment; }
-    [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct YarnSlot { private long alignment; }
 }
