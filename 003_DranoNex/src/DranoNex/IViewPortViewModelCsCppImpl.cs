@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace DranoNex
 {
-  internal partial class IViewPortViewModelCsCppImpl : IViewPortViewModel
+  internal partial class IViewPortViewModelCsCppImpl : IViewPortViewModelNative
   {
      /// <summary>
      /// Native memory is released only on the finalizer path (disposing false); an explicit

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace DranoNex
 {
-  internal partial class IWhiteboardViewModelCsCppImpl : IWhiteboardViewModel
+  internal partial class IWhiteboardViewModelCsCppImpl : IWhiteboardViewModelNative
   {
      /// <summary>
      /// Native memory is released only on the finalizer path (disposing false); an explicit
