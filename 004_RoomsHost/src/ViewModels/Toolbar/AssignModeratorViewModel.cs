@@ -2,7 +2,7 @@ using CommonCI_Intl;
 using DranoNex;
 using DranoNex.Interfaces;
 using DranoNex.ViewModels;
-using RoomsHost.Common.Services.CommonServiceCenter;
+using static RoomsHost.Common.Services.CommonServiceCenter;
 using RoomsHost.Common.Telemetry.Events;
 using RoomsHost.Events;
 using RoomsHost.Utils;
@@ -15,7 +15,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
-using static DranoNex.ViewModels.ITsMeetingAssignModeratorViewModel;
+using static DranoNex.ITsMeetingAssignModeratorViewModel;
 
 namespace RoomsHost.ViewModels.Toolbar
 {
