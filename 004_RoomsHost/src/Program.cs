@@ -11,7 +11,6 @@ using RoomsHost.Service;
 using static RoomsHost.Service.ServiceCenter;
 using RoomsHost.Utils;
 using RoomsHost.Utils.Logger;
-using RoomsHost.Utils.Web;
 using RoomsHost.Utils.Windows;
 namespace RoomsHost;
 

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using DranoNex;
 using RoomsHost.Common.Managers;
-using RoomsHost.Common.DranoNex;
 using RoomsHost.Common.Services;
 using RoomsHost.Common.UIControllers;
 using RoomsHost.Service.Base;

@@ -1,16 +1,13 @@
-using Render.Core.Log;
 using RoomsHost.Common.Enums;
 using RoomsHost.Common.Helpers;
 using RoomsHost.Common.Managers;
 using RoomsHost.Common.Services;
-using RoomsHost.Common.Utils.Hook;
 using RoomsHost.Service.Base;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Utils.Manager;
 using RoomsHost.Utils.Windows;
 using System;
 using System.Windows.Input;
-using static RoomsHost.Utils.Common.Log.InstrumentationManager;
 
 namespace RoomsHost.Service;
 

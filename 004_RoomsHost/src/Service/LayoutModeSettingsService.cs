@@ -2,10 +2,8 @@ using System.Collections.Concurrent;
 using Ixvalin;
 using Ixvalin.Controllers;
 using RoomsHost.Common.UIControllers;
-using RoomsHost.Common.UIControllers.Definition;
 using RoomsHost.Service.Base;
 using RoomsHost.Utils.Logger;
-using static RoomsHost.Utils.Common.Log.InstrumentationManager;
 
 namespace RoomsHost.Service;
 

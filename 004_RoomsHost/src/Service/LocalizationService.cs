@@ -4,9 +4,7 @@ using RoomsHost.UIController;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Utils;
 using System.Windows;
-using RoomsHost.Common.Models.MeetingListServiceModels;
 using Ixvalin;
-using Render.Components.Runtimes;
 using RoomsHost.Utils.Base;
 using RoomsHost.Common.Extensions;
 

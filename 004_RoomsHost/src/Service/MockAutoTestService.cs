@@ -4,7 +4,6 @@ using RoomsHost.Common.Models;
 using RoomsHost.Common.Services;
 using RoomsHost.I18N;
 using RoomsHost.Service.Base;
-using RoomsHost.Service.Front;
 using RoomsHost.UIController;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Common.Enums;

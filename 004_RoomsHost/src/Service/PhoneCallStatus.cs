@@ -3,7 +3,6 @@ using RoomsHost.Utils;
 using RoomsHost.Utils.Logger;
 using System.Windows.Automation;
 using System.Windows;
-using DranoNex.Common.CloudSettings;
 
 namespace RoomsHost.Service
 {

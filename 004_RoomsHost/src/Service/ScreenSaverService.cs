@@ -1,7 +1,5 @@
 using DranoNex;
 using DranoNex.ViewModels;
-using RoomsHost.Common.AutoServiceLocator;
-using RoomsHost.Common.Constant;
 using RoomsHost.Common.Enums;
 using RoomsHost.Common.Extensions;
 using RoomsHost.Common.Models;

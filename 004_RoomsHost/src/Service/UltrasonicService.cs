@@ -1,13 +1,7 @@
-using Common;
-using RoomsHost.Common.Controllers;
 using RoomsHost.Common.Helpers;
 using RoomsHost.Common.Models;
-using RoomsHost.Common.Service;
-using RoomsHost.Common.Models.Enums;
-using RoomsHost.Common.Service.Base;
 using RoomsHost.Common.Services;
 using RoomsHost.Common.UIControllers;
-using RoomsHost.Common.ViewModel.Base;
 using RoomsHost.Utils.Logger;
 using Ixvalin;
 using Ixvalin.Controllers;

@@ -4,7 +4,6 @@ using Ixvalin;
 using RoomsHost.Common;
 using RoomsHost.Event;
 using RoomsHost.I18N;
-using RoomsHost.PolicyManagement.Policies;
 using RoomsHost.Utils;
 using RoomsHost.UIController;
 using RoomsHost.Models;

@@ -2,9 +2,7 @@ using RoomsHost.Common.Enums;
 using RoomsHost.Common.Extensions;
 using RoomsHost.Common.Models;
 using RoomsHost.Common.Services;
-using RoomsHost.DeBrandedApp;
 using RoomsHost.Event;
-using RoomsHost.Extensions;
 using RoomsHost.I18N;
 using RoomsHost.UserControls.Base;
 using RoomsHost.Utils;
@@ -25,7 +23,6 @@ using System.Collections.Immutable;
 using System.Text;
 using System.Windows;
 using System.Windows.Controls;
-using static RoomsHost.Common.Constants.ResourcesConstants;
 
 namespace RoomsHost.UserControls
 {

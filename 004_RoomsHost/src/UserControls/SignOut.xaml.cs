@@ -1,5 +1,4 @@
 using RoomsHost.I18N;
-using RoomsHost.Tracking.Events;
 using RoomsHost.Utils;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Views.Bases;

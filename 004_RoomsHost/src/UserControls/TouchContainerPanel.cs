@@ -8,10 +8,8 @@ using Microsoft.Web.WebView2.Wpf;
 using RoomsHost.Utils;
 using RoomsHost.Common.Managers;
 using RoomsHost.Utils.Logger;
-using RoomsHost.Sdk;
 using RoomsHost.I18N;
 using RoomsHost.Views.Bases;
-using RoomsHost.Resources;
 
 namespace RoomsHost.UserControls
 {

@@ -1,4 +1,3 @@
-using RoomsHost.Brand;
 using RoomsHost.I18N;
 using static RoomsHost.Service.ServiceCenter;
 using RoomsHost.Utils.Extension;

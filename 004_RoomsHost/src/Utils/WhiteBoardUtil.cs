@@ -1,5 +1,4 @@
 using CommunityToolkit.Mvvm.Messaging;
-using BELDAVOCommon;
 using DranoNex;
 using RoomsHost.Event;
 using RoomsHost.Utils.Base;

@@ -1,4 +1,3 @@
-using BELDAVOCommon.CommonConstants;
 using DranoNex;
 using RoomsHost.Utils.Logger;
 using System;

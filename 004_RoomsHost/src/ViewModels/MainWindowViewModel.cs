@@ -1,4 +1,3 @@
-using Render.Core.Base.Base.Enums;
 using RoomsHost.Common.Base;
 using RoomsHost.Common.Enums;
 using RoomsHost.UIControllers;

@@ -1,8 +1,4 @@
-using DranoNex.Common.CloudSettings;
-using DranoNex.Common.Instrumentation;
 using RoomsHost.Common.Interfaces;
-using RoomsHost.Utils.Config;
-using RoomsHost.ViewModels.Base;
 using RoomsHost.ViewModels.Meeting;
 
 namespace RoomsHost.Service.VisibleParticipants

@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
-using RoomsHost.Common.Constants.Tracking;
 using RoomsHost.Common.Helpers;
 using RoomsHost.UserControls.Base;
 using RoomsHost.Utils.Logger;

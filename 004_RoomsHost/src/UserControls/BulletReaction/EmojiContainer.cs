@@ -12,7 +12,6 @@ using RoomsHost.Common.Services;
 using RoomsHost.Service;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Views.Bases;
-using RoomsHost.Emojis;
 using System.Windows.Threading;
 using Ixvalin;
 

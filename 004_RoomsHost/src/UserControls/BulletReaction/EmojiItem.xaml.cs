@@ -1,9 +1,6 @@
-using RoomsHost.Common.Constants;
 using RoomsHost.Common.Helpers;
 using RoomsHost.Common.Models;
-using RoomsHost.Controllers.Bases;
 using RoomsHost.UserControls.Base;
-using RoomsHost.Utils.Helpers;
 using RoomsHost.Utils.Logger;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;

@@ -1,5 +1,3 @@
-using RoomsHost.Utils.Dialog;
-using RoomsHost.Utils.Feedback;
 using RoomsHost.Utils.Loading;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Utils.Windows;

@@ -6,7 +6,6 @@ using RoomsHost.Common.Services;
 using RoomsHost.Event;
 using RoomsHost.Service;
 using RoomsHost.Tracking;
-using RoomsHost.UserControls.Home;
 using RoomsHost.UserControls.HomeContent.ContentControls;
 using RoomsHost.Utils;
 using RoomsHost.Utils.Logger;

@@ -3,9 +3,7 @@ using System.Windows.Controls;
 using DranoNex;
 using RoomsHost.Common.Enums;
 using RoomsHost.Common.Services;
-using RoomsHost.Utility;
 using RoomsHost.Views.Bases;
-using RoomsHost.Views.Controls;
 
 namespace RoomsHost.UserControls.HomeContent;
 

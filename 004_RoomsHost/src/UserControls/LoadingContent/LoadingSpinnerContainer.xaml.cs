@@ -1,17 +1,9 @@
-using RoomsHost.Common.Constants.EventTracking;
-using RoomsHost.Common.Constants;
 using RoomsHost.Common.Helper;
 using RoomsHost.Common.Managers;
 using RoomsHost.Common.Services;
-using RoomsHost.Common.Tracking;
 using RoomsHost.Common;
-using RoomsHost.Utils.Enums;
-using RoomsHost.Utils.I18N;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Utils.Loading;
-using RoomsHost.Utils.Model.Event;
-using RoomsHost.Utils.Model.Event.Tracking;
-using RoomsHost.Utils.Rtc;
 using RoomsHost.Utils;
 using RoomsHost.Views.Bases;
 using System.Collections.Immutable;

@@ -1,4 +1,3 @@
-using RoomsHostMgr;
 using System.Runtime.CompilerServices;
 using System.Text.Json;
 using System.Windows;

@@ -1,6 +1,4 @@
-using RoomsHost.Common.Constants;
 using RoomsHost.Common.Extensions;
-using RoomsHost.Common.IO.Tracking;
 using static RoomsHost.Service.ServiceCenter;
 using RoomsHost.UserControls.Base;
 using RoomsHost.Utils;

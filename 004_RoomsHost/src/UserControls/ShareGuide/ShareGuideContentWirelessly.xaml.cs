@@ -1,12 +1,9 @@
-using RoomsHost.Common.Constants;
 using RoomsHost.Common.Enums;
-using RoomsHost.Common.IO.Tracking;
 using static RoomsHost.Service.ServiceCenter;
 using RoomsHost.UserControls.Base;
 using RoomsHost.Utils;
 using RoomsHost.Utils.Extension;
 using RoomsHost.Utils.Logger;
-using RoomsHost.ViewModels.Bases;
 using RoomsHost.ViewModels.Meeting;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,12 +1,6 @@
-using RoomsHost.Common.Constants;
 using RoomsHost.Common.Enums;
 using RoomsHost.Common.Interfaces;
-using RoomsHost.Common.IO.Tracking;
-using RoomsHost.Uno.Constants;
 using RoomsHost.Utils.Logger;
-using RoomsHost.Utils.Notification;
-using RoomsHost.Utils.RegUtil;
-using RoomsHost.Utils.Services;
 using RoomsHost.ViewModels.Meeting;
 using RoomsHost.Views.Bases;
 using System.Net.Http;

@@ -1,6 +1,5 @@
 using RoomsHost.Common.Extensions;
 using RoomsHost.Common.Models;
-using RoomsHost.Common.StringResource;
 using static RoomsHost.Service.ServiceCenter;
 using RoomsHost.Utils;
 using RoomsHost.Utils.Base;

@@ -9,7 +9,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Windows;
 using WinformsWebView = System.Windows.Forms;
-using static RoomsHost.UserControls.WebView.Base.EventEnum;
 using Base = RoomsHost.Utils.Base;
 
 namespace RoomsHost.UserControls.WebView;

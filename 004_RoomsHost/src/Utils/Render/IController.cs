@@ -1,6 +1,5 @@
 using RoomsHost.Utils.Render.VideoViewPorts;
 using RoomsHost.ViewModels.Meeting;
-using RoomsHost.ViewModels.Base;
 using RoomsHost.Common.Interfaces;
 using RoomsHost.Utils.ViewPortHasVideoManager;
 using RoomsHost.ViewModels.WebinarAttendee;

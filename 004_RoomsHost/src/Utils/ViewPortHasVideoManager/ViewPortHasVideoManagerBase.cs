@@ -1,4 +1,3 @@
-using JetBrains.Annotations;
 using RoomsHost.Common.Data;
 using RoomsHost.Common.Helpers;
 using RoomsHost.Common.Managers;

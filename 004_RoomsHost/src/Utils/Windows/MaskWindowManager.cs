@@ -1,6 +1,5 @@
 using RoomsHost.Common.Models;
 using RoomsHost.Utils.Base;
-using RoomsHost.Utils.Constants;
 using RoomsHost.Utils.Logger;
 using System.Collections.Generic;
 using System.Windows;

@@ -11,7 +11,6 @@ using RoomsHost.Service;
 using RoomsHost.Theme;
 using RoomsHost.UserControls;
 using RoomsHost.Utils;
-using RoomsHost.Utils.Loggers;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Utils.Loading;
 using RoomsHost.Utils.Windows;

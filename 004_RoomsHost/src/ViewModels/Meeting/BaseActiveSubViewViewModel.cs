@@ -1,7 +1,6 @@
 using DranoNex;
 using RoomsHost.Common.Interfaces;
 using RoomsHost.Common.Models;
-using RoomsHost.Ui.Models;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Utils.Render.RenderElements;
 using RoomsHost.ViewModels.ViewPortViewModel;

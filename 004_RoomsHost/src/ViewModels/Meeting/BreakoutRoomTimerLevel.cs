@@ -1,11 +1,5 @@
-using RoomsHost.Common.Constants;
 using RoomsHost.Common.Interfaces;
-using RoomsHost.ConstantStrings;
-using RoomsHost.Core;
-using RoomsHost.Core.Frames;
 using RoomsHost.I18N;
-using RoomsHost.Interface;
-using RoomsHost.Utils.Config;
 using RoomsHost.Utils.Logger;
 
 namespace RoomsHost.ViewModels.Meeting

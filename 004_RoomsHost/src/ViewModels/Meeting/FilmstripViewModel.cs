@@ -1,9 +1,7 @@
 using System.Linq;
 using System.Collections.Generic;
-using RoomsHost.Common.DataModel;
 using RoomsHost.Common;
 using RoomsHost.Utils.Logger;
-using DranoNex.Accessory.Device.Camera.Util.Loop;
 using RoomsHost.ViewModels.ViewPortViewModel;
 using DranoNex;
 using DranoNex.ViewModels;

@@ -11,7 +11,6 @@ using RoomsHost.Service.VisibleParticipants;
 using RoomsHost.Utils;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Utils.MVVM;
-using RoomsHost.ViewModels.Common;
 using RoomsHost.ViewModels.ViewPortViewModel;
 using System;
 using System.Collections.Generic;
@@ -19,8 +18,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Threading;
-using static RoomsHost.Common.Models.AppConfig;
-using static RoomsHost.Tracking.AppInsightService;
 
 namespace RoomsHost.ViewModels.Meeting;
 

@@ -4,7 +4,6 @@ using RoomsHost.Common.Enums;
 using RoomsHost.Common.Extensions;
 using RoomsHost.Common.Models;
 using RoomsHost.Common.Services;
-using RoomsHost.Common.ViewModels;
 using RoomsHost.Event;
 using RoomsHost.I18N;
 using RoomsHost.Service;

@@ -1,12 +1,9 @@
 using System.Net.NetworkInformation;
 using RoomsHost.Common.Helpers;
-using RoomsHost.Common.Validation;
 using DranoNex.ViewModels;
 using static RoomsHost.Tracking.DataTracking;
-using RoomsHost.Tracking.TrackingUtils;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Utils;
-using RoomsHost.CallManager;
 
 namespace RoomsHost.ViewModels.Meeting
 {

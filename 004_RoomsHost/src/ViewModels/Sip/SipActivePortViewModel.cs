@@ -1,9 +1,7 @@
 using DranoNex;
 using RoomsHost.Common.Models;
 using RoomsHost.Service;
-using RoomsHost.UIModels;
 using RoomsHost.Utils.Render.RenderElements;
-using RoomsHost.ViewModels.Bs;
 using RoomsHost.ViewModels.Meeting;
 using RoomsHost.ViewModels.ViewPortViewModel;
 

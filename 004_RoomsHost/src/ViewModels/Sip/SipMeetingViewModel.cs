@@ -7,7 +7,6 @@ using RoomsHost.Common.Enums;
 using RoomsHost.Common.Models;
 using RoomsHost.Utils.Render.RenderElements;
 using RoomsHost.ViewModels.Meeting;
-using RoomsHost.Common.Database;
 
 using RoomsHost.Utils.Logger;
 

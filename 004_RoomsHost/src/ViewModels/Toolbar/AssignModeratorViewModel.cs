@@ -1,14 +1,9 @@
-using CommonCI_Intl;
 using DranoNex;
-using DranoNex.Interfaces;
 using DranoNex.ViewModels;
 using static RoomsHost.Common.Services.CommonServiceCenter;
-using RoomsHost.Common.Telemetry.Events;
-using RoomsHost.Events;
 using RoomsHost.Utils;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Utils.Loading;
-using RoomsHost.Utils.Misc;
 using RoomsHost.Utils.MVVM;
 using RoomsHost.Utils.Threading;
 using System.Collections;

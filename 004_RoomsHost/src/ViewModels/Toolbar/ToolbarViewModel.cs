@@ -1,15 +1,10 @@
-using ABI.DranoNex;
-using CommonCI_Intl;
 using CommunityToolkit.Mvvm.Messaging;
 using DranoNex;
 using DranoNex.ViewModels;
 using static RoomsHost.Common.Services.CommonServiceCenter;
-using RoomsHost.Controls.BottomBar;
 using RoomsHost.Event;
 using RoomsHost.Utils;
-using RoomsHost.Utils.DSP;
 using RoomsHost.Utils.Logger;
-using RoomsHost.Utils.Misc;
 using RoomsHost.Utils.MVVM;
 using RoomsHost.Utils.Threading;
 using System.Windows;

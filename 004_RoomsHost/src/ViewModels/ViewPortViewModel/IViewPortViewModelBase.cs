@@ -7,7 +7,6 @@ using RoomsHost.Utils.ViewPortHasVideoManager;
 using RoomsHost.ViewModels.Meeting;
 using RoomsHost.ViewModels.WebinarAttendee;
 using DranoNex.ViewModels;
-using RoomsHostMgr;
 using System;
 
 namespace RoomsHost.ViewModels.ViewPortViewModel

@@ -1,4 +1,3 @@
-using CommonCI_Intl;
 using CommunityToolkit.Mvvm.Messaging;
 using DranoNex;
 using RoomsHost.Common.Interfaces;
@@ -7,9 +6,7 @@ using static RoomsHost.Common.Services.CommonServiceCenter;
 using RoomsHost.Event;
 using RoomsHost.Utils;
 using RoomsHost.Utils.Base;
-using RoomsHost.Utils.Exceptions;
 using RoomsHost.Utils.Logger;
-using RoomsHost.Utils.Misc;
 using RoomsHost.Utils.Render;
 using RoomsHost.Utils.Render.RenderElements;
 using RoomsHost.Utils.Render.VideoViewPorts;

@@ -1,4 +1,3 @@
-using RoomsHost.Common.ViewModels;
 using RoomsHost.I18N;
 using RoomsHost.Utils.Base;
 using RoomsHost.Utils.Logger;

@@ -1,5 +1,4 @@
 using RoomsHost.Common.Enums;
-using RoomsHost.Common.Events.UIEvents;
 using RoomsHost.Common.Models;
 using RoomsHost.I18N;
 using RoomsHost.Utils.Extension;

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 
 using RoomsHost.ViewModels.DebugPanel;
-using RoomsHost.UserControls.DebugPanel;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Utils;
 using RoomsHost.Utils.AutomationTester;

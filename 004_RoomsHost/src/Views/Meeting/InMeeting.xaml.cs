@@ -11,7 +11,6 @@ using RoomsHost.Views.Bases;
 using RoomsHost.Utils.Logger;
 using System.Windows;
 using System.Windows.Controls;
-using RoomsHost.Utils.Resources;
 using DranoNex;
 using RoomsHost.Views.Softphone;
 using RoomsHost.UserControls.Chat;

@@ -3,7 +3,6 @@ using RoomsHost.Common.Helpers;
 using RoomsHost.Common.Services;
 using static RoomsHost.Service.ServiceCenter;
 using RoomsHost.UserControls;
-using RoomsHost.UserControls.MeetingDetail;
 using RoomsHost.Utils;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Views.Bases;

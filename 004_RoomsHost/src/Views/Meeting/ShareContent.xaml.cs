@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using RoomsHost.Common.Constants;
 using RoomsHost.Common.Enums;
 using RoomsHost.Common.Services;
 using RoomsHost.UserControls;

@@ -10,7 +10,6 @@ using RoomsHost.Utils;
 using RoomsHost.ViewModels.Meeting;
 using RoomsHost.Utils.Render.RenderElements;
 using System.Windows.Controls;
-using RoomsHost.Common.Constants;
 using RoomsHost.Event;
 using CommunityToolkit.Mvvm.Messaging;
 using RoomsHost.Views.Toolbar;

@@ -2,7 +2,6 @@ using DranoNex;
 using RoomsHost.I18N;
 using static RoomsHost.Tracking.DataTracking;
 using RoomsHost.UserControls.Annotations;
-using RoomsHost.UserControls.Menu;
 using RoomsHost.ViewModels;
 using RoomsHost.ViewModels.Meeting;
 using RoomsHost.Views.Bases;

@@ -1,7 +1,6 @@
 using System.Windows;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Utils.Render.RenderElements;
-using RoomsHost.Utils.View;
 using RoomsHost.ViewModels.Meeting;
 using RoomsHost.Views.Bases;
 using RoomsHost.Views.WebView;

@@ -6,7 +6,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using CommunityToolkit.Mvvm.Messaging;
 using DranoNex;
-using RoomsHost.Common.Utils.Hook;
 using RoomsHost.Event;
 using RoomsHost.I18N;
 using static RoomsHost.Service.ServiceCenter;
@@ -16,9 +15,7 @@ using RoomsHost.Utils;
 using RoomsHost.Utils.Logger;
 using RoomsHost.ViewModels.Toolbar;
 using RoomsHost.Views.Bases;
-using RoomsHost.Views.MainWindow;
 using RoomsHost.Views.Toolbar.Items;
-using RoomsHostMgr.Utils.ViewUtil;
 using Logger = RoomsHost.Utils.Logger;
 
 namespace RoomsHost.Views.Toolbar;

@@ -2,7 +2,6 @@ using Microsoft.Web.WebView2.Core;
 using RoomsHost.Common.Extensions;
 using RoomsHost.Common.Models;
 using RoomsHost.I18N;
-using RoomsHost.Routes.Wiki.Console.WebItems;
 using RoomsHost.UserControls.WebView;
 using RoomsHost.UserControls.WebView.Base;
 using RoomsHost.Utils.Logger;

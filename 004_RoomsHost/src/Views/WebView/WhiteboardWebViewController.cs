@@ -23,8 +23,6 @@ using RoomsHost.Utils.WhiteBoard;
 using System.Text.Json;
 using System.Threading;
 using System.Windows;
-using RoomsHost.Extensions;
-using RoomsHostMgr.Logger;
 
 namespace RoomsHost.Views.WebView
 {

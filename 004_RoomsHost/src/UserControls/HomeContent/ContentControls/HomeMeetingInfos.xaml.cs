@@ -11,14 +11,10 @@ using RoomsHost.Common.UIControllers;
 using RoomsHost.Common.Extensions;
 using RoomsHost.Common.Enums;
 using RoomsHost.ViewModels.Meeting;
-using RoomsHost.ViewModels.ViewModelControllers;
-using DranoNex.Extensions;
 using DranoNex.ViewModels;
 using RoomsHost.Views.Bases;
 using DranoNex;
 using Ixvalin.Controllers;
-using DranoNex.ViewModelModels;
-using RoomsHost.UserControls.Controls;
 
 namespace RoomsHost.UserControls.HomeContent.ContentControls
 {

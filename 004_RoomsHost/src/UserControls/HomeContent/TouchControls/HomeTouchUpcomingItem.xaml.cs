@@ -1,4 +1,3 @@
-using RoomsHost.Resources.Tracking;
 using RoomsHost.Tracking;
 using RoomsHost.Utils.Logger;
 using RoomsHost.ViewModels.Meeting;

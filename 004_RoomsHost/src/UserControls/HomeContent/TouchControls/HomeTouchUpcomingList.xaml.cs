@@ -1,6 +1,4 @@
 using DranoNex;
-using DranoNex.Beldavo.Host;
-using DranoNex.Beldavo.Meetings;
 using DranoNex.ViewModels;
 using RoomsHost.Common.Helpers;
 using RoomsHost.Common.UIControllers;

@@ -1,15 +1,9 @@
-using DranoNex.Entity;
-using DranoNex.Services.Telemetry;
-using DranoNex.Utils;
 using RoomsHost.I18N;
 using RoomsHost.Tracking;
 using static RoomsHost.Tracking.DataTracking;
-using RoomsHost.Tracking.PageTracking;
-using RoomsHost.UserControls.DialogHost;
 using RoomsHost.UserControls.Toast;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Views.Bases;
-using RoomsHost.Views.View.Control;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -2,10 +2,8 @@ using RoomsHost.Common.Models;
 using System.Windows.Data;
 using RoomsHost.Common;
 using RoomsHost.Utils.Logger;
-using RoomsHost.GlobalDataMgr;
 using CommunityToolkit.Mvvm.ComponentModel;
 using RoomsHost.I18N;
-using ZoomHostSDK;
 using System.Windows.Markup;
 
 namespace RoomsHost.UserControls.Settings.Entity

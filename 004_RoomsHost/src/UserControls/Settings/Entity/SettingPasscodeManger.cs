@@ -1,18 +1,13 @@
-using DranoNex.Entity;
-using DranoNex.Utils;
 using DranoNex.ViewModels;
 using RoomsHost.I18N;
 using RoomsHost.Tracking;
 using static RoomsHost.Tracking.DataTracking;
-using RoomsHost.Tracking.PageTracking;
 using RoomsHost.UserControls.Settings;
 using RoomsHost.UserControls.Settings.Controls;
 using RoomsHost.UserControls.Toast;
 using RoomsHost.Utils.Logger;
 using RoomsHost.ViewModels;
-using RoomsHost.ViewModels.Settings.Dialog;
 using RoomsHost.Views.Bases;
-using RoomsHost.Views.View.TSHomeView.Control;
 using System;
 using System.Collections.Generic;
 using System.Runtime.ConstrainedExecution;

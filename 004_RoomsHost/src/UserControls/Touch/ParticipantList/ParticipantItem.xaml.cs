@@ -2,7 +2,6 @@ using DranoNex.ViewModels;
 using RoomsHost.Common.Enums;
 using RoomsHost.I18N;
 using RoomsHost.Utils.Logger;
-using RoomsHost.Utils.MeetingInMainScreen.Interface;
 using System;
 using System.Collections.Concurrent;
 using System.Linq;

@@ -5,7 +5,6 @@ using System.Windows.Input;
 using DranoNex.ViewModels;
 using RoomsHost.Common.Models;
 using RoomsHost.Event;
-using RoomsHost.Event.EventArgs;
 using RoomsHost.Utils.Logger;
 using RoomsHost.ViewModels.Meeting;
 using RoomsHost.Views.Bases;

@@ -1,5 +1,4 @@
 using RoomsHost.Event;
-using RoomsHost.Tools;
 using RoomsHost.Utils.Logger;
 
 namespace RoomsHost.UserControls.WebView.Base;

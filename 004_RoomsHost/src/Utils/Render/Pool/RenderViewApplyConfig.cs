@@ -1,5 +1,4 @@
 using RoomsHost.Common.Enums;
-using RoomsHost.Utils.Interface;
 using RoomsHost.Utils.Render.RenderElements;
 
 namespace RoomsHost.Utils.Render.Pool

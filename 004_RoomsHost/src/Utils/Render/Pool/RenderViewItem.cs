@@ -1,5 +1,4 @@
 using RoomsHost.Common.Models;
-using RoomsHost.Utils.Interface;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Utils.Render.Layers;
 using RoomsHost.Utils.Render.VideoViewPorts;

@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Windows.Forms;
-using RoomsHost.Amethyst;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Utils.Render.Layers;
 using RoomsHost.Utils.Render.RenderElements;

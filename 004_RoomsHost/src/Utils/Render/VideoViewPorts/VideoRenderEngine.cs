@@ -11,7 +11,6 @@ using CommunityToolkit.Mvvm.Messaging;
 using System.Windows;
 using RoomsHost.Common.Base;
 using RoomsHost.Common.Models;
-using RoomsHost.Common.Configs;
 
 namespace RoomsHost.Utils.Render.VideoViewPorts;
 

@@ -1,7 +1,6 @@
 using RoomsHost.Utils.Logger;
 using System.Drawing;
 using System.Windows;
-using RoomsHost.UserControls.Resource.Indicators;
 using RoomsHost.UserControls.WebView;
 using RoomsHost.Utils.Render.Layers;
 namespace RoomsHost.Utils.Render.VideoViewPorts;

@@ -1,7 +1,6 @@
 using RoomsHost.Common.Models;
 using RoomsHost.I18N;
 using RoomsHost.UserControls.Settings.Entity;
-using RoomsHost.ViewModels.Base;
 using RoomsHost.Utils.Logger;
 
 namespace RoomsHost.ViewModels.Settings.Video

@@ -4,9 +4,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Threading;
 
 using RoomsHost.Common;
-using RoomsHost.Logic;
 using RoomsHost.Utils;
-using RoomsHost.WindowManagement.Windows;
 
 using DranoNex;
 

@@ -12,7 +12,6 @@ using RoomsHost.UserControls;
 using RoomsHost.UserControls.Dialog;
 using RoomsHost.Utils;
 using RoomsHost.Utils.Base;
-using RoomsHost.VideoTraceRouter.Data;
 using RoomsHost.ViewModels;
 using DranoNex;
 using DranoNex.ViewModels;

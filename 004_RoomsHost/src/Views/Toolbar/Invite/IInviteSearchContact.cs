@@ -1,4 +1,3 @@
-using DranoNex.Common.Interface;
 using DranoNex.ViewModels;
 using System;
 using System.ComponentModel;

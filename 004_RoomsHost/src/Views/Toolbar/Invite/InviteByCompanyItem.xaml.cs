@@ -8,7 +8,6 @@ using System.Windows.Input;
 using DranoNex;
 using DranoNex.ViewModels;
 
-using RoomsHost.Common.UIControllers.Invite;
 using RoomsHost.I18N;
 using RoomsHost.Utils.DataVirtualization;
 using RoomsHost.Utils.Logger;

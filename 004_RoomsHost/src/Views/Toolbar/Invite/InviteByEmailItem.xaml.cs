@@ -3,7 +3,6 @@ using DranoNex;
 using DranoNex.ViewModels;
 using RoomsHost.Common;
 using RoomsHost.Common.Helpers;
-using RoomsHost.DialogView;
 using RoomsHost.I18N;
 using RoomsHost.Utils.DataVirtualization;
 using RoomsHost.Utils.VirtualKeyboard;

@@ -1,19 +1,16 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using RoomsHost.Common.Emu;
 using RoomsHost.UserControls;
 using RoomsHost.Utils;
 using RoomsHost.ViewModels;
 using DranoNex.ViewModels;
 using RoomsHost.I18N;
-using RoomsHost.I18N.Fonts;
 using RoomsHost.Common.UIControllers;
 using RoomsHost.ViewModels.Toolbar;
 using RoomsHost.Views.Bases;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Common.Helpers;
-using RoomsHost.I18N.Converters;
 
 namespace RoomsHost.Views.Toolbar.Invite
 {

@@ -1,4 +1,3 @@
-using RoomsHost.Common.CommonControllers;
 using RoomsHost.Event;
 using DranoNex.ViewModels;
 using System;
@@ -6,7 +5,6 @@ using System.ComponentModel;
 using System.Windows;
 using RoomsHost.Utils;
 using RoomsHost.Utils.Logger;
-using DranoNex.Utils.Helpers;
 
 using CommonTools = RoomsHost.Common.Helpers.Tools;
 

@@ -1,7 +1,5 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using RoomsHost.Logic;
-using RoomsHost.Logic.Stats;
 using RoomsHost.Tracking;
 using RoomsHost.Utils;
 using System;

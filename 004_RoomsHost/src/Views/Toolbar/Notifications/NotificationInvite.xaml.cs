@@ -1,9 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
-using RoomsHost.Logic;
 using RoomsHost.ViewModels;
-using static RoomsHost.Logic.RhmMgr;
 using static System.Net.Mime.MediaTypeNames;
 
 namespace RoomsHost.Views.Toolbar.Notifications

@@ -1,5 +1,3 @@
-using RoomsHost.Logic;
-using RoomsHost.Logic.Diagnostics;
 using RoomsHost.UserControls.Touch.ParticipantList;
 using RoomsHost.ViewModels;
 using System;
@@ -9,7 +7,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Web;
 using System.Windows;
 using System.Windows.Controls;
-using static RoomsHost.UserControls.Touch.ParticipantList.ParticipantListUCM;
 
 namespace RoomsHost.Views.Toolbar.Panels
 {

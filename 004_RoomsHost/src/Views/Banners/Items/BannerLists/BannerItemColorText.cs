@@ -2,22 +2,14 @@ using DranoNex;
 using RoomsHost.Common.Enums;
 using RoomsHost.Event;
 using RoomsHost.I18N;
-using RoomsHost.I18N.LocalDebug;
-using RoomsHost.Prop;
-using RoomsHost.Source;
 using RoomsHost.Utils;
-using RoomsHost.Views.MeetingTabs;
-using RoomsHost.Views.Webinar;
 using System.Text.Json;
 using System.Windows;
 using System.Windows.Media;
 using RoomsHost.Common.Services;
 using RoomsHost.Tracking;
-using DranoNex.Webinar;
 using RoomsHost.Views.Banners.Templates;
 using CommunityToolkit.Mvvm.Messaging;
-using RoomsHost.Common.Domain.Logging;
-using RoomsHost.Common.Essentials;
 
 namespace RoomsHost.Views.Banners.Items.BannerLists
 {

@@ -4,11 +4,8 @@ using RoomsHost.Common.Services;
 using RoomsHost.Event;
 using RoomsHost.I18N;
 using RoomsHost.Utils;
-using RoomsHost.Views.Controls;
 using System.Windows.Controls;
 using System.Windows.Media;
-using RoomsHost.Common.Messages;
-using RoomsHost.Source;
 using RoomsHost.Views.Banners.Templates;
 
 namespace RoomsHost.Views.Banners.Items.BannerLists

@@ -3,15 +3,7 @@ using RoomsHost.Event;
 using RoomsHost.I18N;
 using DranoNex;
 using System.Windows.Controls;
-using RoomsHost.Prop;
-using RoomsHost.Source;
-using DranoNex.Utils;
 using RoomsHost.Utils;
-using RoomsHost.Views.Banners.Items.BannerBases;
-using RoomsHost.Views.Banners.SmartPropertys;
-using RoomsHost.Views.Controls.Elements;
-using RoomsHost.Views.MeetingTabs.Attendee;
-using RoomsHost.Common.Essentials;
 using RoomsHost.Common.Utils;
 using RoomsHost.Views.Banners.Templates;
 

@@ -2,7 +2,6 @@ using System.Windows.Media;
 using DranoNex;
 using RoomsHost.Common.Enums;
 using RoomsHost.Common.Services;
-using RoomsHost.Data.Enums;
 using RoomsHost.I18N;
 using RoomsHost.Utils;
 using RoomsHost.Views.Banners.Templates;

@@ -6,7 +6,6 @@ using RoomsHost.Utils;
 using RoomsHost.Views.Banners.Templates;
 using RoomsHost.Common.Services;
 using System;
-using RoomsHostMgr.UI;
 using RoomsHost.Event;
 
 namespace RoomsHost.Views.Banners.Items.BannerLists

@@ -4,7 +4,6 @@ using RoomsHost.Common.Enums;
 using RoomsHost.Event;
 using RoomsHost.I18N;
 using RoomsHost.Utils;
-using RoomsHost.Views.Banners.Items.BannerLists.ItemBindings;
 using RoomsHost.Views.Banners.Templates;
 
 namespace RoomsHost.Views.Banners.Items.BannerLists;
