@@ -1,7 +1,7 @@
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
-using RoomsHost.Utils;
+using Logger = RoomsHost.Utils.Logger;
 
 namespace RoomsHost.Tracking
 {

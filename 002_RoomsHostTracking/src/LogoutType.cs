@@ -13,6 +13,10 @@ namespace RoomsHost.Tracking
         /// <summary>
         /// 退出重选房间
         /// </summary>
-        SelectRoom,
+        SelectedRoom,
+
+        Manual,
+
+        LogoutButtonPressed
     }
 }

@@ -2,7 +2,7 @@ using System;
 using System.Threading;
 using System.Threading.Channels;
 using System.Threading.Tasks;
-using RoomsHost.Utils;
+using Logger = RoomsHost.Utils.Logger;
 
 namespace RoomsHost.Tracking;
 

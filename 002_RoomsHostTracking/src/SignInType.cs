@@ -13,11 +13,15 @@ namespace RoomsHost.Tracking
         /// <summary>
         /// 配对登录
         /// </summary>
-        Pairing,
+        Pair,
 
         /// <summary>
         /// 激活码配置登录
         /// </summary>
-        Activation
+        ActivationCode,
+
+        SignIn,
+
+        SelectedMyRoom
     }
 }
