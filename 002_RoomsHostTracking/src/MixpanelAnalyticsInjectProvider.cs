@@ -1,9 +1,7 @@
 using RoomsHost.Common.Enums;
 using RoomsHost.Common.Services;
 using RoomsHost.Extension;
-using RoomsHost.Tracking.Analytics;
 using RoomsHost.Utils.Base;
-using RoomsHost.Utils.Helper;
 using RoomsHost.Utils.Logger;
 using System;
 using System.Collections.Concurrent;
@@ -70,14 +68,14 @@ namespace RoomsHost.Tracking
             {
                 LogInfo($"init Production", logTransInfo);
                 _mixpanelClient = null;
-                _mixpanelClient = new MixpanelClient("YOUR_MIXPANEL_PRODUCTION_TOKEN");
+                _mixpanelClient = new MixpanelClient(RoomsHostManagerService.MixpanelProductionToken);
             }
             else
             {
                 //Mixpanel Dev token
                 LogInfo($"init Dev", logTransInfo);
                 _mixpanelClient = null;
-                _mixpanelClient = new MixpanelClient("YOUR_MIXPANEL_DEV_TOKEN");
+                _mixpanelClient = new MixpanelClient(RoomsHostManagerService.MixpanelTestToken);
             }
 
             LogInfo($"End", logTransInfo);
@@ -316,7 +314,7 @@ namespace RoomsHost.Tracking
         /// </summary>
         private bool IsTrackingEnabled(LogTransInfo logTransInfo)
         {
-            if (LifecycleState != LifecycleState.Initialized)
+            if (LifecycleState != LifecycleState.Inited)
             {
                 LogInfo("Return! Tracking is not Initialized", logTransInfo);
                 return false;

@@ -1,4 +1,4 @@
-using RoomsHost.Common.Services.CommonServiceCenter;
+using static RoomsHost.Common.Services.CommonServiceCenter;
 using RoomsHost.Extension;
 using System;
 using System.Collections.Concurrent;

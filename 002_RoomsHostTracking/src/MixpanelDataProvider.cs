@@ -4,13 +4,11 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Threading.Tasks;
 using RoomsHost.Common;
-using RoomsHost.Common.Services.CommonServiceCenter;
+using static RoomsHost.Common.Services.CommonServiceCenter;
 using RoomsHost.Extension;
 using RoomsHost.Tracking.InfoHelper;
-using RoomsHost.Library;
-using RoomsHost.Utils;
+using Logger = RoomsHost.Utils.Logger;
 using Ixvalin;
-using RoomsHost.Library.Models;
 
 namespace RoomsHost.Tracking;
 

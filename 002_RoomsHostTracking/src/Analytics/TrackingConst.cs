@@ -1,7 +1,7 @@
 using DranoNex;
 using System.Collections.Generic;
 
-namespace RoomsHost.Tracking.Analytics
+namespace RoomsHost.Tracking
 {
     /// <summary>
     /// Event names here must match those in MeetingFullIdWhiteList exactly, including case and the
@@ -15,22 +15,22 @@ namespace RoomsHost.Tracking.Analytics
         /// </summary>
         public static Dictionary<EHostSeganalyticsType, string> TrackingEventTypeMap = new Dictionary<EHostSeganalyticsType, string>()
         {
-            { EHostSeganalyticsType.SignedIn, "BELDAVO_RoomsHost_SignedIn" },
-            { EHostSeganalyticsType.Logout, "BELDAVO_RoomsHost_Logout" },
-            { EHostSeganalyticsType.Exit, "BELDAVO_RoomsHost_Exit" },
+            { EHostSeganalyticsType.SIGN_IN, "BELDAVO_RoomsHost_SignedIn" },
+            { EHostSeganalyticsType.LOGOUT, "BELDAVO_RoomsHost_Logout" },
+            { EHostSeganalyticsType.EXIT, "BELDAVO_RoomsHost_Exit" },
 
-            { EHostSeganalyticsType.HomeScreen, "Viewed BELDAVO_RoomsHost_homeScreen Screen" },
-            { EHostSeganalyticsType.MeetingConnected, "Viewed BELDAVO_RoomsHost_activeMeeting" },
-            { EHostSeganalyticsType.LeaveMeeting, "BELDAVO_RoomsHost_endMeeting" },
+            { EHostSeganalyticsType.HOME_SCREEN, "Viewed BELDAVO_RoomsHost_homeScreen Screen" },
+            { EHostSeganalyticsType.ACTIVE_MEETING, "Viewed BELDAVO_RoomsHost_activeMeeting" },
+            { EHostSeganalyticsType.END_MEETING, "BELDAVO_RoomsHost_endMeeting" },
 
-            { EHostSeganalyticsType.EscalateLocalShare, "BELDAVO_RoomsHost_escalateLocalShare" },
-            { EHostSeganalyticsType.StopLocalShare, "BELDAVO_RoomsHost_stopLocalShare" },
-            { EHostSeganalyticsType.MeetingRequest, "BELDAVO_RoomsHost_mobileMeetingRequest" },
+            { EHostSeganalyticsType.ESCALATE_LOCAL_SHARE, "BELDAVO_RoomsHost_escalateLocalShare" },
+            { EHostSeganalyticsType.STOP_LOCAL_SHARE, "BELDAVO_RoomsHost_stopLocalShare" },
+            { EHostSeganalyticsType.MOBILE_MEETING_REQUEST, "BELDAVO_RoomsHost_mobileMeetingRequest" },
 
-            { EHostSeganalyticsType.MeetingControlStatus, "BELDAVO_RoomsHost_inMeeting_speakerVolume" },
-            { EHostSeganalyticsType.MeetingMobileControlVideoStatus, "BELDAVO_RoomsHost_mobileChangeVideoAudioStatus" },
-            { EHostSeganalyticsType.DynamicE2EEStatusUpdate, "BELDAVO_RoomsHost_dynamicE2EE" },
-            { EHostSeganalyticsType.SendMeetingNote, "RC_inMeeting_participantMeetingMinutes" }
+            { EHostSeganalyticsType.IN_MEETING_SPEAKER_VOLUME, "BELDAVO_RoomsHost_inMeeting_speakerVolume" },
+            { EHostSeganalyticsType.MOBILE_CHANGE_VIDEO_AUDIO_STATUS, "BELDAVO_RoomsHost_mobileChangeVideoAudioStatus" },
+            { EHostSeganalyticsType.DYNAMIC_E2EE, "BELDAVO_RoomsHost_dynamicE2EE" },
+            { EHostSeganalyticsType.PARTICIPANT_MEETING_MINUTES, "RC_inMeeting_participantMeetingMinutes" }
         };
 
         /// <summary>

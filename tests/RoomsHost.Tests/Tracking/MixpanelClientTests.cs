@@ -1,4 +1,5 @@
 using MixpanelServer;
+using RoomsHost.Tests.Common;
 using RoomsHost.Tracking;
 using Xunit;
 
@@ -8,11 +9,11 @@ namespace RoomsHost.Tests.Tracking;
 public class MixpanelClientTests
 {
     [Theory]
-    [InlineData("", "")]
-    [InlineData("token", "/missing")]
-    public async Task AnAnswerOtherThanOneIsAFailureReportedToErrorLogFn(string token, string path)
+    [InlineData("", "", "Check responseMessage error")]
+    [InlineData("token", "/missing", "PostAsync failed")]
+    public async Task AnAnswerOtherThanOneIsAFailureReportedToErrorLogFn(string token, string path, string logged)
     {
-        NullLogger.Install();
+        var log = TestLog.Ensure();
         using var server = new AnalyticsServer();
         var errors = new List<string>();
         MixpanelConfig.Global.BaseUrl = server.BaseUrl + path;
@@ -23,5 +24,6 @@ public class MixpanelClientTests
         Assert.False(sent);
         Assert.Empty(server.Messages);
         Assert.Contains(errors, e => e.Contains("BELDAVO_RoomsHost_Exit"));
+        Assert.Contains(log.Lines, l => l.StartsWith(logged));
     }
 }
