@@ -15,7 +15,7 @@ using RoomsHost.Utils.Logger;
 using RoomsHost.Utils.Render.VideoViewPorts;
 using RoomsHost.Utils.Win32Api;
 using RoomsHost.Utils.Windows;
-using static RoomsHost.Common.Utils.Win32Api.NativeStructs;
+using RoomsHost.Common.Utils.Win32Api.NativeStructs;
 
 namespace RoomsHost
 {

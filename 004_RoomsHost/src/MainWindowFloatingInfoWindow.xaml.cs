@@ -48,7 +48,7 @@ public partial class MainWindowFloatingInfoWindow : RoomsWindowLifecycle
 		});
 		// Registration with the main window happens on the caller's thread after Show has
 		// completed on the floating thread.
-		mainWindow.AddWpfSubWindow(mainWindowFloatingInfoWindow, WindowPriority.MainFloatingInfo, logTransInfo, showWindow: true);
+		mainWindow.AddWpfSubWindow(mainWindowFloatingInfoWindow, WindowPriority.MainFloatingInfo, logTransInfo, isSyncAllWindows: true);
 	}
 
 	public static void CloseWindow(LogTransInfo logTransInfo, MainWindow mainWindow, MainWindowFloatingInfoWindow mainWindowFloatingInfoWindow)
@@ -59,7 +59,7 @@ public partial class MainWindowFloatingInfoWindow : RoomsWindowLifecycle
 		});
 		// Unregistration follows Close, mirroring ShowWindow's order; a null window is still
 		// passed on.
-		mainWindow.RemoveSubWindow(mainWindowFloatingInfoWindow, logTransInfo, closeWindow: true);
+		mainWindow.RemoveSubWindow(mainWindowFloatingInfoWindow, logTransInfo, isSyncAllWindows: true);
 	}
 
 	public static void BindDisplayInfo(MainWindowFloatingInfoWindow mainWindowFloatingInfoWindow, LogTransInfo logTransInfo, string deviceId)

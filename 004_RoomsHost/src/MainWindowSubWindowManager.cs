@@ -2,6 +2,7 @@ using RoomsHost.Utils;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Utils.Windows;
 using RoomsHost.Utils.Win32Api;
+using NativeStructs = RoomsHost.Utils.Win32Api.NativeStructs;
 using RoomsHost.Views.Bases;
 using System;
 using System.Linq;

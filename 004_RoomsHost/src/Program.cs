@@ -71,7 +71,7 @@ internal class Program
 				RoomsHostManagerService.Init(RoomsHostManagerService.IsEnvConfigChanged);
 				BootstraplService.Init();
 				Log.Instance.Info("RoomsHostManager init End", logTransInfo);
-				RoomsBackgroundService.InitBackgroundImageControl(logTransInfo);
+				ServiceCenter.RoomsBackgroundService.InitBackgroundImageControl(logTransInfo);
 				HostSplashManager.Init();
 				Log.Instance.Info("HostSplashManager init End", logTransInfo);
 				HostSplashManager.ShowAll(logTransInfo);

@@ -33,6 +33,33 @@ namespace RoomsHost.UserControls
     {
         private MeetingView meetingView = MeetingView.NewMeetingLoadingPrepare;
 
+        public Meeting()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// The handler is registered before the splash view model starts on first load, so the
+        /// first screen it asks for is not missed.
+        /// </summary>
+        protected override void OnInitialize(LogTransInfo logTransInfo)
+        {
+            base.OnInitialize(logTransInfo);
+            RoomsEventManager.AddHandler(this, new[]
+            {
+                RoomsEventType.NavigateToHome, RoomsEventType.NavigateToPair,
+                RoomsEventType.NavigateToSelectRoom, RoomsEventType.NavigateToRecoverMeeting,
+                RoomsEventType.MainPageHostMeetingCameraClick, RoomsEventType.MainPageCreateCallClick,
+                RoomsEventType.MainPageJoinMeetingClick, RoomsEventType.MainPageShareToRoomClick,
+                RoomsEventType.SettingsViewShareToRoomClick, RoomsEventType.LogoutBtnClick,
+                RoomsEventType.ForceLogout, RoomsEventType.InMeetingSelectAvatarByDisplayIndex,
+                RoomsEventType.JoinMeeting, RoomsEventType.LoadingComplete,
+                RoomsEventType.NativeWebinarAttendeeForm, RoomsEventType.NavigateSipMeeting,
+                RoomsEventType.WebinarAttendee_BackgroundDisplay, RoomsEventType.AdmitToWaitingRoom,
+            }, RoomsEventHandler);
+            meetingIpAddress.Initialize(logTransInfo);
+        }
+
         protected override void OnViewFirstLoaded(LogTransInfo logTransInfo)
         {
             base.OnViewFirstLoaded(logTransInfo);
@@ -44,6 +71,7 @@ namespace RoomsHost.UserControls
         protected override void OnClean(LogTransInfo logTransInfo)
         {
             RoomsEventManager.RemoveHandler(this, nameof(OnClean));
+            meetingIpAddress.Clean(logTransInfo);
             Navigator.RemoveContent(logTransInfo);
             base.OnClean(logTransInfo);
         }
@@ -409,6 +437,18 @@ namespace RoomsHost.UserControls
             }
             switch (e.EventType)
             {
+                case RoomsEventType.NavigateToHome:
+                    OnShowHomeUI(transToken);
+                    break;
+                case RoomsEventType.NavigateToPair:
+                    OnShowPairUI(transToken);
+                    break;
+                case RoomsEventType.NavigateToSelectRoom:
+                    OnShowSelectRoomUI(transToken);
+                    break;
+                case RoomsEventType.NavigateToRecoverMeeting:
+                    OnShowRecoverMeetingUi(transToken);
+                    break;
                 case RoomsEventType.MainPageHostMeetingCameraClick:
                     OnShowSelectRoomUI(transToken);
                     break;

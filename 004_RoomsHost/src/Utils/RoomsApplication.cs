@@ -12,6 +12,7 @@ using RoomsHost.Common.Services;
 using RoomsHost.Common.UIControllers;
 using RoomsHost.Event;
 using RoomsHost.Service;
+using RoomsHost.Tracking;
 using static RoomsHost.Tracking.DataTracking;
 using RoomsHost.Utils.Base;
 using RoomsHost.Utils.Logger;

@@ -114,7 +114,7 @@ namespace RoomsHost.Utils.Windows
         {
             get
             {
-                if (windowDic.TryGetValue(MainMonitorWindow, out RoomsMonitor? monitorInfo)) return monitorInfo;
+                if (MainMonitorWindow != null && windowDic.TryGetValue(MainMonitorWindow, out RoomsMonitor monitorInfo)) return monitorInfo;
                 else return RoomsMonitor.Empty;
             }
         }
