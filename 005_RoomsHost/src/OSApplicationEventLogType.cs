@@ -13,4 +13,10 @@ public enum OSApplicationEventLogType
     OSRebootCommand,
     CollectSystemInfo,
     RuntimeWarning,
+    // Names used by 004 (new members first, then names for existing values).
+    Info,
+    RoomsHost,
+    Exit = ApplicationExit,
+    Startup = ApplicationActionPoint,
+    Warning = RuntimeWarning,
 }

@@ -97,5 +97,24 @@ namespace RoomsHost.Event
         /// Pairs with the enabled event above; both are reaction changes made by the moderator.
         /// </summary>
         REACTIONS_DISABLED_BY_MODERATOR,
+        // Names used by 004 (new members first, then names for existing values).
+        AutoRecordStart,
+        RenroriaErrBasedOnEvent,
+        AutoEnterTouchRoomsMode = SwitchToTouchMode,
+        BannerDisableAutoSwitchToTouchModel = DisableAutoSwitchToTouchModel,
+        CustomUiEventCameraBindWithPreset = CAMERA_PRESET_SET_POSITION,
+        CustomUiEventCameraRecallToPreset = CAMERA_PRESET_SWITCH_POSITION,
+        CustomUiEventEtherPadCloseNotification = WhiteboardClose,
+        CustomUiEventEtherPadOpenNotification = WhiteboardOpen,
+        CustomUiEventEtherpadConvertError = WhiteboardError,
+        LocalRecordingStarted = LOCAL_SHARE_RECORDING_CONSENT,
+        NeedUseTouchRooms = FeatureCompatibleForTouchRooms,
+        NetworkDisconnectedMessage = WhiteboardNetworkIssue,
+        NotifyRoomsIsOutOfDate = ControllerShoudUpdate,
+        OpenWhiteboardFailed = WhiteboardOpenFailed,
+        ReactionsAllowed = REACTIONS_ENABLED_BY_MODERATOR,
+        ReactionsNoLongerAllowed = REACTIONS_DISABLED_BY_MODERATOR,
+        RemoteControllerOldVersion = ControllerCompatibleForTouchRooms,
+        WhiteboardMonitorOverTwo = TouchScreenOverTwo,
     }
 }

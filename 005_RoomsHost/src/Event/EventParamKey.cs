@@ -14,5 +14,9 @@ namespace RoomsHost.Event
         /// 参会方
         /// </summary>
         Participant,
+        // Names used by 004 (new members first, then names for existing values).
+        SenderName,
+        Text,
+        kParam1,
     }
 }

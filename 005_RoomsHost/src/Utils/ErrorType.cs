@@ -18,6 +18,10 @@ namespace RoomsHost.Utils
         /// <summary>
         /// 内部未知错误
         /// </summary>
-        UNKNOWN
+        UNKNOWN,
+        // Names used by 004 (new members first, then names for existing values).
+        Local = UNKNOWN,
+        RcAccount = NON_RC_ACCOUNT,
+        UnKnown = BRAND_NOT_SUPPORT,
     }
 }

@@ -10,5 +10,11 @@ public enum ActiveViewPortType
     VideoShare,
     WhiteboardShare,
     // Speaker
-    VideoSpeaker
+    VideoSpeaker,
+    // Names used by 004 (new members first, then names for existing values).
+    Active = VideoSpeaker,
+    COMMON = WhiteboardShare,
+    NoSharing = WhiteboardShare,
+    Notify = VideoShare,
+    Sharing = VideoShare,
 }

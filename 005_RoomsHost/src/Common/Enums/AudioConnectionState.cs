@@ -10,4 +10,10 @@ public enum AudioConnectionState
     Connecting = 2,
     Connected = 3,
     LostConnection = 4,
+    // Names used by 004 (new members first, then names for existing values).
+    Reconnected = 5,
+    Reconnecting = 6,
+    Unstable = 7,
+    Disconnected = LostConnection,
+    Ok = Connected,
 };

@@ -53,5 +53,10 @@ public enum BitmapImageResourceKey
     /// <summary>
     /// 加载中
     /// </summary>
-    LoadingImage
+    LoadingImage,
+    // Names used by 004 (new members first, then names for existing values).
+    AttendeeMaskRestrictedJoinBg,
+    AttendeeMaskWaitingMeetingBg,
+    AttendeeMaskWaitingToStartBg,
+    WebinarAttendee_BannerImage_Default,
 }

@@ -6,5 +6,8 @@ public enum DoubleResourceKey
     /// Keys of double resources, 0 and 1 by order.
     /// </summary>
     ParticipantNameNormalWidth,
-    ParticipantNameLongWidth
+    ParticipantNameLongWidth,
+    // Names used by 004 (new members first, then names for existing values).
+    ParticipantListNarrowNameWidth,
+    ParticipantListWideNameWidth,
 }

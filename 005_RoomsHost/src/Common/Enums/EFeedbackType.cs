@@ -28,4 +28,10 @@ public enum EFeedbackType
 
     [Obsolete("REACTIONS_NO is no longer supported.")]
     REACTIONS_NO,
+    // Names used by 004 (new members first, then names for existing values).
+    FeelingThumbsUp,
+    PointGestureIgnoreAnimation,
+    None = NONE,
+    Raise = RAISE_HAND,
+    Raised = RAISE_HAND,
 }

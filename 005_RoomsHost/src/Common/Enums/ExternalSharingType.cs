@@ -8,4 +8,8 @@ public enum ExternalSharingType
   NONE = 0,
   PROXIMITY,
   AIRPLAY,
+  // Names used by 004 (new members first, then names for existing values).
+  Airplay = AIRPLAY,
+  NotShow = NONE,
+  Pac = PROXIMITY,
 }

@@ -7,5 +7,7 @@ public enum FontFamilyResourceKey
     /// </summary>
     RegularFontFamily,
     MediumFontFamily,
-    BoldFontFamily
+    BoldFontFamily,
+    // Names used by 004 (new members first, then names for existing values).
+    DefaultFontFamilKeyBold,
 }

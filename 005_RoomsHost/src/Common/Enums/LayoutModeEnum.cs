@@ -19,5 +19,14 @@ public enum LayoutModeEnum
     /// <summary>
     /// OVC专用
     /// </summary>
-    ContentWithFilmstrip
+    ContentWithFilmstrip,
+    // Names used by 004 (new members first, then names for existing values).
+    Automatic,
+    Hybrid,
+    Spotlight,
+    SharingContent = ContentOnly,
+    SharingFilmstrip = ContentWithFilmstrip,
+    SharingSpeaker = ContentWithSpeaker,
+    Sidebar = Filmstrip,
+    Speaker = ActiveSpeaker,
 }

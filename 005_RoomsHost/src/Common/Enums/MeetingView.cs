@@ -11,5 +11,14 @@ public enum MeetingView
     Home,
     InMeeting,
     SipMeeting,
-    WebinarAttendeeMeeting
+    WebinarAttendeeMeeting,
+    // Names used by 004 (new members first, then names for existing values).
+    HomeView_Calendar,
+    Meeting_Pairing,
+    NewMeetingLoadingPrepare,
+    HomeView_HomeCalendar = Home,
+    HomeView_Login = SelectRoom,
+    NativeWebinarAttendee = WebinarAttendeeMeeting,
+    NotLoggedIn = PairingCode,
+    PairCode = PairingCode,
 }

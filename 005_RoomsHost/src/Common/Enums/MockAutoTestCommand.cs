@@ -13,4 +13,8 @@ public enum MockAutoTestCommand
     EnterAutoTestMode,
     ExcuteGCCollect,
     ExcuteDisposeRenderPools,
+    // Names used by 004 (new members first, then names for existing values).
+    PluginAccount = NavigateToEnterAccountView,
+    PluginActivationCode = NavigateToEnterActivationCodeView,
+    PrintVideoResolution = PrintLogAboutVideoResolution,
 }

@@ -20,4 +20,21 @@ public enum NqiStatus
     POOR_WARNING,
 
     CONNECTING,
+    // Names used by 004 (new members first, then names for existing values).
+    BEING_SPEAK,
+    Bad,
+    Destroyed,
+    Hidden,
+    NANQI,
+    None,
+    NotReady,
+    Off,
+    PoorAudio,
+    PoorShare,
+    PresenterView,
+    SendingNoSignal,
+    ZHIDING_SPEAK,
+    NqiBad = DISCONNECTED,
+    NqiPoor = POOR,
+    Unknown = UNKNOWN,
 }

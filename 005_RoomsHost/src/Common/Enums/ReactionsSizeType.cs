@@ -11,4 +11,14 @@ public enum ReactionsSizeType
     SIZE_MIDDLE = 3,
     SIZE_LARGE = 4,
     SIZE_MAX = 5,
+    // Names used by 004 (new members first, then names for existing values).
+    Default = SIZE_MIDDLE,
+    ExtraLarge = SIZE_MAX,
+    Large = SIZE_LARGE,
+    Max = SIZE_MAX,
+    Medium = SIZE_MIDDLE,
+    Middle = SIZE_MIDDLE,
+    Minimum = SIZE_MINIMUM,
+    Normal = SIZE_MIDDLE,
+    Small = SIZE_SMALL,
 }

@@ -13,4 +13,7 @@ public enum RenderControlSizeType
     /// 上半屏下半屏状态 1920 * 1080 两个边都与0不中垂直
     /// </summary>
     HalfScreen,
+    // Names used by 004 (new members first, then names for existing values).
+    Normal,
+    Preview,
 }

@@ -7,5 +7,8 @@ public enum ResultState
     /// </summary>
     Fail,
     Return,
-    Success
+    Success,
+    // Names used by 004 (new members first, then names for existing values).
+    None,
+    Failure = Fail,
 };

@@ -13,5 +13,9 @@ public enum RoomsBusinessMode
     /// <summary>
     /// for display ads.
     /// </summary>
-    DigitalSignageOnlyRooms
+    DigitalSignageOnlyRooms,
+    // Names used by 004 (new members first, then names for existing values).
+    DigitalSignage = DigitalSignageOnlyRooms,
+    Meeting = MeetingRooms,
+    Normal = MeetingRooms,
 }

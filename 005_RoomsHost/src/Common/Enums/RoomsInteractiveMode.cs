@@ -7,5 +7,8 @@ public enum RoomsInteractiveMode
     /// </summary>
     Unknow,
     StandardRooms,
-    TouchRooms
+    TouchRooms,
+    // Names used by 004 (new members first, then names for existing values).
+    None = StandardRooms,
+    Touch = TouchRooms,
 }

@@ -22,5 +22,22 @@ public enum RoomsMainView
     /// <summary>
     /// 网络研讨会界面与会者 
     /// </summary>
-    WebinarAttendeeMeetingView
+    WebinarAttendeeMeetingView,
+    // Names used by 004 (new members first, then names for existing values).
+    HostControl,
+    MeetingNonMedia,
+    MeetingPreview,
+    BELDAVOWithVideoAudioContent = BeldavoMeetingView,
+    CalendarList = HomeView,
+    Idle = None,
+    InMeeting = BeldavoMeetingView,
+    Login = PairingCodeView,
+    MeetingMedia = BeldavoMeetingView,
+    MeetingViewInMeeting = BeldavoMeetingView,
+    PairingCode = PairingCodeView,
+    SelectRoom = SelectRoomView,
+    Sip = SipMeetingView,
+    SipDialingContent = SipMeetingView,
+    WebinarAttendeeContent = WebinarAttendeeMeetingView,
+    WebinarAttendeeMeeting = WebinarAttendeeMeetingView,
 }

@@ -7,5 +7,10 @@ public enum ScreenMirrorStatus
     /// </summary>
     Paused,
     Running,
-    Stoped
+    Stoped,
+    // Names used by 004 (new members first, then names for existing values).
+    Connected = Running,
+    Mirroring = Running,
+    Started = Running,
+    Stopped = Stoped,
 }

@@ -10,4 +10,9 @@ public enum SipMeetingState
     Joined,              // 设备已加入会议
     InMeeting,           // 设备在会中
     LeaveMeeting,        // 设备离开会议
+    // Names used by 004 (new members first, then names for existing values).
+    Connecting,
+    InCall,
+    Joining,
+    None = NotInMeeting,
 }

@@ -55,5 +55,24 @@ public enum SolidColorBrushResourceKey
     /// The last key; new keys added after it keep earlier values.
     /// </summary>
     VideoRenderLayerBackgroundColor,
-    None
+    None,
+    // Names used by 004 (new members first, then names for existing values).
+    AccentSolidColorBrush,
+    App_3,
+    BannerForegroundHighlight,
+    BannerForegroundHighlightBold,
+    BannerTextTextColor,
+    BlueSecondary80,
+    BrushAttractColorBlack,
+    BrushDialogBackgroundColor,
+    ColorPrimaryBase,
+    ColorWhite,
+    GrayBorder2Color,
+    MessageBannerText,
+    PrimaryColor,
+    ProtonTextEmphasisColor,
+    RedSecondary80,
+    SharingLayout_B,
+    VideoBackground,
+    VideoMasked,
 }

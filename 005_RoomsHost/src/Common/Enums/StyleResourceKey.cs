@@ -7,4 +7,7 @@ public enum StyleResourceKey
     /// </summary>
     ParticipantNameCenterStyle,
     ParticipantNameTopStyle,
+    // Names used by 004 (new members first, then names for existing values).
+    ParticipantNameText,
+    ParticipantNameWithExtendText,
 }

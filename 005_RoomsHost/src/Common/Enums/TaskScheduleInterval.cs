@@ -36,5 +36,13 @@ public enum TaskScheduleInterval
     /// <summary>
     /// 5min
     /// </summary>
-    Min5 = 300000
+    Min5 = 300000,
+    // Names used by 004 (new members first, then names for existing values).
+    FiveMinutes = Min5,
+    Interval3000ms = Sec3,
+    Interval_500ms = Ms500,
+    Medium = Sec5,
+    Second = Sec1,
+    Seconds10 = Sec10,
+    Seconds3 = Sec3,
 }

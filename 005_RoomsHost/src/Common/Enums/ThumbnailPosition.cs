@@ -12,5 +12,11 @@ public enum ThumbnailPosition
     LeftTop,
     LeftBottom,
     RightTop,
-    RightBottom
+    RightBottom,
+    // Names used by 004 (new members first, then names for existing values).
+    BottomLeft = LeftBottom,
+    BottomRight = RightBottom,
+    None = Hide,
+    TopLeft = LeftTop,
+    TopRight = RightTop,
 }

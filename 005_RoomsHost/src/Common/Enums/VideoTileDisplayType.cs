@@ -16,5 +16,14 @@ public enum VideoTileDisplayType
     /// <summary>
     /// 带圆角边框
     /// </summary>
-    RoundedHighlight
+    RoundedHighlight,
+    // Names used by 004 (new members first, then names for existing values).
+    ActiveSpeaker,
+    All,
+    Gallery,
+    LocalPreview,
+    Normal,
+    Presenter,
+    RatioFit,
+    ShareContent,
 }

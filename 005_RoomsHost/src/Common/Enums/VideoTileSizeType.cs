@@ -12,4 +12,6 @@ public enum VideoTileSizeType
     Medium, 
     Large,
     XLarge,
+    // Names used by 004 (new members first, then names for existing values).
+    Auto,
 }

@@ -9,5 +9,12 @@ public enum VideoTileType
     /// Normal is 0 and so the default.
     /// </summary>
     Normal,
-    Thumbnail
+    Thumbnail,
+    // Names used by 004 (new members first, then names for existing values).
+    LowChromeCanvas,
+    Main,
+    Panel,
+    Remote,
+    ShareContent,
+    Unknown,
 }

@@ -10,6 +10,9 @@ namespace RoomsHost.Common.Helper
         PLAY_ERROR_DEFAULT = 0,                         //默认值
         PLAY_ERROR_403,                                 //403禁止访问错误
         PLAY_ERROR_OTHER,                               //其他错误
-        PLAY_ERROR_MAX
+        PLAY_ERROR_MAX,
+        // Names used by 004 (new members first, then names for existing values).
+        PLAYER_401,
+        PLAYER_403 = PLAY_ERROR_403,
     }
 }

@@ -25,6 +25,10 @@ namespace RoomsHost.Common.Helper
         /// <summary>
         /// MAX is a count, not a state.
         /// </summary>
-        MEDIA_PLAYER_MAX
+        MEDIA_PLAYER_MAX,
+        // Names used by 004 (new members first, then names for existing values).
+        HTML_PLAYER_STREAMRECOVER,
+        HTML_PLAYER_IS_READY = MEDIA_PLAYER_READY,
+        HTML_PLAYER_STREAMERROR = MEDIA_PLAYER_ERROR,
     }
 }

@@ -7,5 +7,9 @@ public enum BannerSenderType
     /// </summary>
     BannerViewModelSink,
     RoomsHostApp,
-    DebugMock
+    DebugMock,
+    // Names used by 004 (new members first, then names for existing values).
+    Mock = DebugMock,
+    Native = RoomsHostApp,
+    Sdk = BannerViewModelSink,
 }

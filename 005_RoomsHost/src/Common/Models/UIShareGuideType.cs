@@ -52,5 +52,33 @@ public enum UIShareGuideType
     /// <summary>
     /// None
     /// </summary>
-    NONE = 99
+    NONE = 99,
+    // Names used by 004 (new members first, then names for existing values).
+    AudioShareOrWhiteboard,
+    CameraOrSlide,
+    ContentShareWithPairCode,
+    Custom,
+    CustomBrandDomain,
+    Default,
+    Emoji,
+    Empty,
+    ExternalDevice,
+    ExternalSharingType,
+    FrontCamera,
+    GalaxyWirelessWithStart,
+    GalaxyWirelessWithoutStart,
+    Telrario,
+    Unknown,
+    WirelesslyAndroid,
+    WirelesslyIOS,
+    Browser = BROWSER,
+    Camera = CAMERAPREVIEW,
+    DesktopShareWithMid = DESKTOPWITHMEETINGID,
+    DesktopShareWithPairCode = DESKTOPWITHPAIRCODE,
+    DesktopWithMeetingId = DESKTOPWITHMEETINGID,
+    DesktopWithPairCodeMeeting = DESKTOPWITHPAIRCODE,
+    DesktopWithPairCodeWithoutMeetingStarted = DESKTOPWITHOUTPAIRCODE,
+    HDMI = HDMISHARING,
+    None = NONE,
+    Webinar = WEBINARMEETING,
 }
