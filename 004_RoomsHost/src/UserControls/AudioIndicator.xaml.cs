@@ -52,6 +52,7 @@ namespace RoomsHost.UserControls
             /// 断开语音会场
             /// </summary>
             DisconnectAudio,
+            Noaudio,
         }
         /// <summary>
         /// The callback runs only on a real change. A control that keeps the default Hide never

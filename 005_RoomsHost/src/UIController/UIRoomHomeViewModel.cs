@@ -13,7 +13,7 @@ namespace RoomsHost.UIController
     /// <summary>
     /// Home view model that also listens for test events to show and hide the share guide.
     /// </summary>
-    public class UIRoomHomeViewModel : RoomHomeViewModel, IUIControllerBindDisplay
+    public class UIRoomHomeViewModel : RoomHomeViewModel, IUIController, IUIControllerBindDisplay
     {
         public void BindDisplayInfo(string id)
         {

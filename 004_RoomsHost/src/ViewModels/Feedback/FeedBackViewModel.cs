@@ -1,6 +1,7 @@
 using CommunityToolkit.Mvvm.Input;
 using DranoNex;
 using RoomsHost.Common;
+using RoomsHost.Common.UIControllers;
 using System;
 using System.Collections.Generic;
 using System.Text;

@@ -71,15 +71,15 @@ namespace RoomsHost.ViewModels.Meeting
         private void _dispatcherTimeoutHandleTimerHelper_TimeOutHandle(object sender, EventArgs e)
         {
             var logTransInfo = new LogTransInfo();
-            LogInfo("Start", methodName: nameof(_dispatcherTimeoutHandleTimerHelper_TimeOutHandle), logTransInfo: logTransInfo);
+            LogInfo("Start", callerMemberName: nameof(_dispatcherTimeoutHandleTimerHelper_TimeOutHandle), logTransInfo: logTransInfo);
             ServiceCenter.UltrasonicService.Start(logTransInfo);
-            LogInfo("End", methodName: nameof(_dispatcherTimeoutHandleTimerHelper_TimeOutHandle), logTransInfo: logTransInfo);
+            LogInfo("End", callerMemberName: nameof(_dispatcherTimeoutHandleTimerHelper_TimeOutHandle), logTransInfo: logTransInfo);
         }
 
         #region Override Methods
         protected override void OnStarted(LogTransInfo logTransInfo)
         {
-            LogInfo("Start", methodName: nameof(OnStarted), logTransInfo: logTransInfo);
+            LogInfo("Start", callerMemberName: nameof(OnStarted), logTransInfo: logTransInfo);
             base.OnStarted(logTransInfo);
 
             // Business mode, signage subscription, feature flags, AirPlay and the ultrasonic timer
@@ -126,7 +126,7 @@ namespace RoomsHost.ViewModels.Meeting
 
             ViewModelController?.initShareGuide();
 
-            LogInfo("End", methodName: nameof(OnStarted), logTransInfo: logTransInfo);
+            LogInfo("End", callerMemberName: nameof(OnStarted), logTransInfo: logTransInfo);
         }
 
         /// <summary>
@@ -282,9 +282,9 @@ namespace RoomsHost.ViewModels.Meeting
 
         private void OnMeetingRecover()
         {
-            LogInfo("Start", methodName: nameof(OnMeetingRecover));
-            RoomsEventManager.Publish(RoomsEventType.StatusAuxPlayerDevInitHangupCallBack, methodName: nameof(OnMeetingRecover));
-            LogInfo("End", methodName: nameof(OnMeetingRecover));
+            LogInfo("Start", callerMemberName: nameof(OnMeetingRecover));
+            RoomsEventManager.Publish(RoomsEventType.StatusAuxPlayerDevInitHangupCallBack, callerMemberName: nameof(OnMeetingRecover));
+            LogInfo("End", callerMemberName: nameof(OnMeetingRecover));
         }
 
         /// <summary>
@@ -294,24 +294,24 @@ namespace RoomsHost.ViewModels.Meeting
         private void OnSimSignOut()
         {
             var logTransInfo = new LogTransInfo();
-            LogInfo("Start", methodName: nameof(OnSimSignOut), logTransInfo: logTransInfo);
+            LogInfo("Start", callerMemberName: nameof(OnSimSignOut), logTransInfo: logTransInfo);
             HidePasscode(logTransInfo);
             LogOut(logTransInfo);
-            LogInfo("End", methodName: nameof(OnSimSignOut), logTransInfo: logTransInfo);
+            LogInfo("End", callerMemberName: nameof(OnSimSignOut), logTransInfo: logTransInfo);
         }
 
         private void OnVerfyResult(bool isSuccess)
         {
             var logTransInfo = new LogTransInfo();
-            LogInfo($"Start,{nameof(isSuccess)}={isSuccess}", methodName: nameof(OnVerfyResult));
+            LogInfo($"Start,{nameof(isSuccess)}={isSuccess}", callerMemberName: nameof(OnVerfyResult));
             PassCodeVerfyResult(logTransInfo, isSuccess);
-            LogInfo("End", methodName: nameof(OnVerfyResult));
+            LogInfo("End", callerMemberName: nameof(OnVerfyResult));
         }
 
         private void OnSwap()
         {
-            LogInfo("Start", methodName: nameof(OnSwap));
-            LogInfo("End", methodName: nameof(OnSwap));
+            LogInfo("Start", callerMemberName: nameof(OnSwap));
+            LogInfo("End", callerMemberName: nameof(OnSwap));
         }
 
         private void OnJoinSipMeeting(string sipMeetingId)
@@ -359,9 +359,9 @@ namespace RoomsHost.ViewModels.Meeting
 
         private void OnVideoCallRinging()
         {
-            LogInfo("Start", methodName: nameof(OnVideoCallRinging));
+            LogInfo("Start", callerMemberName: nameof(OnVideoCallRinging));
             RoomsEventManager.Publish(new RoomsWindowEvent(RoomsEventType.VideoCallRinging, DeviceId));
-            LogInfo("End", methodName: nameof(OnVideoCallRinging));
+            LogInfo("End", callerMemberName: nameof(OnVideoCallRinging));
         }
 
         private void OnDigitalSignageStatusChanged(object sender, TransEntity<DigitalSignageEntity> e)
@@ -525,9 +525,9 @@ namespace RoomsHost.ViewModels.Meeting
         public void Exit()
         {
             var logTransInfo = new LogTransInfo();
-            LogInfo("Start", methodName: nameof(Exit), logTransInfo: logTransInfo);
+            LogInfo("Start", callerMemberName: nameof(Exit), logTransInfo: logTransInfo);
             _passcodeController.TriggerPasscodeEvent(logTransInfo, PasscodeEvent.Exit);
-            LogInfo("End", methodName: nameof(Exit), logTransInfo: logTransInfo);
+            LogInfo("End", callerMemberName: nameof(Exit), logTransInfo: logTransInfo);
         }
 
         /// <summary>
@@ -537,9 +537,9 @@ namespace RoomsHost.ViewModels.Meeting
         public void SignOut()
         {
             var logTransInfo = new LogTransInfo();
-            LogInfo("Start", methodName: nameof(SignOut), logTransInfo: logTransInfo);
+            LogInfo("Start", callerMemberName: nameof(SignOut), logTransInfo: logTransInfo);
             _passcodeController.TriggerPasscodeEvent(logTransInfo, PasscodeEvent.SignOut);
-            LogInfo("End", methodName: nameof(SignOut), logTransInfo: logTransInfo);
+            LogInfo("End", callerMemberName: nameof(SignOut), logTransInfo: logTransInfo);
         }
 
         #endregion
@@ -548,11 +548,11 @@ namespace RoomsHost.ViewModels.Meeting
         protected void ApplicationExit(LogTransInfo logTransInfo)
         {
             var logTransInfoCopy = new LogTransInfo(logTransInfo);
-            LogInfo("Start", methodName: nameof(ApplicationExit), logTransInfo: logTransInfoCopy);
+            LogInfo("Start", callerMemberName: nameof(ApplicationExit), logTransInfo: logTransInfoCopy);
             RoomsApplication.Instance.Exit(logTransInfoCopy,
                                            reason: ExitType.Normal,
                                            exitFrom: nameof(ApplicationExit));
-            LogInfo("End", methodName: nameof(ApplicationExit), logTransInfo: logTransInfoCopy);
+            LogInfo("End", callerMemberName: nameof(ApplicationExit), logTransInfo: logTransInfoCopy);
         }
         #endregion
 
@@ -564,13 +564,13 @@ namespace RoomsHost.ViewModels.Meeting
         protected void LogOut(LogTransInfo logTransInfo)
         {
             var logTransInfoCopy = new LogTransInfo(logTransInfo);
-            LogInfo("Start", methodName: nameof(LogOut), logTransInfo: logTransInfoCopy);
+            LogInfo("Start", callerMemberName: nameof(LogOut), logTransInfo: logTransInfoCopy);
             ServiceCenter.UpgradeService.Reset(logTransInfoCopy);
             LoadingHelper.Show(nameof(LogOut));
             // Null-conditional, so without a controller the loading overlay is shown but no logout
             // is requested.
             ViewModelController?.logOut();
-            LogInfo("End", methodName: nameof(LogOut), logTransInfo: logTransInfoCopy);
+            LogInfo("End", callerMemberName: nameof(LogOut), logTransInfo: logTransInfoCopy);
         }
         #endregion
 
@@ -578,17 +578,17 @@ namespace RoomsHost.ViewModels.Meeting
         public void HidePasscode(LogTransInfo logTransInfo)
         {
             var logTransInfoCopy = new LogTransInfo(logTransInfo);
-            LogInfo("Start", methodName: nameof(HidePasscode), logTransInfo: logTransInfoCopy);
+            LogInfo("Start", callerMemberName: nameof(HidePasscode), logTransInfo: logTransInfoCopy);
             _passcodeController?.Hide(logTransInfoCopy);
-            LogInfo("End", methodName: nameof(HidePasscode), logTransInfo: logTransInfoCopy);
+            LogInfo("End", callerMemberName: nameof(HidePasscode), logTransInfo: logTransInfoCopy);
         }
 
         public void PassCodeVerfyResult(LogTransInfo logTransInfo, bool isSuccess)
         {
             var logTransInfoCopy = new LogTransInfo(logTransInfo);
-            LogInfo("Start", methodName: nameof(PassCodeVerfyResult), logTransInfo: logTransInfoCopy);
+            LogInfo("Start", callerMemberName: nameof(PassCodeVerfyResult), logTransInfo: logTransInfoCopy);
             _passcodeController?.PassCodeVerfyResult(logTransInfoCopy, isSuccess);
-            LogInfo("End", methodName: nameof(PassCodeVerfyResult), logTransInfo: logTransInfoCopy);
+            LogInfo("End", callerMemberName: nameof(PassCodeVerfyResult), logTransInfo: logTransInfoCopy);
         }
         #endregion
     }

@@ -5,6 +5,7 @@ using RoomsHost.Utils;
 using DranoNex;
 using DranoNex.ViewModels;
 using static RoomsHost.Tracking.DataTracking;
+using RoomsHost.Tracking;
 using RoomsHost.Utils.Logger;
 
 namespace RoomsHost.ViewModels.Meeting

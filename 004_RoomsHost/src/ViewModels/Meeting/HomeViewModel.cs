@@ -2,6 +2,7 @@ using System.Net.NetworkInformation;
 using RoomsHost.Common.Helpers;
 using DranoNex.ViewModels;
 using static RoomsHost.Tracking.DataTracking;
+using RoomsHost.Tracking;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Utils;
 

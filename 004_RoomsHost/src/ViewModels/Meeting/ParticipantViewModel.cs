@@ -5,7 +5,7 @@ using RoomsHost.Common.UIControllers;
 using RoomsHost.Event;
 using RoomsHost.I18N;
 using RoomsHost.Common.Enums;
-using RoomsHost.UserControls.AudioIndicator;
+using static RoomsHost.UserControls.AudioIndicator;
 using RoomsHost.Utils;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Utils.Render.RenderElements;

@@ -4,7 +4,7 @@ using System.Windows;
 using DranoNex;
 using RoomsHost.Common.Enums;
 using RoomsHost.Common.Extensions;
-using RoomsHost.UserControls.AudioIndicator;
+using static RoomsHost.UserControls.AudioIndicator;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Utils.Render.RenderElements;
 using Point = System.Windows.Point;

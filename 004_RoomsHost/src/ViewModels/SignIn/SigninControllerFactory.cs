@@ -15,7 +15,7 @@ namespace RoomsHost.ViewModels.SignIn
             Log.Instance.Info($"SigninControllerType={type}");
             // Any type other than AccountSignIn, including values added later, gets the
             // activation-code controller.
-            return type == SigninControllerType.AccountSignIn ? (new SigninAccountController(signInWebView, type)) : (new ActivationCodeSignInController(signInWebView, type));
+            return type == SigninControllerType.Account ? (new SigninAccountController(signInWebView, type)) : (new ActivationCodeSignInController(signInWebView, type));
         }
     }
 }

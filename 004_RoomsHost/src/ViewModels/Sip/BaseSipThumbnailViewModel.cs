@@ -1,4 +1,5 @@
 using DranoNex;
+using static Render.Core.TraceTag;
 using RoomsHost.Common.Enums;
 using RoomsHost.Common.Interfaces;
 using RoomsHost.Common.Models;

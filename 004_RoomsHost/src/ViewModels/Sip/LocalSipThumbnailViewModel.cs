@@ -1,4 +1,5 @@
 using DranoNex;
+using static Render.Core.TraceTag;
 using DranoNex.ViewModels;
 using RoomsHost.Common.Models;
 using RoomsHost.Utils.Logger;

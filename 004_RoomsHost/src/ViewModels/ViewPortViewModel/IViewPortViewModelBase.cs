@@ -7,6 +7,7 @@ using RoomsHost.Utils.ViewPortHasVideoManager;
 using RoomsHost.ViewModels.Meeting;
 using RoomsHost.ViewModels.WebinarAttendee;
 using DranoNex.ViewModels;
+using ParticipantViewModel = RoomsHost.ViewModels.Meeting.ParticipantViewModel;
 using System;
 
 namespace RoomsHost.ViewModels.ViewPortViewModel

@@ -3,6 +3,7 @@ using DranoNex;
 using RoomsHost.Common.Interfaces;
 using RoomsHost.Common.Models;
 using static RoomsHost.Common.Services.CommonServiceCenter;
+using RoomsHost.Common.Services;
 using RoomsHost.Event;
 using RoomsHost.Utils;
 using RoomsHost.Utils.Base;
@@ -22,7 +23,7 @@ namespace RoomsHost.ViewModels.ViewPortViewModel
     public abstract class ViewPortViewModelRenderEngine :
         ViewPortViewModelBase,
         IViewModelInteroper,
-        ViewPortHasVideoManager.IViewPortHasVideoManagerSourceWithRenderEngine
+        RoomsHost.Utils.ViewPortHasVideoManager.IViewPortHasVideoManagerSourceWithRenderEngine
     {
         public VideoRenderEngine RenderEngine { get; set; }
 
@@ -264,7 +265,7 @@ namespace RoomsHost.ViewModels.ViewPortViewModel
         }
 
         void IViewModelInteroper.InitAndStart(LogTransInfo logTransInfo) => base.InitAndStart(logTransInfo);
-        bool ViewPortHasVideoManager.IViewPortHasVideoManagerSourceBase.IsInited => IsInited;
+        bool RoomsHost.Utils.ViewPortHasVideoManager.IViewPortHasVideoManagerSourceBase.IsInited => IsInited;
         protected abstract void SetFlipHorizontally();
     }
 }
