@@ -7,7 +7,7 @@ namespace RoomsHost.ViewModels
         /// <summary>
         /// A null argument is passed on unchanged to the ChatViewModel constructor.
         /// </summary>
-        public static IChatViewModel CreateChatViewModel(DranoNex.IChatViewModel chatViewModel = null)
+        public static DranoNex.IChatViewModel CreateChatViewModel(DranoNex.IChatViewModel chatViewModel = null)
         {
             return new ChatViewModel(chatViewModel);
         }

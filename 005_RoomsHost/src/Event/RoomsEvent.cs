@@ -15,7 +15,7 @@ namespace RoomsHost.Event
     {
         public object[] Arguments { get; private set; }
 
-        public RoomsEvent(RoomsEventType roomsEventType, object[] message)
+        public RoomsEvent(RoomsEventType roomsEventType, params object[] message)
           : base(roomsEventType, message)
         {
             Arguments = message;

@@ -101,7 +101,7 @@ namespace RoomsHost.ViewModels.DebugPanel
         {
             // Gathers every event-to-content pair from the banner types' attributes; a type
             // without BannerItemMatchAttribute throws here.
-            allBannerItemTypes = IBannerItemProvider.AllBannerItemTypes.SelectMany(t => t.GetCustomAttribute<BannerItemMatchAttribute>().EventMap.BannerEventMapKeyValues).OrderBy(d => OrderByEvent ? d.BannerEvent : d.BannerContentAndRule).ToArray();
+            allBannerItemTypes = IBannerItemProvider.AllBannerItemTypes.SelectMany(t => t.GetCustomAttribute<BannerItemMatchAttribute>().EventMap.BannerEventMapKeyValues).OrderBy(d => OrderByEvent ? d.Item1 : d.Item2).ToArray();
             var bannerList = allBannerItemTypes.Select(d => OrderByEvent ? $"{d.BannerEvent} -> {d.BannerContentAndRule}" : $"{d.BannerContentAndRule} -> {d.BannerEvent}");
             // The collection is cleared and refilled in place rather than replaced, so the bound
             // view keeps its reference.

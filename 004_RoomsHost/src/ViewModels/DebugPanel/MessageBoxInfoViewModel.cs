@@ -5,6 +5,7 @@ using RoomsHost.Event;
 using RoomsHost.I18N;
 using static RoomsHost.Service.ServiceCenter;
 using RoomsHost.UserControls.Passcode;
+using RoomsHost.ViewModels.SelectRoom;
 using RoomsHost.Utils;
 using RoomsHost.Utils.Logger;
 using System;
@@ -60,10 +61,8 @@ namespace RoomsHost.ViewModels.DebugPanel
                     $"{nameof(RoomsEventType.Meeting)}.{RoomsEventType.ForceLogout}",
                     () =>
                     {
-                        // The returned task is discarded, so the action returns as soon as the
-                        // dialog starts and the outcome is never awaited. An exception from the
-                        // task is not observed here.
-                        _ = DialogUtil.ShowSimpleDialogAsync(
+                        // The dialog is shown without waiting for it to close.
+                        DialogUtil.ShowSimpleDialogAsync(
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.ForceLogoutTitle),
                                 I18NKeysExtensions.GetLocalizationString(I18NKeys.ForceLogoutMessage)
                         );
@@ -75,7 +74,7 @@ namespace RoomsHost.ViewModels.DebugPanel
                     {
                         // This entry and the next one show the same title and message under
                         // different keys, so each source can be checked on its own.
-                        _ = DialogUtil.ShowSimpleDialogAsync(
+                        DialogUtil.ShowSimpleDialogAsync(
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.NoInternetConnection),
                                 I18NKeysExtensions.GetLocalizationString(I18NKeys.NoInternetConnectionMessage));
                     }
@@ -84,7 +83,7 @@ namespace RoomsHost.ViewModels.DebugPanel
                     $"SignInViewModel.{ESignInoutErrorCode.NoInternetConnection}",
                     () =>
                     {
-                        _ = DialogUtil.ShowSimpleDialogAsync(
+                        DialogUtil.ShowSimpleDialogAsync(
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.NoInternetConnection),
                                 I18NKeysExtensions.GetLocalizationString(I18NKeys.NoInternetConnectionMessage));
                     }
@@ -93,7 +92,7 @@ namespace RoomsHost.ViewModels.DebugPanel
                     $"SignInViewModel.{ESignInoutErrorCode.IncorrectEmailOrPassword}",
                     () =>
                     {
-                        _ = DialogUtil.ShowSimpleDialogAsync(
+                        DialogUtil.ShowSimpleDialogAsync(
                                 "",
                                 I18NKeysExtensions.GetLocalizationString(I18NKeys
                                     .SignInErrorIncorrectEmailOrPassword));
@@ -103,7 +102,7 @@ namespace RoomsHost.ViewModels.DebugPanel
                     $"SignInViewModel.{ESignInoutErrorCode.AccountLocked}",
                     () =>
                     {
-                        _ = DialogUtil.ShowSimpleDialogAsync(
+                        DialogUtil.ShowSimpleDialogAsync(
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.SignInErrorAccountLockedTitle),
                                 I18NKeysExtensions.GetLocalizationString(I18NKeys.SignInErrorAccountLockedMessage));
                     }
@@ -112,7 +111,7 @@ namespace RoomsHost.ViewModels.DebugPanel
                     $"SignInViewModel.{ESignInoutErrorCode.Others}",
                     () =>
                     {
-                        _ = DialogUtil.ShowSimpleDialogAsync(
+                        DialogUtil.ShowSimpleDialogAsync(
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.SignInErrorFailedTitle),
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.RequestTimeoutMessage));
                     }
@@ -121,7 +120,7 @@ namespace RoomsHost.ViewModels.DebugPanel
                     $"SignInViewModel.{ESignInoutErrorCode.UsernameDoesNotMatch}",
                     () =>
                     {
-                        _ = DialogUtil.ShowSimpleDialogAsync(
+                        DialogUtil.ShowSimpleDialogAsync(
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.SignInUnsuccessfulTitle),
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.SignInAccountExtensionMismatchErrorMessage));
                     }
@@ -130,7 +129,7 @@ namespace RoomsHost.ViewModels.DebugPanel
                     $"SignInViewModel.{ESignInoutErrorCode.AccountNoPermission}",
                     () =>
                     {
-                        _ = DialogUtil.ShowSimpleDialogAsync(
+                        DialogUtil.ShowSimpleDialogAsync(
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.SignInErrorFailedTitle),
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.SignInErrorAccountNoPermissionMessage));
                     }
@@ -139,7 +138,7 @@ namespace RoomsHost.ViewModels.DebugPanel
                     $"SignInViewModel.{ESignInoutErrorCode.AccountNotConfigured}",
                     () =>
                     {
-                        _ = DialogUtil.ShowSimpleDialogAsync(
+                        DialogUtil.ShowSimpleDialogAsync(
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.SignInErrorFailedTitle),
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.SignInErrorAccountNotConfigureMessage));
                     }
@@ -148,7 +147,7 @@ namespace RoomsHost.ViewModels.DebugPanel
                     "SignInViewModel.ErrorParser.ErrorType.BRAND_NOT_SUPPORT",
                     () =>
                     {
-                        _ = DialogUtil.ShowSimpleDialogAsync(
+                        DialogUtil.ShowSimpleDialogAsync(
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.SignInErrorFailedTitle),
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.SignInErrorUnsupportedMessage,
                                 DynamicBrandService.GetBrandName()));
@@ -158,7 +157,7 @@ namespace RoomsHost.ViewModels.DebugPanel
                     "SignInViewModel.ErrorParser.ErrorType.NON_RC_ACCOUNT",
                     () =>
                     {
-                        _ = DialogUtil.ShowSimpleDialogAsync(
+                        DialogUtil.ShowSimpleDialogAsync(
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.SignInErrorFailedTitle),
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.SignInErrorRcAccountUnsupportedMessage));
                     }
@@ -167,7 +166,7 @@ namespace RoomsHost.ViewModels.DebugPanel
                     "SignInViewModel.ErrorParser.ErrorType.UNKNOWN",
                     () =>
                     {
-                        _ = DialogUtil.ShowSimpleDialogAsync(
+                        DialogUtil.ShowSimpleDialogAsync(
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.SignInErrorFailedTitle),
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.SignInErrorUnknownMessage));
                     }
@@ -177,7 +176,7 @@ namespace RoomsHost.ViewModels.DebugPanel
                     $"{nameof(SelectRoomViewModel)}.{ESignInoutErrorCode.AccountNotConfigured}",
                     () =>
                     {
-                        _ = DialogUtil.ShowSimpleDialogAsync(
+                        DialogUtil.ShowSimpleDialogAsync(
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.SelectRoomNoRoomsFoundTitle),
                                 I18NKeysExtensions.GetLocalizationString(I18NKeys.SelectRoomNoRoomsFoundMessage));
                     }
@@ -186,7 +185,7 @@ namespace RoomsHost.ViewModels.DebugPanel
                     $"{nameof(SelectRoomViewModel)}.{ESignInoutErrorCode.RoomDeleted}",
                     () =>
                     {
-                        _ = DialogUtil.ShowSimpleDialogAsync(
+                        DialogUtil.ShowSimpleDialogAsync(
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.SelectRoomCannotSelectTitle),
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.SelectRoomCannotSelectMessageDeleted));
                     }
@@ -195,7 +194,7 @@ namespace RoomsHost.ViewModels.DebugPanel
                     $"{nameof(SelectRoomViewModel)}.onRoomAuthCodeError.{ESignInoutErrorCode.NoInternetConnection}",
                     () =>
                     {
-                        _ = DialogUtil.ShowSimpleDialogAsync(
+                        DialogUtil.ShowSimpleDialogAsync(
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.SelectRoomCannotSelectTitle),
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.SelectRoomCannotSelectMessageCheckNetwork));
                     }
@@ -204,7 +203,7 @@ namespace RoomsHost.ViewModels.DebugPanel
                     $"{nameof(SelectRoomViewModel)}.onRoomAuthCodeError.Default",
                     () =>
                     {
-                        _ = DialogUtil.ShowSimpleDialogAsync(
+                        DialogUtil.ShowSimpleDialogAsync(
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.SelectRoomCannotSelectTitle),
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.SelectRoomUnknowError));
                     }
@@ -213,7 +212,7 @@ namespace RoomsHost.ViewModels.DebugPanel
                     $"{nameof(SelectRoomViewModel)}.onSigninCodeError.{ESignInoutErrorCode.NoInternetConnection}",
                     () =>
                     {
-                        _ = DialogUtil.ShowSimpleDialogAsync(
+                        DialogUtil.ShowSimpleDialogAsync(
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.NoInternetConnection),
                                 I18NKeysExtensions.GetLocalizationString(I18NKeys.NoInternetConnectionMessage));
                     }
@@ -222,7 +221,7 @@ namespace RoomsHost.ViewModels.DebugPanel
                     $"{nameof(SelectRoomViewModel)}.{ESignInoutErrorCode.Others}",
                     () =>
                     {
-                        _ = DialogUtil.ShowSimpleDialogAsync(
+                        DialogUtil.ShowSimpleDialogAsync(
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.SignInErrorFailedTitle),
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.RequestTimeoutMessage));
                     }
@@ -231,7 +230,7 @@ namespace RoomsHost.ViewModels.DebugPanel
                     $"{nameof(SelectRoomViewModel)}.onSigninCodeError.Default",
                     () =>
                     {
-                        _ = DialogUtil.ShowSimpleDialogAsync(
+                        DialogUtil.ShowSimpleDialogAsync(
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.SignInErrorFailedTitle),
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.SignInErrorUnknownMessage));
                     }
@@ -296,7 +295,7 @@ namespace RoomsHost.ViewModels.DebugPanel
                     $"{BeldavoEventName.TouchSendMeetingExtDataError}",
                     () =>
                     {
-                        _ = DialogUtil.ShowSimpleDialogAsync(
+                        DialogUtil.ShowSimpleDialogAsync(
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.TouchLocalShareErrorTitle),
                                 I18NKeysExtensions.GetLocalizationString(I18NKeys.TouchLocalShareTimeoutErrorText));
                     }
@@ -305,7 +304,7 @@ namespace RoomsHost.ViewModels.DebugPanel
                     $"{BeldavoEventName.TouchCommonSvrStatusNOK}",
                     () =>
                     {
-                        _ = DialogUtil.ShowSimpleDialogAsync(
+                        DialogUtil.ShowSimpleDialogAsync(
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.TouchLocalShareErrorTitle),
                                 I18NKeysExtensions.GetLocalizationString(I18NKeys.TouchLocalShareServerErrorText));
                     }
@@ -314,7 +313,7 @@ namespace RoomsHost.ViewModels.DebugPanel
                     $"{BeldavoEventName.TouchCommonUnknownError}",
                     () =>
                     {
-                        _ = DialogUtil.ShowSimpleDialogAsync(
+                        DialogUtil.ShowSimpleDialogAsync(
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.TouchLocalShareErrorTitle),
                                 I18NKeysExtensions.GetLocalizationString(I18NKeys.TouchLocalShareUnknownErrorText));
                     }
@@ -323,7 +322,7 @@ namespace RoomsHost.ViewModels.DebugPanel
                     $"{BeldavoEventName.TouchCommonMeetingExpired}",
                     () =>
                     {
-                        _ = DialogUtil.ShowSimpleDialogAsync(
+                        DialogUtil.ShowSimpleDialogAsync(
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.TouchLocalShareErrorTitle),
                                 I18NKeysExtensions.GetLocalizationString(I18NKeys.TouchLocalShareMeetingLimitationErrorText));
                     }
@@ -332,7 +331,7 @@ namespace RoomsHost.ViewModels.DebugPanel
                     $"{BeldavoEventName.TouchPresCannotStart}",
                     () =>
                     {
-                        _ = DialogUtil.ShowSimpleDialogAsync(
+                        DialogUtil.ShowSimpleDialogAsync(
                             I18NKeysExtensions.GetLocalizationString(I18NKeys.TouchCanNotStartMeetingTitle),
                                 I18NKeysExtensions.GetLocalizationString(I18NKeys.BannerCannotStartMeeting));
                     }

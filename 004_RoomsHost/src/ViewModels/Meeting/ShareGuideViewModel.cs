@@ -181,7 +181,7 @@ namespace RoomsHost.ViewModels.Meeting
                 WirelessPairCode = args.WirelessShareCode;
                 // Both codes are assigned just above, so the pairing code service receives the
                 // same values the guide now shows.
-                RoomHostPairingCodeService.UpdatePairingCodeManaully(PairCode, WirelessPairCode, logTransInfo);
+                ServiceCenter.RoomHostPairingCodeService.UpdatePairingCodeManaully(PairCode, WirelessPairCode, logTransInfo);
             }
 
             // The password is passed through SensitiveDesensitization before logging. When args is

@@ -117,7 +117,7 @@ public class ThumbnailViewModel(IThumbnailViewModel viewModel) : ViewModelBase<U
     /// Default tile: 400x300 at scale 1.0, ratio-fit panel, applied to every wrapper this class
     /// creates.
     /// </summary>
-    private VideoTileSize _videoTileSize = new VideoTileSize(config: VideoTileConfigHelper.GetVideoTileConfigByType(Common.Enums.VideoTileSizeType.Auto), showM: 0,defWidth: 400,defHeight: 300,scale: 1.0f,type:Common.Enums.VideoTileType.Panel,displayType: Common.Enums.VideoTileDisplayType.RatioFit);
+    private VideoTileSize _videoTileSize = new VideoTileSize(videoTileConfig: VideoTileConfigHelper.GetVideoTileConfigByType(Common.Enums.VideoTileSizeType.Auto), borderThickness: 0,videoWidth: 400,videoHeight: 300,dpiValue: 1.0f,videoTileType:Common.Enums.VideoTileType.Panel,videoTileDisplayType: Common.Enums.VideoTileDisplayType.RatioFit);
 
     public void SetVideoCellBounds(LogTransInfo logTransInfo, bool isMultiple, BoundsSize size)
     {
@@ -234,12 +234,12 @@ public class ThumbnailViewModel(IThumbnailViewModel viewModel) : ViewModelBase<U
         // without an id, which clears the entry for this segment.
         if (viewPort != null && ViewModelController?.getIsVisible() == true && modelId != 0)
         {
-            VisibleParticipantsService.Instance.UpdateVisibleParticipants(DeviceId, DisplayViewType.Value, VisibleSegmentType.Value, modelId);
+            VisibleParticipantsService.Instance.UpdateVisibleParticipants(DeviceId, DisplayViewType.Value, VisibleSegmentType.Value, new[] { modelId });
             LogInfo($"[VisibleParticipantsService] Reported thumbnail {modelId} for {VisibleSegmentType.Value}", logInfo);
         }
         else
         {
-            VisibleParticipantsService.Instance.UpdateVisibleParticipants(DeviceId, DisplayViewType.Value, VisibleSegmentType.Value);
+            VisibleParticipantsService.Instance.UpdateVisibleParticipants(DeviceId, DisplayViewType.Value, VisibleSegmentType.Value, Array.Empty<long>());
             LogInfo($"[VisibleParticipantsService] Cleared thumbnail for {VisibleSegmentType.Value}", logInfo);
         }
     }

@@ -7,7 +7,7 @@ namespace RoomsHost.ViewModels.ViewPortViewModel {
         protected BaseShareViewPortViewModel(IViewPortViewModel viewModel, ViewType viewType) : base(viewModel, viewType) {
         }
 
-        public bool IsWhiteboardSharing => base.ViewPortType == ViewPortType.WhiteboardSharing;
+        public bool IsWhiteboardSharing => ViewPortType == ViewPortType.WhiteboardSharing;
         /// <summary>
         /// Always true for every share view port, whiteboard sharing included.
         /// </summary>

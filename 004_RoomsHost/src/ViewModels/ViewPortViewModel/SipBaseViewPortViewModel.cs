@@ -17,6 +17,11 @@ namespace RoomsHost.ViewModels.ViewPortViewModel
     {
         public SipViewPortEntity SipViewPortEntity { get; }
 
+        public SipBaseViewPortViewModel(SipViewPortEntity sipViewPortEntity, ViewType viewType) : base(sipViewPortEntity.ViewPortViewModelSource, viewType)
+        {
+            SipViewPortEntity = sipViewPortEntity;
+        }
+
         public override ViewPortType ViewPortType
         {
             get { return ViewPortType.VideoStream; }

@@ -16,6 +16,11 @@ namespace RoomsHost.ViewModels.ViewPortViewModel
     {
         public SipViewPortEntity SipViewPortEntity { get; }
 
+        public SipShareViewPortViewModel(SipViewPortEntity sipViewPortEntity, ViewType viewType) : base(sipViewPortEntity.ViewPortViewModelSource, viewType)
+        {
+            SipViewPortEntity = sipViewPortEntity;
+        }
+
         public override ViewPortType ViewPortType
         {
             get { return ViewPortType.VideoStream; }

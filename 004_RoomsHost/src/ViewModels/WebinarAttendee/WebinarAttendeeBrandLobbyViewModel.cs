@@ -173,7 +173,7 @@ namespace RoomsHost.ViewModels.WebinarAttendee
             // time the line is left empty.
             if (_webinarMeetingInfo.ScheduledStartTime is { } dateTime)
             {
-                var datePart = I18NManager.TimeFormat.GetUTCDateFormat(dateTime, useLongForm: true);
+                var datePart = I18NManager.TimeFormat.GetUTCDateFormat(dateTime, isFull: true);
                 var timePart = I18NManager.TimeFormat.GetUTCTimeFormat(dateTime);
                 var zone = I18NManager.TimeFormat.GetCurrentTimeZone();
                 WebinarTime = $"{datePart} {timePart} ({zone})";

@@ -73,7 +73,7 @@ namespace RoomsHost.ViewModels.WebinarAttendee
                     break;
             }
 
-            var bitmapImage = imageSource.GetBitmapImageResource();
+            var bitmapImage = ResourceUtil.GetBitmapImageResource(imageSource);
 
             this.TipsImage = bitmapImage;
 

@@ -127,7 +127,7 @@ namespace RoomsHost.ViewModels.WebinarAttendee
         /// </summary>
         /// <param name="mainTips">要显示的主标题内容</param>
         /// <param name="subTips">要显示的子标题内容</param>
-        public void UpdateTipsL18NKey(I18NKeys? mainTips, I18NKeys? subTips)
+        public void UpdateTipsL18NKey(I18NKeys? mainTips, I18NKeys? subTips = null)
         {
             this.LogInfo("Start");
 

@@ -34,7 +34,7 @@ namespace RoomsHost.ViewModels.Settings.Audio
         public double SliderValue
         {
             get => this._sliderValue;
-            set => SetProperty(ref this._sliderValue, value);
+            set => OnPropertyChanged(ref this._sliderValue, value);
         }
 
         private string _sliderText = "99%";
@@ -42,7 +42,7 @@ namespace RoomsHost.ViewModels.Settings.Audio
         {
             get => this._sliderText;
             // The setter is private, so only this class can change the label text.
-            private set => SetProperty(ref this._sliderText, value);
+            private set => OnPropertyChanged(ref this._sliderText, value);
         }
 
         protected override void OnInit(LogTransInfo logTransInfo)

@@ -13,6 +13,10 @@ namespace RoomsHost.ViewModels.Settings.General
 
         public override I18NKeys DescI18NKey => I18NKeys.TouchSettingsTabGeneralItemDisplayPrivateMeetingDesc;
 
+        public override VerifyAuthorityMode VerifyMode => VerifyAuthorityMode.NetworkAndPasscode;
+
+        public override string AutomationKey => "DisplayPrivateMeeting";
+
         protected override void OnUserChangedState(bool isChecked)
         {
 

@@ -10,6 +10,10 @@ namespace RoomsHost.ViewModels.Settings.General
     {
         public override I18NKeys TipsI18NKey => I18NKeys.TouchSettingsTabGeneralItemHideHostName;
 
+        public override VerifyAuthorityMode VerifyMode => VerifyAuthorityMode.NetworkAndPasscode;
+
+        public override string AutomationKey => "PrivateMeetingsHideHostName";
+
         protected override void OnUserChangedState(bool isChecked)
         {
 
