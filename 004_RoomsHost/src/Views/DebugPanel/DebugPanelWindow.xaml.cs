@@ -5,13 +5,13 @@ using System.Windows.Input;
 
 using RoomsHost.ViewModels.DebugPanel;
 using RoomsHost.Utils.Logger;
+using Logger = RoomsHost.Utils.Logger;
 using RoomsHost.Utils;
 using RoomsHost.Utils.AutomationTester;
 using RoomsHost.Service;
 using RoomsHost.Views.Bases;
 using RoomsHost.Common.Helpers;
 
-using ExecuteOperation = RoomsHost.ViewModels.DebugPanel.DebugPanelViewModel.ExecuteOperation;
 using System.Linq;
 using System.Text;
 using System.Text.Json;

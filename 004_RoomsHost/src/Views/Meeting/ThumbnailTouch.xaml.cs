@@ -9,6 +9,7 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using RoomsHost.Common.UIControllers;
 using static RoomsHost.Tracking.DataTracking;
+using RoomsHost.UserControls;
 using RoomsHost.UserControls.Dialog;
 using RoomsHost.Utils;
 using RoomsHost.Utils.Logger;

@@ -1,3 +1,4 @@
+using DranoNex;
 using DranoNex.ViewModels;
 using System;
 using System.ComponentModel;
@@ -8,7 +9,7 @@ namespace RoomsHost.Views.Toolbar.Invite
     /// A contact found by search in the invite panel. IsEmailFormatValid checks the typed address
     /// before the contact can be invited.
     /// </summary>
-    public interface IInviteSearchContact : ITsInviteContactViewModel, INotifyPropertyChanged, IViewModel
+    public interface IInviteSearchContact : IInviteSearchContactBase, ITsInviteContactViewModel, INotifyPropertyChanged, IViewModel
     {
         bool IsEmailFormatValid { get; }
 

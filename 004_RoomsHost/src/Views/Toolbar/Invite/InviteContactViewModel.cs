@@ -6,7 +6,6 @@ using System.Windows;
 using RoomsHost.Utils;
 using RoomsHost.Utils.Logger;
 
-using CommonTools = RoomsHost.Common.Helpers.Tools;
 
 namespace RoomsHost.Views.Toolbar.Invite
 {

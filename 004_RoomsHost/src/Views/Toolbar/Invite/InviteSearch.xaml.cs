@@ -19,7 +19,7 @@ using RoomsHost.Utils.VirtualKeyboard;
 
 namespace RoomsHost.Views.Toolbar.Invite
 {
-    public interface IInviteSearchContact : ITsInviteContactViewModel
+    public interface IInviteSearchContactBase : ITsInviteContactViewModel
     {
         void UnCheck();
     }

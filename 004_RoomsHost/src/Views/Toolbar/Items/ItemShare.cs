@@ -8,6 +8,7 @@ using RoomsHost.Utils;
 using RoomsHost.Utils.Extension;
 using RoomsHost.Utils.Logger;
 using RoomsHost.ViewModels.Toolbar;
+using RoomsHost.Views.Toolbar.Panels;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media;

@@ -1,0 +1,10 @@
+namespace RoomsHost.Views.Banners.Templates
+{
+    public partial class BannerItemTemplateMaskBannerLayer : BannerItemTemplateAbstract
+    {
+        public BannerItemTemplateMaskBannerLayer()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace RoomsHost.Views.Banners.Templates
+{
+    public partial class BannerItemTemplateMaskLayer : BannerItemTemplateAbstract
+    {
+        public BannerItemTemplateMaskLayer()
+        {
+            InitializeComponent();
+        }
+    }
+}
