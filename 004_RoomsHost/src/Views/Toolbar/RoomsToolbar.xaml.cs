@@ -121,6 +121,8 @@ public partial class RoomsToolbar : RoomsUserControl
         _whiteboardStatusManager = new WhiteboardStatusManager();
         _whiteboardStatusManager.OnButtonStatusUpdated += OnWhitebordButtonStatusUpdated;
         RoomsEventManager.AddHandler<WhiteBoardStatusArgs>(this, RoomsEventType.Ui_WhiteboardStateChanged, UI_OnWhiteBoardStatusUpdated);
+        RoomsEventManager.AddHandler(this, new[] { RoomsEventType.ShowButtonView, RoomsEventType.HideButtonView, RoomsEventType.TouchShareGuide_Open, RoomsEventType.TouchShareGuide_Close,
+            RoomsEventType.TouchShareGuide_HidePanel, RoomsEventType.Toolbar_ChangeAudioStatus, RoomsEventType.Toolbar_ChangeVideoStatus }, ShowOrHideViewHandler);
 
         Instance = this;
     }
