@@ -21,17 +21,17 @@ namespace RoomsHost.UserControls
         public static readonly RoutedEvent InputDeviceClickEvent = EventManager.RegisterRoutedEvent("InputDeviceClick", RoutingStrategy.Bubble, typeof(InputDeviceEventHandler), typeof(ToggleButtonEx));
         public static readonly RoutedEvent InputDeviceDownEvent = EventManager.RegisterRoutedEvent("InputDeviceDown", RoutingStrategy.Bubble, typeof(InputDeviceEventHandler), typeof(ToggleButtonEx));
 
-        public event RoutedEventHandler InputDeviceUp
+        public event InputDeviceEventHandler InputDeviceUp
         {
             add { AddHandler(InputDeviceUpEvent, value); }
             remove { RemoveHandler(InputDeviceUpEvent, value); }
         }
-        public event RoutedEventHandler InputDeviceClick
+        public event InputDeviceEventHandler InputDeviceClick
         {
             add { AddHandler(InputDeviceClickEvent, value); }
             remove { RemoveHandler(InputDeviceClickEvent, value); }
         }
-        public event RoutedEventHandler InputDeviceDown
+        public event InputDeviceEventHandler InputDeviceDown
         {
             add { AddHandler(InputDeviceDownEvent, value); }
             remove { RemoveHandler(InputDeviceDownEvent, value); }
