@@ -1,3 +1,7 @@
+using DranoNex;
+using System.Windows;
+using System.Windows.Controls;
+
 namespace RoomsHost.UserControls;
 
 /// <summary>

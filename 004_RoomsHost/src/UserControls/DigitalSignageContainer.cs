@@ -1,3 +1,10 @@
+using RoomsHost.Common.Extensions;
+using RoomsHost.Common.Models;
+using RoomsHost.Service;
+using RoomsHost.Utils.Logger;
+using RoomsHost.Views.Bases;
+using RoomsHost.Views.WebView;
+
 namespace RoomsHost.UserControls;
 /// <summary>
 /// Shows the signage web page as this control's content while signage is enabled in the

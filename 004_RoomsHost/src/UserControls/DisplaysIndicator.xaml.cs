@@ -1,3 +1,10 @@
+using RoomsHost.Common.Models;
+using RoomsHost.Service;
+using RoomsHost.Utils.Logger;
+using RoomsHost.Utils.Windows;
+using RoomsHost.Views.Bases;
+using System.Windows;
+
 namespace RoomsHost.UserControls;
 /// <summary>
 /// DisplaysIndicator.xaml 的交互逻辑

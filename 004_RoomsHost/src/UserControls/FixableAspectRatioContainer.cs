@@ -1,3 +1,6 @@
+using System.Windows;
+using System.Windows.Controls;
+
 namespace RoomsHost.UserControls;
 
 /// <summary>

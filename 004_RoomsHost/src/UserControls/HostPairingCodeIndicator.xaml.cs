@@ -1,3 +1,7 @@
+using RoomsHost.Service;
+using RoomsHost.Utils.Logger;
+using RoomsHost.Views.Bases;
+
 namespace RoomsHost.UserControls;
 /// <summary>
 /// HostPairingCodeIndicator.xaml 的交互逻辑

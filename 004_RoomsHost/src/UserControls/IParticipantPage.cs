@@ -4,7 +4,7 @@ namespace RoomsHost.UserControls
     /// A page-based participant view. NowPageIndex lies in the range 0 to PageCount minus 1
     /// whenever PageCount is greater than zero.
     /// </summary>
-    public interface IParticipantPage
+    public interface IParticipantPage : IParticipantPageSource
     {
         double MaxContentWidth { get; }
 

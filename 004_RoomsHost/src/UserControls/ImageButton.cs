@@ -1,3 +1,6 @@
+using System.Windows;
+using System.Windows.Controls;
+
 namespace RoomsHost.UserControls;
 /// <summary>
 /// Image size and ellipse visibility are exposed as dependency properties so a template or style

@@ -8,7 +8,7 @@ namespace RoomsHost.UserControls
     /// <summary>
     /// Page source for ParticipantPageScrollViewer; offsets are page index times PageWidth.
     /// </summary>
-    public interface IParticipantPage
+    public interface IParticipantPageSource
     {
         string KeyWord { get; }
         double MaxContentWidth { get; }

@@ -254,7 +254,7 @@ public class EmojiContainer : RoomsUserControl
     /// Counts reactions per code on the calling thread, e.g. codes [a, a, b] give a=2, b=1. Only
     /// the prepared results are handed to the UI thread.
     /// </summary>
-    private void OnBulletReactionAdd(List<BulletReaction> reactions)
+    private void OnBulletReactionAdd(List<Ixvalin.BulletReaction> reactions)
     {
         Dictionary<string, int> aggregatedReactions = new Dictionary<string, int>();
         foreach (var reaction in reactions)
@@ -285,7 +285,7 @@ public class EmojiContainer : RoomsUserControl
         });
     }
 
-    private void EnqueueBulletReactions(List<BulletReaction> reactions)
+    private void EnqueueBulletReactions(List<Ixvalin.BulletReaction> reactions)
     {
         var transInfo = new LogTransInfo();
         // During an active burst, new floating emojis are dropped. Their counts still reach the

@@ -122,8 +122,8 @@ public class FrameworkElementAdorner : Adorner
                     return new Point(basePointX, basePointY);
                 }
 
-                var windowSize = AdornedElement.GetRootWindowSize();
-                var adornedElementRect = AdornedElement.GetFrameworkElementBounds();
+                var windowSize = VisualTreeUtil.GetRootWindowSize(AdornedElement);
+                var adornedElementRect = VisualTreeUtil.GetFrameworkElementBounds(AdornedElement);
                 // The callback gets only the caller's offsets, and its returned point is used
                 // unchanged, so offsets are not added a second time here.
                 var offset = new Point(_horizontalOffset, _verticalOffset);
