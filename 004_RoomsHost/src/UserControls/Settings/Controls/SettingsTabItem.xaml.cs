@@ -9,8 +9,13 @@ namespace RoomsHost.UserControls.Settings.Controls
     /// this type, so both must stay dependency properties of SettingsTabItem for the header to
     /// update.
     /// </summary>
-    public class SettingsTabItem: TabItem
+    public partial class SettingsTabItem: TabItem
     {
+        public SettingsTabItem()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// 圆角Default=0,0,0,0
         /// </summary>
