@@ -14,6 +14,10 @@ public class WebDebugHandler<T> where T : class, IWebViewEdgeBase, new()
     public WebDebugHandler(WebViewEdgeBase<T> webViewEdgeBase)
     {
         this._webViewEdge = webViewEdgeBase;
+        RoomsEventManager.AddHandler(this, RoomsEventType.OpenWebViewDevTools, HandelDebugEvent);
+        RoomsEventManager.AddHandler(this, RoomsEventType.ReLoadWebView, HandelDebugEvent);
+        RoomsEventManager.AddHandler(this, RoomsEventType.SetCustomWebviewUserAgent, HandelDebugEvent);
+        RoomsEventManager.AddHandler(this, RoomsEventType.AppEnableWebviewErrorPage, HandelDebugEvent);
     }
 
 
