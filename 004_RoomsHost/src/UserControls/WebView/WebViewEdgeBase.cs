@@ -4,6 +4,7 @@ using RoomsHost.Common.Models;
 using RoomsHost.Common.Services;
 using RoomsHost.UserControls.WebView.Base;
 using RoomsHost.UserControls.WebView.Filter;
+using RoomsHost.Utils;
 using RoomsHost.Utils.Base;
 using RoomsHost.Utils.Logger;
 using System;
@@ -231,11 +232,11 @@ public abstract class WebViewEdgeBase<T> : RoomsBaseClass where T : class, IWebV
             RaiseReason(OnShowRetryPage, logTransInfo, WebViewEdgeEventReason.None);
             return;
         }
-        if (_isValidateHtmlDom && Core != null && Core.Source != BlankUri)
+        if (_isValidateHtmlDom && Core != null && Uri.TryCreate(Core.Source, UriKind.Absolute, out var source))
         {
-            // A page that loaded without any body content is an error page of its own.
-            string hasContent = await Core.ExecuteScriptAsync("document.body !== null && document.body.innerHTML.trim().length > 0");
-            if (hasContent != "true")
+            // The DOM comes back JSON-encoded, the form HtmlDomHelper looks for.
+            string htmlDom = await Core.ExecuteScriptAsync("document.documentElement.outerHTML");
+            if (HtmlDomHelper.ValidaeHtmlDomHasError(htmlDom ?? string.Empty, source))
             {
                 RaiseReason(OnShowRetryPage, logTransInfo, WebViewEdgeEventReason.ValidaeHtmlDomHasErrorFormWebviewEvent);
                 return;
@@ -339,7 +340,8 @@ public abstract class WebViewEdgeBase<T> : RoomsBaseClass where T : class, IWebV
     }
 
     /// <summary>
-    /// A page that loads with an empty body is then treated as failed and offers the retry page.
+    /// A page that loads as an error page (HtmlDomHelper) is then treated as failed and offers the
+    /// retry page.
     /// </summary>
     public void SetValidaeHtmlDomHasError(LogTransInfo logTransInfo)
     {

@@ -1,0 +1,45 @@
+using RoomsHost.Tests.Common;
+using RoomsHost.UserControls.WebView;
+using RoomsHost.UserControls.WebView.Filter;
+using Xunit;
+
+namespace RoomsHost.Tests.App.UserControls2;
+
+public class WebViewFilterTests
+{
+    public WebViewFilterTests() => TestLog.Ensure();
+
+    [Fact]
+    public void TimeoutIsHandledOnlyForSupportedTargets()
+    {
+        var filter = new UriFilter4Timeout();
+        Assert.False(filter.ShouldBlockStart(1, new Uri("https://any.example/")));
+
+        filter.AddSupportedUri("https://sign.example/login");
+        Assert.False(filter.ShouldBlockStart(2, new Uri("https://sign.example/login")));
+        Assert.False(filter.ShouldBlockStop(2));
+        Assert.True(filter.ShouldBlockStart(3, new Uri("https://other.example/")));
+        Assert.True(filter.ShouldBlockStop(3));
+        Assert.False(filter.ShouldBlockStop(-1));
+    }
+
+    [Theory]
+    [InlineData("https://sign.example/login?code=a1&state=b", true)]
+    [InlineData("sign.example", true)]
+    [InlineData("localhost", false)]
+    [InlineData("", false)]
+    public void NavigationNeedsADottedHost(string uri, bool allowed)
+    {
+        Assert.Equal(allowed, new UriVerifyNavigationFilter().AllowNavigation(uri));
+    }
+
+    [Theory]
+    [InlineData("{\"messageId\":\"trackEvent\",\"payload\":{\"type\":\"notification\"}}", WebMessageType.DataTracking)]
+    [InlineData("{\"messageId\":\"notification\",\"payload\":{\"type\":\"error\"}}", WebMessageType.Banner)]
+    [InlineData("{\"messageId\":\"notification\",\"payload\":{\"type\":\"keyboardToggle\"}}", WebMessageType.KeyboardToggle)]
+    [InlineData("{\"messageId\":\"other\",\"payload\":{\"type\":\"info\"}}", WebMessageType.None)]
+    public void PageMessagesAreClassified(string json, WebMessageType expected)
+    {
+        Assert.Equal(expected, new WebMessageHandler().CheckMessageType(json));
+    }
+}
