@@ -14,7 +14,7 @@ namespace RoomsHost.Tracking
     /// <summary>
     /// Mixpanel analytics provider that queues track, screen, identify, group and alias calls and
     /// sends them from MessageProcessor's handler. Calls made before the lifecycle state is
-    /// Initialized are logged and dropped.
+    /// Inited are logged and dropped.
     /// </summary>
     public class MixpanelAnalyticsInjectProvider : RoomsLifecycleClass, Ixvalin.IAnalyticsProvider
     {
@@ -309,7 +309,7 @@ namespace RoomsHost.Tracking
 
         #region ---Private Methods---
         /// <summary>
-        /// Both conditions must hold: the lifecycle state is Initialized and _enable is true.
+        /// Both conditions must hold: the lifecycle state is Inited and _enable is true.
         /// _enable starts true and is not changed in this class.
         /// </summary>
         private bool IsTrackingEnabled(LogTransInfo logTransInfo)

@@ -1,6 +1,9 @@
+using System.Reflection;
 using System.Text.Json;
+using DranoNex.ViewModels;
 using MixpanelServer;
 using RoomsHost.Common.Services;
+using RoomsHost.Common.UIControllers;
 using RoomsHost.Tests.Common;
 using RoomsHost.Tracking;
 using Xunit;
@@ -76,6 +79,38 @@ public class MixpanelProviderTests : IDisposable
         var exit = Tracked("BELDAVO_RoomsHost_Exit");
         Assert.Equal("room-7", exit.GetProperty("distinct_id").GetString());
         Assert.Equal("room-7", exit.GetProperty("$user_id").GetString());
+    }
+
+    /// <summary>
+    /// Gives the native core's room application the call and session ids that a joined meeting
+    /// leaves, kept in the core stand-in as its own setters keep values.
+    /// </summary>
+    private static void NativeKeeps(string key, string value)
+    {
+        var source = typeof(RoomApplicationViewModel).GetField("m_source", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(UIRoomApplicationViewModel.Instance);
+        source.GetType().GetMethod("Set", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(source, new object[] { key, value });
+    }
+
+    [Theory]
+    [InlineData("BELDAVO_RoomsHost_endMeeting", "beldavo", "session-now")]
+    [InlineData("BELDAVO_RoomsHost_isPutBacktoWaiting", "BELDAVO", "session-before")]
+    [InlineData("BELDAVO_RoomsHost_Exit", "BELDAVO", null)]
+    [InlineData("BELDAVO_RoomsHost_endMeeting", "SIP", null)]
+    public void OnlyWhitelistedBeldavoMeetingEventsGetMeetingFullIdAndSessionId(string eventName, string meetingType, string sessionId)
+    {
+        NativeKeeps("LastBeldavoCallId", "call-42");
+        NativeKeeps("CurrentSessionId", "session-now");
+        NativeKeeps("LastSessionId", "session-before");
+        _provider.track(eventName, Props("meetingType", meetingType));
+
+        var properties = Tracked(eventName);
+        Assert.Equal(sessionId != null, properties.TryGetProperty("meetingFullId", out var fullId));
+        Assert.Equal(sessionId != null, properties.TryGetProperty("sessionID", out var session));
+        if (sessionId != null)
+        {
+            Assert.Equal("call-42", fullId.GetString());
+            Assert.Equal(sessionId, session.GetString());
+        }
     }
 
     [Fact]
