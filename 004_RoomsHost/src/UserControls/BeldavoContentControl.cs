@@ -41,6 +41,15 @@ namespace RoomsHost.UserControls
             get => Children.Count > 0;
         }
 
+        /// <summary>
+        /// Hands the host's display on to the current content.
+        /// </summary>
+        public void BindDisplayInfo(Logger.LogTransInfo logTransInfo, string deviceId)
+        {
+            LogInfo($"deviceId={deviceId},Content={ContentControl}", logTransInfo);
+            (ContentControl as IRoomsViewLifecycle)?.BindDisplayInfo(logTransInfo, deviceId);
+        }
+
         public void RemoveContent(
             Logger.LogTransInfo logTransInfo,
             Action? beforeNavigateAction = null,

@@ -437,18 +437,6 @@ namespace RoomsHost.UserControls
             }
             switch (e.EventType)
             {
-                case RoomsEventType.NavigateToHome:
-                    OnShowHomeUI(transToken);
-                    break;
-                case RoomsEventType.NavigateToPair:
-                    OnShowPairUI(transToken);
-                    break;
-                case RoomsEventType.NavigateToSelectRoom:
-                    OnShowSelectRoomUI(transToken);
-                    break;
-                case RoomsEventType.NavigateToRecoverMeeting:
-                    OnShowRecoverMeetingUi(transToken);
-                    break;
                 case RoomsEventType.MainPageHostMeetingCameraClick:
                     OnShowSelectRoomUI(transToken);
                     break;
