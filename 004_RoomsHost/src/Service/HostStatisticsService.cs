@@ -148,6 +148,22 @@ public partial class HostStatisticsService : ServiceBase<UIHostStatisticsControl
         }
     }
 
+    public StatisticsMeetingData onProvideMeetingVideoData()
+    {
+        return GetMeetingData(Controller.provideBuiltInBeldavoVideoData, Controller.provideBuiltInSipVideoData, GetWebinarAttendeeVideoData);
+    }
+
+    public StatisticsMeetingData onProvideMeetingAudioData()
+    {
+        return GetMeetingData(Controller.provideBuiltInBeldavoAudioData, Controller.provideBuiltInSipAudioData, GetWebinarAttendeeAudioData);
+    }
+
+    public StatisticsMeetingData onProvideMeetingSharingData()
+    {
+        // The native core keeps no SIP sharing statistics.
+        return GetMeetingData(Controller.provideBuiltInBeldavoSharingData, CreateEmptyMeetingData, GetWebinarAttendeeSharingData);
+    }
+
     public List<StatisticsParticipantData> onProvideParticipantData()
     {
         List<long> visibleParticipantModelIds = VisibleParticipantsService.Instance.GetVisibleParticipantModelIds().ToList();

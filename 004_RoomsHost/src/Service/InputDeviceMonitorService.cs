@@ -2,6 +2,7 @@ using RoomsHost.Common.Enums;
 using RoomsHost.Common.Helpers;
 using RoomsHost.Common.Managers;
 using RoomsHost.Common.Services;
+using RoomsHost.Common.Utils.Hook;
 using RoomsHost.Service.Base;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Utils.Manager;

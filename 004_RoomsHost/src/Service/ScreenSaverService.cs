@@ -13,7 +13,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Media;
 using Application = System.Windows.Application;
-using Logger = RoomsHost.Utils.Logger.Logger;
 
 namespace RoomsHost.Service
 {

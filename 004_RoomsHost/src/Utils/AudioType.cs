@@ -5,7 +5,7 @@ namespace RoomsHost.Utils
     /// </summary>
     public enum AudioType
     {
-        WELCOME_TO_MIDERIX,
+        WELCOME_TO_RCM,
         JOIN_AFTER_HOST,
         WAITING_ROOM,
         RECORDING_STARTED,

@@ -54,7 +54,7 @@ public class RoomsBannerService : ServiceBase<UIBannerViewModel>
         // on the UI thread.
         CommonServiceCenter.TaskScheduleService.AddAction(logTransInfo,
             RoomsDispatcherManager.MainDispatcher,
-            TimeoutHandle);
+            TimeoutHandle, TaskScheduleInterval.Sec1);
 
         Controller.OnCustomUiEvent += OnCustomUiEvent;
         Controller.OnRoomsUiEvent += OnRoomsUiEvent;

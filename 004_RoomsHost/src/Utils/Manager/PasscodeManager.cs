@@ -1,6 +1,7 @@
 using Render.Core;
 using RoomsHost.Common.Models;
 using RoomsHost.Common.Services;
+using RoomsHost.Tracking;
 using static RoomsHost.Tracking.DataTracking;
 using RoomsHost.UserControls.Passcode;
 using RoomsHost.Utils.Base;

@@ -7,6 +7,7 @@ using RoomsHost.Utils.ViewPortHasVideoManager;
 using System;
 using System.Windows.Threading;
 using DranoNex;
+using JetBrains.Annotations;
 
 namespace RoomsHost.Utils.ViewPortHasVideoManager
 {

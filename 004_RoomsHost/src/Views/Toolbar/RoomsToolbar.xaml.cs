@@ -6,6 +6,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using CommunityToolkit.Mvvm.Messaging;
 using DranoNex;
+using RoomsHost.Common.Utils.Hook;
 using RoomsHost.Event;
 using RoomsHost.I18N;
 using static RoomsHost.Service.ServiceCenter;

@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
+using Rectangle = System.Drawing.Rectangle;
 using RoomsHost.Common.Interfaces;
 using RoomsHost.Common.Models;
 using static RoomsHost.IOC;

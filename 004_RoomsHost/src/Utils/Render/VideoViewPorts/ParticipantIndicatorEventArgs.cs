@@ -1,6 +1,6 @@
 using RoomsHost.Common.Enums;
 using RoomsHost.Common.Extensions;
-using RoomsHost.UserControls.AudioIndicator;
+using static RoomsHost.UserControls.AudioIndicator;
 
 namespace RoomsHost.Utils.Render.VideoViewPorts;
 

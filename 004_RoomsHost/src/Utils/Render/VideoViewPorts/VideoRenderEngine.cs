@@ -1,3 +1,4 @@
+using System.IO;
 using System.Runtime.CompilerServices;
 using System.Windows.Threading;
 using RoomsHost.Utils.Base;
