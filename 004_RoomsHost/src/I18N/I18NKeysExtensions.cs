@@ -45,20 +45,20 @@ namespace RoomsHost.I18N
         /// <summary>
         /// Sets the named property to the localized text now and again on every culture change.
         /// </summary>
-        public static void BindingExpression<T>(this I18NKeys i18NKey, T sender, System.Linq.Expressions.Expression<Func<T, object>> memberLambda, params string[] formatParams)
+        public static void BindingExpression<T>(this I18NKeys i18NKey, T source, System.Linq.Expressions.Expression<Func<T, object>> property, params string[] formatParams)
         {
-            if (!bindingExpressionMap.TryGetValue(sender!, out var bindingExpressionDatas))
+            if (!bindingExpressionMap.TryGetValue(source!, out var bindingExpressionDatas))
             {
                 bindingExpressionDatas = new List<ExpressionDataI18NKeys>();
-                bindingExpressionMap.Add(sender!, bindingExpressionDatas);
+                bindingExpressionMap.Add(source!, bindingExpressionDatas);
             }
-            if (memberLambda.Body is System.Linq.Expressions.MemberExpression memberExpression &&
-                memberExpression.Member is System.Reflection.PropertyInfo property)
+            if (property.Body is System.Linq.Expressions.MemberExpression memberExpression &&
+                memberExpression.Member is System.Reflection.PropertyInfo propertyInfo)
             {
-                ExpressionDataI18NKeys? bindingExpressionData = bindingExpressionDatas.FirstOrDefault(b => b.Equals(sender!, property));
+                ExpressionDataI18NKeys? bindingExpressionData = bindingExpressionDatas.FirstOrDefault(b => b.Equals(source!, propertyInfo));
                 if (bindingExpressionData is null)
                 {
-                    bindingExpressionData = new ExpressionDataI18NKeys(i18NKey, sender!, property, formatParams);
+                    bindingExpressionData = new ExpressionDataI18NKeys(i18NKey, source!, propertyInfo, formatParams);
                     bindingExpressionDatas.Add(bindingExpressionData);
                 }
                 else
