@@ -10,6 +10,7 @@ namespace RoomsHost.ViewModels.WebinarAttendee
         BrandLobbyTips,       // 品牌大厅的遮罩提示（会议未开始时）
         LoadingMaskTips,      // 会议加载中遮罩
         Playing,              // 会议正式播放中
-        MeetingBreak          // 会议暂停（中场休息状态）
+        MeetingBreak,         // 会议暂停（中场休息状态）
+        Unknown = None
     }
 }
