@@ -550,8 +550,8 @@ namespace RoomsHost.ViewModels.Meeting
             var logTransInfoCopy = new LogTransInfo(logTransInfo);
             LogInfo("Start", callerMemberName: nameof(ApplicationExit), logTransInfo: logTransInfoCopy);
             RoomsApplication.Instance.Exit(logTransInfoCopy,
-                                           reason: ExitType.Normal,
-                                           exitFrom: nameof(ApplicationExit));
+                                           exitType: ExitType.Normal,
+                                           callerMemberName: nameof(ApplicationExit));
             LogInfo("End", callerMemberName: nameof(ApplicationExit), logTransInfo: logTransInfoCopy);
         }
         #endregion

@@ -170,7 +170,7 @@ namespace RoomsHost.ViewModels.Meeting
             {
                 // With NQI turned off, NqiStatus.Off is sent whatever the participant's quality
                 // actually is.
-                nqiStatus = NeedShowNqi ? speakerParticipantViewModel.getNqiStatus() : NqiStatus.Off;
+                nqiStatus = NeedShowNqi ? speakerParticipantViewModel.getNqiStatus().ConvertNqi() : NqiStatus.Off;
                 ShowSpeakingIndicator(
                      logTransInfo,
                      speakerParticipantViewModel.getName(),

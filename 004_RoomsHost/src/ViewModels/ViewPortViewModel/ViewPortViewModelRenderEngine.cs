@@ -23,6 +23,7 @@ namespace RoomsHost.ViewModels.ViewPortViewModel
     public abstract class ViewPortViewModelRenderEngine :
         ViewPortViewModelBase,
         IViewModelInteroper,
+        IViewPortViewModelBase,
         RoomsHost.Utils.ViewPortHasVideoManager.IViewPortHasVideoManagerSourceWithRenderEngine
     {
         public VideoRenderEngine RenderEngine { get; set; }
