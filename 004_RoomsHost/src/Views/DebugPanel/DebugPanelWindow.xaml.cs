@@ -8,6 +8,7 @@ using RoomsHost.Utils.Logger;
 using RoomsHost.Utils;
 using RoomsHost.Utils.AutomationTester;
 using RoomsHost.Service;
+using RoomsHost.UserControls.DebugPanel;
 using RoomsHost.Views.Bases;
 using RoomsHost.Common.Helpers;
 
