@@ -49,4 +49,21 @@ public static class LayoutModeExtensions
         
         return $"Mode: {layoutModeInfo.mode}, ThumbnailEnabled: {layoutModeInfo.thumbnailEnabled}, ThumbnailVisible: {layoutModeInfo.thumbnailVisible}, ThumbnailPosition: {layoutModeInfo.thumbnailPosition}, ThumbnailSize: {layoutModeInfo.thumbnailSize}";
     }
+
+    /// <summary>
+    /// The native layout mode as the UI's layout mode; the values stand in the same order.
+    /// </summary>
+    public static LayoutModeEnum FromIxvalinEnum(this ELayoutMode mode)
+    {
+        return mode switch
+        {
+            ELayoutMode.ACTIVE_SPEAKER => LayoutModeEnum.ActiveSpeaker,
+            ELayoutMode.GALLERY => LayoutModeEnum.Gallery,
+            ELayoutMode.FILM_STRIP => LayoutModeEnum.Filmstrip,
+            ELayoutMode.CONTENT_ONLY => LayoutModeEnum.ContentOnly,
+            ELayoutMode.CONTENT_WITH_SPEAKER => LayoutModeEnum.ContentWithSpeaker,
+            ELayoutMode.CONTENT_WITH_FILMSTRIP => LayoutModeEnum.ContentWithFilmstrip,
+            _ => LayoutModeEnum.Gallery
+        };
+    }
 }

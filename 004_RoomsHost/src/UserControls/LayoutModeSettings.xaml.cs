@@ -393,4 +393,36 @@ public partial class LayoutModeSettings : RoomsUserControl
         }
     }
     #endregion
+
+    #region Log with the transaction and caller named
+
+    private void LogInfo(string logMessage, LogTransInfo? logTransInfo = null, string caller = "")
+    {
+        if (logTransInfo.HasValue)
+        {
+            base.LogInfo(logMessage, logTransInfo.Value, caller);
+        }
+        else
+        {
+            base.LogInfo(logMessage, caller);
+        }
+    }
+
+    private void LogWarn(string logMessage, LogTransInfo? logTransInfo = null, string caller = "")
+    {
+        if (logTransInfo.HasValue)
+        {
+            base.LogWarn(logMessage, logTransInfo.Value, caller);
+        }
+        else
+        {
+            base.LogWarn(logMessage, caller);
+        }
+    }
+
+    private void LogError(string logMessage, string caller = "")
+    {
+        base.LogError(logMessage, caller);
+    }
+    #endregion
 }
