@@ -27,6 +27,7 @@ namespace RoomsHost.UserControls.Toast
             // first load.
             InitViewModel(imageImageToastType, i18NKey);
             InitializeComponent();
+            IconImage.SetResourceReference(System.Windows.Controls.Image.SourceProperty, _imageToastViewModel.IconImageSource);
         }
         // interval:延时时间（ms）
         public ImageToast(ImageImageToastType imageImageToastType, I18NKeys i18NKey, int interval, Action action) :
