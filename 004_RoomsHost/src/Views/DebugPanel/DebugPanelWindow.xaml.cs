@@ -9,6 +9,7 @@ using Logger = RoomsHost.Utils.Logger;
 using RoomsHost.Utils;
 using RoomsHost.Utils.AutomationTester;
 using RoomsHost.Service;
+using RoomsHost.UserControls.DebugPanel;
 using RoomsHost.Views.Bases;
 using RoomsHost.Common.Helpers;
 
