@@ -6,6 +6,7 @@ using RoomsHost.Common.Services;
 using RoomsHost.Event;
 using RoomsHost.Service;
 using RoomsHost.Tracking;
+using RoomsHost.UserControls.Home;
 using RoomsHost.UserControls.HomeContent.ContentControls;
 using RoomsHost.Utils;
 using RoomsHost.Utils.Logger;
@@ -113,7 +114,7 @@ internal abstract class BaseHomeMutualContainer<
         ViewModel.ViewModelController.OnLeaveMeetingErrorPage += OnLeaveMeetingErrorPage;
 
         ServiceCenter.UpgradeService.OnShowForceUpgradeStatusChanged += OnShowForceUpgradeStatusChanged;
-        RoomsEventManager.AddHandler<object, RoomsEvent>(this, RoomsEventType.OnHomeviewWebinarError, OnRoomsEventWebinarError);
+        RoomsEventManager.AddHandler(this, RoomsEventType.OnHomeviewWebinarError, OnRoomsEventWebinarError);
     }
 
     protected override void OnViewFirstLoaded(LogTransInfo logTransInfo)

@@ -1,4 +1,5 @@
 using RoomsHost.Common.Enums;
+using RoomsHost.Service;
 using static RoomsHost.Service.ServiceCenter;
 using RoomsHost.UserControls.Base;
 using RoomsHost.Utils;

@@ -43,7 +43,7 @@ namespace RoomsHost.UserControls.Settings.Entity
         /// Runs passAction only through the controller's passcode check, tagged with a token unique
         /// per call.
         /// </summary>
-        public void ExcuteAction(Utils.Logger.LogTransInfo logTransInfo, string propertyName,Action passAction,string log)
+        public void ExcuteAction(Utils.Logger.LogTransInfo logTransInfo, string propertyName,Action passAction,string log = "")
         {
             Utils.Logger.LogTransInfo transInfo = new Utils.Logger.LogTransInfo(logTransInfo);
             LogInfo($"{log},VerifyAuthorityMode={VerifyMode},Start",transInfo);

@@ -1,6 +1,7 @@
 using DranoNex.ViewModels;
 using RoomsHost.Common.Enums;
 using RoomsHost.I18N;
+using RoomsHost.Tracking;
 using static RoomsHost.Tracking.DataTracking;
 using RoomsHost.UserControls.Settings.Entity;
 using RoomsHost.UserControls.Toast;
@@ -238,7 +239,7 @@ namespace RoomsHost.UserControls.Settings.Entity
             LogTransInfo transToken = new LogTransInfo(logTransInfo);
             Log.Instance.Info("OnShowToastWarningAssignModeratorEveryoneLeftTheMeeting", transToken);
             // The thumbs-up toast is given 3000 and clears the body toast when clicked.
-            var toast = new ImageToast(ImageImageToastType.ThumbsUp, I18NKeys.ToastThumbsUpThanksForFeedback, 3000, clickfunc: () =>
+            var toast = new ImageToast(ImageImageToastType.ThumbsUp, I18NKeys.ToastThumbsUpThanksForFeedback, 3000, () =>
             {
                 ClearBodyToast(transToken);
             });
