@@ -3,6 +3,7 @@
 using System.Collections.Concurrent;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Text.Json;
 
 namespace NativeCore;
 
@@ -25,6 +26,53 @@ internal static class Core
         object proxy = DispatchProxy.Create(interfaceType, s_behaviours.GetValueOrDefault(interfaceType, typeof(NativeObject)));
         ((NativeObject)proxy).Interface = interfaceType;
         return proxy;
+    }
+
+    private static readonly BlockingCollection<Action> s_queue = StartCoreThread();
+
+    /// <summary>
+    /// Runs work on the core's own thread, one item after another, as the native core calls its
+    /// delegates and sinks back.
+    /// </summary>
+    public static void Post(Action work) => s_queue.Add(work);
+
+    private static BlockingCollection<Action> StartCoreThread()
+    {
+        var queue = new BlockingCollection<Action>();
+        new Thread(() =>
+        {
+            foreach (Action work in queue.GetConsumingEnumerable())
+            {
+                try { work(); }
+                catch (Exception e) { Console.Error.WriteLine("NativeCore: " + e); }
+            }
+        }) { IsBackground = true, Name = "NativeCore" }.Start();
+        return queue;
+    }
+
+    /// <summary>A setting from the environment (see the README), or fallback when it is unset.</summary>
+    public static string Setting(string name, string fallback = "")
+        => Environment.GetEnvironmentVariable(name) is { Length: > 0 } value ? value : fallback;
+
+    /// <summary>The writable documents folder: ROOMSHOST_DOCUMENTS, else RoomsHost under the user's local data.</summary>
+    public static string DocumentsPath
+    {
+        get
+        {
+            string local = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create);
+            string path = Setting("ROOMSHOST_DOCUMENTS", Path.Combine(local.Length > 0 ? local : Path.GetTempPath(), "RoomsHost"));
+            Directory.CreateDirectory(path);
+            return path;
+        }
+    }
+
+    private static readonly JsonSerializerOptions s_json = new() { IncludeFields = true, PropertyNameCaseInsensitive = true };
+
+    /// <summary>One of the account's data files (stubs/NativeCore/*.json, embedded into DranoNex).</summary>
+    public static T Data<T>(string file)
+    {
+        using Stream stream = typeof(Core).Assembly.GetManifestResourceStream("NativeCore." + file);
+        return JsonSerializer.Deserialize<T>(stream, s_json);
     }
 
     /// <summary>

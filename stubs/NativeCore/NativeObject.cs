@@ -1,32 +1,63 @@
 // Stands in for the native meeting core, which cannot be had: one object of this kind plays each
 // native object that the bridge (DranoNex) reaches through an interface.
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Reflection;
 
 namespace NativeCore;
 
 /// <summary>
 /// A native object seen through one interface. It keeps what is set through it (setX, properties,
-/// sinks, delegates, event handlers) and gives it back (getX/isX, properties); anything else
-/// answers an empty value: "", empty collections, zero, or a child object for interfaces it hands
-/// out. A behaviour for one interface derives from this class, overrides <see cref="Call"/> and is
-/// marked with <see cref="NativeBehaviourAttribute"/>.
+/// sinks, delegates, event handlers) and gives it back (getX/isX, properties); a value set through
+/// setX that changes is reported to the sinks' onXUpdated/onXChanged. Anything else answers an
+/// empty value: "", empty collections, zero, or a child object for interfaces it hands out.
+/// A behaviour for one interface derives from this class, is marked with
+/// <see cref="NativeBehaviourAttribute"/> and declares the interface methods it answers itself
+/// (same name and parameters); the others fall back to the rules above.
 /// </summary>
 internal class NativeObject : DispatchProxy
 {
+    private static readonly ConcurrentDictionary<(Type, MethodInfo), MethodInfo> s_own = new();
+    private static readonly List<WeakReference<NativeObject>> s_live = new();
+
     private readonly object _lock = new();
     private readonly Dictionary<string, object> _values = new(StringComparer.OrdinalIgnoreCase);
     private readonly Dictionary<string, Delegate> _events = new();
     private readonly Dictionary<string, object> _children = new();
     private readonly List<object> _sinks = new();
 
+    public NativeObject()
+    {
+        lock (s_live)
+        {
+            s_live.RemoveAll(r => !r.TryGetTarget(out _));
+            s_live.Add(new WeakReference<NativeObject>(this));
+        }
+    }
+
     internal Type Interface { get; set; }
 
     protected sealed override object Invoke(MethodInfo method, object[] args)
-        => Call(method, args ?? Array.Empty<object>());
+    {
+        args ??= Array.Empty<object>();
+        MethodInfo own = s_own.GetOrAdd((GetType(), method), k => OwnMethod(k.Item1, k.Item2));
+        return own != null ? own.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null) : Call(method, args);
+    }
 
-    /// <summary>Answers one call; behaviours override it and fall back to base.Call.</summary>
-    protected virtual object Call(MethodInfo method, object[] args)
+    /// <summary>The behaviour's own method for an interface method, if it declares one.</summary>
+    private static MethodInfo OwnMethod(Type proxyType, MethodInfo method)
+    {
+        Type[] parameters = method.GetParameters().Select(p => p.ParameterType).ToArray();
+        for (Type t = proxyType.BaseType; t != typeof(NativeObject); t = t.BaseType)
+        {
+            MethodInfo own = t.GetMethod(method.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, parameters);
+            if (own != null && method.ReturnType.IsAssignableFrom(own.ReturnType))
+                return own;
+        }
+        return null;
+    }
+
+    private object Call(MethodInfo method, object[] args)
     {
         string name = method.Name;
         if (method.IsSpecialName)
@@ -52,6 +83,11 @@ internal class NativeObject : DispatchProxy
                 lock (_lock) { _sinks.Clear(); if (args[0] != null) _sinks.Add(args[0]); }
                 return null;
         }
+        if (name.StartsWith("set") && name.Length > 3 && args.Length == 1)
+        {
+            Keep(name.Substring(3), args[0]);
+            return method.ReturnType == typeof(void) ? null : EmptyValue(method);
+        }
         if (name.StartsWith("set") && name.Length > 3 && args.Length > 0)
         {
             Set(Key(name.Substring(3), args[..^1]), args[^1]);
@@ -64,9 +100,20 @@ internal class NativeObject : DispatchProxy
     }
 
     /// <summary>The sinks or delegates registered on this object, in order.</summary>
-    protected List<T> Sinks<T>()
+    internal List<T> Sinks<T>()
     {
         lock (_lock) { return _sinks.OfType<T>().ToList(); }
+    }
+
+    /// <summary>Calls each sink or delegate of type T registered on this object.</summary>
+    internal void Notify<T>(Action<T> call) => Sinks<T>().ForEach(call);
+
+    /// <summary>Calls each sink or delegate of type T registered on any live native object.</summary>
+    internal static void Broadcast<T>(Action<T> call)
+    {
+        List<NativeObject> live;
+        lock (s_live) { live = s_live.Select(r => r.TryGetTarget(out NativeObject o) ? o : null).Where(o => o != null).ToList(); }
+        live.SelectMany(o => o.Sinks<T>()).Distinct().ToList().ForEach(call);
     }
 
     /// <summary>Calls the handlers added to the interface event of that name.</summary>
@@ -77,15 +124,41 @@ internal class NativeObject : DispatchProxy
         handlers?.DynamicInvoke(args);
     }
 
+    /// <summary>
+    /// Keeps a value as setX does and, when it changes, reports it to the sinks that have
+    /// onXUpdated, onXChanged or onXUpdate taking it.
+    /// </summary>
+    internal void Keep(string key, object value)
+    {
+        bool changed;
+        lock (_lock)
+        {
+            changed = !_values.TryGetValue(key, out object old) ? value != null && !value.Equals(EmptyOf(value.GetType())) : !Equals(old, value);
+            _values[key] = value;
+        }
+        if (!changed)
+            return;
+        foreach (object sink in Sinks<object>())
+        {
+            MethodInfo report = new[] { "Updated", "Changed", "Update" }
+                .Select(suffix => sink.GetType().GetMethod("on" + key + suffix))
+                .FirstOrDefault(m => m != null && m.GetParameters().Length == 1 && (value == null || m.GetParameters()[0].ParameterType.IsInstanceOfType(value)));
+            report?.Invoke(sink, BindingFlags.DoNotWrapExceptions, null, new[] { value }, null);
+        }
+    }
+
     protected void Set(string key, object value)
     {
         lock (_lock) { _values[key] = value; }
     }
 
-    protected bool TryGet(string key, out object value)
+    internal bool TryGet(string key, out object value)
     {
         lock (_lock) { return _values.TryGetValue(key, out value); }
     }
+
+    /// <summary>The value kept under key, or T's default.</summary>
+    internal T Kept<T>(string key) => TryGet(key, out object value) && value is T t ? t : default;
 
     private object Get(string key, Type type) => TryGet(key, out object value) ? value : EmptyOf(type);
 

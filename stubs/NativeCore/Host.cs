@@ -1,0 +1,104 @@
+// Stands in for the native meeting core, which cannot be had: the host's process-wide services
+// (log files, documents folder and environment, the voice-input key).
+using System.Text;
+using DranoNex;
+using Ixvalin;
+
+namespace NativeCore;
+
+/// <summary>
+/// Writes the host's log lines to Logs/ under the documents folder: lines below the level are
+/// dropped (Service ranks between Info and Warn), a file that would pass maxFileSize bytes is
+/// followed by a new one, and files older than maxKeepSeconds or beyond maxTotalSize MB go.
+/// </summary>
+[NativeBehaviour(typeof(IHostLoggingManager))]
+internal class HostLoggingManager : NativeObject
+{
+    private readonly object _fileLock = new();
+    private int _maxKeepSeconds = 1296000, _maxTotalSize = 1024, _maxFileSize = 50000000, _files;
+    private ELoggingType _level = ELoggingType.Info;
+    private string _folder;
+    private StreamWriter _file;
+
+    private static double Rank(ELoggingType type) => type == ELoggingType.Service ? 2.5 : (int)type;
+
+    public void setParameters(int maxKeepSeconds, int maxTotalSize, int maxFileSize, ELoggingType logLevel)
+    {
+        lock (_fileLock) { (_maxKeepSeconds, _maxTotalSize, _maxFileSize, _level) = (maxKeepSeconds, maxTotalSize, maxFileSize, logLevel); }
+    }
+
+    public bool init()
+    {
+        lock (_fileLock)
+        {
+            _folder = Directory.CreateDirectory(Path.Combine(Core.DocumentsPath, "Logs")).FullName;
+            Prune();
+            return true;
+        }
+    }
+
+    public void clean()
+    {
+        lock (_fileLock)
+        {
+            _file?.Dispose();
+            (_file, _folder) = (null, null);
+        }
+    }
+
+    public void writeLog(string moudleName, ELoggingType logType, string message, string fileName, string funcName, int lineNo)
+    {
+        string level = logType switch
+        {
+            ELoggingType.LOGGING_TRACE => "TRACE", ELoggingType.LOGGING_DEBUG => "DEBUG", ELoggingType.Info => "INFO",
+            ELoggingType.Service => "SERVICE", ELoggingType.Warn => "WARN", _ => "ERROR",
+        };
+        string line = $"{DateTime.Now:yyyy-MM-dd HH:mm:ss.fff} [{level}] [{moudleName}] {fileName}:{funcName}:{lineNo} {message}";
+        lock (_fileLock)
+        {
+            if (_folder == null || Rank(logType) < Rank(_level))
+                return;
+            if (_file == null || _file.BaseStream.Length > 0 && _file.BaseStream.Length + Encoding.UTF8.GetByteCount(line) + 1 > _maxFileSize)
+            {
+                _file?.Dispose();
+                string path = Path.Combine(_folder, $"rooms_{DateTime.Now:yyyyMMdd_HHmmss}_{++_files}.log");
+                _file = new StreamWriter(path, false, new UTF8Encoding(false)) { AutoFlush = true };
+                Prune();
+            }
+            _file.WriteLine(line);
+        }
+    }
+
+    private void Prune()
+    {
+        string current = (_file?.BaseStream as FileStream)?.Name;
+        List<FileInfo> files = new DirectoryInfo(_folder).GetFiles("rooms_*.log").Where(f => f.FullName != current).OrderBy(f => f.LastWriteTimeUtc).ToList();
+        foreach (FileInfo old in files.Where(f => f.LastWriteTimeUtc < DateTime.UtcNow.AddSeconds(-_maxKeepSeconds)).ToList())
+        {
+            old.Delete();
+            files.Remove(old);
+        }
+        long total = files.Sum(f => f.Length) + (_file?.BaseStream.Length ?? 0);
+        for (int i = 0; i < files.Count && total > _maxTotalSize * 1024L * 1024L; i++)
+        {
+            total -= files[i].Length;
+            files[i].Delete();
+        }
+    }
+}
+
+[NativeBehaviour(typeof(IRoomsHostManager))]
+internal class RoomsHostManager : NativeObject
+{
+    public bool init(bool isEnvChanged) => true;
+
+    public bool isProduction() => Core.Setting("ROOMSHOST_PRODUCTION") is "1" or "true" or "True";
+
+    public string getDocumentsPath() => Core.DocumentsPath;
+}
+
+[NativeBehaviour(typeof(IVoiceInputController))]
+internal class VoiceInputController : NativeObject
+{
+    public string getApiKey() => Core.Setting("ROOMSHOST_VOICE_API_KEY");
+}

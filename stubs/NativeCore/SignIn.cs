@@ -1,0 +1,119 @@
+// Stands in for the native meeting core, which cannot be had: the room's sign-in (pairing with a
+// controller, room admin and activation-code sign-in, choosing one of the account's rooms).
+using System.Text.RegularExpressions;
+using Ixvalin;
+
+namespace NativeCore;
+
+/// <summary>The room's sign-in state, shared by the sign-in objects.</summary>
+internal static class Account
+{
+    private const string CodeChars = "ABCDEFGHJKLMNPQRSTUVWXYZ23456789";
+
+    public static string PairCode { get; private set; }
+    public static bool Paired { get; set; }
+    public static RoomInfo Room { get; set; }
+
+    /// <summary>The account's rooms (rooms.json).</summary>
+    public static List<RoomInfo> Rooms { get; } = Core.Data<List<RoomInfo>>("rooms.json");
+
+    /// <summary>The sign-in page's base, a setting pointing at this machine.</summary>
+    public static string SigninUrlBase => Core.Setting("ROOMSHOST_SIGNIN_URL", "http://127.0.0.1:8080/").TrimEnd('/') + "/";
+
+    public static string NewPairCode()
+        => PairCode = new string(Enumerable.Range(0, 8).Select(_ => CodeChars[Random.Shared.Next(CodeChars.Length)]).ToArray());
+
+    /// <summary>An auth code as the sign-in page hands it back: URL-safe characters, not empty.</summary>
+    public static bool IsWellFormed(string code) => code != null && Regex.IsMatch(code, "^[A-Za-z0-9._~-]+$");
+}
+
+[NativeBehaviour(typeof(IHostPaircodeViewModelController))]
+internal class HostPaircodeController : NativeObject
+{
+    public void requestPairCode()
+    {
+        string code = Account.NewPairCode();
+        Core.Post(() => Notify<IHostPaircodeViewModelControllerDelegate>(d => d.onPairCodeUpdated(code)));
+    }
+
+    public bool isPaired() => Account.Paired;
+}
+
+/// <summary>The controller's side: it pairs by entering the code the room shows.</summary>
+[NativeBehaviour(typeof(IConnectorPaircodeViewModelController))]
+internal class ConnectorPaircodeController : NativeObject
+{
+    public void inputPaircode(string code) => Core.Post(() =>
+    {
+        bool paired = Account.PairCode != null && string.Equals(code, Account.PairCode, StringComparison.OrdinalIgnoreCase);
+        Account.Paired |= paired;
+        Notify<IConnectorPaircodeViewModelControllerDelegate>(d => d.onPaired(paired));
+        if (paired)
+            Broadcast<IHostPaircodeViewModelControllerDelegate>(d => d.onPaired());
+    });
+
+    public void unPair() => Core.Post(() =>
+    {
+        Account.Paired = false;
+        Notify<IConnectorPaircodeViewModelControllerDelegate>(d => d.onUnpair());
+        Broadcast<IHostPaircodeViewModelControllerDelegate>(d => d.onUnpair());
+    });
+
+    public bool isPaired() => Account.Paired;
+}
+
+[NativeBehaviour(typeof(IRoomAdminViewModelController))]
+internal class RoomAdminController : NativeObject
+{
+    public void requestSigninUrl()
+        => Core.Post(() => Notify<IRoomAdminViewModelControllerDelegate>(d => d.onAdminSignInUrlUpdate(Account.SigninUrlBase + "signin")));
+
+    public void loginViaAuthcode(string code, string externDiscoveryUri, string tokenUri) => Core.Post(() =>
+    {
+        if (Account.IsWellFormed(code))
+            Notify<IRoomAdminViewModelControllerDelegate>(d => d.onRoomadminSigninSuccess());
+        else
+            Notify<IRoomAdminViewModelControllerDelegate>(d => d.onRoomadminSigninError(ESignInoutErrorCode.INVALID_GRANT));
+    });
+}
+
+[NativeBehaviour(typeof(IActivationCodeViewModelController))]
+internal class ActivationCodeController : NativeObject
+{
+    public void requestSigninUrl()
+        => Core.Post(() => Notify<IActivationCodeViewModelControllerDelegate>(d => d.onActiveCodeUrlUpdate(Account.SigninUrlBase + "activate")));
+
+    public void loginViaAuthcode(string code, string externDiscoveryUri, string tokenUri) => Core.Post(() =>
+    {
+        if (!Account.IsWellFormed(code))
+        {
+            Notify<IActivationCodeViewModelControllerDelegate>(d => d.onSigninError(ESignInoutErrorCode.INVALID_GRANT));
+            return;
+        }
+        Notify<IActivationCodeViewModelControllerDelegate>(d => d.onSigninProcess());
+        Notify<IActivationCodeViewModelControllerDelegate>(d => d.onSigninSuccess());
+    });
+}
+
+[NativeBehaviour(typeof(ISelectRoomViewModelController))]
+internal class SelectRoomController : NativeObject
+{
+    public void loadRoomList(string pattern) => Core.Post(() =>
+    {
+        List<RoomInfo> rooms = Account.Rooms.Where(r => string.IsNullOrEmpty(pattern) || r.displayName.Contains(pattern, StringComparison.OrdinalIgnoreCase)).ToList();
+        Notify<ISelectRoomViewModelControllerDelegate>(d => d.onRoomListUpdated(rooms));
+    });
+
+    public void loginViaRoomExtensionId(long extensionid) => Core.Post(() =>
+    {
+        RoomInfo room = Account.Rooms.FirstOrDefault(r => r.id == extensionid);
+        if (room == null)
+        {
+            Notify<ISelectRoomViewModelControllerDelegate>(d => d.onSigninError(ESignInoutErrorCode.EXTENSION_NOT_FOUND));
+            return;
+        }
+        Notify<ISelectRoomViewModelControllerDelegate>(d => d.onSigninProcess());
+        Account.Room = room;
+        Notify<ISelectRoomViewModelControllerDelegate>(d => d.onSigninSuccess());
+    });
+}
