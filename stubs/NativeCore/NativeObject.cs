@@ -116,14 +116,6 @@ internal class NativeObject : DispatchProxy
         live.SelectMany(o => o.Sinks<T>()).Distinct().ToList().ForEach(call);
     }
 
-    /// <summary>Calls the handlers added to the interface event of that name.</summary>
-    protected void Raise(string eventName, params object[] args)
-    {
-        Delegate handlers;
-        lock (_lock) { _events.TryGetValue(eventName, out handlers); }
-        handlers?.DynamicInvoke(args);
-    }
-
     /// <summary>
     /// Keeps a value as setX does and, when it changes, reports it to the sinks that have
     /// onXUpdated, onXChanged or onXUpdate taking it.
