@@ -32,7 +32,6 @@ internal static class Calendar
     }
 
     private static readonly List<CalendarEvent> s_events;
-    private static readonly HashSet<string> s_ignored = new();
     private static int s_nextId;
 
     static Calendar()
@@ -61,9 +60,9 @@ internal static class Calendar
 
     public static CalendarEvent Find(string id) => Day.FirstOrDefault(e => e.id == id);
 
-    public static bool Conflicts(long start, long end, string exceptId = null)
+    public static bool Conflicts(long start, long end)
     {
-        lock (s_events) { return s_events.Any(e => e.id != exceptId && !s_ignored.Contains(e.id) && e.startTime < end && start < e.endTime); }
+        lock (s_events) { return s_events.Any(e => e.startTime < end && start < e.endTime); }
     }
 
     public static bool Reserve(long start, long end, string title)
@@ -87,32 +86,12 @@ internal static class Calendar
         return removed;
     }
 
-    public static bool Move(string id, long start, long end)
-    {
-        CalendarEvent e = Find(id);
-        if (e == null || start >= end || Conflicts(start, end, id))
-            return false;
-        (e.startTime, e.endTime) = (start, end);
-        Changed();
-        return true;
-    }
-
-    public static void Ignore(string id, bool ignore)
-    {
-        lock (s_events) { _ = ignore ? s_ignored.Add(id) : s_ignored.Remove(id); }
-    }
-
-    public static void ClearIgnored()
-    {
-        lock (s_events) { s_ignored.Clear(); }
-    }
-
     /// <summary>The first time from start on when the room is free for length seconds.</summary>
     public static long FirstFree(long start, long length)
     {
         while (true)
         {
-            long busyUntil = Day.Where(e => !s_ignored.Contains(e.id) && e.startTime < start + length && start < e.endTime).Select(e => e.endTime).DefaultIfEmpty(start).Max();
+            long busyUntil = Day.Where(e => e.startTime < start + length && start < e.endTime).Select(e => e.endTime).DefaultIfEmpty(start).Max();
             if (busyUntil <= start)
                 return start;
             start = busyUntil;
@@ -133,7 +112,7 @@ internal static class Calendar
 
     public static ESchedulerRoomStatus RoomStatus()
     {
-        List<CalendarEvent> day = Day.Where(e => !s_ignored.Contains(e.id)).ToList();
+        List<CalendarEvent> day = Day;
         if (day.Any(e => e.startTime <= Now && Now < e.endTime))
             return ESchedulerRoomStatus.KBUSY;
         return day.Any(e => CheckInStatus(e) == ECheckInStatus.AVAILABLE) ? ESchedulerRoomStatus.KWAITING : ESchedulerRoomStatus.KAVAILABLE;
@@ -145,7 +124,7 @@ internal static class Calendar
         long now = Now;
         if (FirstFree(now, 1) > now)
             return ESchedulerReserveStatus.KRESERVE;
-        long next = Day.Where(e => e.startTime > now && !s_ignored.Contains(e.id)).Select(e => e.startTime).DefaultIfEmpty(long.MaxValue).Min();
+        long next = Day.Where(e => e.startTime > now).Select(e => e.startTime).DefaultIfEmpty(long.MaxValue).Min();
         long free = (next - now) / 60;
         return free >= 60 ? ESchedulerReserveStatus.KRESERVE60M : free >= 45 ? ESchedulerReserveStatus.KRESERVE45M
             : free >= 30 ? ESchedulerReserveStatus.KRESERVE30M : free >= 15 ? ESchedulerReserveStatus.KRESERVE15M : ESchedulerReserveStatus.KRESERVE;
@@ -239,15 +218,6 @@ internal class SchedulerHomeController : NativeObject
         => Result(d => d.onReserveRoomsResult(Calendar.Reserve(startTime, endTime, title)));
 
     public void cancelReserve(string eventId) => Result(d => d.onCancelRoomsResult(Calendar.Cancel(eventId)));
-
-    public void updateEventTime(string eventId, long startTime, long endTime)
-        => Result(d => d.onUpdateEventTimeResult(Calendar.Move(eventId, startTime, endTime)));
-
-    public void addIgnoredEventId(string eventId) => Calendar.Ignore(eventId, true);
-
-    public void removeIgnoredEventId(string eventId) => Calendar.Ignore(eventId, false);
-
-    public void clearIgnoredEventIds() => Calendar.ClearIgnored();
 
     /// <summary>The first half hour, starting on a quarter hour from now, that the calendar leaves free.</summary>
     public TimeSlot getNextQuarterHourAvailableSlot()

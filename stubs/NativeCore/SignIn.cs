@@ -52,13 +52,6 @@ internal class ConnectorPaircodeController : NativeObject
             Broadcast<IHostPaircodeViewModelControllerDelegate>(d => d.onPaired());
     });
 
-    public void unPair() => Core.Post(() =>
-    {
-        Account.Paired = false;
-        Notify<IConnectorPaircodeViewModelControllerDelegate>(d => d.onUnpair());
-        Broadcast<IHostPaircodeViewModelControllerDelegate>(d => d.onUnpair());
-    });
-
     public bool isPaired() => Account.Paired;
 }
 
