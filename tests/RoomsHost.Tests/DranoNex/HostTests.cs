@@ -1,5 +1,7 @@
 using DranoNex;
 using Ixvalin.Controllers;
+using RoomsHost.Tests.Common;
+using RoomsHost.Utils.Logger;
 using Xunit;
 
 namespace RoomsHost.Tests.DranoNex;
@@ -18,20 +20,22 @@ public class HostTests
             Assert.Equal(documents, host.getDocumentsPath());
             Assert.False(host.isProduction());
 
-            // As 005's RoomsLogger drives it: the limits SaveConfig wrote, then init, then lines.
-            IHostLoggingManager logging = IHostLoggingManager.createInstance();
-            logging.setParameters(3600, 1, 300, ELoggingType.Info);
-            Assert.True(logging.init());
-            logging.writeLog("RoomsLogger", ELoggingType.LOGGING_DEBUG, "debug line", "Home.cs", "Load", 10);
-            logging.writeLog("RoomsLogger", ELoggingType.Service, "service line", "Home.cs", "Load", 11);
-            logging.writeLog("RoomsLogger", ELoggingType.Error, new string('e', 250), "Home.cs", "Load", 12);
-            logging.clean();
+            // 005's RoomsLogger: the limits SaveConfig wrote, at the production build's level (Service).
+            TestLog.Ensure();
+            new LogConfig(documents).SaveConfig(3600, 1, 300);
+            using (var logger = new RoomsLogger(documents))
+            {
+                logger.WriteLog(RoomsLogger.MODULE_NAME, LoggingType.Info, "info line", null, "Load", "Home.cs", 10);
+                logger.Info("service line");
+                logger.Error(new string('e', 250));
+            }
 
             string[] files = Directory.GetFiles(Path.Combine(documents, "Logs"));
             Assert.Equal(2, files.Length);
             string text = string.Concat(files.Select(File.ReadAllText));
-            Assert.Contains("[SERVICE] [RoomsLogger] Home.cs:Load:11 service line", text);
-            Assert.DoesNotContain("debug line", text);
+            Assert.Contains("[SERVICE] [RoomsLogger] HostTests.cs:LogLinesAtTheLevelAndWithinTheLimitsGoToFilesUnderTheDocumentsPath:", text);
+            Assert.Contains("service line", text);
+            Assert.DoesNotContain("info line", text);
         }
         finally
         {
