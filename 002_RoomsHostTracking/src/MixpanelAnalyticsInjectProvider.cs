@@ -1,9 +1,7 @@
 using RoomsHost.Common.Enums;
 using RoomsHost.Common.Services;
 using RoomsHost.Extension;
-using RoomsHost.Tracking.Analytics;
 using RoomsHost.Utils.Base;
-using RoomsHost.Utils.Helper;
 using RoomsHost.Utils.Logger;
 using System;
 using System.Collections.Concurrent;
@@ -16,7 +14,7 @@ namespace RoomsHost.Tracking
     /// <summary>
     /// Mixpanel analytics provider that queues track, screen, identify, group and alias calls and
     /// sends them from MessageProcessor's handler. Calls made before the lifecycle state is
-    /// Initialized are logged and dropped.
+    /// Inited are logged and dropped.
     /// </summary>
     public class MixpanelAnalyticsInjectProvider : RoomsLifecycleClass, Ixvalin.IAnalyticsProvider
     {
@@ -70,14 +68,14 @@ namespace RoomsHost.Tracking
             {
                 LogInfo($"init Production", logTransInfo);
                 _mixpanelClient = null;
-                _mixpanelClient = new MixpanelClient("YOUR_MIXPANEL_PRODUCTION_TOKEN");
+                _mixpanelClient = new MixpanelClient(RoomsHostManagerService.MixpanelProductionToken);
             }
             else
             {
                 //Mixpanel Dev token
                 LogInfo($"init Dev", logTransInfo);
                 _mixpanelClient = null;
-                _mixpanelClient = new MixpanelClient("YOUR_MIXPANEL_DEV_TOKEN");
+                _mixpanelClient = new MixpanelClient(RoomsHostManagerService.MixpanelTestToken);
             }
 
             LogInfo($"End", logTransInfo);
@@ -311,12 +309,12 @@ namespace RoomsHost.Tracking
 
         #region ---Private Methods---
         /// <summary>
-        /// Both conditions must hold: the lifecycle state is Initialized and _enable is true.
+        /// Both conditions must hold: the lifecycle state is Inited and _enable is true.
         /// _enable starts true and is not changed in this class.
         /// </summary>
         private bool IsTrackingEnabled(LogTransInfo logTransInfo)
         {
-            if (LifecycleState != LifecycleState.Initialized)
+            if (LifecycleState != LifecycleState.Inited)
             {
                 LogInfo("Return! Tracking is not Initialized", logTransInfo);
                 return false;
