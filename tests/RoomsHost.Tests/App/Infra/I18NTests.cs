@@ -66,6 +66,20 @@ public class I18NTests
     }
 
     [Theory]
+    [InlineData("en-GB", "en-GB")]
+    [InlineData("zh-TW", "zh-HK")]
+    [InlineData("en-AU", "en-GB")]
+    [InlineData("de-AT", "de-DE")]
+    [InlineData("fr-FR", "en-US")]
+    [InlineData("xx", "en-US")]
+    public void CulturesFallBackToASupportedTable(string requested, string expected)
+    {
+        var culture = new I18NCulture(new[] { "en-US", "en-GB", "zh-HK", "zh-CN", "de-DE" });
+        var fix = typeof(I18NCulture).GetMethod("FixCultureName", BindingFlags.NonPublic | BindingFlags.Instance)!;
+        Assert.Equal(expected, fix.Invoke(culture, new object[] { requested }));
+    }
+
+    [Theory]
     [InlineData("24h", "en-US", "22:05")]
     [InlineData("12h", "en-US", "10:05 PM")]
     [InlineData("12h", "de-DE", "10:05 PM")]
