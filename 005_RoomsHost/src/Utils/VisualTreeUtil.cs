@@ -379,7 +379,7 @@ namespace RoomsHost.Utils
         /// Forces layout so the element fills the ActualWidth and ActualHeight of its nearest T
         /// ancestor. When no such ancestor exists, the measure still runs but no arrange happens.
         /// </summary>
-        public static void SyncWithParentSize<T>(FrameworkElement element, bool measureSize = true) where T : FrameworkElement
+        public static void SyncWithParentSize<T>(this FrameworkElement element, bool measureSize = true) where T : FrameworkElement
         {
             if (measureSize)
             {

@@ -1,4 +1,5 @@
 using RoomsHost.Common.Enums;
+using RoomsHost.Common.Constants;
 using RoomsHost.Common.Services;
 using RoomsHost.Utils.Extension;
 using RoomsHost.Utils.Logger;
@@ -13,6 +14,7 @@ using System.Windows.Controls;
 using RoomsHost.Event;
 using CommunityToolkit.Mvvm.Messaging;
 using RoomsHost.Views.Toolbar;
+using RoomsHost.UserControls;
 
 namespace RoomsHost.Views.Meeting
 {

@@ -9,6 +9,7 @@ using DranoNex;
 using RoomsHost.Common.Utils.Hook;
 using RoomsHost.Event;
 using RoomsHost.I18N;
+using RoomsHost.Service;
 using static RoomsHost.Service.ServiceCenter;
 using RoomsHost.UserControls.Dialog;
 using RoomsHost.UserControls.Popups;

@@ -7,6 +7,7 @@ namespace RoomsHost.Views.Toolbar.AssignModerator
     {
         COWORKER,
         GUEST,
-        None
+        None,
+        INCALL = COWORKER
     }
 }

@@ -75,16 +75,16 @@ public partial class InviteByCompanyItem : InviteByCompanyItemBase, IInviteTabIt
 
     void IInviteTabItem.FirstButtonClick()
     {
-        LogInfo("Start", nameof(((IInviteTabItem)this).FirstButtonClick));
+        LogInfo("Start", nameof(IInviteTabItem.FirstButtonClick));
         _invitePanel?.Close();
-        LogInfo("End", nameof(((IInviteTabItem)this).FirstButtonClick));
+        LogInfo("End", nameof(IInviteTabItem.FirstButtonClick));
     }
 
     void IInviteTabItem.SecondButtonClick()
     {
-        LogInfo("Start", nameof(((IInviteTabItem)this).SecondButtonClick));
+        LogInfo("Start", nameof(IInviteTabItem.SecondButtonClick));
         Invite();
-        LogInfo("End", nameof(((IInviteTabItem)this).SecondButtonClick));
+        LogInfo("End", nameof(IInviteTabItem.SecondButtonClick));
     }
     protected override void OnInitialize(LogTransInfo logTransInfo)
     {

@@ -354,7 +354,7 @@ namespace RoomsHost.Views.Toolbar.Invite
             {
                 // Clipping to a rectangle with 16-pixel rounded corners has to be redone on every
                 // resize, because the geometry has fixed dimensions.
-                element.Clip = new System.Windows.Media.RectangleGeometry(new Rect(0, 0, element.ActualWidth, element.ActualHeight), 16, 16);
+                element.Clip = new System.Windows.Media.RectangleGeometry(new System.Windows.Rect(0, 0, element.ActualWidth, element.ActualHeight), 16, 16);
             }
         }
 

@@ -58,14 +58,14 @@ namespace RoomsHost.Views.Toolbar.Invite
                 TabItem tabItem1 = new TabItem();
                 I18NKeys.InvitePanelTabHeaderByTelraRio.BindingExpression(tabItem1, x => x.Header);
                 tabItem1.Content = _inviteByCompanyItem = new InviteByCompanyItem();
-                InviteItemTabControl.AddChild(tabItem1);
+                InviteItemTabControl.Items.Add(tabItem1);
             }
             
             {
                 TabItem tabItem2 = new TabItem();
                 I18NKeys.InvitePanelTabHeaderByEmail.BindingExpression(tabItem2, x => x.Header);
                 tabItem2.Content = _inviteByEmailItem = new InviteByEmailItem();
-                InviteItemTabControl.AddChild(tabItem2);
+                InviteItemTabControl.Items.Add(tabItem2);
             }
             // Index 0 is the company tab when it exists, otherwise the e-mail tab.
             InviteItemTabControl.SelectedIndex = 0;

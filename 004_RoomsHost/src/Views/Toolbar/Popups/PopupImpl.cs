@@ -7,7 +7,7 @@ namespace RoomsHost.Views.Toolbar.Popups
     /// <summary>
     /// A toolbar popup that reports every IsOpen assignment to listeners.
     /// </summary>
-    public class PopupImpl<TPopupTemplateType> : ToolbarPopup<TPopupTemplateType>
+    public class PopupImpl<TPopupTemplateType> : ToolbarPopup<TPopupTemplateType>, IPopup
         where TPopupTemplateType : System.Windows.Media.Visual
     {
         public event EventHandler<bool> PopupIsOpenChanged;

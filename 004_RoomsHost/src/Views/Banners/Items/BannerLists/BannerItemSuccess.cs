@@ -1,5 +1,6 @@
 using System.Windows.Media;
 using DranoNex;
+using RoomsHost.Common.Enums;
 using RoomsHost.Common.Services;
 using RoomsHost.I18N;
 using RoomsHost.Utils;
