@@ -1,4 +1,5 @@
 using DranoNex;
+using RoomsHost.Utils.Logger;
 using System.Windows;
 using System.Windows.Controls;
 

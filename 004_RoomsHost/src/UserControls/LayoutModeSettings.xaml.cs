@@ -253,7 +253,7 @@ public partial class LayoutModeSettings : RoomsUserControl
         LogInfo(logMessage: "Loading layout mode view model", logTransInfo: logTransInfo, caller: nameof(OnViewFirstLoaded));
         
         // Load the LayoutModeViewModel from service
-        _layoutModeViewModel = ServiceCenter.LayoutModeSettingsService.GetLayoutModeViewModel(deviceId: DeviceId);
+        _layoutModeViewModel = ServiceCenter.LayoutModeSettingsService.GetLayoutModeViewModel(DeviceId);
         
         // The view model may be null here, for example before the service has one for this
         // display; UpdateLayoutMode ignores null, so the defaults stay on screen until an update

@@ -8,6 +8,7 @@ using DranoNex;
 using RoomsHost.I18N;
 using RoomsHost.Utils.Extension;
 using RoomsHost.Views.Banners;
+using IFormatProvider = RoomsHost.Views.Banners.IFormatProvider;
 
 namespace RoomsHost.UserControls;
 

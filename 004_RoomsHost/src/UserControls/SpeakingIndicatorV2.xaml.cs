@@ -6,6 +6,7 @@ using System.Windows.Media.Animation;
 using RoomsHost.I18N;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Views.Banners;
+using IFormatProvider = RoomsHost.Views.Banners.IFormatProvider;
 
 namespace RoomsHost.UserControls;
 

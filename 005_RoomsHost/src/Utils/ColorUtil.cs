@@ -17,7 +17,7 @@ namespace RoomsHost.Utils
             return Color.FromArgb((byte)a, (byte)r, (byte)g, (byte)b);
         }
 
-        public static int ToInt(Color color)
+        public static int ToInt(this Color color)
         {
             int a = color.A;
             int r = color.R;

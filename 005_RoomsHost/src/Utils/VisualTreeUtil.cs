@@ -111,7 +111,7 @@ namespace RoomsHost.Utils
             }
         }
 
-        public static T? GetVisualChild<T>(DependencyObject parent, string name) where T : FrameworkElement
+        public static T? GetVisualChild<T>(this DependencyObject parent, string name) where T : FrameworkElement
         {
             if (null == parent)
             {

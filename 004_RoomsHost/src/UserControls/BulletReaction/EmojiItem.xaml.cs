@@ -2,6 +2,7 @@ using RoomsHost.Common.Helpers;
 using RoomsHost.Common.Models;
 using RoomsHost.UserControls.Base;
 using RoomsHost.Utils.Logger;
+using RoomsHost.I18N;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Automation;

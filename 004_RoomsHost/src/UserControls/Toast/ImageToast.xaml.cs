@@ -148,7 +148,7 @@ namespace RoomsHost.UserControls.Toast
                 get { return _automationId; }
                 private set
                 {
-                    SetProperty(ref _automationId, value);
+                    OnPropertyChanged(ref _automationId, value);
                 }
             }
         }

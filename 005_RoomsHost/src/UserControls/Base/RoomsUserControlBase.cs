@@ -201,7 +201,7 @@ public class RoomsUserControlBase : UserControl, INotifyPropertyChanged
 
     protected void LogDebug(
         string message,
-        LogTransInfo logTransInfo,
+        LogTransInfo logTransInfo = default,
         [CallerMemberName] string? callerMemberName = null,
         [CallerFilePath] string? callerFilePath = null,
         [CallerLineNumber] int callerLineNumber = -1)
