@@ -33,13 +33,14 @@ public class WebViewFilterTests
         Assert.Equal(allowed, new UriVerifyNavigationFilter().AllowNavigation(uri));
     }
 
+    // Expected types are given by name: theory rows holding a type of the WinExe are not discovered.
     [Theory]
-    [InlineData("{\"messageId\":\"trackEvent\",\"payload\":{\"type\":\"notification\"}}", WebMessageType.DataTracking)]
-    [InlineData("{\"messageId\":\"notification\",\"payload\":{\"type\":\"error\"}}", WebMessageType.Banner)]
-    [InlineData("{\"messageId\":\"notification\",\"payload\":{\"type\":\"keyboardToggle\"}}", WebMessageType.KeyboardToggle)]
-    [InlineData("{\"messageId\":\"other\",\"payload\":{\"type\":\"info\"}}", WebMessageType.None)]
-    public void PageMessagesAreClassified(string json, WebMessageType expected)
+    [InlineData("{\"messageId\":\"trackEvent\",\"payload\":{\"type\":\"notification\"}}", "DataTracking")]
+    [InlineData("{\"messageId\":\"notification\",\"payload\":{\"type\":\"error\"}}", "Banner")]
+    [InlineData("{\"messageId\":\"notification\",\"payload\":{\"type\":\"keyboardToggle\"}}", "KeyboardToggle")]
+    [InlineData("{\"messageId\":\"other\",\"payload\":{\"type\":\"info\"}}", "None")]
+    public void PageMessagesAreClassified(string json, string expected)
     {
-        Assert.Equal(expected, new WebMessageHandler().CheckMessageType(json));
+        Assert.Equal(expected, new WebMessageHandler().CheckMessageType(json).ToString());
     }
 }
