@@ -12,7 +12,7 @@ namespace RoomsHost.Utils.Extension
     /// Looks up application resources by enum name; the enum member names must match the resource
     /// keys.
     /// </summary>
-    public static class ResourceUtil
+    public class ResourceUtil
     {
         private static CommonResult<T> FindApplicationResource<T>(string key, bool allowFail) where T : class
         {
@@ -38,7 +38,7 @@ namespace RoomsHost.Utils.Extension
             }
         }
 
-        public static CommonResult<T> FindFrameworkElementResource<T>(this FrameworkElement frameworkElement, object key, bool allowFail = false) where T : class
+        public static CommonResult<T> FindFrameworkElementResource<T>(FrameworkElement frameworkElement, object key, bool allowFail = false) where T : class
         {
             string _keyword = $"key={key},allowFail={allowFail}";
 
