@@ -18,7 +18,7 @@ namespace RoomsHost.UserControls.Chat
         private static readonly TimeSpan ShowTime = TimeSpan.FromSeconds(5);
 
         private readonly StackPanel _notifications = new StackPanel();
-        private readonly HashSet<HostChatMessage> _seen = new HashSet<HostChatMessage>();
+        private readonly HashSet<(string, long, string)> _seen = new HashSet<(string, long, string)>();
         private INotifyCollectionChanged _source;
 
         public ChatNotifications()
@@ -48,7 +48,10 @@ namespace RoomsHost.UserControls.Chat
                 return;
             }
             // Messages already there when the view opens count as read.
-            _seen.UnionWith(chatView.ChatMessageCollection);
+            foreach (var message in chatView.ChatMessageCollection)
+            {
+                _seen.Add(Key(message));
+            }
             _source = chatView.ChatMessageCollection as INotifyCollectionChanged;
             if (_source != null)
             {
@@ -64,12 +67,15 @@ namespace RoomsHost.UserControls.Chat
             }
             foreach (HostChatMessage message in e.NewItems)
             {
-                if (_seen.Add(message))
+                if (_seen.Add(Key(message)))
                 {
                     Notify(message);
                 }
             }
         }
+
+        // Each new list brings new message objects, so a message is known by sender, time and text.
+        private static (string, long, string) Key(HostChatMessage message) => (message.sender, message.time, message.content);
 
         private void Notify(HostChatMessage message)
         {

@@ -1,10 +1,12 @@
 using DranoNex;
 using RoomsHost.Utils;
+using RoomsHost.ViewModels.Meeting;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Documents;
 using System.Windows.Media;
 
 namespace RoomsHost.UserControls.Chat
@@ -39,16 +41,21 @@ namespace RoomsHost.UserControls.Chat
             _messages.Children.Clear();
         }
 
+        /// <summary>
+        /// One message as its display model shows it: sender, time, a private mark, then the text.
+        /// </summary>
         internal static TextBlock CreateMessageText(HostChatMessage message)
         {
+            var model = new ChatMessageViewModel(message);
             var text = new TextBlock { TextWrapping = TextWrapping.Wrap, Foreground = Brushes.White, Margin = new Thickness(0, 4, 0, 4) };
-            text.Inlines.Add(new System.Windows.Documents.Run(message.sender) { FontWeight = FontWeights.Bold });
-            if (message.messageType == ChatMessageType.Private)
+            text.Inlines.Add(new Run(model.Sender) { FontWeight = FontWeights.Bold });
+            text.Inlines.Add(new Run($"  {model.Time}") { Foreground = Brushes.LightGray });
+            if (model.MessageType == ChatMessageType.Private)
             {
-                text.Inlines.Add(new System.Windows.Documents.Run(" (private)"));
+                text.Inlines.Add(new Run(" (private)"));
             }
-            text.Inlines.Add(new System.Windows.Documents.LineBreak());
-            text.Inlines.Add(new System.Windows.Documents.Run(message.content));
+            text.Inlines.Add(new LineBreak());
+            text.Inlines.Add(new Run(model.MessageContent));
             return text;
         }
 
