@@ -12,6 +12,11 @@ namespace RoomsHost.Tracking
         /// </summary>
         public const string BaseUrlEnvironmentVariable = "ROOMSHOST_MIXPANEL_URL";
 
+        /// <summary>
+        /// Where the analytics server stand-in (stubs/MixpanelServer) listens when started without a port.
+        /// </summary>
+        public const string DefaultBaseUrl = "http://127.0.0.1:8090";
+
         public static MixpanelConfig Global { get; } = new MixpanelConfig();
 
         public Action<string, Exception> ErrorLogFn { get; set; }
@@ -20,11 +25,9 @@ namespace RoomsHost.Tracking
 
         public MixpanelIpAddressHandling IpAddressHandling { get; set; }
 
-        public MixpanelDataResidencyHandling DataResidencyHandling { get; set; }
-
         /// <summary>
         /// Base URL the endpoints (/track, /engage, /groups) are appended to; when unset, the
-        /// environment variable above, else the public API host of DataResidencyHandling.
+        /// environment variable above, else <see cref="DefaultBaseUrl"/>.
         /// </summary>
         public string BaseUrl { get; set; } = Environment.GetEnvironmentVariable(BaseUrlEnvironmentVariable);
 
@@ -35,7 +38,7 @@ namespace RoomsHost.Tracking
                 return BaseUrl.TrimEnd('/');
             }
 
-            return DataResidencyHandling == MixpanelDataResidencyHandling.EU ? "https://api-eu.mixpanel.com" : "https://api.mixpanel.com";
+            return DefaultBaseUrl;
         }
     }
 }
