@@ -12,6 +12,9 @@ internal sealed class CalendarEvent : UpcomingInfoViewModel
     public string meetingId;
     public string title;
     public string organizer;
+    /// <summary>Another service's meeting (ZOOM, TEAMS...), joined through its SIP gateway.</summary>
+    public string meetingType;
+    public string sipProvider;
     /// <summary>Minutes from the moment the stand-in starts, as calendar.json gives them.</summary>
     public int start;
     public int end;
@@ -59,6 +62,19 @@ internal static class Calendar
     public static List<UpcomingInfoViewModel> Upcoming => Day.Where(e => e.endTime > Now).Cast<UpcomingInfoViewModel>().ToList();
 
     public static CalendarEvent Find(string id) => Day.FirstOrDefault(e => e.id == id);
+
+    /// <summary>Joins a meeting of the calendar: the room's own, or another service's through SIP.</summary>
+    public static bool Join(CalendarEvent e) => string.IsNullOrEmpty(e.sipProvider) ? Meeting.Join(e.meetingId, "", false) : Calls.JoinSip(e);
+
+    /// <summary>The touch panel's cards: the meetings that have not ended yet.</summary>
+    public static List<IJoinNowEvent> Cards()
+    {
+        long now = Now;
+        return Day.Where(e => e.endTime > now).Select(e => NativeObject.Make<IJoinNowEvent>(("EventIdentifier", e.id), ("Title", e.title),
+            ("Organizer", e.organizer), ("OrganizerName", e.organizer), ("StartTime", e.startTime), ("EndTime", e.endTime), ("ConferenceData", e.meetingId),
+            ("EventStatus", e.startTime <= now ? EJoinNowEventStatus.ONGOING : e.startTime - now <= 15 * 60 ? EJoinNowEventStatus.UPCOMING : EJoinNowEventStatus.IDLE)))
+            .ToList();
+    }
 
     public static bool Conflicts(long start, long end)
     {
@@ -137,7 +153,7 @@ internal static class Calendar
         {
             meetingId = e.meetingId, title = e.title, organizer = e.organizer, startTime = e.startTime, endTime = e.endTime,
             status = e.startTime <= now ? "ONGOING" : e.startTime - now <= 15 * 60 ? "UPCOMING" : "IDLE",
-            isHighlight = e.startTime <= now, isCardView = i == 0, meetingType = "", meetingActionType = "", sipProvider = "", fullDailInNumber = "",
+            isHighlight = e.startTime <= now, isCardView = i == 0, meetingType = e.meetingType ?? "", meetingActionType = "", sipProvider = e.sipProvider ?? "", fullDailInNumber = "",
             meetingDisplayStyle = ERoomsUpcomingEventDisplayStyle.TITLE_START_END_TIME,
         }).ToList();
     }
@@ -154,6 +170,7 @@ internal static class Calendar
             d.onRoomsStatusUpdate(RoomStatus());
         });
         NativeObject.Broadcast<IScheduleCheckInControllerDelegate>(d => d.onCheckInStatusUpdate(CheckInList()));
+        NativeObject.Broadcast<ITsHomeControlPanelViewModelSink>(s => s.onCardViewEventUpdated(Cards()));
     }
 }
 
@@ -164,7 +181,13 @@ internal class RoomUpcomingInfo : NativeObject
 
     public List<RoomUpcomingInfoSource> getUpcomingInfoList() => Calendar.Sources();
 
-    public void joinScheduledMeetingById(string meetingId) => Meeting.Join(meetingId, "", false);
+    public void joinScheduledMeetingById(string meetingId)
+    {
+        if (Calendar.Day.FirstOrDefault(e => e.meetingId == meetingId) is { } e)
+            Calendar.Join(e);
+        else
+            Meeting.Join(meetingId, "", false);
+    }
 }
 
 [NativeBehaviour(typeof(ISchedulerTodayUpcomingViewModelController))]

@@ -4,6 +4,7 @@ using System.Collections.Concurrent;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text.Json;
+using DranoNex;
 
 namespace NativeCore;
 
@@ -31,10 +32,35 @@ internal static class Core
     private static readonly BlockingCollection<Action> s_queue = StartCoreThread();
 
     /// <summary>
-    /// Runs work on the core's own thread, one item after another, as the native core calls its
-    /// delegates and sinks back.
+    /// Runs work one item after another as the native core calls its delegates and sinks back: on
+    /// the host's main thread through the runtime provider it registered
+    /// (IAppRuntimeProvider.dispatchToMainThread), else on the core's own thread.
     /// </summary>
-    public static void Post(Action work) => s_queue.Add(work);
+    public static void Post(Action work)
+    {
+        IAppRuntimeProvider host = RuntimeProvider;
+        if (host == null || !host.isSupportMainThreadDispatch() || !host.dispatchToMainThread(new UiOperation(work)))
+            s_queue.Add(work);
+    }
+
+    /// <summary>The host's runtime provider, once set on the provider center.</summary>
+    public static IAppRuntimeProvider RuntimeProvider
+        => ((NativeObject)(object)Instance<IDotnetProviderCenter>()).Kept<IAppRuntimeProvider>("AppRuntimeProvider");
+
+    private sealed class UiOperation(Action work) : IUiDispatchOperation
+    {
+        public bool invoke()
+        {
+            Run(work);
+            return true;
+        }
+    }
+
+    private static void Run(Action work)
+    {
+        try { work(); }
+        catch (Exception e) { Console.Error.WriteLine("NativeCore: " + e); }
+    }
 
     private static BlockingCollection<Action> StartCoreThread()
     {
@@ -42,10 +68,7 @@ internal static class Core
         new Thread(() =>
         {
             foreach (Action work in queue.GetConsumingEnumerable())
-            {
-                try { work(); }
-                catch (Exception e) { Console.Error.WriteLine("NativeCore: " + e); }
-            }
+                Run(work);
         }) { IsBackground = true, Name = "NativeCore" }.Start();
         return queue;
     }

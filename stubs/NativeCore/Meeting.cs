@@ -1,5 +1,6 @@
 // Stands in for the native meeting core, which cannot be had: the room's meeting (join, create,
-// leave, end), its live model, and the mute, video and share states the in-meeting views show.
+// leave, end), its live model, the mute, video and share states the in-meeting views show, the
+// reactions sent into it and the banners its events raise.
 using DranoNex;
 using Ixvalin;
 
@@ -29,6 +30,8 @@ internal static class Meeting
 
     public static string NewMeetingId() => Random.Shared.NextInt64(1_000_000_000, 10_000_000_000).ToString();
 
+    public static bool IsValidId(string meetingId) => !string.IsNullOrEmpty(meetingId) && meetingId.All(char.IsAsciiDigit);
+
     public static IMeetingStage Stage()
     {
         var stage = (NativeObject)(object)Core.Create<IMeetingStage>();
@@ -44,16 +47,21 @@ internal static class Meeting
     {
         lock (s_lock)
         {
-            if (string.IsNullOrEmpty(meetingId) || !meetingId.All(char.IsAsciiDigit) || InMeeting)
+            if (!IsValidId(meetingId) || InMeeting || Calls.Busy)
                 return false;
             (Id, Password, CreatedBySelf, LeaveReason, Sharing) = (meetingId, password ?? "", createdBySelf, ELeaveMeetingReason.K_UNKNOW, false);
             s_on = true;
         }
         Core.Post(() =>
         {
+            NativeObject.Broadcast<IRoomHomeViewModelSink>(s => s.onMeetingJoin(meetingId));
+            Banners.Show(BeldavoEventName.JoinLoading, true);
             MoveTo(EAppMainStage.K_CONNECTING, EAppSubStage.K_JOINING);
             NativeObject.Broadcast<IInmeetingViewModelSink>(s => s.onMeetingState(EMeetingState.Connecting));
             MoveTo(EAppMainStage.K_IN_MEETING, EAppSubStage.K_NORMAL_MEETING);
+            Banners.Show(BeldavoEventName.JoinLoading, false);
+            Roster.Locked = false;
+            Roster.Changed();
             NativeObject.Broadcast<IInmeetingViewModelSink>(s =>
             {
                 s.onMeetingState(EMeetingState.InMeeting);
@@ -69,9 +77,11 @@ internal static class Meeting
         return true;
     }
 
-    /// <summary>Leaves the meeting (ends it for everyone when the room is its host).</summary>
+    /// <summary>Leaves the meeting (ends it for everyone when the room is its host), or the call.</summary>
     public static bool Leave(ELeaveMeetingReason reason)
     {
+        if (Calls.Busy)
+            return Calls.HangUp();
         lock (s_lock)
         {
             if (!InMeeting)
@@ -87,8 +97,17 @@ internal static class Meeting
                 s.onMeetingEnd();
             });
             NativeObject.Broadcast<ITsInMeetingControlPanelViewModelSink>(s => s.onMeetingEnd());
+            Roster.Changed();
         });
+        Splash.Next();
         return true;
+    }
+
+    /// <summary>Reactions sent into the meeting reach every view of it.</summary>
+    public static void React(Action<IRoomsBeldavoMeetingControllerDelegate> report)
+    {
+        if (InMeeting)
+            Core.Post(() => NativeObject.Broadcast(report));
     }
 
     private static void MoveTo(EAppMainStage main, EAppSubStage sub)
@@ -108,6 +127,7 @@ internal static class Meeting
         if (Muted == muted)
             return;
         Muted = muted;
+        Roster.Changed();
         NativeObject.Broadcast<IInmeetingViewModelSink>(s => s.onMuteUpdated(muted));
         NativeObject.Broadcast<ITsInMeetingControlPanelViewModelSink>(s => s.onAudioMuteStatusUpdated(muted));
     }
@@ -117,6 +137,7 @@ internal static class Meeting
         if (VideoMuted == muted)
             return;
         VideoMuted = muted;
+        Roster.Changed();
         NativeObject.Broadcast<IInmeetingViewModelSink>(s => s.onVideoUpdate(!muted));
         NativeObject.Broadcast<ITsInMeetingControlPanelViewModelSink>(s => s.onVideoMuteStatusUpdated(muted));
     }
@@ -127,6 +148,8 @@ internal static class Meeting
             return;
         Sharing = sharing;
         NativeObject.Broadcast<ITsInMeetingControlPanelViewModelSink>(s => s.onShareScreenButtonTextUpdate(sharing));
+        if (!sharing)
+            Banners.Notice(BeldavoEventName.BeldavoEventLocalParticipantStopSharing, Account.Room?.displayName ?? "");
     }
 }
 
@@ -152,6 +175,18 @@ internal class RoomsBeldavoMeetingController : NativeObject
     public void cancelLocalShare() => Meeting.SetSharing(false);
 
     public void stopPresentation() => Meeting.SetSharing(false);
+
+    public void pushBulletReaction(string callerSource, List<BulletReaction> reactions)
+    {
+        if (reactions is { Count: > 0 })
+            Meeting.React(d => d.onBulletReactionAdd(reactions));
+    }
+
+    public void pushReactionChanged(string callerSource, IMeetingReactionModel model)
+    {
+        if (model != null)
+            Meeting.React(d => d.onReactionChanged(model));
+    }
 }
 
 [NativeBehaviour(typeof(IBeldavoMeetingModel))]
@@ -224,4 +259,53 @@ internal class TsInMeetingControlPanelViewModel : NativeObject
     public void cancelShare() => Meeting.SetSharing(false);
 
     public bool isShowStopShareText() => Meeting.Sharing;
+}
+
+/// <summary>
+/// The banners the meeting's events raise (onRoomsUiEvent): a state is shown until the event that
+/// ends it hides it; a notice hides itself after the banner time (setBannerTime, else 5 seconds).
+/// </summary>
+internal static class Banners
+{
+    private const int NoticeSeconds = 5;
+    private static readonly List<RoomsUiEvent> s_current = new();
+
+    public static int Seconds { get; set; }
+
+    public static void Show(BeldavoEventName name, bool show, string param1 = null)
+    {
+        var uiEvent = new RoomsUiEvent
+        {
+            name = name.ToString(), type = UiEventType.BANNER, level = UiEventLevel.NORMAL, displayPriority = UiEventDisplayPriority.MEDIUM,
+            durationMs = Seconds * 1000, parameters = param1 == null ? new() : new() { ["param1"] = param1 },
+        };
+        lock (s_current)
+        {
+            s_current.RemoveAll(e => e.name == uiEvent.name);
+            if (show)
+                s_current.Add(uiEvent);
+        }
+        NativeObject.Broadcast<IUiEventSink>(s => s.onRoomsUiEvent(uiEvent, !show));
+    }
+
+    public static void Notice(BeldavoEventName name, string param1 = null)
+    {
+        Show(name, true, param1);
+        Task.Delay((Seconds > 0 ? Seconds : NoticeSeconds) * 1000).ContinueWith(_ => Core.Post(() => Show(name, false)));
+    }
+
+    public static List<RoomsUiEvent> Current(UiEventType type)
+    {
+        lock (s_current) { return s_current.Where(e => type == UiEventType.ALL || e.type == type).ToList(); }
+    }
+}
+
+[NativeBehaviour(typeof(IBannerViewModel))]
+internal class BannerViewModel : NativeObject
+{
+    public List<RoomsUiEvent> getCurrentEvents(UiEventType eventType) => Banners.Current(eventType);
+
+    public void setBannerTime(int second) => Banners.Seconds = second;
+
+    public void resetBannerTime() => Banners.Seconds = 0;
 }

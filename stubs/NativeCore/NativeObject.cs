@@ -149,6 +149,15 @@ internal class NativeObject : DispatchProxy
         lock (_lock) { return _values.TryGetValue(key, out value); }
     }
 
+    /// <summary>A native object behind T that answers getX/isX from the given values.</summary>
+    internal static T Make<T>(params (string Key, object Value)[] values) where T : class
+    {
+        var made = (NativeObject)Core.Create(typeof(T));
+        foreach ((string key, object value) in values)
+            made.Set(key, value);
+        return (T)(object)made;
+    }
+
     /// <summary>The value kept under key, or T's default.</summary>
     internal T Kept<T>(string key) => TryGet(key, out object value) && value is T t ? t : default;
 

@@ -11,7 +11,10 @@ internal class RoomsFeatureFlagController : NativeObject
 {
     private static readonly Dictionary<string, JsonElement> s_flags = Core.Data<Dictionary<string, JsonElement>>("flags.json");
 
-    private static JsonElement? Flag(string key) => key != null && s_flags.TryGetValue(key, out JsonElement value) ? value : null;
+    internal static JsonElement? Flag(string key) => key != null && s_flags.TryGetValue(key, out JsonElement value) ? value : null;
+
+    /// <summary>A boolean flag of flags.json, false when it is missing.</summary>
+    internal static bool IsOn(string key) => Flag(key) is { ValueKind: JsonValueKind.True };
 
     /// <summary>The account's flags are ready once the controller starts.</summary>
     public void initialize() => Core.Post(() =>
@@ -238,4 +241,40 @@ internal class DynamicBrandController : NativeObject
     public string getMeetingName(string localCode) => Localized(s_brand.meetingNames, localCode);
 
     public bool isSupportFeedback() => s_brand.supportFeedback;
+}
+
+/// <summary>
+/// The room's upgrade state: on init the host's version (from its runtime provider) is checked
+/// against the account's versions (flags rooms_minimum_version, rooms_latest_version); the
+/// upgrader's results are handed to every upgrade view.
+/// </summary>
+[NativeBehaviour(typeof(DranoNex.IUpgradeViewModel))]
+internal class UpgradeViewModel : NativeObject
+{
+    private static Version Required(string key)
+        => Version.TryParse(RoomsFeatureFlagController.Flag(key) is { ValueKind: JsonValueKind.String } v ? v.GetString() : null, out Version version) ? version : null;
+
+    public void init() => Core.Post(() =>
+    {
+        if (!Version.TryParse(Core.RuntimeProvider?.getAppVersion(), out Version host))
+            return;
+        (DranoNex.EVerifyUpgradeResult result, DranoNex.EForceUpgradeReason reason) = host < Required("rooms_minimum_version")
+            ? (DranoNex.EVerifyUpgradeResult.FORCE_UPGRADE, DranoNex.EForceUpgradeReason.MINI_VERSION)
+            : host < Required("rooms_latest_version") ? (DranoNex.EVerifyUpgradeResult.AVAILABLE_UPGRADE, DranoNex.EForceUpgradeReason.OLD_VERSION)
+            : (DranoNex.EVerifyUpgradeResult.NONE, DranoNex.EForceUpgradeReason.NONE);
+        Notify<DranoNex.IUpgradeViewModelSink>(s => s.onVerifyUpgradeInfo(DranoNex.EVerifyUpgradeResult.NONE, result, reason));
+    });
+
+    public void onSyncUpgradingResult(DranoNex.EUpgradingResult status)
+        => Core.Post(() => Broadcast<DranoNex.IUpgradeViewModelSink>(s => s.onSyncUpgradingResult(status)));
+
+    public void onSyncUpgradingProcess(string recvSize, string totalSize)
+        => Core.Post(() => Broadcast<DranoNex.IUpgradeViewModelSink>(s => s.onSyncUpgradingProcess(recvSize, totalSize)));
+}
+
+[NativeBehaviour(typeof(IUpgradeStatusController))]
+internal class UpgradeStatusController : NativeObject
+{
+    public void syncUpgradeResult(bool success, bool isFirmware)
+        => Core.Post(() => Notify<IUpgradeStatusControllerDelegate>(d => d.onResultAcknowledged(success, isFirmware)));
 }

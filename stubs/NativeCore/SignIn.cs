@@ -1,6 +1,8 @@
 // Stands in for the native meeting core, which cannot be had: the room's sign-in (pairing with a
-// controller, room admin and activation-code sign-in, choosing one of the account's rooms).
+// controller, room admin and activation-code sign-in, choosing one of the account's rooms, signing
+// out) and the first screen the splash shows for it.
 using System.Text.RegularExpressions;
+using DranoNex;
 using Ixvalin;
 
 namespace NativeCore;
@@ -12,7 +14,9 @@ internal static class Account
 
     public static string PairCode { get; private set; }
     public static bool Paired { get; set; }
-    public static RoomInfo Room { get; set; }
+    /// <summary>Signed in to the account; a room may not be chosen yet.</summary>
+    public static bool SignedIn { get; private set; }
+    public static RoomInfo Room { get; private set; }
 
     /// <summary>The account's rooms (rooms.json).</summary>
     public static List<RoomInfo> Rooms { get; } = Core.Data<List<RoomInfo>>("rooms.json");
@@ -25,6 +29,59 @@ internal static class Account
 
     /// <summary>An auth code as the sign-in page hands it back: URL-safe characters, not empty.</summary>
     public static bool IsWellFormed(string code) => code != null && Regex.IsMatch(code, "^[A-Za-z0-9._~-]+$");
+
+    public static void SignIn(RoomInfo room)
+    {
+        (SignedIn, Room) = (true, room ?? Room);
+        Splash.Next();
+    }
+
+    /// <summary>Signing out leaves any call and unpairs the controller.</summary>
+    public static void SignOut()
+    {
+        Meeting.Leave(ELeaveMeetingReason.K_BY_ACTION);
+        (SignedIn, Room, Paired) = (false, null, false);
+        Splash.Next();
+    }
+}
+
+/// <summary>The screen the splash shows for the sign-in state and the meeting.</summary>
+internal static class Splash
+{
+    public static void Show(IRoomSplashViewModelSink sink)
+    {
+        if (Account.Room == null && Account.SignedIn)
+            sink.onShowSelectRoomUi();
+        else if (Account.Room == null)
+            sink.onShowPairUi();
+        else if (Meeting.InMeeting)
+            sink.onShowRecoverMeetingUi();
+        else
+            sink.onShowHomeUi();
+    }
+
+    /// <summary>Moves every splash to the screen the changed state asks for.</summary>
+    public static void Next() => Core.Post(() => NativeObject.Broadcast<IRoomSplashViewModelSink>(Show));
+}
+
+[NativeBehaviour(typeof(DranoNex.IRoomSplashViewModel))]
+internal class RoomSplashViewModel : NativeObject
+{
+    public void checkNextStep() => Core.Post(() => Notify<IRoomSplashViewModelSink>(Splash.Show));
+}
+
+[NativeBehaviour(typeof(IRoomHomeViewModel))]
+internal class RoomHomeViewModel : NativeObject
+{
+    public void logOut() => Account.SignOut();
+
+    public bool isInCall() => Meeting.InMeeting || Calls.Busy;
+}
+
+[NativeBehaviour(typeof(ITsHomeSettingViewModel))]
+internal class TsHomeSettingViewModel : NativeObject
+{
+    public void logOut() => Account.SignOut();
 }
 
 [NativeBehaviour(typeof(IHostPaircodeViewModelController))]
@@ -63,10 +120,13 @@ internal class RoomAdminController : NativeObject
 
     public void loginViaAuthcode(string code, string externDiscoveryUri, string tokenUri) => Core.Post(() =>
     {
-        if (Account.IsWellFormed(code))
-            Notify<IRoomAdminViewModelControllerDelegate>(d => d.onRoomadminSigninSuccess());
-        else
+        if (!Account.IsWellFormed(code))
             Notify<IRoomAdminViewModelControllerDelegate>(d => d.onRoomadminSigninError(ESignInoutErrorCode.INVALID_GRANT));
+        else
+        {
+            Account.SignIn(null);
+            Notify<IRoomAdminViewModelControllerDelegate>(d => d.onRoomadminSigninSuccess());
+        }
     });
 }
 
@@ -84,6 +144,7 @@ internal class ActivationCodeController : NativeObject
             return;
         }
         Notify<IActivationCodeViewModelControllerDelegate>(d => d.onSigninProcess());
+        Account.SignIn(Account.Rooms.FirstOrDefault());
         Notify<IActivationCodeViewModelControllerDelegate>(d => d.onSigninSuccess());
     });
 }
@@ -106,7 +167,15 @@ internal class SelectRoomController : NativeObject
             return;
         }
         Notify<ISelectRoomViewModelControllerDelegate>(d => d.onSigninProcess());
-        Account.Room = room;
+        Banners.Show(BeldavoEventName.SignInLoading, true);
+        Account.SignIn(room);
+        Banners.Show(BeldavoEventName.SignInLoading, false);
         Notify<ISelectRoomViewModelControllerDelegate>(d => d.onSigninSuccess());
+    });
+
+    public void roomAdminSignOut() => Core.Post(() =>
+    {
+        Account.SignOut();
+        Notify<ISelectRoomViewModelControllerDelegate>(d => d.onRoomAdminSignoutSuccess());
     });
 }

@@ -1,5 +1,6 @@
 // Stands in for the native meeting core, which cannot be had: the room as a webinar attendee
-// (join by link or with an e-mail, leave), reporting the webinar's status as it moves.
+// (join by link or with an e-mail, leave), reporting the webinar's status as it moves. Once
+// connected it waits for the host to start the broadcast, which only the webinar's host can do.
 using System.Net.Mail;
 using Ixvalin;
 
@@ -39,7 +40,7 @@ internal class WebinarAttendeeController : NativeObject
         Set("IsJoined", true);
         Set("LiveStartTime", Calendar.Now);
         Keep("WebinarMeetingInfo", new WebinarMeetingInfo { sessionId = Guid.NewGuid().ToString("N"), title = webinarId ?? "" });
-        Keep("WebinarStatus", WebinarStatus.INWEBINAR);
+        Keep("WebinarStatus", WebinarStatus.WAITING_HOST_START);
     }
 
     public void leaveWebinar() => Core.Post(() =>
@@ -48,6 +49,8 @@ internal class WebinarAttendeeController : NativeObject
             return;
         Set("IsJoined", false);
         Keep("WebinarStatus", WebinarStatus.LEAVEBEFOREENDED);
+        Notify<IWebinarAttendeeControllerDelegate>(d => d.onLeaveFromController());
+        Splash.Next();
     });
 
     public bool getIsInWebinarMeeting() => Kept<bool>("IsJoined");

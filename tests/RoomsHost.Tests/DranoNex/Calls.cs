@@ -22,3 +22,34 @@ internal sealed class Calls<T>
 public class NativeCoreCollection
 {
 }
+
+/// <summary>A host that registers its runtime provider: a main thread of its own and a version.</summary>
+internal sealed class TestHost : global::DranoNex.IAppRuntimeProvider, IDisposable
+{
+    private readonly BlockingCollection<global::DranoNex.IUiDispatchOperation> _main = new();
+
+    public TestHost(string version)
+    {
+        Version = version;
+        new Thread(() => { foreach (var op in _main.GetConsumingEnumerable()) op.invoke(); }) { IsBackground = true, Name = "host main" }.Start();
+        global::DranoNex.IDotnetProviderCenter.getInstance().setAppRuntimeProvider(this);
+    }
+
+    public string Version { get; }
+    public string getClrStackInfo() => "";
+    public string getAppVersion() => Version;
+    public bool checkMainThreadAccess() => Thread.CurrentThread.Name == "host main";
+    public bool isSupportMainThreadDispatch() => true;
+
+    public bool dispatchToMainThread(global::DranoNex.IUiDispatchOperation op)
+    {
+        _main.Add(op);
+        return true;
+    }
+
+    public void Dispose()
+    {
+        global::DranoNex.IDotnetProviderCenter.getInstance().setAppRuntimeProvider(null);
+        _main.CompleteAdding();
+    }
+}

@@ -1,0 +1,220 @@
+// Stands in for the native meeting core, which cannot be had: the live meeting's participants
+// (list, lock, moderators to assign) and the invitations sent from it (by e-mail, from the
+// company directory, contacts.json).
+using System.Net.Mail;
+using DranoNex;
+
+namespace NativeCore;
+
+/// <summary>One person of the company directory (contacts.json).</summary>
+internal sealed class Contact
+{
+    public long id;
+    public string displayName;
+    public string email;
+    public string phone;
+    public string subtitle;
+    public bool isRoomExtension;
+
+    public static List<Contact> All { get; } = Core.Data<List<Contact>>("contacts.json");
+
+    public static List<Contact> Search(string keyword)
+        => All.Where(c => string.IsNullOrEmpty(keyword) || c.displayName.Contains(keyword, StringComparison.OrdinalIgnoreCase)
+            || c.email.Contains(keyword, StringComparison.OrdinalIgnoreCase)).ToList();
+
+    public static string Initials(string name)
+        => string.Concat(name.Split(' ', StringSplitOptions.RemoveEmptyEntries).Take(2).Select(w => char.ToUpperInvariant(w[0])));
+
+    public ITsInviteContactViewModel View() => NativeObject.Make<ITsInviteContactViewModel>(("Id", id), ("DisplayName", displayName),
+        ("InitialsAvatarName", Initials(displayName)), ("Subtitle", subtitle), ("IsRoomExtension", isRoomExtension), ("EmailAddresses", email));
+}
+
+/// <summary>The people in the live meeting: the room itself while it is in the meeting.</summary>
+internal static class Roster
+{
+    private const int PageSize = 8;
+
+    private sealed record Person(string Pid, string Name, bool IsMe, bool IsHost);
+
+    private static List<Person> People()
+        => Meeting.InMeeting ? new() { new("room-" + (Account.Room?.id ?? 0), Account.Room?.displayName ?? "", true, Meeting.CreatedBySelf) } : new();
+
+    public static int Count => People().Count;
+
+    public static List<IParticipantOperationViewModel> Page(int begin, int pages) => People().Skip(begin * PageSize).Take(pages * PageSize)
+        .Select(p => NativeObject.Make<IParticipantOperationViewModel>(("Pid", p.Pid), ("Name", p.Name), ("InitialsAvatarName", Contact.Initials(p.Name)),
+            ("Me", p.IsMe), ("Host", p.IsHost), ("RoomExtension", p.IsMe), ("AudioMute", p.IsMe && Meeting.Muted),
+            ("VideoMute", p.IsMe && Meeting.VideoMuted), ("ScreenSharing", p.IsMe && Meeting.Sharing))).ToList();
+
+    /// <summary>The others whose name holds the filter: the people who could become moderators.</summary>
+    public static List<IParticipantViewModel> Others(string filter) => People()
+        .Where(p => !p.IsMe && p.Name.Contains(filter ?? "", StringComparison.OrdinalIgnoreCase))
+        .Select(p => NativeObject.Make<IParticipantViewModel>(("Pid", p.Pid), ("Name", p.Name), ("InitialsAvatarName", Contact.Initials(p.Name)))).ToList();
+
+    public static bool Locked { get; set; }
+
+    public static void Changed() => NativeObject.Broadcast<ITsMeetingParticipantsOperationViewModelSink>(s =>
+    {
+        s.onParticipantsCountUpdated(Count);
+        s.onParticipantsListUpdate();
+    });
+}
+
+[NativeBehaviour(typeof(ITsMeetingParticipantsOperationViewModel))]
+internal class TsMeetingParticipantsOperationViewModel : NativeObject
+{
+    public void loadParticipantsList() => Core.Post(() => Notify<ITsMeetingParticipantsOperationViewModelSink>(s =>
+    {
+        s.onParticipantsCountUpdated(Roster.Count);
+        s.onParticipantsListUpdate();
+    }));
+
+    public int getParticipantsCount() => Roster.Count;
+
+    public List<IParticipantOperationViewModel> getParticipantsByPageIndex(int beginPageIndex, int pageCount) => Roster.Page(beginPageIndex, pageCount);
+
+    /// <summary>Only the host locks the meeting; the lock shows as a banner.</summary>
+    public void lockOrUnlockMeeting(bool allowJoin)
+    {
+        if (!Meeting.InMeeting || !Meeting.CreatedBySelf || Roster.Locked == !allowJoin)
+            return;
+        Roster.Locked = !allowJoin;
+        Core.Post(() => Banners.Notice(allowJoin ? BeldavoEventName.BeldavoMeetingHostDataNotifyMeetingWasUnlocked : BeldavoEventName.BeldavoMeetingHostDataNotifyMeetingWasLocked));
+    }
+}
+
+[NativeBehaviour(typeof(ITsMeetingAssignModeratorViewModel))]
+internal class TsMeetingAssignModeratorViewModel : NativeObject
+{
+    private readonly HashSet<string> _checked = new();
+    private string _filter = "";
+
+    private List<IParticipantViewModel> Listed => Roster.Others(_filter);
+
+    private void Report() => Core.Post(() => Notify<ITsMeetingAssignModeratorViewModelSink>(s => s.onListUpdate(getCheckedParticipantList())));
+
+    public void loadParticipants() => Report();
+
+    public void search(string filter)
+    {
+        _filter = filter ?? "";
+        Core.Post(() => Notify<ITsMeetingAssignModeratorViewModelSink>(s => s.onIsSearchModelUpdated(_filter.Length > 0)));
+        Report();
+    }
+
+    public bool getIsSearchModel() => _filter.Length > 0;
+
+    public int numberOfSection() => Listed.Count > 0 ? 1 : 0;
+
+    public EAssignModeratorSectionType sectionType(int section) => EAssignModeratorSectionType.COWORKER;
+
+    public int numberOfRowsInSection(int section) => Listed.Count;
+
+    public IParticipantViewModel cellForRowAtIndex(int section, int index) => Listed.ElementAtOrDefault(index);
+
+    public int count() => Listed.Count;
+
+    public void checkParticipant(string pid)
+    {
+        if (Roster.Others("").Any(p => p.getPid() == pid))
+            _checked.Add(pid);
+    }
+
+    public void uncheckParticipant(string pid) => _checked.Remove(pid);
+
+    public bool isParticipantSelectedAsModerator(string pid) => _checked.Contains(pid);
+
+    public long getCheckedCount() => _checked.Count;
+
+    public List<IParticipantViewModel> getCheckedParticipantList() => Roster.Others("").Where(p => _checked.Contains(p.getPid())).ToList();
+
+    public bool isCurrentUserHostOrModerator() => Meeting.InMeeting && Meeting.CreatedBySelf;
+
+    /// <summary>Hands the meeting to the checked people, then the room leaves it.</summary>
+    public void assignModerators() => Core.Post(() =>
+    {
+        bool success = Meeting.InMeeting && _checked.Count > 0;
+        Notify<ITsMeetingAssignModeratorViewModelSink>(s => s.onAssignModerator(success));
+        if (success)
+            Meeting.Leave(Ixvalin.ELeaveMeetingReason.K_BY_ACTION);
+    });
+
+    public void assignNoModerator() => leaveMeeting();
+
+    public void leaveMeeting() => Meeting.Leave(Ixvalin.ELeaveMeetingReason.K_BY_ACTION);
+}
+
+/// <summary>Invitations sent from the meeting: the people the core would ring or e-mail.</summary>
+internal static class Invitations
+{
+    public static List<string> Sent { get; } = new();
+}
+
+[NativeBehaviour(typeof(ITsRoomInviteByEmailViewModel))]
+internal class TsRoomInviteByEmailViewModel : NativeObject
+{
+    private List<Contact> _found = new();
+
+    public void init() => Core.Post(() => Notify<ITsRoomInviteByEmailViewModelSink>(s => s.onIsAllowInviteUpdated(getIsAllowInvite())));
+
+    public bool getIsAllowInvite() => Meeting.InMeeting;
+
+    /// <summary>The invitation names the meeting, its number and its password.</summary>
+    public void getEmailTemplateAsync() => Core.Post(() =>
+    {
+        if (!Meeting.InMeeting)
+        {
+            Notify<ITsRoomInviteByEmailViewModelSink>(s => s.onGetEmailInvitationRenderFailed());
+            return;
+        }
+        string name = Meeting.Model.getMeetingName() is { Length: > 0 } title ? title : Core.Instance<Ixvalin.IDynamicBrandController>().getMeetingName("en-US");
+        string password = Meeting.Password.Length > 0 ? $"\nPassword: {Meeting.Password}" : "";
+        Keep("Subject", $"Invitation: {name}");
+        Keep("Content", $"<html><body><pre>{Account.Room?.displayName} invites you to join {name}.\nMeeting ID: {Meeting.Id}{password}</pre></body></html>");
+        Keep("EmailInvitationRenderReady", true);
+    });
+
+    public void search(string keyword)
+    {
+        _found = Contact.Search(keyword);
+        int count = _found.Count;
+        Core.Post(() => Notify<ITsRoomInviteByEmailViewModelSink>(s => s.onSearchResultReady(count)));
+    }
+
+    public List<ITsInviteContactViewModel> getSearchResultList(int index, int length) => _found.Skip(index).Take(length).Select(c => c.View()).ToList();
+
+    public void invite(List<string> emailList)
+    {
+        if (!Meeting.InMeeting)
+            return;
+        lock (Invitations.Sent)
+            Invitations.Sent.AddRange((emailList ?? new()).Where(e => MailAddress.TryCreate(e, out _)));
+    }
+}
+
+[NativeBehaviour(typeof(ITsRoomInviteByCompanyViewModel))]
+internal class TsRoomInviteByCompanyViewModel : NativeObject
+{
+    private List<Contact> _found = new();
+
+    public void init() => Core.Post(() => Notify<ITsRoomInviteByCompanyViewModelSink>(s => s.onIsAllowInviteUpdated(getIsAllowInvite())));
+
+    public bool getIsAllowInvite() => Meeting.InMeeting;
+
+    public void search(string keyword)
+    {
+        _found = Contact.Search(keyword);
+        int count = _found.Count;
+        Core.Post(() => Notify<ITsRoomInviteByCompanyViewModelSink>(s => s.onSearchResultReady(count)));
+    }
+
+    public List<ITsInviteContactViewModel> getSearchResultList(int index, int length) => _found.Skip(index).Take(length).Select(c => c.View()).ToList();
+
+    public void invite(List<long> personIds)
+    {
+        if (!Meeting.InMeeting)
+            return;
+        lock (Invitations.Sent)
+            Invitations.Sent.AddRange(Contact.All.Where(c => (personIds ?? new()).Contains(c.id)).Select(c => c.email));
+    }
+}
