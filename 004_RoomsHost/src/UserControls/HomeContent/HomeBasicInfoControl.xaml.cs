@@ -30,6 +30,7 @@ public partial class HomeBasicInfoControl : RoomsUserControl
         // The address control gets the same log context as this control, so its lifecycle entries
         // share one trace.
         homeIpAddress.Initialize(logTransInfo);
+        hostPairingCodeIndicator.Initialize(logTransInfo);
     }
 
     /// <summary>
@@ -55,6 +56,7 @@ public partial class HomeBasicInfoControl : RoomsUserControl
         // The child is cleaned before the base cleanup runs, mirroring the reverse of the
         // initialize order.
         homeIpAddress.Clean(logTransInfo);
+        hostPairingCodeIndicator.Clean(logTransInfo);
         base.OnClean(logTransInfo);
     }
 }

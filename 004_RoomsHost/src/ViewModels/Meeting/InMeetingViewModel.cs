@@ -30,6 +30,23 @@ namespace RoomsHost.ViewModels.Meeting
         }
 
         /// <summary>
+        /// What the meeting-info indicators show: the layout for this room, the meeting ID, the
+        /// breakout room's name and the reaction summary counts.
+        /// </summary>
+        public MeetingInfoMode MeetingInfoMode { get => _meetingInfoMode; private set => OnPropertyChanged(ref _meetingInfoMode, value); }
+        public bool IsMeetingActive { get => _isMeetingActive; private set => OnPropertyChanged(ref _isMeetingActive, value); }
+        public string MeetingId { get => _meetingId; private set => OnPropertyChanged(ref _meetingId, value); }
+        public string BreakoutRoomName { get => _breakoutRoomName; private set => OnPropertyChanged(ref _breakoutRoomName, value); }
+        public int RaiseHandCount { get => _raiseHandCount; private set => OnPropertyChanged(ref _raiseHandCount, value); }
+        public int SpeedUpCount { get => _speedUpCount; private set => OnPropertyChanged(ref _speedUpCount, value); }
+        public int SlowDownCount { get => _slowDownCount; private set => OnPropertyChanged(ref _slowDownCount, value); }
+        private MeetingInfoMode _meetingInfoMode;
+        private bool _isMeetingActive;
+        private string _meetingId = string.Empty;
+        private string _breakoutRoomName = string.Empty;
+        private int _raiseHandCount, _speedUpCount, _slowDownCount;
+
+        /// <summary>
         /// The delegate answers the display the window is on now, read each time a window event is
         /// published.
         /// </summary>
@@ -66,6 +83,14 @@ namespace RoomsHost.ViewModels.Meeting
             ViewModelController.OnMeetingState += OnMeetingState;
             ViewModelController.OnMeetingEnd += OnMeetingEnd;
             BreakoutRoomsMeetingIndicatorVisibile = ViewModelController.getCurrentRoomType() == ERoomType.BREAKOUT_ROOM;
+            ViewModelController.OnReactionSummary += OnReactionSummary;
+            MeetingId = ViewModelController.getMeetingId();
+            BreakoutRoomName = BreakoutRoomsMeetingIndicatorVisibile ? ViewModelController.getBreakoutRoomName() : string.Empty;
+            OnReactionSummary(ViewModelController.getReactionSummary(EReactionAction.RAISE_HAND),
+                ViewModelController.getReactionSummary(EReactionAction.SPEED_UP), ViewModelController.getReactionSummary(EReactionAction.SLOW_DOWN));
+            MeetingInfoMode = BreakoutRoomsMeetingIndicatorVisibile ? MeetingInfoMode.BreakoutRoom
+                : RoomsHost.Common.Services.CommonServiceCenter.ApplicationService.IsWebinarMeeting(MeetingId) ? MeetingInfoMode.WebinarPanelist : MeetingInfoMode.MainRoom;
+            IsMeetingActive = true;
             LogInfo($"BreakoutRoomsMeetingIndicatorVisibile={BreakoutRoomsMeetingIndicatorVisibile}", logTransInfo);
         }
 
@@ -80,6 +105,8 @@ namespace RoomsHost.ViewModels.Meeting
             ViewModelController.OnMeetingLayoutModeChanged -= OnMeetingLayoutModeChanged;
             ViewModelController.OnMeetingState -= OnMeetingState;
             ViewModelController.OnMeetingEnd -= OnMeetingEnd;
+            ViewModelController.OnReactionSummary -= OnReactionSummary;
+            IsMeetingActive = false;
             LocalPreview.Clean(logTransInfo);
             _meetingLayout = null;
             base.OnClean(logTransInfo);
@@ -115,6 +142,13 @@ namespace RoomsHost.ViewModels.Meeting
                 RoomsEventManager.Publish(new RoomsWindowEvent(eventType.Value, GetDisplayId()));
             }
             LogInfo($"End,eventType={eventType}");
+        }
+
+        private void OnReactionSummary(int raiseHandCount, int speedUpCount, int slowDownCount)
+        {
+            RaiseHandCount = raiseHandCount;
+            SpeedUpCount = speedUpCount;
+            SlowDownCount = slowDownCount;
         }
 
         private void OnMeetingState(EMeetingState state)

@@ -14,6 +14,7 @@ using System.Windows.Controls;
 using DranoNex;
 using RoomsHost.Views.Softphone;
 using RoomsHost.UserControls.Chat;
+using RoomsHost.ViewModels;
 
 namespace RoomsHost.Views.Meeting
 {
@@ -44,6 +45,7 @@ namespace RoomsHost.Views.Meeting
         protected override void OnViewFirstLoaded(LogTransInfo logTransInfo)
         {
             base.OnViewFirstLoaded(logTransInfo);
+            chatView.DataContext = ViewModelService.CreateChatViewModel(ViewModel.ViewModelController.getChatViewModel());
             _inMeetingViewCommon.Start(logTransInfo);
             // Applies the current media-info display mode once on first load, since the event
             // handler only reacts to later changes.
@@ -83,6 +85,7 @@ namespace RoomsHost.Views.Meeting
             // The shared helper is cleaned first and the base clean runs last, mirroring the setup
             // order.
             _inMeetingViewCommon.Clean(logTransInfo);
+            chatView.DataContext = null;
             RoomsEventManager.RemoveHandler(this);
             this.shareGuideContainer.Clean(logTransInfo);
             base.OnClean(logTransInfo);

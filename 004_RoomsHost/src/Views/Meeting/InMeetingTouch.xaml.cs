@@ -66,7 +66,27 @@ public partial class InMeetingTouch : RoomsViewLifecycle<InMeetingViewModel>, II
     {
         base.OnViewFirstLoaded(logTransInfo);
         toolbarContainer?.SetContentSync(logTransInfo, this._roomsToolbar);
+        _roomsToolbar.IsVisibleChanged += RoomsToolbar_IsVisibleChanged;
+        RoomsEventManager.AddHandler(this, new[] { RoomsEventType.OnCloseWhiteboardByAppShare, RoomsEventType.OnStopPresent, RoomsEventType.OnWhiteboardOpen,
+            RoomsEventType.OnCloseWhiteboard, RoomsEventType.OnThumbnailPageUp, RoomsEventType.OnThumbnailPageDown,
+            RoomsEventType.OnShowClosedCaption, RoomsEventType.OnShowCcData }, ViewModeHandler);
+        if (ViewModel?.ViewModelController is InmeetingViewModel viewModel)
+        {
+            viewModel.OnShowShareGuide += InMeeting_OnShowShareGuide;
+            viewModel.OnHideShareGuide += OnHideShareGuide;
+            viewModel.OnNoHdmiCable += OnNoHdmiCable;
+            viewModel.OnEnableShareHDMIAudioUpdated += OnEnableShareHDMIAudioUpdated;
+            viewModel.OnMeetingSharing += OnMeetingSharing;
+            ViewModel.OnMeetingStateChanged += OnMeetingStateChanged;
+            viewModel.OnEnableCc += OnEnableCc;
+            viewModel.OnCcSettingUpdate += OnCcSettingUpdate;
+            viewModel.OnCcEvent += OnCcEvent;
+            OnEnableCc(viewModel.getCcEnabled());
+            OnCcSettingUpdate(viewModel.getCcLayoutType(), viewModel.getCcTextSize());
+        }
+        this._inMeetingViewCommon.Init(logTransInfo);
         this._inMeetingViewCommon.Start(logTransInfo);
+        this._touchInMeetingProcessController.Init(logTransInfo);
         this._touchInMeetingProcessController.Start(logTransInfo);
         this.videoContainerGrid.localPreviewLocator?.Initialize(logTransInfo);
         this.Thumbnail?.Initialize(logTransInfo);
@@ -107,6 +127,9 @@ public partial class InMeetingTouch : RoomsViewLifecycle<InMeetingViewModel>, II
             viewModel.OnEnableShareHDMIAudioUpdated -= OnEnableShareHDMIAudioUpdated;
             viewModel.OnMeetingSharing -= OnMeetingSharing;
             ViewModel.OnMeetingStateChanged -= OnMeetingStateChanged;
+            viewModel.OnEnableCc -= OnEnableCc;
+            viewModel.OnCcSettingUpdate -= OnCcSettingUpdate;
+            viewModel.OnCcEvent -= OnCcEvent;
             LogInfo("initialize all shareguide events!");
         }
         _roomsToolbar?.Clean(logTransInfo);
@@ -157,6 +180,14 @@ public partial class InMeetingTouch : RoomsViewLifecycle<InMeetingViewModel>, II
             case RoomsEventType.OnThumbnailPageDown:
                 whiteboardArrow.IfNotNull(arrow => { arrow.ShowControl = false; });
                 _roomsToolbar?.UpdateMeetingLayout(false);
+                break;
+            // The debug panel's caption test: shown flag, layout and font size (28, 32 or 40).
+            case RoomsEventType.OnShowClosedCaption when e.Arguments.Length == 3 && e.Arguments[0] is bool showCc && e.Arguments[2] is int fontSize:
+                OnEnableCc(showCc);
+                OnCcSettingUpdate(closedCaption.CcLayout, fontSize >= 40 ? ClosedCaptionsTextSize.Large : fontSize >= 32 ? ClosedCaptionsTextSize.Medium : ClosedCaptionsTextSize.Small);
+                break;
+            case RoomsEventType.OnShowCcData when e.Arguments.Length == 1 && e.Arguments[0] is List<CcDataItem> ccItems:
+                closedCaption.CcSource = new System.Collections.ObjectModel.ObservableCollection<CcDataItem>(ccItems);
                 break;
         }
         LogInfo($"EventType={e.EventType},End");
@@ -281,6 +312,23 @@ public partial class InMeetingTouch : RoomsViewLifecycle<InMeetingViewModel>, II
         _touchShareGuideControl.ShowShareGuide(args);
 
         LogInfo("End", logTransInfo);
+    }
+
+    private void OnEnableCc(bool isCcEnabled)
+    {
+        LogInfo($"isCcEnabled:{isCcEnabled}");
+        ccContainer.Visibility = isCcEnabled ? Visibility.Visible : Visibility.Collapsed;
+    }
+
+    private void OnCcSettingUpdate(ClosedCaptionsLayoutType layout, ClosedCaptionsTextSize textSize)
+    {
+        closedCaption.CcLayout = layout;
+        closedCaption.CcFontSize = textSize;
+    }
+
+    private void OnCcEvent(List<TranscriptEventItem> eventData)
+    {
+        closedCaption.CcSource = new System.Collections.ObjectModel.ObservableCollection<CcDataItem>(eventData?.Select(item => new CcDataItem(item)) ?? []);
     }
 
     private void OnMeetingSharing(bool isEveryoneAllowSharing, bool isRoomsAllowSharing)

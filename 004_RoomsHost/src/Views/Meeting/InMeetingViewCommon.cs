@@ -36,6 +36,13 @@ namespace RoomsHost.Views.Meeting
         }
 
 
+        protected override void OnInit(LogTransInfo logTransInfo)
+        {
+            base.OnInit(logTransInfo);
+            RoomsEventManager.AddHandler(this, new[] { RoomsEventType.ActiveSpeaker, RoomsEventType.ShareContent, RoomsEventType.Gallery, RoomsEventType.Filmstrip, RoomsEventType.HangUpConfirm }, ViewModeHandler);
+            _inMeetingView.BeldavoContentControl.NavigationCompleted += Navigator_NavigationCompleted;
+        }
+
         protected override void OnStarted(LogTransInfo logTransInfo)
         {
             base.OnStarted(logTransInfo);

@@ -22,13 +22,13 @@ public class UserControlsRulesTests
     }
 
     [Theory]
-    [InlineData(LayoutModeEnum.Filmstrip, I18NKeys.LayoutModeMeetingFilmstrip, I18NKeys.LayoutModeMeetingFilmstrip)]
-    [InlineData(LayoutModeEnum.SharingSpeaker, I18NKeys.LayoutModeMeetingGallery, I18NKeys.LayoutModeSharingSpeaker)]
-    [InlineData(LayoutModeEnum.Automatic, I18NKeys.LayoutModeMeetingGallery, I18NKeys.LayoutModeSharingContent)]
-    public void LayoutTitlesFallBackPerView(LayoutModeEnum mode, I18NKeys meetingTitle, I18NKeys sharingTitle)
+    [InlineData(LayoutModeEnum.Filmstrip, "LayoutModeMeetingFilmstrip", "LayoutModeMeetingFilmstrip")]
+    [InlineData(LayoutModeEnum.SharingSpeaker, "LayoutModeMeetingGallery", "LayoutModeSharingSpeaker")]
+    [InlineData(LayoutModeEnum.Automatic, "LayoutModeMeetingGallery", "LayoutModeSharingContent")]
+    public void LayoutTitlesFallBackPerView(LayoutModeEnum mode, string meetingTitle, string sharingTitle)
     {
-        Assert.Equal(meetingTitle, mode.GetMeetingTitleI18NKey());
-        Assert.Equal(sharingTitle, mode.GetSharingTitleI18NKey());
+        Assert.Equal(Enum.Parse<I18NKeys>(meetingTitle), mode.GetMeetingTitleI18NKey());
+        Assert.Equal(Enum.Parse<I18NKeys>(sharingTitle), mode.GetSharingTitleI18NKey());
     }
 
     [Fact]
