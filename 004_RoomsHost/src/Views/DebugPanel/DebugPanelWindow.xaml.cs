@@ -261,6 +261,16 @@ namespace RoomsHost.Views.DebugPanel
             MessageBox.Show("Success");
         }
 
+        private void RefreshVoiceInputDevice_Click(object sender, RoutedEventArgs e) => ViewModel?.RefreshVoiceInputDevice();
+        private void StartVoiceInput_Click(object sender, RoutedEventArgs e) => ViewModel?.StartVoiceInputValidation();
+        private void StopVoiceInput_Click(object sender, RoutedEventArgs e) => ViewModel?.StopVoiceInputValidation();
+        private void ClearVoiceInputTranscript_Click(object sender, RoutedEventArgs e) => ViewModel?.ClearVoiceInputTranscript();
+        private void StartLocalBasicDiagnosis_Click(object sender, RoutedEventArgs e) => ViewModel?.StartLocalBasicDiagnosis();
+        private void StartFullDiagnosis_Click(object sender, RoutedEventArgs e) => ViewModel?.StartFullDiagnosis();
+        private void CancelDiagnosis_Click(object sender, RoutedEventArgs e) => ViewModel?.CancelDiagnosis();
+        private void SendFeedbackOK_Click(object sender, RoutedEventArgs e) => ViewModel?.SendFeedbackOK();
+        private void SendFeedbackCancel_Click(object sender, RoutedEventArgs e) => ViewModel?.SendFeedbackCancel();
+
         private void RoomsLifecycleManager_Click(object sender, RoutedEventArgs e)
         {
             Window roomsLifecycleManager = new RoomsLifecycleMangerWindow()
