@@ -310,6 +310,10 @@ public partial class InMeetingTouch : RoomsViewLifecycle<InMeetingViewModel>, II
         // whatever toast content was there, and clearing it later removes the guide.
         _mutualContainerManager.ShowContent(logTransInfo, _touchShareGuideControl);
         _touchShareGuideControl.ShowShareGuide(args);
+        if (RoomsApplication.Instance.IsTouchMode)
+        {
+            RoomsEventManager.Publish(RoomsEventType.TouchShareGuide_Open);
+        }
 
         LogInfo("End", logTransInfo);
     }

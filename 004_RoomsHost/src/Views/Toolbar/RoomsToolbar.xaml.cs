@@ -427,6 +427,24 @@ public partial class RoomsToolbar : RoomsUserControl
         return toolbarWidth;
     }
 
+    /// <summary>
+    /// Runs once the template parts exist (see OnApplyTemplate): the items get the view model and
+    /// their defaults, the global mouse hooks restart auto-hide, and the bar shows.
+    /// </summary>
+    protected override void OnInitialize(LogTransInfo logTransInfo)
+    {
+        base.OnInitialize(logTransInfo);
+        _viewModel.Init();
+        _toolbarTabControl?.Init();
+        ServiceCenter.InputDeviceMonitorService.MouseHookHelper.MouseDown += OnMouseHookHelperMouseDown;
+        ServiceCenter.InputDeviceMonitorService.MouseHookHelper.MouseUp += OnMouseHookHelperMouseUp;
+        RegisterMouseDownHandler();
+        isInited = true;
+        SetDefaultDisableOrEnableViewLayout();
+        LoadAllItemsDefaultValues();
+        Show(true);
+    }
+
     protected override void OnViewFirstLoaded(LogTransInfo logTransInfo)
     {
         base.OnViewFirstLoaded(logTransInfo);
@@ -636,11 +654,11 @@ public partial class RoomsToolbar : RoomsUserControl
         }
         else if (e.EventType == RoomsEventType.TouchShareGuide_Open)
         {
-            SetShareGuideStatus(false);
+            SetShareGuideStatus(true);
         }
         else if (e.EventType == RoomsEventType.TouchShareGuide_Close)
         {
-            SetShareGuideStatus(true);
+            SetShareGuideStatus(false);
         }
         else if (e.EventType == RoomsEventType.TouchShareGuide_HidePanel)
         {
@@ -709,8 +727,7 @@ public partial class RoomsToolbar : RoomsUserControl
         }
         if (isOpened)
         {
-            // Clearing the selected panel index closes any open panel when the guide becomes
-            // available again.
+            // Clearing the selected panel index closes any open panel when the guide opens.
             _toolbarTabControl.PanelSelectedIndex = -1;
         }
 

@@ -238,6 +238,15 @@ namespace RoomsHost.Views.Toolbar
             Logger.Log.Instance.Info($"{KeyWord},End,ToolbarItemType={toolbarItemType},Start");
         }
 
+        /// <summary>
+        /// The item's tab is its owner: popups and badges anchor to it.
+        /// </summary>
+        protected override void PrepareContainerForItemOverride(DependencyObject element, object item)
+        {
+            base.PrepareContainerForItemOverride(element, item);
+            (item as ItemAbstract)?.Loaded((FrameworkElement)element);
+        }
+
         protected override void OnSelectionChanged(SelectionChangedEventArgs e)
         {
             // Selections of non-panel items or disabled items are dropped before the base call, so

@@ -12,9 +12,21 @@ namespace RoomsHost.Views.Toolbar.Items
         /// </summary>
         public TemplateMoreItemIconValue()
         {
-            // This template has no press handler, so it only displays its bound item and forwards
-            // no clicks.
+            // This template forwards no clicks, only the slider's moves (below).
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// The icon follows the slider while it moves; the volume is set when it is let go.
+        /// </summary>
+        private void Slider_ValueChanged(object sender, System.Windows.RoutedPropertyChangedEventArgs<double> e)
+        {
+            (DataContext as ItemMoreVolume)?.ValueChanging(e.NewValue);
+        }
+
+        private void Slider_PreviewMouseUp(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            (DataContext as ItemMoreVolume)?.ValueChanged(((Slider)sender).Value);
         }
     }
 }

@@ -15,5 +15,9 @@ namespace RoomsHost.Views.Toolbar.Popups
         {
             InitializeComponent();
         }
+
+        private void LeaveMeeting_Click(object sender, RoutedEventArgs e) => (DataContext as Items.ItemEndCall)?.OnLeaveMeeting();
+
+        private void EndMeeting_Click(object sender, RoutedEventArgs e) => (DataContext as Items.ItemEndCall)?.OnEndMeeting();
     }
 }
