@@ -1,6 +1,7 @@
 // Stands in for the native meeting core, which cannot be had: the room's meeting (join, create,
 // leave, end), its live model, the mute, video and share states the in-meeting views show, the
-// reactions sent into it and the banners its events raise.
+// layout each display shows, the reactions sent into it with their summary and the banners its
+// events raise.
 using DranoNex;
 using Ixvalin;
 
@@ -21,6 +22,7 @@ internal static class Meeting
     public static bool Muted { get; private set; }
     public static bool VideoMuted { get; private set; }
     public static bool Sharing { get; private set; }
+    public static (int RaiseHand, int SpeedUp, int SlowDown) ReactionSummary { get; private set; }
 
     /// <summary>The live model: it answers from the state above.</summary>
     public static IBeldavoMeetingModel Model { get; } = Core.Create<IBeldavoMeetingModel>();
@@ -67,6 +69,7 @@ internal static class Meeting
                 s.onMeetingState(EMeetingState.InMeeting);
                 s.onParticipantCountUpdated(1);
             });
+            InmeetingViewModel.TellLayouts();
             NativeObject.Broadcast<ITsInMeetingControlPanelViewModelSink>(s =>
             {
                 s.onMeetingIdUpdated(meetingId);
@@ -98,6 +101,8 @@ internal static class Meeting
             });
             NativeObject.Broadcast<ITsInMeetingControlPanelViewModelSink>(s => s.onMeetingEnd());
             Roster.Changed();
+            if (ReactionSummary != (0, 0, 0))
+                TellSummary((0, 0, 0));
         });
         Splash.Next();
         return true;
@@ -108,6 +113,26 @@ internal static class Meeting
     {
         if (InMeeting)
             Core.Post(() => NativeObject.Broadcast(report));
+    }
+
+    /// <summary>
+    /// The summary of the reactions sent into the meeting (the room's own included) reaches the
+    /// in-meeting views.
+    /// </summary>
+    public static void Summarize(IMeetingReactionModel model)
+    {
+        if (!InMeeting)
+            return;
+        (int, int, int) summary = (Count(model, Ixvalin.EReactionAction.RAISE_HAND), Count(model, Ixvalin.EReactionAction.SPEED_UP), Count(model, Ixvalin.EReactionAction.SLOW_DOWN));
+        Core.Post(() => TellSummary(summary));
+    }
+
+    private static int Count(IMeetingReactionModel model, Ixvalin.EReactionAction action) => model.getReactionCountByAction(action, true);
+
+    private static void TellSummary((int RaiseHand, int SpeedUp, int SlowDown) summary)
+    {
+        ReactionSummary = summary;
+        NativeObject.Broadcast<IInmeetingViewModelSink>(s => s.onReactionSummary(summary.RaiseHand, summary.SpeedUp, summary.SlowDown));
     }
 
     private static void MoveTo(EAppMainStage main, EAppSubStage sub)
@@ -148,6 +173,7 @@ internal static class Meeting
             return;
         Sharing = sharing;
         NativeObject.Broadcast<ITsInMeetingControlPanelViewModelSink>(s => s.onShareScreenButtonTextUpdate(sharing));
+        Core.Post(() => InmeetingViewModel.TellLayouts());
         if (!sharing)
             Banners.Notice(BeldavoEventName.BeldavoEventLocalParticipantStopSharing, Account.Room?.displayName ?? "");
     }
@@ -184,8 +210,10 @@ internal class RoomsBeldavoMeetingController : NativeObject
 
     public void pushReactionChanged(string callerSource, IMeetingReactionModel model)
     {
-        if (model != null)
-            Meeting.React(d => d.onReactionChanged(model));
+        if (model == null)
+            return;
+        Meeting.React(d => d.onReactionChanged(model));
+        Meeting.Summarize(model);
     }
 }
 
@@ -229,6 +257,34 @@ internal class InmeetingViewModel : NativeObject
     public string getMeetingId() => Meeting.Id;
 
     public int getParticipantCount() => Meeting.Model.getMeetingParticipantCount(false, true);
+
+    public int getReactionSummary(DranoNex.EReactionAction reaction) => reaction switch
+    {
+        DranoNex.EReactionAction.RAISE_HAND => Meeting.ReactionSummary.RaiseHand,
+        DranoNex.EReactionAction.SPEED_UP => Meeting.ReactionSummary.SpeedUp,
+        DranoNex.EReactionAction.SLOW_DOWN => Meeting.ReactionSummary.SlowDown,
+        _ => 0,
+    };
+
+    /// <summary>A view model bound to a display is told the layout that display keeps.</summary>
+    public void bindDisplayInfo(string id)
+    {
+        Set("DisplayId", id ?? "");
+        if (Meeting.InMeeting)
+            Core.Post(TellLayout);
+    }
+
+    private void TellLayout()
+    {
+        if (!Meeting.InMeeting || !TryGet("DisplayId", out object displayId))
+            return;
+        DranoNex.EHostMeetingLayoutType layout = LayoutModeSettingController.MeetingLayout((string)displayId);
+        Notify<IInmeetingViewModelSink>(s => s.onMeetingLayoutModeChanged(layout, false));
+    }
+
+    /// <summary>Tells the in-meeting view models bound to the display (any display when null) its layout.</summary>
+    internal static void TellLayouts(string displayId = null)
+        => Live<InmeetingViewModel>().Where(vm => displayId == null || vm.Kept<string>("DisplayId") == displayId).ToList().ForEach(vm => vm.TellLayout());
 }
 
 [NativeBehaviour(typeof(ITsInMeetingControlPanelViewModel))]

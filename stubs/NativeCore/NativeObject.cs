@@ -116,6 +116,12 @@ internal class NativeObject : DispatchProxy
         live.SelectMany(o => o.Sinks<T>()).Distinct().ToList().ForEach(call);
     }
 
+    /// <summary>The live native objects of the behaviour T.</summary>
+    internal static List<T> Live<T>() where T : NativeObject
+    {
+        lock (s_live) { return s_live.Select(r => r.TryGetTarget(out NativeObject o) ? o as T : null).Where(o => o != null).ToList(); }
+    }
+
     /// <summary>
     /// Keeps a value as setX does and, when it changes, reports it to the sinks that have
     /// onXUpdated, onXChanged or onXUpdate taking it.

@@ -94,23 +94,36 @@ internal class RoomsUserGuideController : NativeObject
 [NativeBehaviour(typeof(ILayoutModeSettingController))]
 internal class LayoutModeSettingController : NativeObject
 {
-    private readonly Dictionary<string, LayoutModeViewModel> _displays = new();
+    private static readonly Dictionary<string, LayoutModeViewModel> s_displays = new();
 
-    /// <summary>Each display keeps its own layout.</summary>
-    public ILayoutModeViewModel getLayoutModeViewModel(string displayId)
+    /// <summary>Each display of the room keeps its own layout.</summary>
+    public ILayoutModeViewModel getLayoutModeViewModel(string displayId) => (ILayoutModeViewModel)(object)Display(displayId);
+
+    public bool isMeetingStarted() => Meeting.InMeeting;
+
+    private static LayoutModeViewModel Display(string displayId)
     {
-        lock (_displays)
+        lock (s_displays)
         {
-            if (!_displays.TryGetValue(displayId ?? "", out LayoutModeViewModel display))
+            if (!s_displays.TryGetValue(displayId ?? "", out LayoutModeViewModel display))
             {
-                _displays[displayId ?? ""] = display = (LayoutModeViewModel)Core.Create<ILayoutModeViewModel>();
-                (display.Owner, display.DisplayId) = (this, displayId);
+                s_displays[displayId ?? ""] = display = (LayoutModeViewModel)Core.Create<ILayoutModeViewModel>();
+                display.DisplayId = displayId;
             }
-            return (ILayoutModeViewModel)(object)display;
+            return display;
         }
     }
 
-    public bool isMeetingStarted() => Meeting.InMeeting;
+    /// <summary>The layout a display shows in the meeting: its sharing layout while the room shares.</summary>
+    internal static DranoNex.EHostMeetingLayoutType MeetingLayout(string displayId) => Display(displayId).getCurrentLayoutModeInfo().mode switch
+    {
+        ELayoutMode.ACTIVE_SPEAKER => DranoNex.EHostMeetingLayoutType.ACTIVE_SPEAKER_VIEW,
+        ELayoutMode.FILM_STRIP => DranoNex.EHostMeetingLayoutType.FILM_STRIP_VIEW,
+        ELayoutMode.CONTENT_ONLY => DranoNex.EHostMeetingLayoutType.CONTENT_ONLY_VIEW,
+        ELayoutMode.CONTENT_WITH_SPEAKER => DranoNex.EHostMeetingLayoutType.CONTENT_WITH_SPEAKER,
+        ELayoutMode.CONTENT_WITH_FILMSTRIP => DranoNex.EHostMeetingLayoutType.CONTENT_WITH_FILMSTRIP,
+        _ => DranoNex.EHostMeetingLayoutType.GALLERY_VIEW,
+    };
 }
 
 [NativeBehaviour(typeof(ILayoutModeViewModel))]
@@ -128,7 +141,6 @@ internal class LayoutModeViewModel : NativeObject
         new() { mode = ELayoutMode.CONTENT_WITH_SPEAKER, thumbnailEnabled = true, thumbnailVisible = true },
     };
 
-    internal NativeObject Owner { get; set; }
     internal string DisplayId { get; set; }
 
     private LayoutModeInfo Layout(bool isSharingView) => _layouts[isSharingView ? 1 : 0];
@@ -139,7 +151,7 @@ internal class LayoutModeViewModel : NativeObject
     private void Changed(bool thumbnail)
     {
         var self = (ILayoutModeViewModel)(object)this;
-        Owner?.Notify<ILayoutModeSettingControllerDelegate>(d =>
+        Broadcast<ILayoutModeSettingControllerDelegate>(d =>
         {
             if (thumbnail)
                 d.onLayoutThumbnailUpdated(self, DisplayId);
@@ -163,6 +175,8 @@ internal class LayoutModeViewModel : NativeObject
             return;
         Layout(isSharingView).mode = mode;
         Changed(false);
+        if (Meeting.InMeeting && isSharingView == Meeting.Sharing)
+            Core.Post(() => InmeetingViewModel.TellLayouts(DisplayId));
     }
 
     public void setCurrentLayoutMode(ELayoutMode mode) => setLayoutMode(mode, Meeting.Sharing);

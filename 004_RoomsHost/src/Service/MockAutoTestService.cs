@@ -16,11 +16,10 @@ namespace RoomsHost.Service
     public class MockAutoTestService : ServiceBase
     {
         /// <summary>
-        /// Readonly and never assigned in the shown constructor, so it stays null and each
-        /// null-conditional call below skips.
+        /// Made in the constructor; the calls below stay null-conditional.
         /// </summary>
         private readonly IRoomsAutoTestService _mockAutoTestHelper;
-        public MockAutoTestService() {}
+        public MockAutoTestService() => _mockAutoTestHelper = new RoomsAutoTestService();
 
         protected override void OnInit(LogTransInfo logTransInfo)
         {

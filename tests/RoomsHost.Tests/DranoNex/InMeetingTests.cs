@@ -26,6 +26,53 @@ public class InMeetingTests
     }
 
     [Fact]
+    public void InMeetingViewShowsTheLayoutItsDisplayKeeps()
+    {
+        using var settings = new LayoutModeSettingController();
+        using var controller = new RoomsBeldavoMeetingController();
+        using var view = new InmeetingViewModel();
+        var layouts = new Calls<EHostMeetingLayoutType>();
+        view.OnMeetingLayoutModeChanged += (layout, isWhiteboardOpen) => layouts.Add(layout);
+        view.bindDisplayInfo("layout-display");
+        settings.getLayoutModeViewModel("layout-display").setLayoutMode(ELayoutMode.ACTIVE_SPEAKER, false);
+
+        Assert.True(controller.joinMeeting("1234567890"));
+        Assert.Equal(EHostMeetingLayoutType.ACTIVE_SPEAKER_VIEW, layouts.Next());
+        settings.getLayoutModeViewModel("other-display").setLayoutMode(ELayoutMode.FILM_STRIP, false);
+        settings.getLayoutModeViewModel("layout-display").setLayoutMode(ELayoutMode.CONTENT_ONLY, true);
+        controller.startLocalShare();
+        Assert.Equal(EHostMeetingLayoutType.CONTENT_ONLY_VIEW, layouts.Next());
+        controller.cancelLocalShare();
+        Assert.Equal(EHostMeetingLayoutType.ACTIVE_SPEAKER_VIEW, layouts.Next());
+        controller.leaveMeeting(ELeaveMeetingReason.K_BY_ACTION);
+    }
+
+    [Fact]
+    public void ReactionSummaryCountsTheReactionsSentIntoTheMeeting()
+    {
+        using var controller = new RoomsBeldavoMeetingController();
+        using var view = new InmeetingViewModel();
+        var summaries = new Calls<(int, int, int)>();
+        view.OnReactionSummary += (raiseHand, speedUp, slowDown) => summaries.Add((raiseHand, speedUp, slowDown));
+        var reactions = new Reactions { [Ixvalin.EReactionAction.RAISE_HAND] = 2, [Ixvalin.EReactionAction.SLOW_DOWN] = 1 };
+
+        controller.pushReactionChanged("controller", reactions);
+        Assert.True(controller.joinMeeting("1234567890"));
+        controller.pushReactionChanged("controller", reactions);
+        Assert.Equal((2, 0, 1), summaries.Next());
+        Assert.Equal(2, view.getReactionSummary(global::DranoNex.EReactionAction.RAISE_HAND));
+        controller.leaveMeeting(ELeaveMeetingReason.K_BY_ACTION);
+        Assert.Equal((0, 0, 0), summaries.Next());
+    }
+
+    private sealed class Reactions : Dictionary<Ixvalin.EReactionAction, int>, IMeetingReactionModel
+    {
+        public int getReactionCountByAction(Ixvalin.EReactionAction action, bool includeMyself) => this.GetValueOrDefault(action);
+        public Dictionary<Ixvalin.EReactionAction, int> getAllReactionsCount() => this;
+        public Dictionary<string, int> getAggregatedReactions() => new();
+    }
+
+    [Fact]
     public void ParticipantListHoldsTheRoomWithItsMuteState()
     {
         using var controller = new RoomsBeldavoMeetingController();
