@@ -315,6 +315,16 @@ internal class TsInMeetingControlPanelViewModel : NativeObject
     public void cancelShare() => Meeting.SetSharing(false);
 
     public bool isShowStopShareText() => Meeting.Sharing;
+
+    // The room's devices stand in too: those the setting lists (mic, camera, speaker; all when unset).
+    public bool getMicDeviceConnectStatus() => HasDevice("mic");
+
+    public bool getVideoDeviceConnectStatus() => HasDevice("camera");
+
+    public bool getSpeakerDeviceConnectStatus() => HasDevice("speaker");
+
+    private static bool HasDevice(string device)
+        => Core.Setting("ROOMSHOST_DEVICES", "mic,camera,speaker").Split(',', StringSplitOptions.TrimEntries).Contains(device);
 }
 
 /// <summary>

@@ -21,6 +21,7 @@ public class MeetingTests
         panel.OnAudioMuteStatus += muted => panelCalls.Add("muted " + muted);
         panel.OnMeetingEnd += () => panelCalls.Add("end");
 
+        Assert.True(panel.MicDeviceConnectStatus && panel.VideoDeviceConnectStatus);
         Assert.False(controller.joinMeeting("not a number"));
         Assert.True(controller.joinMeeting("1234567890"));
         Assert.Equal((EAppMainStage.K_IDEL, EAppMainStage.K_CONNECTING), stages.Next());
