@@ -97,6 +97,19 @@ internal static class Calls
 internal class SipMeetingViewModel : NativeObject
 {
     public string getCurrentSipMeetingType() => Calls.SipType;
+
+    /// <summary>A view model that registers while a SIP call runs is told the call's state.</summary>
+    public void init()
+    {
+        string id = Calls.SipMeetingId;
+        if (id != null)
+            Core.Post(() => Notify<ISipMeetingViewModelSink>(s =>
+            {
+                s.onJoinSipMeeting(id);
+                s.onConnectSipMeeting();
+                s.onInSipMeeting();
+            }));
+    }
 }
 
 [NativeBehaviour(typeof(IRoomSoftphoneViewModel))]

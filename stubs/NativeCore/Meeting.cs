@@ -54,6 +54,7 @@ internal static class Meeting
             (Id, Password, CreatedBySelf, LeaveReason, Sharing) = (meetingId, password ?? "", createdBySelf, ELeaveMeetingReason.K_UNKNOW, false);
             s_on = true;
         }
+        Tiles.Make();
         Core.Post(() =>
         {
             NativeObject.Broadcast<IRoomHomeViewModelSink>(s => s.onMeetingJoin(meetingId));
@@ -70,6 +71,7 @@ internal static class Meeting
                 s.onParticipantCountUpdated(1);
             });
             InmeetingViewModel.TellLayouts();
+            Tiles.Tell();
             NativeObject.Broadcast<ITsInMeetingControlPanelViewModelSink>(s =>
             {
                 s.onMeetingIdUpdated(meetingId);
@@ -153,6 +155,7 @@ internal static class Meeting
             return;
         Muted = muted;
         Roster.Changed();
+        Tiles.Muted();
         NativeObject.Broadcast<IInmeetingViewModelSink>(s => s.onMuteUpdated(muted));
         NativeObject.Broadcast<ITsInMeetingControlPanelViewModelSink>(s => s.onAudioMuteStatusUpdated(muted));
     }
@@ -163,6 +166,7 @@ internal static class Meeting
             return;
         VideoMuted = muted;
         Roster.Changed();
+        Tiles.VideoOn(!muted);
         NativeObject.Broadcast<IInmeetingViewModelSink>(s => s.onVideoUpdate(!muted));
         NativeObject.Broadcast<ITsInMeetingControlPanelViewModelSink>(s => s.onVideoMuteStatusUpdated(muted));
     }
@@ -173,7 +177,11 @@ internal static class Meeting
             return;
         Sharing = sharing;
         NativeObject.Broadcast<ITsInMeetingControlPanelViewModelSink>(s => s.onShareScreenButtonTextUpdate(sharing));
-        Core.Post(() => InmeetingViewModel.TellLayouts());
+        Core.Post(() =>
+        {
+            InmeetingViewModel.TellLayouts();
+            Tiles.Tell();
+        });
         if (!sharing)
             Banners.Notice(BeldavoEventName.BeldavoEventLocalParticipantStopSharing, Account.Room?.displayName ?? "");
     }
@@ -256,6 +264,8 @@ internal class InmeetingViewModel : NativeObject
 
     public string getMeetingId() => Meeting.Id;
 
+    public bool isLocalSharing() => Meeting.Sharing;
+
     public int getParticipantCount() => Meeting.Model.getMeetingParticipantCount(false, true);
 
     public int getReactionSummary(DranoNex.EReactionAction reaction) => reaction switch
@@ -323,7 +333,7 @@ internal class TsInMeetingControlPanelViewModel : NativeObject
 
     public bool getSpeakerDeviceConnectStatus() => HasDevice("speaker");
 
-    private static bool HasDevice(string device)
+    internal static bool HasDevice(string device)
         => Core.Setting("ROOMSHOST_DEVICES", "mic,camera,speaker").Split(',', StringSplitOptions.TrimEntries).Contains(device);
 }
 

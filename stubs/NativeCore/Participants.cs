@@ -1,6 +1,6 @@
 // Stands in for the native meeting core, which cannot be had: the live meeting's participants
-// (list, lock, moderators to assign) and the invitations sent from it (by e-mail, from the
-// company directory, contacts.json).
+// (list, lock, moderators to assign), the room's own tiles in the video layouts and the
+// invitations sent from the meeting (by e-mail, from the company directory, contacts.json).
 using System.Net.Mail;
 using DranoNex;
 
@@ -58,6 +58,120 @@ internal static class Roster
         s.onParticipantsCountUpdated(Count);
         s.onParticipantsListUpdate();
     });
+}
+
+/// <summary>
+/// The room's own tiles in the layouts while it is in the meeting: its video tile and, while it
+/// shares, its share tile. Video frames stay absent.
+/// </summary>
+internal static class Tiles
+{
+    private static IViewPortViewModel s_video, s_share;
+
+    /// <summary>New tiles for the meeting the room joins, named as the room is.</summary>
+    public static void Make()
+    {
+        string name = Account.Room?.displayName ?? "";
+        var me = NativeObject.Make<IParticipantViewModel>(("Pid", "room-" + (Account.Room?.id ?? 0)), ("ModelId", Account.Room?.id ?? 0L),
+            ("Name", name), ("InitialsAvatarName", Contact.Initials(name)), ("Me", true), ("RoomExtension", true));
+        (s_video, s_share) = (NativeObject.Make<IViewPortViewModel>(("ViewPortParticiant", me)), NativeObject.Make<IViewPortViewModel>(("ViewPortParticiant", me), ("Share", true)));
+    }
+
+    public static IViewPortViewModel Video => Meeting.InMeeting ? s_video : null;
+
+    public static IViewPortViewModel Share => Meeting.InMeeting && Meeting.Sharing ? s_share : null;
+
+    public static List<IViewPortViewModel> All => Video is { } video ? new() { video } : new();
+
+    public static void Gallery(IGalleryViewModelSink s) => s.onViewPortListUpdated(All);
+
+    public static void ActiveSpeaker(IActiveSpeakerViewModelSink s) => s.onActiveViewPortUpdated(Video);
+
+    public static void Filmstrip(IFilmstripViewModelSink s)
+    {
+        s.onViewPortListUpdated(All);
+        s.onActiveViewPortUpdated(Video);
+        s.onScreenSharingUpdate(Share != null, false);
+        if (Share != null)
+            s.onSharingViewPortUpdated(Share);
+    }
+
+    public static void ShareContent(IShareContentViewModelSink s)
+    {
+        if (Share != null)
+            s.onShareViewPortUpdated(Share);
+    }
+
+    /// <summary>Tells every layout the room's tiles (on join, when sharing starts or stops).</summary>
+    public static void Tell()
+    {
+        if (!Meeting.InMeeting)
+            return;
+        NativeObject.Broadcast<IGalleryViewModelSink>(Gallery);
+        NativeObject.Broadcast<IActiveSpeakerViewModelSink>(ActiveSpeaker);
+        NativeObject.Broadcast<IFilmstripViewModelSink>(Filmstrip);
+        NativeObject.Broadcast<IShareContentViewModelSink>(ShareContent);
+    }
+
+    public static void Muted() => NativeObject.Live<ParticipantViewModel>().Where(p => p.Kept<bool>("Me")).ToList()
+        .ForEach(p => p.Notify<IParticipantViewModelSink>(s => s.onAudioUpdate(p.getAudioStatus())));
+
+    public static void VideoOn(bool on) => NativeObject.Live<ViewPortViewModel>().Where(v => !v.Kept<bool>("Share") && v.Kept<IParticipantViewModel>("ViewPortParticiant")?.isMe() == true).ToList()
+        .ForEach(v => v.Notify<IViewPortViewModelSink>(s => s.onVideoStateUpdated(on)));
+}
+
+/// <summary>A participant a layout shows: the room's own is muted and shares as the meeting holds it.</summary>
+[NativeBehaviour(typeof(IParticipantViewModel))]
+internal class ParticipantViewModel : NativeObject
+{
+    public bool isMute() => Kept<bool>("Me") && Meeting.Muted;
+
+    public EAudioStatus getAudioStatus() => isMute() ? EAudioStatus.AUDIO_MUTE : EAudioStatus.AUDIO_NORMAL;
+
+    public bool isScreenSharing() => Kept<bool>("Me") && Meeting.Sharing;
+}
+
+/// <summary>A tile: the room's video tile has video while its video is on, its share tile while it shares.</summary>
+[NativeBehaviour(typeof(IViewPortViewModel))]
+internal class ViewPortViewModel : NativeObject
+{
+    public bool hasVideo() => Kept<bool>("Share") ? Meeting.Sharing : Kept<IParticipantViewModel>("ViewPortParticiant")?.isMe() == true && !Meeting.VideoMuted;
+}
+
+[NativeBehaviour(typeof(IGalleryViewModel))]
+internal class GalleryViewModel : NativeObject
+{
+    public void init() => Core.Post(() => { if (Meeting.InMeeting) Notify<IGalleryViewModelSink>(Tiles.Gallery); });
+
+    public List<IViewPortViewModel> getViewPortList() => Tiles.All;
+}
+
+[NativeBehaviour(typeof(IActiveSpeakerViewModel))]
+internal class ActiveSpeakerViewModel : NativeObject
+{
+    public void init() => Core.Post(() => { if (Meeting.InMeeting) Notify<IActiveSpeakerViewModelSink>(Tiles.ActiveSpeaker); });
+
+    public IViewPortViewModel getActiveViewPort() => Tiles.Video;
+
+    public IViewPortViewModel getLocalViewPortViewModel() => Tiles.Video;
+}
+
+[NativeBehaviour(typeof(IFilmstripViewModel))]
+internal class FilmstripViewModel : NativeObject
+{
+    public void init() => Core.Post(() => { if (Meeting.InMeeting) Notify<IFilmstripViewModelSink>(Tiles.Filmstrip); });
+
+    public List<IViewPortViewModel> getViewPortList() => Tiles.All;
+
+    public bool isScreenSharing() => Tiles.Share != null;
+}
+
+[NativeBehaviour(typeof(IShareContentViewModel))]
+internal class ShareContentViewModel : NativeObject
+{
+    public void init() => Core.Post(() => { if (Meeting.InMeeting) Notify<IShareContentViewModelSink>(Tiles.ShareContent); });
+
+    public IViewPortViewModel getShareViewPort() => Tiles.Share;
 }
 
 [NativeBehaviour(typeof(ITsMeetingParticipantsOperationViewModel))]
