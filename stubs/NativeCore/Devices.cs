@@ -16,16 +16,15 @@ namespace NativeCore;
 internal class DiagnosisConnector : NativeObject
 {
     private const int Cancelled = 1;
-    private Ixvalin.Controllers.DiagnosisIssueConnector _connector;
+    private WeakReference<Ixvalin.Controllers.DiagnosisIssueConnector> _connector;
     private string _running;
 
-    public void initialize(Ixvalin.Controllers.DiagnosisIssueConnector connector) => _connector = connector;
+    /// <summary>The connector that receives the reports, held weakly as the delegate block holds it.</summary>
+    private Ixvalin.Controllers.DiagnosisIssueConnector Connector => _connector != null && _connector.TryGetTarget(out var connector) ? connector : null;
 
-    public void clean()
-    {
-        cancelDiagnosis();
-        Core.Post(() => _connector = null);
-    }
+    public void initialize(Ixvalin.Controllers.DiagnosisIssueConnector connector) => _connector = new(connector);
+
+    public void clean() => cancelDiagnosis();
 
     /// <summary>Starts a run and answers its request id; none while a run goes on.</summary>
     public string startDiagnosis(DiagnosisType type, bool executeOnRemote)
@@ -42,13 +41,13 @@ internal class DiagnosisConnector : NativeObject
         };
         string where = executeOnRemote ? "remote" : "local";
         foreach ((string name, bool ok) in checks)
-            Core.Post(() => { if (_running == id) _connector?.RaiseDiagnosisProgress(id, $"{type} ({where}) {name}: {(ok ? "ok" : "unavailable")}"); });
+            Core.Post(() => { if (_running == id) Connector?.RaiseDiagnosisProgress(id, $"{type} ({where}) {name}: {(ok ? "ok" : "unavailable")}"); });
         Core.Post(() =>
         {
             if (Interlocked.CompareExchange(ref _running, null, id) != id)
                 return;
             List<string> failed = checks.Where(c => !c.Ok).Select(c => c.Name).ToList();
-            _connector?.RaiseDiagnosisCompleted(id, failed.Count == 0, failed.Count == 0 ? "All checks passed." : "Unavailable: " + string.Join(", ", failed));
+            Connector?.RaiseDiagnosisCompleted(id, failed.Count == 0, failed.Count == 0 ? "All checks passed." : "Unavailable: " + string.Join(", ", failed));
         });
         return id;
     }
@@ -59,7 +58,7 @@ internal class DiagnosisConnector : NativeObject
     {
         string id = Interlocked.Exchange(ref _running, null);
         if (id != null)
-            Core.Post(() => _connector?.RaiseDiagnosisError(id, Cancelled, "Diagnosis cancelled."));
+            Core.Post(() => Connector?.RaiseDiagnosisError(id, Cancelled, "Diagnosis cancelled."));
     }
 }
 

@@ -31,6 +31,30 @@ public class DebugPanelAndDevicesTests
     }
 
     [Fact]
+    public void DebugPanelIssueReportsGoToTheHostLog()
+    {
+        string documents = Path.Combine(Path.GetTempPath(), "roomshost-tests-" + Guid.NewGuid().ToString("N"));
+        Environment.SetEnvironmentVariable("ROOMSHOST_DOCUMENTS", documents);
+        IHostLoggingManager log = IHostLoggingManager.createInstance();
+        try
+        {
+            using var debug = new DebugPanelViewModel();
+            log.init();
+            debug.sendReportIssue("no audio from the ceiling mic", EReportIssueType.IssueInCall);
+            log.clean();
+            string text = File.ReadAllText(Directory.GetFiles(Path.Combine(documents, "Logs")).Single());
+            Assert.Contains("[ReportIssue]", text);
+            Assert.Contains("[IssueInCall] no audio from the ceiling mic", text);
+        }
+        finally
+        {
+            log.clean();
+            Environment.SetEnvironmentVariable("ROOMSHOST_DOCUMENTS", null);
+            Directory.Delete(documents, true);
+        }
+    }
+
+    [Fact]
     public void LayoutsShowTheRoomsOwnTileAndItsShare()
     {
         using var debug = new DebugPanelViewModel();
