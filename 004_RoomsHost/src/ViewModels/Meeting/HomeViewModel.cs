@@ -5,6 +5,8 @@ using static RoomsHost.Tracking.DataTracking;
 using RoomsHost.Tracking;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Utils;
+using RoomsHost.I18N;
+using RoomsHost.Common.Services;
 
 namespace RoomsHost.ViewModels.Meeting
 {
@@ -28,6 +30,10 @@ namespace RoomsHost.ViewModels.Meeting
         {
             LogInfo("Start", "OnStarted");
             base.OnStarted(logTransInfo);
+            // The clock moves on each minute from here until the base cleans it; the version line
+            // follows the language.
+            TimeDisplayManager.Init(logTransInfo);
+            I18NKeys.VersionInfo.BindingExpression(this, x => x.RoomsHostVersion, CommonServiceCenter.ApplicationService.GetHostAppVersion());
             // The upcoming info starts in OnStarted rather than OnInit, and it is cleaned and
             // dropped in OnClean.
             _homeUpcomingInfoViewModel.Init();

@@ -3,6 +3,7 @@ using RoomsHost.Common.UIControllers;
 using RoomsHost.Event;
 using RoomsHost.Utils.Logger;
 using System;
+using System.Collections.Generic;
 
 namespace RoomsHost.ViewModels.Meeting
 {
@@ -31,7 +32,8 @@ namespace RoomsHost.ViewModels.Meeting
 
         /// <summary>
         /// What the meeting-info indicators show: the layout for this room, the meeting ID, the
-        /// breakout room's name and the reaction summary counts.
+        /// breakout room's name, the reaction summary counts, the participant count, the room's mute
+        /// and recording state, who speaks, the webinar session and the last reaction notice.
         /// </summary>
         public MeetingInfoMode MeetingInfoMode { get => _meetingInfoMode; private set => OnPropertyChanged(ref _meetingInfoMode, value); }
         public bool IsMeetingActive { get => _isMeetingActive; private set => OnPropertyChanged(ref _isMeetingActive, value); }
@@ -40,11 +42,23 @@ namespace RoomsHost.ViewModels.Meeting
         public int RaiseHandCount { get => _raiseHandCount; private set => OnPropertyChanged(ref _raiseHandCount, value); }
         public int SpeedUpCount { get => _speedUpCount; private set => OnPropertyChanged(ref _speedUpCount, value); }
         public int SlowDownCount { get => _slowDownCount; private set => OnPropertyChanged(ref _slowDownCount, value); }
+        public string ParticipantCount { get => _participantCount; private set => OnPropertyChanged(ref _participantCount, value); }
+        public bool IsRoomMuted { get => _isRoomMuted; private set => OnPropertyChanged(ref _isRoomMuted, value); }
+        public string RecordStatus { get => _recordStatus; private set => OnPropertyChanged(ref _recordStatus, value); }
+        public string SpeakerName { get => _speakerName; private set => OnPropertyChanged(ref _speakerName, value); }
+        public WebinarSessionType SessionType { get => _sessionType; private set => OnPropertyChanged(ref _sessionType, value); }
+        public string LiveTime { get => _liveTime; private set => OnPropertyChanged(ref _liveTime, value); }
+        public string ReactionEventName { get => _reactionEventName; private set => OnPropertyChanged(ref _reactionEventName, value); }
+        public string ReactionParticipantName { get => _reactionParticipantName; private set => OnPropertyChanged(ref _reactionParticipantName, value); }
         private MeetingInfoMode _meetingInfoMode;
         private bool _isMeetingActive;
         private string _meetingId = string.Empty;
         private string _breakoutRoomName = string.Empty;
         private int _raiseHandCount, _speedUpCount, _slowDownCount;
+        private string _participantCount = string.Empty, _recordStatus = string.Empty, _speakerName = string.Empty, _liveTime = string.Empty;
+        private string _reactionEventName = string.Empty, _reactionParticipantName = string.Empty;
+        private bool _isRoomMuted;
+        private WebinarSessionType _sessionType;
 
         /// <summary>
         /// The delegate answers the display the window is on now, read each time a window event is
@@ -84,6 +98,22 @@ namespace RoomsHost.ViewModels.Meeting
             ViewModelController.OnMeetingEnd += OnMeetingEnd;
             BreakoutRoomsMeetingIndicatorVisibile = ViewModelController.getCurrentRoomType() == ERoomType.BREAKOUT_ROOM;
             ViewModelController.OnReactionSummary += OnReactionSummary;
+            ViewModelController.OnParticipantCount += OnParticipantCount;
+            ViewModelController.OnMuteUpdated += OnMuteUpdated;
+            ViewModelController.OnRecordingStatus += OnRecordingStatus;
+            ViewModelController.OnSpeakingParticipantUpdate += OnSpeakingParticipantUpdate;
+            ViewModelController.OnLiveSessionBegin += OnLiveSessionBegin;
+            ViewModelController.OnLiveTimeUpdated += OnLiveTimeUpdated;
+            ViewModelController.OnPracticSessionBegin += OnPracticSessionBegin;
+            ViewModelController.OnDebriefSessionBegin += OnDebriefSessionBegin;
+            ViewModelController.OnLiveSessionEnd += OnSessionEnd;
+            ViewModelController.OnPracticSessionEnd += OnSessionEnd;
+            ViewModelController.OnDebriefSessionEnd += OnSessionEnd;
+            ViewModelController.OnReactionNotification += OnReactionNotification;
+            OnParticipantCount(ViewModelController.getParticipantCount());
+            OnMuteUpdated(ViewModelController.isMute());
+            OnRecordingStatus(ViewModelController.getRecordingStatus());
+            OnSpeakingParticipantUpdate(ViewModelController.getCurrentSpeakingParticipant());
             MeetingId = ViewModelController.getMeetingId();
             BreakoutRoomName = BreakoutRoomsMeetingIndicatorVisibile ? ViewModelController.getBreakoutRoomName() : string.Empty;
             OnReactionSummary(ViewModelController.getReactionSummary(EReactionAction.RAISE_HAND),
@@ -106,6 +136,18 @@ namespace RoomsHost.ViewModels.Meeting
             ViewModelController.OnMeetingState -= OnMeetingState;
             ViewModelController.OnMeetingEnd -= OnMeetingEnd;
             ViewModelController.OnReactionSummary -= OnReactionSummary;
+            ViewModelController.OnParticipantCount -= OnParticipantCount;
+            ViewModelController.OnMuteUpdated -= OnMuteUpdated;
+            ViewModelController.OnRecordingStatus -= OnRecordingStatus;
+            ViewModelController.OnSpeakingParticipantUpdate -= OnSpeakingParticipantUpdate;
+            ViewModelController.OnLiveSessionBegin -= OnLiveSessionBegin;
+            ViewModelController.OnLiveTimeUpdated -= OnLiveTimeUpdated;
+            ViewModelController.OnPracticSessionBegin -= OnPracticSessionBegin;
+            ViewModelController.OnDebriefSessionBegin -= OnDebriefSessionBegin;
+            ViewModelController.OnLiveSessionEnd -= OnSessionEnd;
+            ViewModelController.OnPracticSessionEnd -= OnSessionEnd;
+            ViewModelController.OnDebriefSessionEnd -= OnSessionEnd;
+            ViewModelController.OnReactionNotification -= OnReactionNotification;
             IsMeetingActive = false;
             LocalPreview.Clean(logTransInfo);
             _meetingLayout = null;
@@ -149,6 +191,31 @@ namespace RoomsHost.ViewModels.Meeting
             RaiseHandCount = raiseHandCount;
             SpeedUpCount = speedUpCount;
             SlowDownCount = slowDownCount;
+        }
+
+        private void OnParticipantCount(int participantCount) => ParticipantCount = participantCount.ToString();
+        private void OnMuteUpdated(bool isMute) => IsRoomMuted = isMute;
+        private void OnRecordingStatus(ERecordingStatus status) => RecordStatus = status.ToString();
+        private void OnSpeakingParticipantUpdate(IParticipantViewModel speaker) => SpeakerName = speaker?.getName() ?? string.Empty;
+        private void OnLiveTimeUpdated(string timeStr) => LiveTime = timeStr;
+        private void OnPracticSessionBegin() => SessionType = WebinarSessionType.PrepSession;
+        private void OnDebriefSessionBegin() => SessionType = WebinarSessionType.DebriefSession;
+        private void OnSessionEnd() => SessionType = WebinarSessionType.None;
+
+        private void OnLiveSessionBegin(string timeStr)
+        {
+            SessionType = WebinarSessionType.LiveSession;
+            LiveTime = timeStr;
+        }
+
+        /// <summary>
+        /// A hidden notice clears the indicator; the sender's name comes in the event's first
+        /// parameter, as the raise-hand banner reads it.
+        /// </summary>
+        private void OnReactionNotification(RoomsUiEvent uiEvent, bool isHidden)
+        {
+            ReactionEventName = isHidden ? string.Empty : uiEvent.name;
+            ReactionParticipantName = uiEvent.parameters?.GetValueOrDefault(RoomsHost.Views.Banners.BannerItemMatchAttribute.kParam1) ?? string.Empty;
         }
 
         private void OnMeetingState(EMeetingState state)

@@ -26,8 +26,8 @@ namespace RoomsHost.UserControls.HomeContent.ContentControls
     public partial class HomeForceUpgradeBanner : RoomsUserControl
     {
         /// <summary>
-        /// Placeholder that, despite its name, shows only the sign-out panel ExitPanel from its
-        /// XAML. It carries no upgrade state or logic of its own.
+        /// Shows the forced-upgrade message above the sign-out panel ExitPanel, both from its XAML.
+        /// It carries no upgrade state or logic of its own.
         /// </summary>
         public HomeForceUpgradeBanner()
         {

@@ -5,8 +5,8 @@ namespace RoomsHost.UserControls.HomeContent.ContentControls;
 public partial class HomeMultipleUpcomingItem : RoomsUserControl
 {
     /// <summary>
-    /// The XAML declares only an empty RootContentControl, so whatever this item shows must be
-    /// placed into it after construction.
+    /// One row of the multiple upcoming list: RootContentControl shows the meeting's times and
+    /// title from the RoomUpcomingInfo the list hands it as its data context.
     /// </summary>
     public HomeMultipleUpcomingItem()
     {
