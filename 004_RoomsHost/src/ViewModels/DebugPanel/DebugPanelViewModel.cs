@@ -281,7 +281,7 @@ namespace RoomsHost.ViewModels.DebugPanel
         private string voiceInputFinalTranscript = string.Empty;
         private bool voiceInputValidationStarted;
 
-        public Array MediaInfoDisplayModes { get; }
+        public Array MediaInfoDisplayModes { get; } = Enum.GetValues(typeof(EMediaInfoDisplayMode));
 
         public Array MockRoomConnectionStatuses { get; } = Enum.GetValues(typeof(EMeetingRoomConnectionStatus));
         private EMeetingRoomConnectionStatus selectedMockRoomConnectionStatus = EMeetingRoomConnectionStatus.Deactive;

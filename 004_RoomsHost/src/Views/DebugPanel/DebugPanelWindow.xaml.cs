@@ -270,6 +270,140 @@ namespace RoomsHost.Views.DebugPanel
         private void CancelDiagnosis_Click(object sender, RoutedEventArgs e) => ViewModel?.CancelDiagnosis();
         private void SendFeedbackOK_Click(object sender, RoutedEventArgs e) => ViewModel?.SendFeedbackOK();
         private void SendFeedbackCancel_Click(object sender, RoutedEventArgs e) => ViewModel?.SendFeedbackCancel();
+        private void AudioOff_Click(object sender, RoutedEventArgs e) => ViewModel?.AudioOff();
+        private void AudioOn_Click(object sender, RoutedEventArgs e) => ViewModel?.AudioOn();
+        private void Awake_Click(object sender, RoutedEventArgs e) => ViewModel?.Awake();
+        private void CancelHardwareNetworkMockFail_Click(object sender, RoutedEventArgs e) => ViewModel?.CancelHardwareNetworkMockFail();
+        private void ChangeNativeWebinarAttendeeError_Click(object sender, RoutedEventArgs e) => ViewModel?.ChangeNativeWebinarAttendeeError(webinarAttendeeErrorBox.SelectedItem as Ixvalin.WebinarCode?);
+        private void ChangeNativeWebinarAttendeeStatus_Click(object sender, RoutedEventArgs e) => ViewModel?.ChangeNativeWebinarAttendeeStatus(webinarAttendeeStatusBox.SelectedItem as Ixvalin.WebinarStatus?);
+        private void ChangeShareGuideType_Click(object sender, RoutedEventArgs e) => ViewModel?.ChangeShareGuideType();
+        private void ChangeTheme_Click(object sender, RoutedEventArgs e) => ViewModel?.ChangeTheme();
+        private void ChangeWebinarErrorType_Click(object sender, RoutedEventArgs e) => ViewModel?.ChangeWebinarErrorType();
+        private void DelaySimulationANR_Click(object sender, RoutedEventArgs e) => ViewModel?.DelaySimulationANR();
+        private void DisableToolbarAutoHide_Click(object sender, RoutedEventArgs e) => ViewModel?.DisableToolbarAutoHide();
+        private void EnableHdmiShareAudio_Click(object sender, RoutedEventArgs e) => ViewModel?.EnableHdmiShareAudio();
+        private void EnableOrDisableClosedCaption_Click(object sender, RoutedEventArgs e) => ViewModel?.EnableOrDisableClosedCaption();
+        private void EnableWebViewErrorPage_Click(object sender, RoutedEventArgs e) => ViewModel?.EnableWebViewErrorPage();
+        private void EnterDigitalSignageMode_Click(object sender, RoutedEventArgs e) => ViewModel?.EnterDigitalSignageMode();
+        private void EnterDimMode_Click(object sender, RoutedEventArgs e) => ViewModel?.EnterDimMode();
+        private void GCCollect_Click(object sender, RoutedEventArgs e) => ViewModel?.GCCollect();
+        private void GetWebinarQualityBannerInterval_Click(object sender, RoutedEventArgs e) => ViewModel?.GetWebinarQualityBannerInterval();
+        private void HidePairCode_Click(object sender, RoutedEventArgs e) => ViewModel?.HidePairCode();
+        private void HideShareGuide_Click(object sender, RoutedEventArgs e) => ViewModel?.HideShareGuide();
+        private void HideToolbarView_Click(object sender, RoutedEventArgs e) => ViewModel?.HideToolbarView();
+        private void HideWebinarErrorPage_Click(object sender, RoutedEventArgs e) => ViewModel?.HideWebinarErrorPage();
+        private void JoinMeeting_Click(object sender, RoutedEventArgs e) => ViewModel?.JoinMeeting(ViewModel.MeetingId);
+        private void JoinWebinarAttendeeMeetingByUrl_Click(object sender, RoutedEventArgs e) => ViewModel?.JoinWebinarAttendeeMeetingByUrl(webinarAttendeeUrlBox.Text);
+        private void JoinWebinar_Click(object sender, RoutedEventArgs e) => ViewModel?.JoinWebinar();
+        private void LeaveDigitalSignageMode_Click(object sender, RoutedEventArgs e) => ViewModel?.LeaveDigitalSignageMode();
+        private void LeaveMeeting_Click(object sender, RoutedEventArgs e) => ViewModel?.LeaveMeeting();
+        private void LeaveNativeWebinarAttendee_Click(object sender, RoutedEventArgs e) => ViewModel?.LeaveNativeWebinarAttendee();
+        private void MockChangeLayoutMode_Click(object sender, RoutedEventArgs e) => ViewModel?.MockChangeLayoutMode();
+        private void MockEmoji_Click(object sender, RoutedEventArgs e) => ViewModel?.MockEmoji();
+        private void MockPairCode_Click(object sender, RoutedEventArgs e) => ViewModel?.MockPairCode();
+        private void MockParticipants_Click(object sender, RoutedEventArgs e) => ViewModel?.MockParticipants();
+        private void MockRebootOS_Click(object sender, RoutedEventArgs e) => ViewModel?.MockRebootOS();
+        private void MockRoomConnectionStatusUpdate_Click(object sender, RoutedEventArgs e) => ViewModel?.MockRoomConnectionStatusUpdate();
+        private void MuteDSAudio_Click(object sender, RoutedEventArgs e) => ViewModel?.MuteDSAudio();
+        private void NavigateUrl_Click(object sender, RoutedEventArgs e) => ViewModel?.NavigateUrl(tbxWhiteboardUrl.Text);
+        private void OpenWebViewDevToolsWindow_Click(object sender, RoutedEventArgs e) => ViewModel?.OpenWebViewDevToolsWindow();
+        private void PrintSnapshootLog_Click(object sender, RoutedEventArgs e) => ViewModel?.PrintSnapshootLog();
+        private void ReloadMediaSetting_Click(object sender, RoutedEventArgs e) => ViewModel?.ReloadMediaSetting();
+        private void ReloadWeb_Click(object sender, RoutedEventArgs e) => ViewModel?.ReloadWeb();
+        private void ReorderZIndex_Click(object sender, RoutedEventArgs e) => ViewModel?.ReorderZIndex();
+        private void ResetWindows_Click(object sender, RoutedEventArgs e) => ViewModel?.ResetWindows();
+        private void SaveLogSettings_Click(object sender, RoutedEventArgs e) => ViewModel?.SaveLogSettings();
+        private void SaveVideoFrame_Click(object sender, RoutedEventArgs e) => ViewModel?.SaveVideoFrame();
+        private void SendAudioFiles_Click(object sender, RoutedEventArgs e) => ViewModel?.SendAudioFiles();
+        private void SendCcError_Click(object sender, RoutedEventArgs e) => ViewModel?.SendCcError();
+        private void SendCcEventData_Click(object sender, RoutedEventArgs e) => ViewModel?.SendCcEventData();
+        private void SendFeedback_Click(object sender, RoutedEventArgs e) => ViewModel?.SendFeedback();
+        private void SendLogViaEmail_Click(object sender, RoutedEventArgs e) => ViewModel?.SendLogViaEmail();
+        private void SendLogViaFileStack_Click(object sender, RoutedEventArgs e) => ViewModel?.SendLogViaFileStack();
+        private void SetAndonContextId_Click(object sender, RoutedEventArgs e) => ViewModel?.SetAndonContextId(andonContextIdBox.Text);
+        private void SetGalleryMockParticipantCount_Click(object sender, RoutedEventArgs e) => ViewModel?.SetGalleryMockParticipantCount(galleryMockParticipantCountBox.Text);
+        private void SetHardwareNetworkMockFail_Click(object sender, RoutedEventArgs e) => ViewModel?.SetHardwareNetworkMockFail();
+        private void SetTreatNoiseAsEcho_Click(object sender, RoutedEventArgs e) => ViewModel?.SetTreatNoiseAsEcho();
+        private void SetWebinarQualityBannerInterval_Click(object sender, RoutedEventArgs e) => ViewModel?.SetWebinarQualityBannerInterval();
+        private void SetZipPackageVolumesSize_Click(object sender, RoutedEventArgs e) => ViewModel?.SetZipPackageVolumesSize(zipPackageVolumesSizeBox.Text);
+        private void ShowCameraTab_Click(object sender, RoutedEventArgs e) => ViewModel?.ShowCameraTab();
+        private void ShowDSErrorBanner_Click(object sender, RoutedEventArgs e) => ViewModel?.ShowDSErrorBanner();
+        private void ShowFeedback_Click(object sender, RoutedEventArgs e) => ViewModel?.ShowFeedback();
+        private void ShowHdmiTab_Click(object sender, RoutedEventArgs e) => ViewModel?.ShowHdmiTab();
+        private void ShowLogFoler_Click(object sender, RoutedEventArgs e) => ViewModel?.ShowLogFoler();
+        private void ShowPassword_Click(object sender, RoutedEventArgs e) => ViewModel?.ShowPassword();
+        private void ShowShareGuide_Click(object sender, RoutedEventArgs e) => ViewModel?.ShowShareGuide();
+        private void ShowTab_Click(object sender, RoutedEventArgs e) => ViewModel?.ShowTab();
+        private void ShowToolbarView_Click(object sender, RoutedEventArgs e) => ViewModel?.ShowToolbarView();
+        private void ShowUpgrade_Click(object sender, RoutedEventArgs e) => ViewModel?.ShowUpgrade();
+        private void ShowWebinarErrorPage_Click(object sender, RoutedEventArgs e) => ViewModel?.ShowWebinarErrorPage();
+        private void ShowWirelesslyTab_Click(object sender, RoutedEventArgs e) => ViewModel?.ShowWirelesslyTab();
+        private void SimulationANR_Click(object sender, RoutedEventArgs e) => ViewModel?.SimulationANR();
+        private void SimulationRenderException_Click(object sender, RoutedEventArgs e) => ViewModel?.SimulationRenderException();
+        private void StartAndonTrace_Click(object sender, RoutedEventArgs e) => ViewModel?.StartAndonTrace();
+        private void StartBreakoutRoomTimer_Click(object sender, RoutedEventArgs e) => ViewModel?.StartBreakoutRoomTimer(breakoutRoomSecondsBox.Text);
+        private void StartHDMISharing_Click(object sender, RoutedEventArgs e) => ViewModel?.startHDMISharing();
+        private void StartMirror_Click(object sender, RoutedEventArgs e) => ViewModel?.StartMirror();
+        private void StartShowLoading_Click(object sender, RoutedEventArgs e) => ViewModel?.StartShowLoading();
+        private void StopAndonTrace_Click(object sender, RoutedEventArgs e) => ViewModel?.StopAndonTrace();
+        private void StopMirror_Click(object sender, RoutedEventArgs e) => ViewModel?.StopMirror();
+        private void StopShowLoading_Click(object sender, RoutedEventArgs e) => ViewModel?.StopShowLoading();
+        private void SwitchAutoMode_Click(object sender, RoutedEventArgs e) => ViewModel?.SwitchAutoMode();
+        private void SwitchNormalMode_Click(object sender, RoutedEventArgs e) => ViewModel?.SwitchNormalMode();
+        private void SwitchTouchMode_Click(object sender, RoutedEventArgs e) => ViewModel?.SwitchTouchMode();
+        private void TestChangeBackgroundImage_Click(object sender, RoutedEventArgs e) => ViewModel?.TestChangeBackgroundImage();
+        private void UpdateCcFontSize_Click(object sender, RoutedEventArgs e) => ViewModel?.UpdateCcFontSize();
+        private void UpdateCcLayout_Click(object sender, RoutedEventArgs e) => ViewModel?.UpdateCcLayout();
+        private void UpdateReactionsSummary_Click(object sender, RoutedEventArgs e) => ViewModel?.UpdateReactionsSummary(reactionsSummaryBox.Text);
+        private void UseCustomWebviewUserAgent_Click(object sender, RoutedEventArgs e) => ViewModel?.UseCustomWebviewUserAgent();
+        private void VideoOff_Click(object sender, RoutedEventArgs e) => ViewModel?.VideoOff();
+        private void VideoOn_Click(object sender, RoutedEventArgs e) => ViewModel?.VideoOn();
+        private void WebinarStatusChange4Debug_Click(object sender, RoutedEventArgs e) => ViewModel?.WebinarStatusChange4Debug();
+        /// <summary>
+        /// The number boxes below pass their value on only when it parses as a whole number.
+        /// </summary>
+        private void SetAttractTimer_Click(object sender, RoutedEventArgs e)
+        {
+            if (int.TryParse(attractTimerBox.Text, out int value))
+            {
+                ViewModel?.SetAttractTimer(value);
+            }
+        }
+        private void SetAvatarCacheCount_Click(object sender, RoutedEventArgs e)
+        {
+            if (int.TryParse(avatarCacheCountBox.Text, out int value))
+            {
+                ViewModel?.SetAvatarCacheCount(value);
+            }
+        }
+        private void SetMockIssueReportCount_Click(object sender, RoutedEventArgs e)
+        {
+            if (int.TryParse(mockIssueReportCountBox.Text, out int value))
+            {
+                ViewModel?.SetMockIssueReportCount(value);
+            }
+        }
+        private void SetSchedulRebootInterval_Click(object sender, RoutedEventArgs e)
+        {
+            if (int.TryParse(scheduleRebootIntervalBox.Text, out int value))
+            {
+                ViewModel?.SetSchedulRebootInterval(value);
+            }
+        }
+        private void SetSchedulUpdateInterval_Click(object sender, RoutedEventArgs e)
+        {
+            if (int.TryParse(scheduleUpdateIntervalBox.Text, out int value))
+            {
+                ViewModel?.SetSchedulUpdateInterval(value);
+            }
+        }
+        private void SetUpdatePasscode_Click(object sender, RoutedEventArgs e)
+        {
+            if (int.TryParse(updatePasscodeMinutesBox.Text, out int value))
+            {
+                ViewModel?.SetUpdatePasscode(value);
+            }
+        }
 
         private void RoomsLifecycleManager_Click(object sender, RoutedEventArgs e)
         {
