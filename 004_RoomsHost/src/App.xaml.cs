@@ -10,6 +10,7 @@ using System.Windows.Threading;
 using RoomsHost.Common.Helpers;
 using RoomsHost.Common.Interfaces;
 using RoomsHost.Common.Managers;
+using RoomsHost.Common.Services;
 using RoomsHost.Utils;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Utils.Render.VideoViewPorts;
@@ -126,6 +127,8 @@ namespace RoomsHost
             // e.Handled is never set, so after logging the application still shuts down as usual.
             RoomsLogHistoryHelper.Instance.Disable();
             ExceptionInfo.GetAppRuntimeInfo("CurrentDomain_UnhandledException");
+            CommonServiceCenter.MicrosoftSystemService.PrintAllHistoryLogs();
+            CommonServiceCenter.MicrosoftSystemService.PrintSystemInfoHistory();
             ExceptionInfo.AppDispatcherUnhandledException = e.Exception.ToString();
             Log.Instance.Error("[App][Exception]::DispatcherUnhandledException-" + ExceptionInfo.AppDispatcherUnhandledException);
         }

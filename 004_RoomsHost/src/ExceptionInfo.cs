@@ -50,6 +50,7 @@ public static class ExceptionInfo
 		StringBuilder stringBuilder = new StringBuilder();
 		stringBuilder.AppendLine($"[{reason}]");
 		AppendDebugMsg(ref stringBuilder);
+		stringBuilder.AppendLine(RoomsLogHistoryHelper.Instance.GetHistory());
 		string info = stringBuilder.ToString();
 		Log.Instance?.Error(info);
 		return info;

@@ -691,15 +691,16 @@ public enum ESipVideoViewType
 	ActiveSpeakerWithoutEveryone,
 	FullScreenRemoteView,
 	FullScreenView,
-	LocalDominantSpeaker,
-	LocalShareContent,
 	MainView,
-	RemoteDominantSpeaker,
-	RemoteShareContent,
 	RemoteView,
 	SelfViewSip,
 	ShareContentWithEveryone,
 	ShareContentWithoutEveryone,
+	// Names the view models use for the kinds the SIP meeting view shows.
+	LocalDominantSpeaker = ActiveSpeakerWithEveryone,
+	RemoteDominantSpeaker = ActiveSpeakerWithoutEveryone,
+	LocalShareContent = ShareContentWithEveryone,
+	RemoteShareContent = ShareContentWithoutEveryone,
 }
 /// <summary>
 /// Ratings run 0 for VERY_POOR to 4 for VERY_GOOD, so the numeric value orders them from worst to

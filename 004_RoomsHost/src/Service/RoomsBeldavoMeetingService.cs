@@ -73,12 +73,20 @@ namespace RoomsHost.Service
 
         protected override void OnInit(LogTransInfo logTransInfo)
         {
-
+            Controller.OnMeetingStageUpdate += OnMeetingStageUpdate;
         }
 
         protected override void OnClean(LogTransInfo logTransInfo)
         {
+            Controller.OnMeetingStageUpdate -= OnMeetingStageUpdate;
+        }
 
+        /// <summary>
+        /// The room is in the meeting while the core's main stage is K_IN_MEETING.
+        /// </summary>
+        private void OnMeetingStageUpdate(IMeetingStage oldStage, IMeetingStage newStage)
+        {
+            UpdateMeetingStatus(new LogTransInfo(), newStage.getMainStage() == EAppMainStage.K_IN_MEETING);
         }
 
         public ELiveTranscriptionStatus GetLiveTranscriptionStatus()

@@ -2,6 +2,7 @@ using Ixvalin;
 using DranoNex.ViewModels;
 using RoomsHost.Common.Enums;
 using RoomsHost.Common.Extensions;
+using RoomsHost.Common.Managers;
 using RoomsHost.Common.Models;
 using RoomsHost.Common.Services;
 using RoomsHost.Event;
@@ -77,6 +78,28 @@ namespace RoomsHost.ViewModels.Meeting
         }
 
         #region Override Methods
+        /// <summary>
+        /// The set-up half of OnClean: controller events, passcode manager, time display, the
+        /// ultrasonic start timer, the scheduled card-view refresh and the application handlers.
+        /// </summary>
+        protected override void OnInit(LogTransInfo logTransInfo)
+        {
+            base.OnInit(logTransInfo);
+            SubscribeEvents();
+            _passcodeController.Init(ViewModelController.verifyPassCode, ViewModelController.isShouldPassCode, LogOut, ApplicationExit);
+            _homeTimeDisplayManager.Init(logTransInfo);
+            _dispatcherTimeoutHandleTimerHelper = new DispatcherTimeoutHandleTimerHelper(KeyWord, 30);
+            _dispatcherTimeoutHandleTimerHelper.TimeOutHandle += _dispatcherTimeoutHandleTimerHelper_TimeOutHandle;
+            _dispatcherTimeoutHandleTimerHelper.Init();
+            if (Global.IsSupportTouchMode)
+            {
+                CommonServiceCenter.TaskScheduleService.AddAction(logTransInfo, RoomsDispatcherManager.MainDispatcher, SyncTouchMode, TaskScheduleInterval.Seconds10);
+            }
+            CommonServiceCenter.TaskScheduleService.AddAction(logTransInfo, RoomsDispatcherManager.MainDispatcher, TimerTriggerGetCardViewEvent, TaskScheduleInterval.Min1);
+            RoomsApplication.Instance.UserDisplayNameUpdated += OnUserDisplayNameUpdated;
+            RoomsEventManager.AddHandler(this, RoomsEventType.AltF4Exit, AltF4ExitHandler);
+        }
+
         protected override void OnStarted(LogTransInfo logTransInfo)
         {
             LogInfo("Start", callerMemberName: nameof(OnStarted), logTransInfo: logTransInfo);
@@ -112,8 +135,6 @@ namespace RoomsHost.ViewModels.Meeting
                 ServiceCenter.WirelessSharingService.StartAirplayService(logTransInfo);
                 ServiceCenter.RoomHostPairingCodeService.ResetForceHiddenPairingCode(logTransInfo);
 
-                // Null-conditional because the timer helper is never assigned in the code shown
-                // here.
                 _dispatcherTimeoutHandleTimerHelper?.Start();
 
                 

@@ -82,6 +82,11 @@ namespace RoomsHost.Views.Meeting
             LogInfo("End", logTransInfo);
         }
 
+        private void SignOut_ExitClick(object sender, RoutedEventArgs e)
+        {
+            ViewModel?.Exit();
+        }
+
         private void SignInContent_CancelButtonClicked(object sender, EventArgs e)
         {
             LogTransInfo logTransInfo = new();

@@ -101,6 +101,11 @@ namespace RoomsHost.Views.Meeting
 
         }
 
+        private void SignOut_ExitClick(object sender, RoutedEventArgs e)
+        {
+            ViewModel?.Exit();
+        }
+
         /// <summary>
         /// Cancelling sign-in goes back to the first panel, which also reports the DefaultView sub
         /// view.

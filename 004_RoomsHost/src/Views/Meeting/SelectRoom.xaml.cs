@@ -52,7 +52,7 @@ namespace RoomsHost.Views.Meeting
             base.OnViewFirstLoaded(logTransInfo);
             // Runs only on first load, so the main-view state is reported once per view instance.
             CommonServiceCenter.RoomsStateService.ChangeRoomsMainView(logTransInfo, IsPrimaryWindow, RoomsMainView.SelectRoom);
-
+            ViewModel?.Loaded();
         }
 
         private void RoomsEventHandler(object sender, RoomsEvent e)
@@ -88,6 +88,17 @@ namespace RoomsHost.Views.Meeting
         private void listbox_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             UnregisterTextBoxFocusEvent();
+        }
+
+        private void SignOut_SignOutClick(object sender, RoutedEventArgs e)
+        {
+            UnregisterTextBoxFocusEvent();
+            ViewModel?.SignOut();
+        }
+
+        private void SignOut_ExitClick(object sender, RoutedEventArgs e)
+        {
+            ViewModel?.Exit();
         }
 
         private void UnregisterTextBoxFocusEvent()

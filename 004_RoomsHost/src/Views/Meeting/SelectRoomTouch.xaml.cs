@@ -47,6 +47,7 @@ namespace RoomsHost.Views.Meeting
         {
             base.OnViewFirstLoaded(logTransInfo);
             CommonServiceCenter.RoomsStateService.ChangeRoomsMainView(logTransInfo, IsPrimaryWindow, RoomsMainView.SelectRoom);
+            ViewModel?.Loaded();
         }
 
         /// <summary>

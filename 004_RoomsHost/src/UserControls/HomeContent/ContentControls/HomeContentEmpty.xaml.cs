@@ -6,6 +6,7 @@ using RoomsHost.UserControls.HomeContent.TouchControls;
 using RoomsHost.Utils;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Utils.VirtualKeyboard;
+using RoomsHost.ViewModels.Meeting;
 using RoomsHost.Views.Bases;
 using System.Security.Principal;
 using System.Text.Json;
@@ -46,6 +47,19 @@ namespace RoomsHost.UserControls.HomeContent.ContentControls
             // Without this forward the sign-out panel would be shown with no log context or device
             // id bound.
             ExitPanel.BindDisplayInfo(logTransInfo, deviceId);
+        }
+
+        /// <summary>
+        /// The control has no view model of its own; it inherits the home view's as DataContext.
+        /// </summary>
+        private void ExitPanel_SignOutClick(object sender, RoutedEventArgs e)
+        {
+            (DataContext as HomeBaseViewModel)?.SignOut();
+        }
+
+        private void ExitPanel_ExitClick(object sender, RoutedEventArgs e)
+        {
+            (DataContext as HomeBaseViewModel)?.Exit();
         }
     }
 }

@@ -6,6 +6,7 @@ using RoomsHost.UserControls.HomeContent.TouchControls;
 using RoomsHost.Utils;
 using RoomsHost.Utils.Logger;
 using RoomsHost.Utils.VirtualKeyboard;
+using RoomsHost.ViewModels.Meeting;
 using RoomsHost.Views.Bases;
 using System.Security.Principal;
 using System.Text.Json;
@@ -44,6 +45,19 @@ namespace RoomsHost.UserControls.HomeContent.ContentControls
             // ExitPanel does not inherit the binding from its parent, so dropping this call leaves
             // the sign-out panel unbound.
             ExitPanel.BindDisplayInfo(logTransInfo, deviceId);
+        }
+
+        /// <summary>
+        /// The banner has no view model of its own; it inherits the home view's as DataContext.
+        /// </summary>
+        private void ExitPanel_SignOutClick(object sender, RoutedEventArgs e)
+        {
+            (DataContext as HomeBaseViewModel)?.SignOut();
+        }
+
+        private void ExitPanel_ExitClick(object sender, RoutedEventArgs e)
+        {
+            (DataContext as HomeBaseViewModel)?.Exit();
         }
     }
 }

@@ -46,6 +46,16 @@ namespace RoomsHost.UserControls.HomeContent.ContentControls
             this.ExitPanel.BindDisplayInfo(logTransInfo, deviceId);
         }
 
+        private void ExitPanel_SignOutClick(object sender, RoutedEventArgs e)
+        {
+            ViewModel?.SignOut();
+        }
+
+        private void ExitPanel_ExitClick(object sender, RoutedEventArgs e)
+        {
+            ViewModel?.Exit();
+        }
+
         #region Properties
 
         /// <summary>
