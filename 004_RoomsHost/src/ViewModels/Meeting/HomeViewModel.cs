@@ -30,9 +30,7 @@ namespace RoomsHost.ViewModels.Meeting
         {
             LogInfo("Start", "OnStarted");
             base.OnStarted(logTransInfo);
-            // The clock moves on each minute from here until the base cleans it; the version line
-            // follows the language.
-            TimeDisplayManager.Init(logTransInfo);
+            // The version line follows the language.
             I18NKeys.VersionInfo.BindingExpression(this, x => x.RoomsHostVersion, CommonServiceCenter.ApplicationService.GetHostAppVersion());
             // The upcoming info starts in OnStarted rather than OnInit, and it is cleaned and
             // dropped in OnClean.
