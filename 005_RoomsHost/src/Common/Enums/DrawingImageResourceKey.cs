@@ -135,4 +135,14 @@ public enum DrawingImageResourceKey
     qrcode_zoom_round_icon,
     whiteboard_start,
     whiteboard_stop,
+    // ParticipantItem parses "<key>Disabled" for the icons of others when the room is neither host nor moderator.
+    DialInMicLockImageDisabled,
+    DialInMuteImageDisabled,
+    DialInUnmuteImageDisabled,
+    MicLockImageDisabled,
+    MicMuteImageDisabled,
+    MicUnmuteImageDisabled,
+    VLockImageDisabled,
+    VMuteImageDisabled,
+    VUnmuteImageDisabled,
 }
