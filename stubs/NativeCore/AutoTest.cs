@@ -7,7 +7,7 @@ using Ixvalin;
 namespace NativeCore;
 
 [NativeBehaviour(typeof(IApplicationController))]
-internal class ApplicationController : NativeObject
+internal partial class ApplicationController : NativeObject
 {
     private static long s_requests;
 

@@ -35,6 +35,7 @@ internal static class Calendar
     }
 
     private static readonly List<CalendarEvent> s_events;
+    private static readonly Timer s_next = new(_ => Core.Post(Changed));
     private static int s_nextId;
 
     static Calendar()
@@ -45,6 +46,14 @@ internal static class Calendar
         s_events.ForEach(e => (e.startTime, e.endTime) = (now + e.start * 60L, now + e.end * 60L));
         AdvanceMinutes = data.checkInAdvanceMinutes;
         TimeoutMinutes = data.checkInTimeoutMinutes;
+        WakeAtNextChange();
+    }
+
+    /// <summary>The calendar changes again when its next meeting starts or ends.</summary>
+    private static void WakeAtNextChange()
+    {
+        long now = Now, next = Day.SelectMany(e => new[] { e.startTime, e.endTime }).Where(t => t > now).DefaultIfEmpty(0).Min();
+        s_next.Change(next > 0 ? TimeSpan.FromSeconds(next - now) : Timeout.InfiniteTimeSpan, Timeout.InfiniteTimeSpan);
     }
 
     public static int AdvanceMinutes { get; set; }
@@ -171,12 +180,16 @@ internal static class Calendar
         });
         NativeObject.Broadcast<IScheduleCheckInControllerDelegate>(d => d.onCheckInStatusUpdate(CheckInList()));
         NativeObject.Broadcast<ITsHomeControlPanelViewModelSink>(s => s.onCardViewEventUpdated(Cards()));
+        WakeAtNextChange();
     }
 }
 
 [NativeBehaviour(typeof(IRoomUpcomingInfoViewModel))]
 internal class RoomUpcomingInfo : NativeObject
 {
+    /// <summary>The day's list comes on init; it comes again whenever the calendar changes.</summary>
+    public void init() => loadUpcomingInfo();
+
     public void loadUpcomingInfo() => Core.Post(() => Notify<IRoomUpcomingInfoViewModelSink>(s => s.onUpcomingInfoListUpdated(Calendar.Sources())));
 
     public List<RoomUpcomingInfoSource> getUpcomingInfoList() => Calendar.Sources();

@@ -1,5 +1,7 @@
 // Stands in for the native meeting core, which cannot be had: the host's process-wide services
-// (log files, documents folder and environment, the voice-input key).
+// (log files, documents folder and environment, the voice-input key, the network state, the
+// screen saver's dim and awake).
+using System.Net.NetworkInformation;
 using System.Text;
 using DranoNex;
 using Ixvalin;
@@ -101,4 +103,100 @@ internal class RoomsHostManager : NativeObject
 internal class VoiceInputController : NativeObject
 {
     public string getApiKey() => Core.Setting("ROOMSHOST_VOICE_API_KEY");
+}
+
+/// <summary>This machine's network state; its changes reach every view that shows it.</summary>
+internal static class Network
+{
+    static Network() => NetworkChange.NetworkAvailabilityChanged += (_, e) => Core.Post(() =>
+    {
+        NativeObject.Broadcast<IRoomApplicationViewModelSink>(s => s.onNetworkUpdate(e.IsAvailable));
+        NativeObject.Broadcast<ITsHomeSettingViewModelSink>(s => s.onNetworkUpdate(e.IsAvailable));
+        NativeObject.Broadcast<IRoomHomeViewModelSink>(s => s.onNetworkAvailableChanged(e.IsAvailable));
+    });
+
+    public static bool Available => NetworkInterface.GetIsNetworkAvailable();
+}
+
+/// <summary>
+/// The screen saver: without activity for the idle time set (none until set, none while kept
+/// awake) the screen dims; the next activity awakes it and starts the idle time again.
+/// </summary>
+internal static class ScreenSaver
+{
+    private static readonly object s_lock = new();
+    private static readonly Timer s_timer = new(_ => Dim());
+    private static long s_seconds, s_due;
+    private static bool s_keepAwake;
+
+    public static bool IsDim { get; private set; }
+
+    public static void SetIdleTime(long seconds)
+    {
+        lock (s_lock) { s_seconds = seconds; }
+        Active();
+    }
+
+    public static void SetKeepAwake(bool isOn)
+    {
+        lock (s_lock) { s_keepAwake = isOn; }
+        // Keeping awake wakes a dimmed screen; letting go starts the idle time again.
+        if (isOn || !IsDim)
+            Active();
+    }
+
+    public static void Active()
+    {
+        bool awake;
+        lock (s_lock)
+        {
+            (awake, IsDim) = (IsDim, false);
+            bool idle = s_seconds > 0 && !s_keepAwake;
+            s_due = Environment.TickCount64 + s_seconds * 1000;
+            s_timer.Change(idle ? TimeSpan.FromSeconds(s_seconds) : Timeout.InfiniteTimeSpan, Timeout.InfiniteTimeSpan);
+        }
+        if (awake)
+            Core.Post(() => NativeObject.Broadcast<IRoomApplicationViewModelSink>(s => s.onAwake()));
+    }
+
+    private static void Dim()
+    {
+        lock (s_lock)
+        {
+            if (IsDim || s_seconds <= 0 || s_keepAwake)
+                return;
+            // Activity came after the timer was due: wait for the rest of the idle time.
+            if (Environment.TickCount64 < s_due)
+            {
+                s_timer.Change(s_due - Environment.TickCount64, Timeout.Infinite);
+                return;
+            }
+            IsDim = true;
+        }
+        Core.Post(() => NativeObject.Broadcast<IRoomApplicationViewModelSink>(s => s.onDim()));
+    }
+}
+
+[NativeBehaviour(typeof(IRoomApplicationViewModel))]
+internal class RoomApplicationViewModel : NativeObject
+{
+    public bool getNetworkStatus() => Network.Available;
+
+    public void setAttractModeTimer(long seconds) => ScreenSaver.SetIdleTime(seconds);
+
+    public void setKeepAwake(bool isOn) => ScreenSaver.SetKeepAwake(isOn);
+
+    public void active() => ScreenSaver.Active();
+
+    public bool isDim() => ScreenSaver.IsDim;
+}
+
+internal partial class ApplicationController
+{
+    public string getRedirectUri() => Account.RedirectUri;
+
+    public bool getNetworkStatus() => Network.Available;
+
+    /// <summary>The program's own version, as its runtime provider gives it.</summary>
+    public string getHostAppVersion() => Core.RuntimeProvider?.getAppVersion() ?? "";
 }

@@ -323,7 +323,7 @@ internal class TsInMeetingControlPanelViewModel : NativeObject
 
     public bool getSpeakerDeviceConnectStatus() => HasDevice("speaker");
 
-    private static bool HasDevice(string device)
+    internal static bool HasDevice(string device)
         => Core.Setting("ROOMSHOST_DEVICES", "mic,camera,speaker").Split(',', StringSplitOptions.TrimEntries).Contains(device);
 }
 

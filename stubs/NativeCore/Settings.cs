@@ -255,6 +255,11 @@ internal class DynamicBrandController : NativeObject
     public string getMeetingName(string localCode) => Localized(s_brand.meetingNames, localCode);
 
     public bool isSupportFeedback() => s_brand.supportFeedback;
+
+    /// <summary>The privacy notice and terms are pages of the sign-in pages' server.</summary>
+    public string getPrivacyNoticeLink() => Account.SigninUrlBase + "privacy";
+
+    public string getTermOfServiceLink(string localCode) => Account.SigninUrlBase + "terms";
 }
 
 /// <summary>

@@ -24,8 +24,18 @@ internal static class Account
     /// <summary>The sign-in page's base, a setting pointing at this machine.</summary>
     public static string SigninUrlBase => Core.Setting("ROOMSHOST_SIGNIN_URL", "http://127.0.0.1:8080/").TrimEnd('/') + "/";
 
-    public static string NewPairCode()
-        => PairCode = new string(Enumerable.Range(0, 8).Select(_ => CodeChars[Random.Shared.Next(CodeChars.Length)]).ToArray());
+    /// <summary>Where the sign-in pages send the code back to (as ?code=...).</summary>
+    public static string RedirectUri => SigninUrlBase + "callback";
+
+    /// <summary>A sign-in page that sends its code back to the redirect URI.</summary>
+    public static string PageUrl(string page) => SigninUrlBase + page + "?redirect_uri=" + Uri.EscapeDataString(RedirectUri);
+
+    /// <summary>The room's passcode (a setting); none is asked while it is unset.</summary>
+    public static string Passcode => Core.Setting("ROOMSHOST_PASSCODE");
+
+    public static string NewCode(int length) => new(Enumerable.Range(0, length).Select(_ => CodeChars[Random.Shared.Next(CodeChars.Length)]).ToArray());
+
+    public static string NewPairCode() => PairCode = NewCode(8);
 
     /// <summary>An auth code as the sign-in page hands it back: URL-safe characters, not empty.</summary>
     public static bool IsWellFormed(string code) => code != null && Regex.IsMatch(code, "^[A-Za-z0-9._~-]+$");
@@ -76,12 +86,36 @@ internal class RoomHomeViewModel : NativeObject
     public void logOut() => Account.SignOut();
 
     public bool isInCall() => Meeting.InMeeting || Calls.Busy;
+
+    public bool isShouldPassCode() => Account.Passcode.Length > 0;
+
+    public void verifyPassCode(string code) => Core.Post(() => Notify<IRoomHomeViewModelSink>(s => s.onVerfyResult(code == Account.Passcode)));
 }
 
 [NativeBehaviour(typeof(ITsHomeSettingViewModel))]
 internal class TsHomeSettingViewModel : NativeObject
 {
+    private static bool s_welcomePrompt;
+
     public void logOut() => Account.SignOut();
+
+    public bool isShouldPassCode() => Account.Passcode.Length > 0;
+
+    public void verifyPassCode(string code, string token)
+        => Core.Post(() => Notify<ITsHomeSettingViewModelSink>(s => s.onVerifyPasscodeResult(code == Account.Passcode, token)));
+
+    public bool getWelcomePrompt() => s_welcomePrompt;
+
+    /// <summary>The welcome prompt is the room's setting: every settings view hears of its change.</summary>
+    public void setWelcomePrompt(bool ison)
+    {
+        if (s_welcomePrompt == ison)
+            return;
+        s_welcomePrompt = ison;
+        Core.Post(() => Broadcast<ITsHomeSettingViewModelSink>(s => s.onUpdateWelcomePrompt(ison)));
+    }
+
+    public bool getNetworkStatus() => Network.Available;
 }
 
 [NativeBehaviour(typeof(IHostPaircodeViewModelController))]
@@ -116,7 +150,7 @@ internal class ConnectorPaircodeController : NativeObject
 internal class RoomAdminController : NativeObject
 {
     public void requestSigninUrl()
-        => Core.Post(() => Notify<IRoomAdminViewModelControllerDelegate>(d => d.onAdminSignInUrlUpdate(Account.SigninUrlBase + "signin")));
+        => Core.Post(() => Notify<IRoomAdminViewModelControllerDelegate>(d => d.onAdminSignInUrlUpdate(Account.PageUrl("signin"))));
 
     public void loginViaAuthcode(string code, string externDiscoveryUri, string tokenUri) => Core.Post(() =>
     {
@@ -134,7 +168,7 @@ internal class RoomAdminController : NativeObject
 internal class ActivationCodeController : NativeObject
 {
     public void requestSigninUrl()
-        => Core.Post(() => Notify<IActivationCodeViewModelControllerDelegate>(d => d.onActiveCodeUrlUpdate(Account.SigninUrlBase + "activate")));
+        => Core.Post(() => Notify<IActivationCodeViewModelControllerDelegate>(d => d.onActiveCodeUrlUpdate(Account.PageUrl("activate"))));
 
     public void loginViaAuthcode(string code, string externDiscoveryUri, string tokenUri) => Core.Post(() =>
     {
