@@ -24,8 +24,10 @@ internal static class Account
     /// <summary>The sign-in page's base, a setting pointing at this machine.</summary>
     public static string SigninUrlBase => Core.Setting("ROOMSHOST_SIGNIN_URL", "http://127.0.0.1:8080/").TrimEnd('/') + "/";
 
-    /// <summary>Where the sign-in pages send the code back to (as ?code=...).</summary>
-    public static string RedirectUri => SigninUrlBase + "callback";
+    /// <summary>Where the sign-in pages send the code back to (as ?code=...): the base's port on another
+    /// loopback host, since the sign-in view takes every navigation to the redirect's host for the
+    /// redirect and cancels it. Nothing serves it: the view cancels the navigation.</summary>
+    public static string RedirectUri => new UriBuilder(SigninUrlBase) { Host = "127.0.0.2", Path = "callback" }.Uri.ToString();
 
     /// <summary>A sign-in page that sends its code back to the redirect URI.</summary>
     public static string PageUrl(string page) => SigninUrlBase + page + "?redirect_uri=" + Uri.EscapeDataString(RedirectUri);

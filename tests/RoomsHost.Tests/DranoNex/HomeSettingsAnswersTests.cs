@@ -34,7 +34,7 @@ public class HomeSettingsAnswersTests
         admin.OnAdminSignInUrlUpdate += urls.Add;
 
         string redirect = controller.getRedirectUri();
-        Assert.Equal("http://127.0.0.1:8080/callback", redirect);
+        Assert.Equal("http://127.0.0.2:8080/callback", redirect);
         admin.requestSigninUrl();
         Assert.Equal("http://127.0.0.1:8080/signin?redirect_uri=" + Uri.EscapeDataString(redirect), urls.Next());
         Assert.Equal("http://127.0.0.1:8080/privacy", brand.getPrivacyNoticeLink());
