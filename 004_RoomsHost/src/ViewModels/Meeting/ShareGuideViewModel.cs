@@ -229,7 +229,8 @@ namespace RoomsHost.ViewModels.Meeting
     {
         /// <summary>
         /// Camera and Slide both map to CameraOrSlide. ShareGuideType.None maps to Default, not
-        /// None, and any value not listed falls through to UIShareGuideType.None.
+        /// None; the core's kinds (HDMISHARING, DESKTOPWITHPAIRCODE, ...) map by name, and any
+        /// other value falls through to UIShareGuideType.None.
         /// </summary>
         public static UIShareGuideType ToUIShareGuideType(this ShareGuideType guideType)
         {
@@ -244,7 +245,7 @@ namespace RoomsHost.ViewModels.Meeting
                 case ShareGuideType.AudioShareOrWhiteboard: return UIShareGuideType.AudioShareOrWhiteboard;
                 case ShareGuideType.CustomBrandDomain: return UIShareGuideType.CustomBrandDomain;
             }
-            return UIShareGuideType.None;
+            return Enum.TryParse(guideType.ToString(), out UIShareGuideType uiGuideType) ? uiGuideType : UIShareGuideType.None;
         }
 
         /// <summary>

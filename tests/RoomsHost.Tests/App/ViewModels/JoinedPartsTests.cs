@@ -2,6 +2,7 @@ using System.Reflection;
 using DranoNex;
 using Ixvalin;
 using RoomsHost.Common.Helpers;
+using RoomsHost.Common.Models;
 using RoomsHost.Service;
 using RoomsHost.Tests.Common;
 using RoomsHost.Tests.DranoNex;
@@ -54,5 +55,16 @@ public class JoinedPartsTests
     {
         RoomsLogHistoryHelper.Instance.Insert("Home.cs", nameof(TheCrashReportCarriesTheLastLogCallSites), 42);
         Assert.Contains($"Home.cs::{nameof(TheCrashReportCarriesTheLastLogCallSites)}:42,", ExceptionInfo.GetAppRuntimeInfo("DispatcherUnhandledException"));
+    }
+
+    [Theory]
+    [InlineData(ShareGuideType.HDMISHARING, UIShareGuideType.HDMI)]
+    [InlineData(ShareGuideType.DESKTOPWITHPAIRCODE, UIShareGuideType.DesktopWithPairCodeMeeting)]
+    [InlineData(ShareGuideType.Slide, UIShareGuideType.CameraOrSlide)]
+    public void TheHomeShareGuideShowsTheKindTheCoreAsksFor(ShareGuideType guideType, UIShareGuideType expected)
+    {
+        var convert = typeof(SipMeetingViewModel).Assembly.GetType("RoomsHost.ViewModels.Meeting.ShareGuideExtension")
+            .GetMethod("ToUIShareGuideType", new[] { typeof(ShareGuideType) });
+        Assert.Equal(expected, (UIShareGuideType)convert.Invoke(null, new object[] { guideType }));
     }
 }
