@@ -199,8 +199,8 @@ namespace RoomsHost.ViewModels.DebugPanel
         private EnvironmentItem environmentTypeSelectedItem;
         public EnvironmentItem EnvironmentTypeSelectedItem
         {
-            get;
-            set;
+            get => environmentTypeSelectedItem;
+            set => OnPropertyChanged(ref environmentTypeSelectedItem, value);
         }
 
         public string HostVersion
