@@ -113,6 +113,7 @@ internal static class Network
         NativeObject.Broadcast<IRoomApplicationViewModelSink>(s => s.onNetworkUpdate(e.IsAvailable));
         NativeObject.Broadcast<ITsHomeSettingViewModelSink>(s => s.onNetworkUpdate(e.IsAvailable));
         NativeObject.Broadcast<IRoomHomeViewModelSink>(s => s.onNetworkAvailableChanged(e.IsAvailable));
+        NativeObject.Broadcast<IHostPaircodeViewModelControllerDelegate>(d => { if (e.IsAvailable) d.onNetworkRecover(); else d.onNetworkUnaviable(); });
     });
 
     public static bool Available => NetworkInterface.GetIsNetworkAvailable();

@@ -1,5 +1,6 @@
 using System.Net;
 using Ixvalin;
+using Ixvalin.Controllers;
 using Ixvalin.ViewModels;
 using RoomsHost.Utils;
 using SignInPages;
@@ -20,17 +21,19 @@ public class SignInPagesTests
     {
         using var server = new PagesServer();
         using var viewModel = new RoomAdminViewModel();
+        using var controller = new ApplicationController();
         var results = new Calls<ESignInoutErrorCode>();
         viewModel.OnRoomadminSigninSuccess += () => results.Add(ESignInoutErrorCode.NO_ERROR_CODE);
         viewModel.OnRoomadminSigninError += results.Add;
-        var redirect = server.BaseUrl + "/callback";
+        var redirect = controller.getRedirectUri();
 
         var response = await Submit(server, "signin", ("email", "admin@example.com"), ("password", "secret"), ("redirect_uri", redirect));
 
         Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
         var location = response.Headers.Location;
         Assert.StartsWith(redirect + "?code=", location.ToString());
-        // As BaseSigninController.ValidateUri reads it.
+        // As BaseSigninController.ValidateUri reads it: only the redirect, not the pages, is on the redirect's host.
+        Assert.NotEqual(new Uri(server.BaseUrl).Host, location.Host);
         viewModel.loginViaAuthcode(location.ParseQueryString()["code"], null, null);
         Assert.Equal(ESignInoutErrorCode.NO_ERROR_CODE, results.Next());
     }
