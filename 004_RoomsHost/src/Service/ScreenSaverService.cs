@@ -68,6 +68,9 @@ namespace RoomsHost.Service
             // Brushes are loaded before the dim and awake handlers are attached, so those handlers
             // find the resource brushes already read.
             InitSource(logTransInfo);
+            // The room starts awake: the theme's BrushAttractColor is the dim colour just read, so
+            // the awake colours are set before the first dim.
+            DoScreenAwake(logTransInfo);
 
             RoomsApplicationViewModel.OnDim += OnEnterDim;        
             RoomsApplicationViewModel.OnAwake += OnLeaveDim;
