@@ -1,6 +1,6 @@
 // Stands in for the account's sign-in web pages: /signin (e-mail and password) and /activate (activation
-// code) show a form and, on submit, redirect to the page's redirect_uri with ?code=; /privacy, /terms
-// and /callback are plain pages. The account's sign-in service is not rebuilt: any filled form passes.
+// code) show a form and, on submit, redirect to the page's redirect_uri with ?code=; /privacy and /terms
+// are plain pages. The account's sign-in service is not rebuilt: any filled form passes.
 using System.Net;
 using System.Net.Sockets;
 using System.Security.Cryptography;
@@ -59,7 +59,7 @@ public sealed class PagesServer : IDisposable
         var page = context.Request.Url.AbsolutePath.Trim('/');
         var fields = page == "signin" ? new[] { "email", "password" } : page == "activate" ? new[] { "code" } : null;
         string html;
-        if (page == "privacy" || page == "terms" || page == "callback")
+        if (page == "privacy" || page == "terms")
         {
             html = $"<h1>{page}</h1><p>Stand-in {page} page.</p>";
         }

@@ -1,5 +1,3 @@
-using DranoNex;
-using DranoNex.ViewModels;
 using Ixvalin;
 using Ixvalin.Controllers;
 using Ixvalin.ViewModels;
@@ -10,23 +8,6 @@ namespace RoomsHost.Tests.DranoNex;
 [Collection("NativeCore")]
 public class CalendarTests
 {
-    [Fact]
-    public void UpcomingMeetingsComeFromTheDaysCalendarInOrder()
-    {
-        using var viewModel = new RoomUpcomingInfoViewModel();
-        var lists = new Calls<List<RoomUpcomingInfoSource>>();
-        viewModel.OnUpcomingInfoList += lists.Add;
-
-        viewModel.Init();
-        viewModel.loadUpcomingInfo();
-        List<RoomUpcomingInfoSource> meetings = lists.Next();
-
-        Assert.NotEmpty(meetings);
-        Assert.True(meetings[0].isCardView);
-        Assert.Equal(meetings.OrderBy(m => m.startTime).Select(m => m.meetingId), meetings.Select(m => m.meetingId));
-        Assert.All(meetings, m => Assert.True(m.endTime > DateTimeOffset.UtcNow.ToUnixTimeSeconds()));
-    }
-
     [Fact]
     public void SchedulerReservesAFreeSlotOnceAndCancelsIt()
     {

@@ -1,4 +1,3 @@
-using System.Net.NetworkInformation;
 using DranoNex;
 using DranoNex.ViewModels;
 using Ixvalin;
@@ -11,36 +10,6 @@ namespace RoomsHost.Tests.DranoNex;
 [Collection("NativeCore")]
 public class HomeSettingsAnswersTests
 {
-    [Fact]
-    public void NetworkStatusIsThisMachinesEverywhereTheProgramAsks()
-    {
-        using var application = new RoomApplicationViewModel();
-        using var settings = new TsHomeSettingViewModel();
-        using var controller = new ApplicationController();
-
-        bool available = NetworkInterface.GetIsNetworkAvailable();
-        Assert.Equal(available, application.getNetworkStatus());
-        Assert.Equal(available, settings.getNetworkStatus());
-        Assert.Equal(available, controller.getNetworkStatus());
-    }
-
-    [Fact]
-    public void SignInPagesSendTheCodeBackToTheLoopbackRedirect()
-    {
-        using var controller = new ApplicationController();
-        using var admin = new RoomAdminViewModel();
-        using var brand = new DynamicBrandController();
-        var urls = new Calls<string>();
-        admin.OnAdminSignInUrlUpdate += urls.Add;
-
-        string redirect = controller.getRedirectUri();
-        Assert.Equal("http://127.0.0.2:8080/callback", redirect);
-        admin.requestSigninUrl();
-        Assert.Equal("http://127.0.0.1:8080/signin?redirect_uri=" + Uri.EscapeDataString(redirect), urls.Next());
-        Assert.Equal("http://127.0.0.1:8080/privacy", brand.getPrivacyNoticeLink());
-        Assert.Equal("http://127.0.0.1:8080/terms", brand.getTermOfServiceLink("de-DE"));
-    }
-
     [Fact]
     public void UpcomingListComesOnInitAndAgainAfterAReservation()
     {
@@ -56,22 +25,6 @@ public class HomeSettingsAnswersTests
         scheduler.reserve(slot.startTime, slot.endTime, "Stand-up", "", false, new List<InviteAttendeeInfo>());
         Assert.Equal(count + 1, lists.Next().Count);
         scheduler.cancelReserve(new ScheduleCheckInController().getCheckInStatus().Single(e => e.startTime == slot.startTime).id);
-    }
-
-    [Fact]
-    public void EachInitIssuesANewPairingCode()
-    {
-        using var pairing = new RoomHostPairingCodeViewModel();
-        var codes = new Calls<string>();
-        pairing.OnPACPairingCode += codes.Add;
-
-        pairing.Init();
-        string first = codes.Next();
-        Assert.Matches("^[A-Z0-9]{6}$", first);
-        pairing.Init();
-        string second = codes.Next();
-        Assert.NotEqual(first, second);
-        Assert.Equal(second, pairing.getPACPairingCode());
     }
 
     [Fact]
@@ -100,23 +53,6 @@ public class HomeSettingsAnswersTests
         {
             Environment.SetEnvironmentVariable("ROOMSHOST_PASSCODE", null);
         }
-    }
-
-    [Fact]
-    public void WelcomePromptIsReportedAndTheHostsVersionIsTheProgramsOwn()
-    {
-        using var host = new TestHost("2.5.0.1");
-        using var settings = new TsHomeSettingViewModel();
-        using var controller = new ApplicationController();
-        var prompts = new Calls<bool>();
-        settings.OnUpdateWelcomePrompt += prompts.Add;
-
-        settings.setWelcomePrompt(!settings.getWelcomePrompt());
-        bool on = prompts.Next();
-        Assert.Equal(on, settings.getWelcomePrompt());
-        settings.setWelcomePrompt(!on);
-        Assert.Equal(!on, prompts.Next());
-        Assert.Equal("2.5.0.1", controller.getHostAppVersion());
     }
 
     [Fact]

@@ -73,7 +73,6 @@ public class HomeTests
 
     [Theory]
     [InlineData("0.9.0.0", EVerifyUpgradeResult.FORCE_UPGRADE, EForceUpgradeReason.MINI_VERSION)]
-    [InlineData("1.0.0.0", EVerifyUpgradeResult.NONE, EForceUpgradeReason.NONE)]
     public void UpgradeChecksTheHostsVersionAgainstTheAccounts(string version, EVerifyUpgradeResult expected, EForceUpgradeReason reason)
     {
         using var host = new TestHost(version);

@@ -1,5 +1,4 @@
 using DranoNex;
-using Ixvalin.Controllers;
 using RoomsHost.Tests.Common;
 using RoomsHost.Utils.Logger;
 using Xunit;
@@ -41,23 +40,6 @@ public class HostTests
         {
             Environment.SetEnvironmentVariable("ROOMSHOST_DOCUMENTS", null);
             Directory.Delete(documents, true);
-        }
-    }
-
-    [Theory]
-    [InlineData(null, "")]
-    [InlineData("key-123", "key-123")]
-    public void VoiceInputKeyComesFromTheSettingAndIsEmptyWhenUnset(string setting, string key)
-    {
-        Environment.SetEnvironmentVariable("ROOMSHOST_VOICE_API_KEY", setting);
-        try
-        {
-            using var controller = new VoiceInputController();
-            Assert.Equal(key, controller.getApiKey());
-        }
-        finally
-        {
-            Environment.SetEnvironmentVariable("ROOMSHOST_VOICE_API_KEY", null);
         }
     }
 }

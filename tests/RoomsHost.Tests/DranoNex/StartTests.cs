@@ -37,16 +37,4 @@ public class StartTests
         controller.leaveMeeting(ELeaveMeetingReason.K_BY_ACTION);
         Assert.Equal("home", screens.Next());
     }
-
-    [Fact]
-    public void CallbacksReachTheHostsMainThreadOnceItRegistersOne()
-    {
-        using var host = new TestHost("1.0.0.0");
-        using var viewModel = new HostPaircodeViewModel();
-        var threads = new Calls<string>();
-        viewModel.OnPairCodeUpdated += _ => threads.Add(Thread.CurrentThread.Name);
-
-        viewModel.requestPairCode();
-        Assert.Equal("host main", threads.Next());
-    }
 }

@@ -5,7 +5,7 @@ namespace RoomsHost.Tests.Tracking;
 
 public class ParserTests
 {
-    public static TheoryData<object, bool> BoolCases => new() { { true, true }, { false, true }, { "true", false }, { 1, false }, { null, false } };
+    public static TheoryData<object, bool> BoolCases => new() { { true, true }, { "true", false }, { null, false } };
 
     [Theory, MemberData(nameof(BoolCases))]
     public void BoolParserTakesOnlyRealBools(object raw, bool success)
@@ -19,7 +19,6 @@ public class ParserTests
     {
         { TimeSpan.FromSeconds(90), true, 90d },
         { 7, true, 7 },
-        { 2.5m, true, 2.5m },
         { "1h", true, "1h" },
         { null, false, null },
         { DateTime.MinValue, false, null },

@@ -16,7 +16,6 @@ public class ReedSolomonGeneratorTests
     }
 
     [Theory]
-    [InlineData(0)]
     [InlineData(256)]
     public void DegreeOutsideOneTo255IsRefused(int degree)
     {

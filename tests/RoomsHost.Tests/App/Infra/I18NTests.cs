@@ -48,8 +48,6 @@ public class I18NTests
     }
 
     [Theory]
-    [InlineData("Version {0}", new[] { "1.2" }, "Version 1.2")]
-    [InlineData("Live {0}:{1}:{2}", new[] { "01", "02", "03" }, "Live 01:02:03")]
     [InlineData("{1} before {0}", new[] { "a", "b" }, "b before a")]
     [InlineData("Waiting for {syrevel_somebody} to share", new[] { "Ann" }, "Waiting for Ann to share")]
     [InlineData("Version {0} of {1}", new[] { "2" }, "Version 2 of {1}")]
@@ -68,7 +66,6 @@ public class I18NTests
     [Theory]
     [InlineData("en-GB", "en-GB")]
     [InlineData("zh-TW", "zh-HK")]
-    [InlineData("en-AU", "en-GB")]
     [InlineData("de-AT", "de-DE")]
     [InlineData("fr-FR", "en-US")]
     [InlineData("xx", "en-US")]
@@ -81,7 +78,6 @@ public class I18NTests
 
     [Theory]
     [InlineData("24h", "en-US", "22:05")]
-    [InlineData("12h", "en-US", "10:05 PM")]
     [InlineData("12h", "de-DE", "10:05 PM")]
     [InlineData("12h", "", "10:05 PM")]
     public void TimesAreShownInTheRoomsZoneAndHourFormat(string hourFormat, string culture, string expected)

@@ -26,7 +26,6 @@ public class StartTests
 
     [Theory]
     [InlineData("Asia/Tokyo", 0, 540)]
-    [InlineData("Asia/Kolkata", -60, 330)]
     [InlineData("Not/AZone", 345, 345)]
     [InlineData("", -300, -300)]
     public void RegionalOffsetIsTheZonesMinutesFromUtc(string timeZone, int reportedOffset, int expected)

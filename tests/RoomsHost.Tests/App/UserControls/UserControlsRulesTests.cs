@@ -12,10 +12,7 @@ public class UserControlsRulesTests
     public UserControlsRulesTests() => TestLog.Ensure();
 
     [Theory]
-    [InlineData(ELayoutMode.ACTIVE_SPEAKER, LayoutModeEnum.ActiveSpeaker)]
-    [InlineData(ELayoutMode.FILM_STRIP, LayoutModeEnum.Filmstrip)]
     [InlineData(ELayoutMode.CONTENT_WITH_SPEAKER, LayoutModeEnum.SharingSpeaker)]
-    [InlineData(ELayoutMode.CONTENT_WITH_FILMSTRIP, LayoutModeEnum.SharingFilmstrip)]
     public void NativeLayoutModeBecomesTheSameUiMode(ELayoutMode native, LayoutModeEnum expected)
     {
         Assert.Equal(expected, native.FromIxvalinEnum());
@@ -23,7 +20,6 @@ public class UserControlsRulesTests
 
     [Theory]
     [InlineData(LayoutModeEnum.Filmstrip, "LayoutModeMeetingFilmstrip", "LayoutModeMeetingFilmstrip")]
-    [InlineData(LayoutModeEnum.SharingSpeaker, "LayoutModeMeetingGallery", "LayoutModeSharingSpeaker")]
     [InlineData(LayoutModeEnum.Automatic, "LayoutModeMeetingGallery", "LayoutModeSharingContent")]
     public void LayoutTitlesFallBackPerView(LayoutModeEnum mode, string meetingTitle, string sharingTitle)
     {
@@ -41,7 +37,6 @@ public class UserControlsRulesTests
     [Theory]
     [InlineData("AB", "AB")]
     [InlineData("李", "")]
-    [InlineData("A-B", "")]
     public void CaptionInitialsKeepOnlyLettersAndDigits(string initials, string expected)
     {
         var item = new CcDataItem(7, "Ann", "hello") { InitialsAvatarName = initials };

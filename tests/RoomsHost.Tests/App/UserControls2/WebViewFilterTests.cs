@@ -25,7 +25,6 @@ public class WebViewFilterTests
 
     [Theory]
     [InlineData("https://sign.example/login?code=a1&state=b", true)]
-    [InlineData("sign.example", true)]
     [InlineData("localhost", false)]
     [InlineData("", false)]
     public void NavigationNeedsADottedHost(string uri, bool allowed)

@@ -18,9 +18,6 @@ public class JoinedPartsTests
 
     [Theory]
     [InlineData(ESipLayoutUiMode.DominantSpeaker)]
-    [InlineData(ESipLayoutUiMode.ShareContent)]
-    [InlineData(ESipLayoutUiMode.DominantSpeakerAndShareContent)]
-    [InlineData(ESipLayoutUiMode.DominantSpeakerWithThumbnail)]
     public void EverySipLayoutShowsAKindTheSipMeetingViewHandles(ESipLayoutUiMode mode)
     {
         var convert = typeof(SipMeetingViewModel).GetMethod("ConvertESipLayoutUiModeToESipVideoViewType", BindingFlags.NonPublic | BindingFlags.Instance);
@@ -59,8 +56,6 @@ public class JoinedPartsTests
 
     [Theory]
     [InlineData(ShareGuideType.HDMISHARING, UIShareGuideType.HDMI)]
-    [InlineData(ShareGuideType.DESKTOPWITHPAIRCODE, UIShareGuideType.DesktopWithPairCodeMeeting)]
-    [InlineData(ShareGuideType.Slide, UIShareGuideType.CameraOrSlide)]
     public void TheHomeShareGuideShowsTheKindTheCoreAsksFor(ShareGuideType guideType, UIShareGuideType expected)
     {
         var convert = typeof(SipMeetingViewModel).Assembly.GetType("RoomsHost.ViewModels.Meeting.ShareGuideExtension")

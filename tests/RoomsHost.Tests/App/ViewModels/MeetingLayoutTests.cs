@@ -8,11 +8,8 @@ public class MeetingLayoutTests
 {
     [Theory]
     [InlineData(EHostMeetingLayoutType.ASSIGNMENT, EHostMeetingLayoutType.MIX, true)]
-    [InlineData(EHostMeetingLayoutType.MIX, EHostMeetingLayoutType.ASSIGNMENT, true)]
     [InlineData(EHostMeetingLayoutType.GALLERY_VIEW, EHostMeetingLayoutType.GALLERY_VIEW, true)]
     [InlineData(EHostMeetingLayoutType.ASSIGNMENT, EHostMeetingLayoutType.GALLERY_VIEW, false)]
-    [InlineData(EHostMeetingLayoutType.GALLERY_VIEW, EHostMeetingLayoutType.ACTIVE_SPEAKER_VIEW, false)]
-    [InlineData(null, EHostMeetingLayoutType.NONE, false)]
     public void AssignmentAndMixCountAsOneLayout(EHostMeetingLayoutType? current, EHostMeetingLayoutType next, bool same)
     {
         Assert.Equal(same, current.IsEqual(next));

@@ -27,9 +27,10 @@ namespace RoomsHost.UserControls.HomeContent.ContentControls
     public partial class HomeContentEmpty : RoomsUserControl
     {
         /// <summary>
-        /// Placeholder home-screen content whose only child is the sign-out panel ExitPanel
-        /// declared in the XAML. It holds no state of its own, so the display binding below is its
-        /// only job.
+        /// Home-screen content of a digital-signage-only room: its only child is the sign-out panel
+        /// ExitPanel declared in the XAML. It holds no state of its own; it hands the display
+        /// binding below on to the panel and the panel's sign-out and exit clicks to the home view
+        /// model.
         /// </summary>
         public HomeContentEmpty()
         {

@@ -36,8 +36,8 @@ namespace RoomsHost.UserControls.HomeContent.ContentControls
         }
 
         /// <summary>
-        /// Same order as the other placeholder: bind this control through the base first, then hand
-        /// the same log context and device id to the nested panel.
+        /// Same order as HomeContentEmpty: bind this control through the base first, then hand the
+        /// same log context and device id to the nested panel.
         /// </summary>
         protected override void OnBindDisplayInfo(LogTransInfo logTransInfo, string deviceId)
         {
