@@ -1,10 +1,12 @@
 // Stands in for the native meeting core, which cannot be had: the room's devices as the core sees
-// them (the microphone for voice input, the ultrasonic playback through the host's provider, the
-// audio dump), and the diagnosis of the devices and this machine's network. The devices are those
-// the setting ROOMSHOST_DEVICES names.
+// them (this machine's microphone for voice input, the ultrasonic playback through the host's
+// provider, the audio dump), and the diagnosis of the devices and this machine's network. The
+// devices are those the setting ROOMSHOST_DEVICES names.
 using System.Net.NetworkInformation;
+using System.Runtime.InteropServices;
 using Ixvalin;
 using Ixvalin.Windows;
+using NAudio.CoreAudioApi;
 
 namespace NativeCore;
 
@@ -62,17 +64,39 @@ internal class DiagnosisConnector : NativeObject
     }
 }
 
-/// <summary>The microphone for voice input: the room's, when the setting names one (its id and name are "mic").</summary>
+/// <summary>
+/// The microphone for voice input: when the setting names the room's mic, this machine's default
+/// capture endpoint (Core Audio, on Windows); none without a capture device or Core Audio.
+/// </summary>
 [NativeBehaviour(typeof(INativeVoiceInputDevices))]
 internal class VoiceInputDevices : NativeObject
 {
     public bool initializeDevicesDelegate(VoiceInputDeviceManager manager) => manager != null;
 
-    public bool isActiveMicrophoneAvailable() => TsInMeetingControlPanelViewModel.HasDevice("mic");
+    public bool isActiveMicrophoneAvailable() => Microphone() != null;
 
-    public string getActiveMicrophoneId() => isActiveMicrophoneAvailable() ? "mic" : "";
+    public string getActiveMicrophoneId() => Microphone()?.Id ?? "";
 
-    public string getActiveMicrophoneName() => getActiveMicrophoneId();
+    public string getActiveMicrophoneName() => Microphone()?.Name ?? "";
+
+    private static (string Id, string Name)? Microphone()
+    {
+        if (!TsInMeetingControlPanelViewModel.HasDevice("mic") || !OperatingSystem.IsWindows())
+            return null;
+        try
+        {
+            using var enumerator = new MMDeviceEnumerator();
+            if (!enumerator.HasDefaultAudioEndpoint(DataFlow.Capture, Role.Communications))
+                return null;
+            using MMDevice device = enumerator.GetDefaultAudioEndpoint(DataFlow.Capture, Role.Communications);
+            return (device.ID, device.FriendlyName);
+        }
+        catch (COMException)
+        {
+            // No Core Audio: its service is not running or not there.
+            return null;
+        }
+    }
 }
 
 /// <summary>

@@ -178,8 +178,12 @@ internal static class ScreenSaver
     }
 }
 
+/// <summary>
+/// The room's application: the screen saver here; the signed-in room's name and signage in
+/// SignIn.cs, its compatible features in Settings.cs, the calendar's webinars in Webinar.cs.
+/// </summary>
 [NativeBehaviour(typeof(IRoomApplicationViewModel))]
-internal class RoomApplicationViewModel : NativeObject
+internal partial class RoomApplicationViewModel : NativeObject
 {
     public bool getNetworkStatus() => Network.Available;
 

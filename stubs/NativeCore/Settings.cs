@@ -1,5 +1,6 @@
 // Stands in for the native meeting core, which cannot be had: the account's settings as the room
-// reads them (feature flags, user guides, layout mode per display, theme colours, brand names).
+// reads them (feature flags, the features the room is compatible with, user guides, layout mode
+// per display, theme colours, brand names).
 // Debug settings need no behaviour: NativeObject keeps each setX and reports it through onXUpdated.
 using System.Text.Json;
 using Ixvalin;
@@ -44,6 +45,17 @@ internal class RoomsFeatureFlagController : NativeObject
 
     public string getFeatureFlagJsonWithDefault(string key, string defaultValue)
         => Flag(key) is { ValueKind: JsonValueKind.Object or JsonValueKind.Array } value ? value.GetRawText() : defaultValue;
+}
+
+/// <summary>
+/// The features a signed-in room is compatible with: the codes of flags.json's compatible_features,
+/// exchanged when the room signs in (SignIn.cs).
+/// </summary>
+internal partial class RoomApplicationViewModel
+{
+    public bool isFeatureCompatible(string featureCode)
+        => Account.Room != null && RoomsFeatureFlagController.Flag("compatible_features") is { ValueKind: JsonValueKind.Array } codes
+            && codes.EnumerateArray().Any(code => code.ToString() == featureCode);
 }
 
 [NativeBehaviour(typeof(IRoomsUserGuideController))]

@@ -1,11 +1,17 @@
 // Stands in for the native meeting core, which cannot be had: the room's sign-in (pairing with a
 // controller, room admin and activation-code sign-in, choosing one of the account's rooms, signing
-// out) and the first screen the splash shows for it.
+// out) and the first screen the splash shows for it; the signed-in room's name and digital signage.
 using System.Text.RegularExpressions;
 using DranoNex;
 using Ixvalin;
 
 namespace NativeCore;
+
+/// <summary>One of the account's rooms (rooms.json); a digital signage room holds its media URL.</summary>
+internal sealed class AccountRoom : RoomInfo
+{
+    public string mediaUrl;
+}
 
 /// <summary>The room's sign-in state, shared by the sign-in objects.</summary>
 internal static class Account
@@ -16,10 +22,10 @@ internal static class Account
     public static bool Paired { get; set; }
     /// <summary>Signed in to the account; a room may not be chosen yet.</summary>
     public static bool SignedIn { get; private set; }
-    public static RoomInfo Room { get; private set; }
+    public static AccountRoom Room { get; private set; }
 
     /// <summary>The account's rooms (rooms.json).</summary>
-    public static List<RoomInfo> Rooms { get; } = Core.Data<List<RoomInfo>>("rooms.json");
+    public static List<AccountRoom> Rooms { get; } = Core.Data<List<AccountRoom>>("rooms.json");
 
     /// <summary>The sign-in page's base, a setting pointing at this machine.</summary>
     public static string SigninUrlBase => Core.Setting("ROOMSHOST_SIGNIN_URL", "http://127.0.0.1:8080/").TrimEnd('/') + "/";
@@ -42,9 +48,12 @@ internal static class Account
     /// <summary>An auth code as the sign-in page hands it back: URL-safe characters, not empty.</summary>
     public static bool IsWellFormed(string code) => code != null && Regex.IsMatch(code, "^[A-Za-z0-9._~-]+$");
 
-    public static void SignIn(RoomInfo room)
+    public static void SignIn(AccountRoom room)
     {
+        AccountRoom left = Room;
         (SignedIn, Room) = (true, room ?? Room);
+        if (room != null)
+            RoomApplicationViewModel.RoomChanged(room, left);
         Splash.Next();
     }
 
@@ -52,7 +61,10 @@ internal static class Account
     public static void SignOut()
     {
         Meeting.Leave(ELeaveMeetingReason.K_BY_ACTION);
+        AccountRoom left = Room;
         (SignedIn, Room, Paired) = (false, null, false);
+        if (left != null)
+            RoomApplicationViewModel.RoomChanged(null, left);
         Splash.Next();
     }
 }
@@ -74,6 +86,32 @@ internal static class Splash
 
     /// <summary>Moves every splash to the screen the changed state asks for.</summary>
     public static void Next() => Core.Post(() => NativeObject.Broadcast<IRoomSplashViewModelSink>(Show));
+}
+
+/// <summary>The signed-in room's name and whether it is a digital signage room.</summary>
+internal partial class RoomApplicationViewModel
+{
+    public string getUserDisplayName() => Account.Room?.displayName ?? "";
+
+    public bool isDigitalSignageOnlyRoom() => Account.Room?.isDigital ?? false;
+
+    public string getDigitalSignageMediaUrl() => Account.Room?.mediaUrl ?? "";
+
+    /// <summary>
+    /// A room signing in (room) or out (null) is reported to every application view: its name;
+    /// once a room signs in, the features it exchanged; a signage room enters signage mode with its
+    /// media URL, and it is left when a signage room goes.
+    /// </summary>
+    internal static void RoomChanged(AccountRoom room, AccountRoom left) => Core.Post(() => Broadcast<IRoomApplicationViewModelSink>(s =>
+    {
+        s.onUserDisplayNameUpdated(room?.displayName ?? "");
+        if (room != null)
+            s.onExchangedFeatureList();
+        if (room?.isDigital == true)
+            s.onEnterDigtialsignageMode(room.mediaUrl ?? "");
+        else if (left?.isDigital == true)
+            s.onLeaveDigtialsignageMode();
+    }));
 }
 
 [NativeBehaviour(typeof(DranoNex.IRoomSplashViewModel))]
@@ -190,13 +228,13 @@ internal class SelectRoomController : NativeObject
 {
     public void loadRoomList(string pattern) => Core.Post(() =>
     {
-        List<RoomInfo> rooms = Account.Rooms.Where(r => string.IsNullOrEmpty(pattern) || r.displayName.Contains(pattern, StringComparison.OrdinalIgnoreCase)).ToList();
+        List<RoomInfo> rooms = Account.Rooms.Where(r => string.IsNullOrEmpty(pattern) || r.displayName.Contains(pattern, StringComparison.OrdinalIgnoreCase)).ToList<RoomInfo>();
         Notify<ISelectRoomViewModelControllerDelegate>(d => d.onRoomListUpdated(rooms));
     });
 
     public void loginViaRoomExtensionId(long extensionid) => Core.Post(() =>
     {
-        RoomInfo room = Account.Rooms.FirstOrDefault(r => r.id == extensionid);
+        AccountRoom room = Account.Rooms.FirstOrDefault(r => r.id == extensionid);
         if (room == null)
         {
             Notify<ISelectRoomViewModelControllerDelegate>(d => d.onSigninError(ESignInoutErrorCode.EXTENSION_NOT_FOUND));

@@ -1,6 +1,7 @@
 // Stands in for the native meeting core, which cannot be had: the room as a webinar attendee
 // (join by link or with an e-mail, leave), reporting the webinar's status as it moves. Once
 // connected it waits for the host to start the broadcast, which only the webinar's host can do.
+// The calendar's webinars, which the room joins as a panelist, are told from its other meetings.
 using System.Net.Mail;
 using Ixvalin;
 
@@ -56,4 +57,10 @@ internal class WebinarAttendeeController : NativeObject
     public bool getIsInWebinarMeeting() => Kept<bool>("IsJoined");
 
     public string getLastSessionId() => Kept<WebinarMeetingInfo>("WebinarMeetingInfo")?.sessionId ?? "";
+}
+
+internal partial class RoomApplicationViewModel
+{
+    /// <summary>A meeting of the calendar whose meetingType names a webinar (WEBINAR_PANELIST, WEBINAR_AUDIENCE).</summary>
+    public bool isWebinarMeeting(string meetingid) => Calendar.Day.Any(e => e.meetingId == meetingid && e.meetingType?.StartsWith("WEBINAR_") == true);
 }

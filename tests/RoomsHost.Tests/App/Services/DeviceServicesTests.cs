@@ -1,4 +1,5 @@
 using Ixvalin;
+using RoomsHost.Common.Services;
 using RoomsHost.Service;
 using RoomsHost.Tests.Common;
 using RoomsHost.Tests.DranoNex;
@@ -56,8 +57,10 @@ public class DeviceServicesTests
     }
 
     [Fact]
-    public void UltrasonicFailsWhenTheAccountGivesNoConfigForTheRoom()
+    public void UltrasonicPlaysThroughTheHostsProviderWithTheAccountsConfig()
     {
+        // The home reads the account's flags on start.
+        CommonServiceCenter.RoomsFeatureFlagService.UpdateFeatureFlags(new LogTransInfo());
         var service = new UltrasonicService();
         service.Init();
         var states = new Calls<EUltrasonicState>();
@@ -66,8 +69,11 @@ public class DeviceServicesTests
         {
             // What Start does once its speaker probe (Windows only) has answered.
             service.Controller.start();
-            Assert.Equal(EUltrasonicState.FAILED, states.Next());
-            Assert.Equal(EUltrasonicState.FAILED, service.CurrentUltrasonicState);
+            Assert.Equal(EUltrasonicState.STARTING, states.Next());
+            Assert.Equal(EUltrasonicState.PLAYING, states.Next());
+            Assert.Equal(EUltrasonicState.PLAYING, service.CurrentUltrasonicState);
+            // The probe's placeholder volume (-1) plays with the lower-volume gain.
+            Assert.Contains("gain=0.35", service.CurrentUltrasonicRuntimeInfo);
         }
         finally
         {
