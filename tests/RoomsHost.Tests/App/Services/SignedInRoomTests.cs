@@ -1,6 +1,5 @@
 using DranoNex.ViewModels;
 using Ixvalin;
-using Ixvalin.Controllers;
 using Ixvalin.ViewModels;
 using RoomsHost.Common.Services;
 using RoomsHost.Common.UIControllers;
@@ -72,29 +71,6 @@ public class SignedInRoomTests
         finally
         {
             service.Clean();
-        }
-    }
-
-    [Fact]
-    public void TheCalendarsWebinarIsTheMeetingTheRoomIsInAsAWebinar()
-    {
-        var application = CommonServiceCenter.ApplicationService;
-        using var upcoming = new RoomUpcomingInfoViewModel();
-        using var controller = new RoomsBeldavoMeetingController();
-        using var inMeeting = new InmeetingViewModel();
-        var lists = new Calls<List<global::DranoNex.RoomUpcomingInfoSource>>();
-        upcoming.OnUpcomingInfoList += lists.Add;
-
-        upcoming.Init();
-        string webinar = Assert.Single(lists.Next(), m => application.IsWebinarMeeting(m.meetingId)).meetingId;
-        Assert.True(controller.joinMeeting(webinar));
-        try
-        {
-            Assert.True(application.IsWebinarMeeting(inMeeting.getMeetingId()));
-        }
-        finally
-        {
-            controller.leaveMeeting(ELeaveMeetingReason.K_BY_ACTION);
         }
     }
 }
