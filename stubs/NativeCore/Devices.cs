@@ -11,8 +11,9 @@ using NAudio.CoreAudioApi;
 namespace NativeCore;
 
 /// <summary>
-/// A diagnosis run: one progress report per check (each device the room has, this machine's
-/// network), then the completion with the results; a cancel ends the run with an error.
+/// A diagnosis run: one progress report per check (the microphone, camera and speaker, ok when the
+/// room has them; this machine's network), then the completion with the results; a cancel ends the
+/// run with an error.
 /// </summary>
 [NativeBehaviour(typeof(INativeDiagnosisConnector))]
 internal class DiagnosisConnector : NativeObject

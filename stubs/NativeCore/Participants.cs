@@ -258,10 +258,11 @@ internal class TsMeetingAssignModeratorViewModel : NativeObject
     public void leaveMeeting() => Meeting.Leave(Ixvalin.ELeaveMeetingReason.K_BY_ACTION);
 }
 
-/// <summary>Invitations sent from the meeting: the people the core would ring or e-mail.</summary>
+/// <summary>Invitations sent from the meeting: the core writes the people it would e-mail to the host log.</summary>
 internal static class Invitations
 {
-    public static List<string> Sent { get; } = new();
+    public static void Send(IEnumerable<string> emails)
+        => Core.Instance<IHostLoggingManager>().writeLog("Invite", ELoggingType.Service, "Invited: " + string.Join(", ", emails), "", nameof(Send), 0);
 }
 
 [NativeBehaviour(typeof(ITsRoomInviteByEmailViewModel))]
@@ -301,8 +302,7 @@ internal class TsRoomInviteByEmailViewModel : NativeObject
     {
         if (!Meeting.InMeeting)
             return;
-        lock (Invitations.Sent)
-            Invitations.Sent.AddRange((emailList ?? new()).Where(e => MailAddress.TryCreate(e, out _)));
+        Invitations.Send((emailList ?? new()).Where(e => MailAddress.TryCreate(e, out _)));
     }
 }
 
@@ -328,7 +328,6 @@ internal class TsRoomInviteByCompanyViewModel : NativeObject
     {
         if (!Meeting.InMeeting)
             return;
-        lock (Invitations.Sent)
-            Invitations.Sent.AddRange(Contact.All.Where(c => (personIds ?? new()).Contains(c.id)).Select(c => c.email));
+        Invitations.Send(Contact.All.Where(c => (personIds ?? new()).Contains(c.id)).Select(c => c.email));
     }
 }
