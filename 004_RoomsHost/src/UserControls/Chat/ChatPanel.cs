@@ -1,4 +1,5 @@
 using DranoNex;
+using RoomsHost.I18N;
 using RoomsHost.Utils;
 using RoomsHost.ViewModels.Meeting;
 using System.Collections.Generic;
@@ -52,7 +53,7 @@ namespace RoomsHost.UserControls.Chat
             text.Inlines.Add(new Run($"  {model.Time}") { Foreground = Brushes.LightGray });
             if (model.MessageType == ChatMessageType.Private)
             {
-                text.Inlines.Add(new Run(" (private)"));
+                text.Inlines.Add(new Run($" {I18NKeys.ChatMessagePrivatelyMark.GetLocalizationString()}"));
             }
             text.Inlines.Add(new LineBreak());
             text.Inlines.Add(new Run(model.MessageContent));
