@@ -7,14 +7,18 @@ using System.Windows.Media;
 namespace RoomsHost.UserControls;
 
 /// <summary>
-/// A participant's round avatar: the picture when one is set, else the initials of the display
-/// name on a filled circle.
+/// A participant's round avatar: the picture when one is set, else the initials on a filled
+/// circle (the core's Initials when set, else those of the display name).
 /// </summary>
 public class AvatarElement : FrameworkElement
 {
     public static readonly DependencyProperty DisplayNameProperty =
         DependencyProperty.Register(nameof(DisplayName), typeof(string), typeof(AvatarElement),
             new FrameworkPropertyMetadata(string.Empty, FrameworkPropertyMetadataOptions.AffectsRender));
+
+    public static readonly DependencyProperty InitialsProperty =
+        DependencyProperty.Register(nameof(Initials), typeof(string), typeof(AvatarElement),
+            new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender));
 
     public static readonly DependencyProperty ImageSourceProperty =
         DependencyProperty.Register(nameof(ImageSource), typeof(ImageSource), typeof(AvatarElement),
@@ -28,6 +32,12 @@ public class AvatarElement : FrameworkElement
     {
         get => (string)GetValue(DisplayNameProperty);
         set => SetValue(DisplayNameProperty, value);
+    }
+
+    public string Initials
+    {
+        get => (string)GetValue(InitialsProperty);
+        set => SetValue(InitialsProperty, value);
     }
 
     public ImageSource ImageSource
@@ -73,7 +83,7 @@ public class AvatarElement : FrameworkElement
             return;
         }
         drawingContext.DrawGeometry(Fill, null, circle);
-        var text = new FormattedText(GetInitials(DisplayName), CultureInfo.CurrentUICulture, FlowDirection.LeftToRight,
+        var text = new FormattedText(Initials ?? GetInitials(DisplayName), CultureInfo.CurrentUICulture, FlowDirection.LeftToRight,
             new Typeface("Segoe UI"), diameter * 0.4, Brushes.White, VisualTreeHelper.GetDpi(this).PixelsPerDip);
         drawingContext.DrawText(text, new Point(center.X - text.Width / 2, center.Y - text.Height / 2));
     }
