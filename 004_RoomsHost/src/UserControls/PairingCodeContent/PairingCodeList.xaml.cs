@@ -11,7 +11,7 @@ namespace RoomsHost.UserControls.PairingCodeContent
     public partial class PairingCodeList : UserControl
     {
         /// <summary>
-        /// Builds the control from its XAML, which currently declares no content.
+        /// Builds the control from its XAML, which shows the bound PairingCodes in a row.
         /// </summary>
         public PairingCodeList()
         {

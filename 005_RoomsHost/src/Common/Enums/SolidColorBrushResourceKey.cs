@@ -52,7 +52,7 @@ public enum SolidColorBrushResourceKey
     ThumbnailAvatarBorderColor,
 
     /// <summary>
-    /// The last key; new keys added after it keep earlier values.
+    /// The last key before None; new keys added after None keep earlier values.
     /// </summary>
     VideoRenderLayerBackgroundColor,
     None,

@@ -238,7 +238,7 @@ namespace RoomsHost.UserControls.Settings.Entity
         {
             LogTransInfo transToken = new LogTransInfo(logTransInfo);
             Log.Instance.Info("OnShowToastWarningAssignModeratorEveryoneLeftTheMeeting", transToken);
-            // The thumbs-up toast is given 3000 and clears the body toast when clicked.
+            // The thumbs-up toast clears the body toast 3000 ms after it is initialized.
             var toast = new ImageToast(ImageImageToastType.ThumbsUp, I18NKeys.ToastThumbsUpThanksForFeedback, 3000, () =>
             {
                 ClearBodyToast(transToken);
