@@ -53,7 +53,9 @@ namespace RoomsHost.I18N
 
         public static I18NKeys GetAfterPartitionSwitchoverBanner()
         {
-            return I18NKeys.NormalAfterPartitionSwitchoverBanner;
+            return ServiceCenter.RoomsBeldavoMeetingService.GetCurrentUserRole() == Ixvalin.ERoomParticipantRole.ROOM_PARTICIPANT_ROLE_HOST
+                ? I18NKeys.HostAfterPartitionSwitchoverBanner
+                : I18NKeys.NormalAfterPartitionSwitchoverBanner;
         }
     }
 }
