@@ -245,7 +245,7 @@ namespace RoomsHost.ViewModels.Meeting
                 case ShareGuideType.AudioShareOrWhiteboard: return UIShareGuideType.AudioShareOrWhiteboard;
                 case ShareGuideType.CustomBrandDomain: return UIShareGuideType.CustomBrandDomain;
             }
-            return Enum.TryParse(guideType.ToString(), out UIShareGuideType uiGuideType) ? uiGuideType : UIShareGuideType.None;
+            return Enum.TryParse(guideType.ToString(), out UIShareGuideType uiGuideType) && Enum.IsDefined(uiGuideType) ? uiGuideType : UIShareGuideType.None;
         }
 
         /// <summary>
