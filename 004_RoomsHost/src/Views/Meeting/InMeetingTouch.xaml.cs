@@ -182,9 +182,9 @@ public partial class InMeetingTouch : RoomsViewLifecycle<InMeetingViewModel>, II
                 _roomsToolbar?.UpdateMeetingLayout(false);
                 break;
             // The debug panel's caption test: shown flag, layout and font size (28, 32 or 40).
-            case RoomsEventType.OnShowClosedCaption when e.Arguments.Length == 3 && e.Arguments[0] is bool showCc && e.Arguments[2] is int fontSize:
+            case RoomsEventType.OnShowClosedCaption when e.Arguments.Length == 3 && e.Arguments[0] is bool showCc && e.Arguments[1] is int layout && e.Arguments[2] is int fontSize:
                 OnEnableCc(showCc);
-                OnCcSettingUpdate(closedCaption.CcLayout, fontSize >= 40 ? ClosedCaptionsTextSize.Large : fontSize >= 32 ? ClosedCaptionsTextSize.Medium : ClosedCaptionsTextSize.Small);
+                OnCcSettingUpdate((ClosedCaptionsLayoutType)layout, fontSize >= 40 ? ClosedCaptionsTextSize.Large : fontSize >= 32 ? ClosedCaptionsTextSize.Medium : ClosedCaptionsTextSize.Small);
                 break;
             case RoomsEventType.OnShowCcData when e.Arguments.Length == 1 && e.Arguments[0] is List<CcDataItem> ccItems:
                 closedCaption.CcSource = new System.Collections.ObjectModel.ObservableCollection<CcDataItem>(ccItems);
