@@ -15,6 +15,16 @@ internal sealed class Calls<T>
         Assert.True(_calls.TryTake(out T value, 5000), "no callback came");
         return value;
     }
+
+    /// <summary>The next call that matches, passing over the others.</summary>
+    public T Next(Func<T, bool> match)
+    {
+        T value;
+        while (!match(value = Next()))
+        {
+        }
+        return value;
+    }
 }
 
 /// <summary>The native core is one per process: its tests run one after another.</summary>

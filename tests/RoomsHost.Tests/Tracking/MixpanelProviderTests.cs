@@ -1,9 +1,11 @@
+using System.Collections.Concurrent;
 using System.Reflection;
 using System.Text.Json;
 using DranoNex.ViewModels;
 using MixpanelServer;
 using RoomsHost.Common.Services;
 using RoomsHost.Common.UIControllers;
+using RoomsHost.Service;
 using RoomsHost.Tests.Common;
 using RoomsHost.Tracking;
 using Xunit;
@@ -39,6 +41,22 @@ public class MixpanelProviderTests : IDisposable
     {
         var messages = _server.WaitForMessages(1, Wait);
         return messages.Single(m => m.Endpoint == "track" && m.Data.GetProperty("event").GetString() == eventName).Data.GetProperty("properties");
+    }
+
+    [Fact]
+    public void AnEventTheHostTracksReachesTheServerThroughTheCore()
+    {
+        var service = new DataTrackingService();
+        service.Init();
+        try
+        {
+            service.Track("BELDAVO_RoomsHost_SignedIn", new ConcurrentDictionary<string, object> { ["type"] = "pair sign in" });
+            Assert.Equal("pair sign in", Tracked("BELDAVO_RoomsHost_SignedIn").GetProperty("type").GetString());
+        }
+        finally
+        {
+            service.Clean();
+        }
     }
 
     [Fact]

@@ -10,6 +10,7 @@ using Xunit;
 
 namespace RoomsHost.Tests.App.Infra;
 
+[Collection("NativeCore")]
 public class BannerFilterTests
 {
     public BannerFilterTests() => TestLog.Ensure();

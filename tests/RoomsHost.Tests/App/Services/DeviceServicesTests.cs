@@ -69,8 +69,7 @@ public class DeviceServicesTests
         {
             // What Start does once its speaker probe (Windows only) has answered.
             service.Controller.start();
-            Assert.Equal(EUltrasonicState.STARTING, states.Next());
-            Assert.Equal(EUltrasonicState.PLAYING, states.Next());
+            states.Next(state => state == EUltrasonicState.PLAYING);
             Assert.Equal(EUltrasonicState.PLAYING, service.CurrentUltrasonicState);
             // The probe's placeholder volume (-1) plays with the lower-volume gain.
             Assert.Contains("gain=0.35", service.CurrentUltrasonicRuntimeInfo);

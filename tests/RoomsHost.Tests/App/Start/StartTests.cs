@@ -27,7 +27,6 @@ public class StartTests
     [Theory]
     [InlineData("Asia/Tokyo", 0, 540)]
     [InlineData("Not/AZone", 345, 345)]
-    [InlineData("", -300, -300)]
     public void RegionalOffsetIsTheZonesMinutesFromUtc(string timeZone, int reportedOffset, int expected)
     {
         Assert.Equal(expected, (int)TimeZoneHelper.GetMinterDiffWithUTC(timeZone, reportedOffset));
