@@ -79,4 +79,23 @@ public class DeviceServicesTests
             service.Clean();
         }
     }
+
+    [Fact]
+    public void TheUserGuideServicesControllerTellsWhenItsGuideListChanges()
+    {
+        var service = new RoomsUserGuideService();
+        service.Init();
+        var updates = new Calls<bool>();
+        service.Controller.OnGuideListUpdate += () => updates.Add(true);
+        try
+        {
+            service.Controller.exposureGuide(service.Controller.getGuides().First().id);
+            Assert.True(updates.Next());
+        }
+        finally
+        {
+            service.Controller.clearExposure();
+            service.Clean();
+        }
+    }
 }

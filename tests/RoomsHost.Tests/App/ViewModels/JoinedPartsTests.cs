@@ -45,7 +45,7 @@ public class JoinedPartsTests
     }
 
     /// <summary>The meeting service, initialised, with the calls of its in-meeting status.</summary>
-    private static RoomsBeldavoMeetingService Meeting(out Calls<bool> inMeeting)
+    internal static RoomsBeldavoMeetingService Meeting(out Calls<bool> inMeeting)
     {
         var service = new RoomsBeldavoMeetingService();
         var statuses = new Calls<bool>();
