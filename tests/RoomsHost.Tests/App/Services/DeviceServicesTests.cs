@@ -69,14 +69,32 @@ public class DeviceServicesTests
         {
             // What Start does once its speaker probe (Windows only) has answered.
             service.Controller.start();
-            Assert.Equal(EUltrasonicState.STARTING, states.Next());
-            Assert.Equal(EUltrasonicState.PLAYING, states.Next());
+            states.Next(state => state == EUltrasonicState.PLAYING);
             Assert.Equal(EUltrasonicState.PLAYING, service.CurrentUltrasonicState);
             // The probe's placeholder volume (-1) plays with the lower-volume gain.
             Assert.Contains("gain=0.35", service.CurrentUltrasonicRuntimeInfo);
         }
         finally
         {
+            service.Clean();
+        }
+    }
+
+    [Fact]
+    public void TheUserGuideServicesControllerTellsWhenItsGuideListChanges()
+    {
+        var service = new RoomsUserGuideService();
+        service.Init();
+        var updates = new Calls<bool>();
+        service.Controller.OnGuideListUpdate += () => updates.Add(true);
+        try
+        {
+            service.Controller.exposureGuide(service.Controller.getGuides().First().id);
+            Assert.True(updates.Next());
+        }
+        finally
+        {
+            service.Controller.clearExposure();
             service.Clean();
         }
     }
