@@ -120,14 +120,15 @@ internal static class Network
 }
 
 /// <summary>
-/// The screen saver: without activity for the idle time set (none until set, none while kept
-/// awake) the screen dims; the next activity awakes it and starts the idle time again.
+/// The screen saver: without activity for the idle time (the account's, flags.json's
+/// attract_mode_minutes, until another is set; none while kept awake) the screen dims; the next
+/// activity awakes it and starts the idle time again. A room signing in starts it.
 /// </summary>
 internal static class ScreenSaver
 {
     private static readonly object s_lock = new();
     private static readonly Timer s_timer = new(_ => Dim());
-    private static long s_seconds, s_due;
+    private static long s_seconds = (RoomsFeatureFlagController.Flag("attract_mode_minutes")?.GetInt64() ?? 0) * 60, s_due;
     private static bool s_keepAwake;
 
     public static bool IsDim { get; private set; }

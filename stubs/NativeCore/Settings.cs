@@ -49,13 +49,18 @@ internal class RoomsFeatureFlagController : NativeObject
 
 /// <summary>
 /// The features a signed-in room is compatible with: the codes of flags.json's compatible_features,
-/// exchanged when the room signs in (SignIn.cs).
+/// exchanged when the room signs in (SignIn.cs); the most tiles the gallery and the filmstrip bar
+/// show, flags.json's gallery_max_participant_count and filmstrip_max_participant_count.
 /// </summary>
 internal partial class RoomApplicationViewModel
 {
     public bool isFeatureCompatible(string featureCode)
         => Account.Room != null && RoomsFeatureFlagController.Flag("compatible_features") is { ValueKind: JsonValueKind.Array } codes
             && codes.EnumerateArray().Any(code => code.ToString() == featureCode);
+
+    public int getGalleryMaxParticipantCount() => RoomsFeatureFlagController.Flag("gallery_max_participant_count")?.GetInt32() ?? 0;
+
+    public int getFilmstripMaxParticipantCount() => RoomsFeatureFlagController.Flag("filmstrip_max_participant_count")?.GetInt32() ?? 0;
 }
 
 [NativeBehaviour(typeof(IRoomsUserGuideController))]

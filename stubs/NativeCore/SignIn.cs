@@ -53,7 +53,10 @@ internal static class Account
         AccountRoom left = Room;
         (SignedIn, Room) = (true, room ?? Room);
         if (room != null)
+        {
             RoomApplicationViewModel.RoomChanged(room, left);
+            ScreenSaver.Active();
+        }
         Splash.Next();
     }
 
