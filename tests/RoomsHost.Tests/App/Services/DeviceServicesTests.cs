@@ -67,11 +67,12 @@ public class DeviceServicesTests
         service.Controller.OnUltrasonicStateChanged += states.Add;
         try
         {
-            // What Start does once its speaker probe (Windows only) has answered.
+            // Start's speaker probe is Windows only: the controller is started as Start starts it,
+            // with no probe answered, so the provider still holds its placeholder speaker.
             service.Controller.start();
             states.Next(state => state == EUltrasonicState.PLAYING);
             Assert.Equal(EUltrasonicState.PLAYING, service.CurrentUltrasonicState);
-            // The probe's placeholder volume (-1) plays with the lower-volume gain.
+            // The placeholder's volume (-1) plays with the lower-volume gain.
             Assert.Contains("gain=0.35", service.CurrentUltrasonicRuntimeInfo);
         }
         finally

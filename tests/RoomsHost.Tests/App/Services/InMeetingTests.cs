@@ -82,9 +82,10 @@ public class InMeetingTests
             company.Start(new LogTransInfo());
             Assert.True(allowed.Next());
             Assert.True(company.ViewModelController.IsAllowInvite);
-            // The directory tab's first search, whose results it pages in.
-            company.ViewModelController.search("");
-            found.Next();
+            // The directory tab's search bar, then the page of results it loads.
+            company.ViewModelController.search("ann");
+            Assert.Equal(1, found.Next());
+            Assert.Equal("Ann Lee", Assert.Single(company.ViewModelController.getSearchResultList(0, 20)).getDisplayName());
         }
         finally
         {
