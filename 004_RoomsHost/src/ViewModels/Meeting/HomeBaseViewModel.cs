@@ -294,6 +294,7 @@ namespace RoomsHost.ViewModels.Meeting
                 AudioUtil.SetMeetingWelcomeAudio(logTransInfo, false);
             }
 
+            RoomsApplication.Instance.MeetingId = id;
             LogInfo($"[MeetingLifecycle] phase=Start Publish <JoinMeeting> event, meetingId={id.SensitiveDesensitization()}; DeviceId={DeviceId}; IsPrimaryWindow={IsPrimaryWindow}", logTransInfo: logTransInfo);
             // Published from every window, unlike a SIP join which only the primary window
             // publishes.
