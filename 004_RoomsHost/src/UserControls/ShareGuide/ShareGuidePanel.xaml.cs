@@ -30,7 +30,9 @@ namespace RoomsHost.UserControls.ShareGuide
             {
                 _localPreviewViewModel = new LocalPreviewViewModel();
                 _localPreviewViewModel.Init(transInfo);
+                _localPreviewViewModel.Start(transInfo);
                 cameraPreview.DataContext = _localPreviewViewModel;
+                cameraPreview.localPreviewLocator?.Initialize(transInfo);
             }
             cameraPreview.Visibility = Visibility.Visible;
             _localPreviewViewModel.StartLocalCammerPreview(transInfo);
