@@ -20,8 +20,8 @@ public class PasswordWithPlainText : UserControl
         root.Children.Add(_eye);
         Content = root;
 
-        _eye.Checked += (s, e) => _passwordBox.IsShowRealText = true;
-        _eye.Unchecked += (s, e) => _passwordBox.IsShowRealText = false;
+        _eye.Checked += (s, e) => { _passwordBox.IsShowRealText = true; _passwordBox.Focus(); };
+        _eye.Unchecked += (s, e) => { _passwordBox.IsShowRealText = false; _passwordBox.Focus(); };
     }
 
     public string Password
