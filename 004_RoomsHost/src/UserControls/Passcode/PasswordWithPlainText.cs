@@ -6,7 +6,8 @@ namespace RoomsHost.UserControls.Passcode;
 
 /// <summary>
 /// Password entry with an eye button: a SecurePasswordBox whose real text shows while the eye is
-/// checked and is masked again when it is unchecked.
+/// checked and is masked again when it is unchecked; after each toggle the box has the keyboard
+/// focus again, so typing and Enter reach it.
 /// </summary>
 public class PasswordWithPlainText : UserControl
 {
@@ -20,8 +21,8 @@ public class PasswordWithPlainText : UserControl
         root.Children.Add(_eye);
         Content = root;
 
-        _eye.Checked += (s, e) => { _passwordBox.IsShowRealText = true; _passwordBox.Focus(); };
-        _eye.Unchecked += (s, e) => { _passwordBox.IsShowRealText = false; _passwordBox.Focus(); };
+        _eye.Checked += (s, e) => { _passwordBox.IsShowRealText = true; FocusPwdCiphertext(); };
+        _eye.Unchecked += (s, e) => { _passwordBox.IsShowRealText = false; FocusPwdCiphertext(); };
     }
 
     public string Password
