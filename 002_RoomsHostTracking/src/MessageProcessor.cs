@@ -19,6 +19,7 @@ public class MessageProcessor<T> : IDisposable
     private bool _isDisposed;
     private bool _isFlushing;
     private bool _isStopped;
+    private int _pendingCount;
 
     private string _logKey => $"<{this.GetHashCode()}> T:{Thread.CurrentThread.ManagedThreadId} ";
     
@@ -27,7 +28,7 @@ public class MessageProcessor<T> : IDisposable
         Logger.Log.Instance.Info($"<{_logKey}> Enter!");
         _processMessageAction = processMessageAction ?? throw new ArgumentNullException(nameof(processMessageAction));
         // Blocking on the loop keeps the thread alive until the loop ends, which is what Join in
-        // Flush and Stop waits for. As a background thread, it never holds the process open.
+        // Stop waits for. As a background thread, it never holds the process open.
         _processingThread = new Thread(() => ProcessMessagesAsync().GetAwaiter().GetResult())
         {
             IsBackground = true
@@ -59,7 +60,11 @@ public class MessageProcessor<T> : IDisposable
 
         // Once Stop completes the writer, TryWrite returns false and the message is dropped
         // without a log.
-        _messageChannel.Writer.TryWrite(message);
+        Interlocked.Increment(ref _pendingCount);
+        if (!_messageChannel.Writer.TryWrite(message))
+        {
+            Interlocked.Decrement(ref _pendingCount);
+        }
     }
 
     private async Task ProcessMessagesAsync()
@@ -87,9 +92,17 @@ public class MessageProcessor<T> : IDisposable
                 }
 
                 var message = await _messageChannel.Reader.ReadAsync(_cancellationTokenSource.Token);
-                // An exception from the action ends the loop, and nothing queued after it is
-                // processed.
-                _processMessageAction.Invoke(message);
+                // An exception from the action is logged, and the loop goes on with the next
+                // message.
+                try
+                {
+                    _processMessageAction.Invoke(message);
+                }
+                catch (Exception ex)
+                {
+                    Logger.Log.Instance.Warn($"<{_logKey}> Error processing message: {ex}");
+                }
+                Interlocked.Decrement(ref _pendingCount);
             }
         }
         catch (OperationCanceledException)
@@ -105,8 +118,8 @@ public class MessageProcessor<T> : IDisposable
     public void Flush(int timeoutSeconds)
     {
         Logger.Log.Instance.Info($"<{_logKey}> Enter Flush, timeout seconds:{timeoutSeconds}!");
-        // Join rejects negative timeouts other than infinite, so negatives become zero, which
-        // checks only once.
+        // SpinUntil rejects negative timeouts other than infinite, so negatives become zero,
+        // which checks only once.
         if (timeoutSeconds < 0)
         {
             timeoutSeconds = 0;
@@ -116,9 +129,10 @@ public class MessageProcessor<T> : IDisposable
         _isFlushing = true;
         try
         {
-            if (!_processingThread.Join(TimeSpan.FromSeconds(timeoutSeconds)))
+            // Waits until every queued message is handled; the thread goes on for later messages.
+            if (!SpinWait.SpinUntil(() => Volatile.Read(ref _pendingCount) == 0 || !_processingThread.IsAlive, TimeSpan.FromSeconds(timeoutSeconds)))
             {
-                Logger.Log.Instance.Warn($"<{_logKey}> Processing thread did not finish within {timeoutSeconds} seconds.");
+                Logger.Log.Instance.Warn($"<{_logKey}> Queued messages were not processed within {timeoutSeconds} seconds.");
             }
             
             return;
