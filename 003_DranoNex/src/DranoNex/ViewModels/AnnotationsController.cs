@@ -140,12 +140,13 @@ namespace DranoNex.ViewModels
         }
 
         /// <summary>
-        /// Does not remove the sink from any previous source. Calling it twice leaves the old
-        /// source holding a sink that still raises this wrapper's events, and ReleaseSource only
-        /// detaches the latest sink.
+        /// Removes this wrapper's sink from any previous source before registering a new sink on
+        /// the given source, so ReleaseSource only needs to detach the latest sink.
         /// </summary>
         public virtual void SetViewModelSource(IAnnotationsController source)
         {
+            if (m_source != null && m_delegate != null)
+                m_source.removeSink(m_delegate);
             m_source = source;
             var __delegate = new AnnotationsSink(this);
             m_delegate = __delegate;
