@@ -112,11 +112,13 @@ namespace DranoNex.ViewModels
         }
 
         /// <summary>
-        /// Replacing the source does not detach the sink from the earlier source. That source can
-        /// then keep raising this wrapper's events, and Dispose will not release it.
+        /// Replacing the source detaches the sink from the earlier source, so that source no
+        /// longer raises this wrapper's events.
         /// </summary>
         public virtual void SetViewModelSource(IBannerViewModel source)
         {
+            if (m_source != null)
+                m_source.removeSink(m_delegate);
             m_source = source;
             var __delegate = new UiEventSink(this);
             m_delegate = __delegate;
