@@ -119,12 +119,16 @@ namespace DranoNex.ViewModels
 		}
 
 		/// <summary>
-		/// Every call creates and registers a fresh sink and overwrites m_delegate. Only the sink
-		/// stored last is removed in ReleaseSource. source must be non-null, or addSink throws
+		/// Every call removes the earlier sink from the earlier source, then creates and registers
+		/// a fresh sink and overwrites m_delegate. source must be non-null, or addSink throws
 		/// NullReferenceException.
 		/// </summary>
 		public virtual void SetViewModelSource(IDebugPanelViewModel source)
 		{
+			if (m_source != null && m_delegate != null)
+			{
+				m_source.removeSink(m_delegate);
+			}
 			m_source = source;
 			DebugPanelViewModelSink debugPanelViewModelSink = new DebugPanelViewModelSink(this);
 			m_delegate = debugPanelViewModelSink;
