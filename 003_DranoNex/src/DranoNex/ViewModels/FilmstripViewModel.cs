@@ -40,8 +40,8 @@ namespace DranoNex.ViewModels
 
         /// <summary>
         /// The sink is removed before clean() so the source has no live callback into this object
-        /// while it shuts down. Running this twice throws, because m_source is null after the first
-        /// run.
+        /// while it shuts down. m_source is null after the first run, so Dispose runs this only
+        /// while m_source is set.
         /// </summary>
         private void ReleaseSource()
         {
@@ -296,7 +296,7 @@ namespace DranoNex.ViewModels
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {
-            if (disposing)
+            if (disposing && m_source != null)
             {
                 ReleaseSource();
             }
