@@ -110,6 +110,10 @@ public class GalleryViewModel : global::System.ComponentModel.INotifyPropertyCha
     }
     private void ReleaseSource()
     {
+        if (m_source == null)
+        {
+            return;
+        }
         // The sink is removed before clean() so the native model cannot call back into this view
         // model while it is being torn down.
         m_source.removeSink(this.m_delegate);
@@ -146,6 +150,10 @@ public class GalleryViewModel : global::System.ComponentModel.INotifyPropertyCha
     /// </summary>
     public virtual void SetViewModelSource(IGalleryViewModel source)
     {
+        if (this.m_source != null && this.m_delegate != null)
+        {
+            this.m_source.removeSink(this.m_delegate);
+        }
         this.m_source = source;
         GalleryViewModelSink sink;
         sink = new GalleryViewModel.GalleryViewModelSink(this);
