@@ -401,10 +401,15 @@ namespace DranoNex.ViewModels
         /// removed before clean runs, so any events the engine raises while cleaning up are not
         /// relayed to subscribers of this view-model. Both fields are set to null at the end. Any
         /// later forwarding call on this instance dereferences a null source and throws
-        /// NullReferenceException. Calling this a second time throws for the same reason.
+        /// NullReferenceException. Calling this a second time does nothing, because m_source is
+        /// already null.
         /// </summary>
         private void ReleaseSource()
         {
+            if (m_source == null)
+            {
+                return;
+            }
             // The same sink instance that was passed to addSink is passed back here, because the
             // engine matches the registration by that reference. m_delegate has to keep pointing
             // at the registered sink until this line runs.
