@@ -191,11 +191,15 @@ namespace DranoNex.ViewModels
 		}
 
 		/// <summary>
-		/// Calling this again replaces m_delegate without removing the earlier sink. The old sink
-		/// stays registered on the old source and keeps forwarding to this object.
+		/// Calling this again removes the earlier sink from the earlier source before replacing
+		/// m_delegate.
 		/// </summary>
 		public virtual void SetViewModelSource(ILocalParticipantViewModel source)
 		{
+			if (m_source != null && m_delegate != null)
+			{
+				m_source.removeSink(m_delegate);
+			}
 			m_source = source;
 			LocalParticipantViewModelSink tmp = new LocalParticipantViewModelSink(this);
 			m_delegate = tmp;
