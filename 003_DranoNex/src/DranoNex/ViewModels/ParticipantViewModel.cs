@@ -407,6 +407,8 @@ namespace DranoNex.ViewModels
         /// </summary>
         private void ReleaseSource()
         {
+            if (m_source == null)
+                return;
             // The sink is removed but not disposed, so it keeps its reference to this view model
             // until it is garbage collected.
             m_source.removeSink(m_delegate!);
@@ -417,7 +419,7 @@ namespace DranoNex.ViewModels
 
         /// <summary>
         /// Only managed cleanup happens here, and the class has no finalizer. Calling Dispose a
-        /// second time throws because m_source is already null.
+        /// second time does nothing because m_source is already null.
         /// </summary>
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] System.Boolean disposing)
         {
