@@ -221,6 +221,14 @@ namespace DranoNex.ViewModels
 
 		{
 
+			if (m_source == null)
+
+			{
+
+				return;
+
+			}
+
 			m_source.removeSink(m_delegate);
 
 			m_delegate = null;
@@ -267,6 +275,14 @@ namespace DranoNex.ViewModels
 		public virtual void SetViewModelSource(DranoNex.IRoomHostPairingCodeViewModel source)
 
 		{
+
+			if (m_source != null && m_delegate != null)
+
+			{
+
+				m_source.removeSink(m_delegate);
+
+			}
 
 			m_source = source;
 
@@ -774,7 +790,7 @@ m_source.enableAirplayBetaLabelFC()
 
 		/// <summary>
 		/// SuppressFinalize runs after cleanup. Calling Dispose a second time reaches cleanup_ with
-		/// m_source already null.
+		/// m_source already null, and cleanup_ then does nothing.
 		/// </summary>
 		public void Dispose()
 
