@@ -307,6 +307,14 @@ namespace DranoNex.ViewModels
 
 		{
 
+			if (m_source == null)
+
+			{
+
+				return;
+
+			}
+
 			m_source.removeSink(m_delegate);
 
 			m_delegate = null;
@@ -1373,7 +1381,8 @@ m_source.setPlayToneAudio(tonePath);
 
 
 		/// <summary>
-		/// A second Dispose reaches cleanup_ with m_source already null.
+		/// A second Dispose reaches cleanup_ with m_source already null, and cleanup_ then does
+		/// nothing.
 		/// </summary>
 		public void Dispose()
 
