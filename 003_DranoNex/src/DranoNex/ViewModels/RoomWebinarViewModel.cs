@@ -31,6 +31,10 @@ namespace DranoNex.ViewModels
         /// </summary>
         private void ReleaseSource()
         {
+            if (m_source == null)
+            {
+                return;
+            }
             m_source.removeSink(m_delegate);
             m_delegate = null;
             m_source.clean();
