@@ -27,10 +27,13 @@ namespace DranoNex.ViewModels
 
         /// <summary>
         /// Detaches the sink before cleaning the source, so that no callback reaches this object
-        /// while the source shuts down. It assumes a source was set, and a second call finds
-        /// m_source null.
+        /// while the source shuts down. It does nothing when no source is set, so a second call
+        /// is a no-op.
         /// </summary>
         private void removeDelegate() {
+            if (m_source == null) {
+                return;
+            }
             m_source.removeSink(m_delegate);
             m_delegate = null;
             m_source.clean();
