@@ -75,11 +75,15 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>
-        /// Overwrites m_source and m_delegate without removing the earlier sink, so calling this
-        /// twice leaves the first sink registered on the first source.
+        /// Removes the earlier sink from the earlier source, then overwrites m_source and
+        /// m_delegate and registers a new sink on the given source.
         /// </summary>
         public virtual void SetViewModelSource(DranoNex.ITsViewLaoutControlViewModel source)
         {
+            if (this.m_source != null && this.m_delegate != null)
+            {
+                this.m_source.removeSink(this.m_delegate);
+            }
             this.m_source = source;
             _ITsViewLaoutControlViewModelSink delegateinstance = new _ITsViewLaoutControlViewModelSink(this);
             this.m_delegate = delegateinstance;
