@@ -76,7 +76,7 @@ namespace RoomsHost.I18N
                 FontFamily realLocalizedFontFamily = SystemFonts.MessageFontFamily;
                 if (supportLocalizedFontFamilys.Length > 0)
                 {
-                    FontFamily? localizedFontFamily = supportLocalizedFontFamilys.FirstOrDefault(s => s.Source == SystemFonts.MessageFontFamily.Source);
+                    FontFamily? localizedFontFamily = supportLocalizedFontFamilys.FirstOrDefault(s => s.Source == SystemFonts.MessageFontFamily.Source || (SystemFonts.MessageFontFamily.FamilyNames.TryGetValue(XmlLanguage.GetLanguage(cultureInfo.Name), out string? messageLocalizedName) && !string.IsNullOrEmpty(messageLocalizedName) && s.Source == messageLocalizedName));
                     if (localizedFontFamily is null)
                     {
                         localizedFontFamily = supportLocalizedFontFamilys.FirstOrDefault();
