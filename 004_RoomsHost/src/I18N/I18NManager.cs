@@ -51,6 +51,9 @@ public static class I18NManager
 
     private static string debugLang = string.Empty;
 
+    // True while the mock language strings are loaded in KeyValues.
+    private static bool isMockLanguageActive = false;
+
     public static string DebugLanguage
     {
         get => debugLang;
@@ -110,6 +113,7 @@ public static class I18NManager
             KeyValues.SetMockCultureData(appLanguage);
             Log.Instance.Info("UpdateLocalizationInfo MOCK LANGUAGE: KeyValues.SetMockCultureData completed, now triggering Culture.OnCultureChanged()");
             Culture.OnCultureChanged();
+            isMockLanguageActive = true;
             Log.Instance.Info("UpdateLocalizationInfo MOCK LANGUAGE MODE END: Culture.OnCultureChanged() completed");
             return;
         }
@@ -118,8 +122,10 @@ public static class I18NManager
         var timeZone = regional.timeZone;
         var timeOffset = regional.timeOffset;
 
-        // All four values must match for the update to be skipped; any single change reapplies.
-        if (appLanguage == Culture.CurrentCultureName &&
+        // All four values must match, outside mock mode, for the update to be skipped; any single
+        // change reapplies.
+        if (!isMockLanguageActive &&
+            appLanguage == Culture.CurrentCultureName &&
             timeZone == TimeFormat.TimeZone &&
             timeFormat == TimeFormat.HourFormat &&
             timeOffset == TimeFormat.TimeOffset)
@@ -134,6 +140,13 @@ public static class I18NManager
         TimeFormat.HourFormat = timeFormat;
         TimeFormat.TimeZone = timeZone;
         TimeFormat.TimeOffset = timeOffset;
+        if (isMockLanguageActive)
+        {
+            // The culture name may be unchanged, so its setter left the mock strings loaded.
+            isMockLanguageActive = false;
+            KeyValues.SetCultureInfo(Culture.CurrentCulture);
+            Culture.OnCultureChanged();
+        }
 
         Log.Instance.Info($"regional,I18NCulture support cultures Count={SupportCultureList.Count()},Values=({string.Join("|", SupportCultureList)})");
         Log.Instance.Info($"regional,I18NCulture {Culture.CurrentCulture.Name}");
