@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Markup;
 
@@ -14,9 +13,9 @@ namespace RoomsHost.I18N;
 public class MarkupReader
 {
     /// <summary>
-    /// Weakly keyed per object so the registered helper properties do not keep elements alive.
+    /// Helper properties shared by all objects; a property may carry a value on many objects at once.
     /// </summary>
-    private static readonly ConditionalWeakTable<DependencyObject, List<DependencyProperty>> dependencyMap = new();
+    private static readonly List<DependencyProperty> sharedProperties = [];
     private readonly DependencyObject dependencyObject;
     private readonly DependencyProperty dependencyProperty;
 
@@ -24,21 +23,18 @@ public class MarkupReader
     {
         this.dependencyObject = dependencyObject;
 
-        if (!dependencyMap.TryGetValue(dependencyObject, out var list))
+        lock (sharedProperties)
         {
-            list = [];
-            dependencyMap.Add(dependencyObject, list);
-        }
-
-        // A slot with no local value is reused; each live reader on an object keeps its own slot,
-        // since registered attached properties can never be removed.
-        dependencyProperty = list.FirstOrDefault(p => this.dependencyObject.ReadLocalValue(p) == DependencyProperty.UnsetValue);
-        if (dependencyProperty == null)
-        {
-            // A unique name is required because attached property names must not repeat per owner
-            // type.
-            dependencyProperty = DependencyProperty.RegisterAttached($"{dependencyObject.GetType().Name}{Guid.NewGuid()}", typeof(object), dependencyObject.GetType(), new PropertyMetadata());
-            list.Add(dependencyProperty);
+            // A slot with no local value is reused; each live reader on an object keeps its own slot,
+            // since registered attached properties can never be removed.
+            dependencyProperty = sharedProperties.FirstOrDefault(p => this.dependencyObject.ReadLocalValue(p) == DependencyProperty.UnsetValue);
+            if (dependencyProperty == null)
+            {
+                // A unique name is required because attached property names must not repeat per owner
+                // type.
+                dependencyProperty = DependencyProperty.RegisterAttached($"{dependencyObject.GetType().Name}{Guid.NewGuid()}", typeof(object), dependencyObject.GetType(), new PropertyMetadata());
+                sharedProperties.Add(dependencyProperty);
+            }
         }
 
         var value = markup.ProvideValue(new ServiceProvider(dependencyObject, dependencyProperty));
