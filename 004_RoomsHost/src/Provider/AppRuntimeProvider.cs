@@ -78,11 +78,17 @@ namespace RoomsHost.Provider
                 {
                     LogInfo($"[Dispatch Task]Start,Now Task Count ={NativeDispatchMonitor.Instance.TaskCount}",transToken);
                     NativeDispatchMonitor.Instance.StartTask(transToken.TransInfo);
-                    op.invoke();
-                    // StopTask and DecrementTaskCount run only when op.invoke returns normally; if
-                    // it throws, the count stays raised.
-                    NativeDispatchMonitor.Instance.StopTask();
-                    NativeDispatchMonitor.Instance.DecrementTaskCount();
+                    try
+                    {
+                        op.invoke();
+                    }
+                    finally
+                    {
+                        // StopTask and DecrementTaskCount run whether op.invoke returns normally or
+                        // throws, so the count is always lowered again.
+                        NativeDispatchMonitor.Instance.StopTask();
+                        NativeDispatchMonitor.Instance.DecrementTaskCount();
+                    }
                     LogInfo($"[Dispatch Task]End,Elapsed Time ={NativeDispatchMonitor.Instance.TaskElapsedMilliseconds}ms," +
                             $"Now Task Count ={NativeDispatchMonitor.Instance.TaskCount} ",transToken);
                 }, DispatcherPriority.Normal);
