@@ -211,9 +211,9 @@ public partial class HostStatisticsService : ServiceBase<UIHostStatisticsControl
         string resolution = videoSize.Width > 0 && videoSize.Height > 0
             ? $"{videoSize.Width}×{videoSize.Height}"
             : "-";
-        // The value is read from MediaPlayerLiveOffsetSec but shown with an "ms" suffix.
+        // The value is read from MediaPlayerLiveOffsetSec and converted to milliseconds for the "ms" suffix.
         string receiveLatency = mediaPlayerHelper.MediaPlayerLiveOffsetSec >= 0
-            ? $"{mediaPlayerHelper.MediaPlayerLiveOffsetSec} ms"
+            ? $"{mediaPlayerHelper.MediaPlayerLiveOffsetSec * 1000} ms"
             : "-";
 
         return new StatisticsMeetingData
