@@ -304,7 +304,7 @@ namespace RoomsHost.Service
             // The banner is posted or dismissed only when the URL differs from the cached one, so
             // repeated updates with the same URL do not post it again. A null url is treated as
             // empty and shows the banner.
-            if (!CacheHelper.Instance.DigitalSignageOnlyRoomsUrl.Equals(url))
+            if (!string.Equals(CacheHelper.Instance.DigitalSignageOnlyRoomsUrl, url))
             {
                 CacheHelper.Instance.DigitalSignageOnlyRoomsUrl = url;
                 if (string.IsNullOrEmpty(url))
