@@ -159,6 +159,10 @@ public sealed class UltrasonicService : ServiceBase<UIUltrasonicController>
     }
     protected override void OnClean(LogTransInfo logTransInfo)
     {
+        if (_callStart)
+        {
+            Stop(logTransInfo);
+        }
         // Invalidates pending probes so none starts after cleanup.
         _playbackStartGeneration++;
         Controller.OnUltrasonicStateChanged -= OnUltrasonicStateChanged;
