@@ -52,9 +52,9 @@ namespace RoomsHost.Service
         {
             LogTransInfo logTransInfo = new LogTransInfo();
             LogInfo($"Start! WirelessServiceStatus:{_serviceStatus}", logTransInfo);
-            // Only a fully Stopped service is started here; NeedStart and NeedStop states are left
+            // A Stopped or NeedStart service is started here; the NeedStop state is left
             // for the flag handler or a direct call to resolve.
-            if(_serviceStatus == WirelessSharingServiceStatus.Stopped)
+            if(_serviceStatus == WirelessSharingServiceStatus.Stopped || _serviceStatus == WirelessSharingServiceStatus.NeedStart)
             {
                 StartAirplayService(logTransInfo);
             }
