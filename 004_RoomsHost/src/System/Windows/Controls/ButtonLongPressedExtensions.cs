@@ -24,6 +24,10 @@ namespace System.Windows.Controls
         /// 是否已经注册过长按事件
         /// </summary>
         private static bool _hasRegistLongPressed = false;
+        /// <summary>
+        /// 已注册长按事件的按钮
+        /// </summary>
+        private static Button _longPressedButton;
 
         /// <summary>
         /// 给指定按钮添加长按事件
@@ -45,9 +49,9 @@ namespace System.Windows.Controls
             // again first detaches the previous handlers and timer.
             if (_hasRegistLongPressed)
             {
-                // The handlers are removed from the button passed in now, so if the earlier
-                // registration was on a different button its handlers stay attached to it.
-                CleanLongPressedEvent(button);
+                // The handlers are removed from the button of the earlier registration, which may
+                // differ from the button passed in now.
+                CleanLongPressedEvent(_longPressedButton ?? button);
             }
 
             // Send priority lets ticks run ahead of other queued dispatcher work, keeping the
@@ -78,6 +82,7 @@ namespace System.Windows.Controls
             button.AddHandler(Button.TouchUpEvent, longPressedTouchUpDelegate, true);
 
             _hasRegistLongPressed = true;
+            _longPressedButton = button;
 
             return true;
         }
@@ -107,6 +112,7 @@ namespace System.Windows.Controls
             longPressedTouchDownDelegate = null;
             longPressedTouchUpDelegate = null;
             _hasRegistLongPressed = false;
+            _longPressedButton = null;
         }
 
 
@@ -190,9 +196,8 @@ namespace System.Windows.Controls
         {
             if (!_isPressed) { return; }
 
-            // Called only after a press start, which happens only while registered, so the timer
-            // is set here.
-            _longPressedDispatcherTimer.Stop();
+            // The timer may already have been released, so it is stopped only when still set.
+            _longPressedDispatcherTimer?.Stop();
             _isPressed = false;
         }
     }
