@@ -247,25 +247,30 @@ namespace RoomsHost.UserControls
             }
             _setContentIdel = false;
 
-            while (true)
+            try
             {
-                if (_funcQueue.TryDequeue(out var dequeueTask))
+                while (true)
                 {
-                    LogInfo($"{logKey},Dequeue success.", transToken, nameof(SetContentControlAsync));
-                    // Each swap is awaited before the next is dequeued, so swaps run one at a time
-                    // in the order they were requested.
-                    await dequeueTask();
-                }
-                else
-                {
-                    LogInfo($"{logKey},Queue is emtpy, break", transToken, nameof(SetContentControlAsync));
-                    break;
+                    if (_funcQueue.TryDequeue(out var dequeueTask))
+                    {
+                        LogInfo($"{logKey},Dequeue success.", transToken, nameof(SetContentControlAsync));
+                        // Each swap is awaited before the next is dequeued, so swaps run one at a time
+                        // in the order they were requested.
+                        await dequeueTask();
+                    }
+                    else
+                    {
+                        LogInfo($"{logKey},Queue is emtpy, break", transToken, nameof(SetContentControlAsync));
+                        break;
+                    }
                 }
             }
-
-            // The flag is restored only after the queue is seen empty. The next request then
-            // starts a new drain instead of waiting behind a finished one.
-            _setContentIdel = true;
+            finally
+            {
+                // The flag is restored once the queue is seen empty or a swap throws. The next
+                // request then starts a new drain instead of waiting behind a finished one.
+                _setContentIdel = true;
+            }
             LogInfo($"End,{logKey}", transToken, nameof(SetContentControlAsync));
         }
 
