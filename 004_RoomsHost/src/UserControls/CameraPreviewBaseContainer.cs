@@ -15,7 +15,7 @@ namespace RoomsHost.UserControls
 {
     /// <summary>
     /// Base for camera preview hosts; subclasses pick caption key, mirroring and background, and
-    /// the render control is created once per instance and reused across show/hide.
+    /// the render control is reused across show/hide and built again after a clean.
     /// </summary>
     public abstract class CameraPreviewBaseContainer : RoomsUserControl
     {
@@ -25,8 +25,9 @@ namespace RoomsHost.UserControls
         public abstract bool NeedFlip { get; }
         public abstract SolidColorBrush BackgroundBrush { get; }
 
-        private readonly VideoHostRenderControl _control;
+        private VideoHostRenderControl _control;
         private bool _isCameraPreviewOn;
+        private bool _controlCleaned;
 
         public CameraPreviewBaseContainer()
         {
@@ -84,6 +85,13 @@ namespace RoomsHost.UserControls
                 ViewModel = new CameraPreviewViewModel();
                 DataContext = ViewModel;
             }
+            if (_controlCleaned)
+            {
+                _control = new VideoHostRenderControl();
+                _control.OnEngineReady += VideoHostRenderControl_OnEngineReady;
+                _control.BindDisplayInfo(logTransInfo, DeviceId);
+                _controlCleaned = false;
+            }
             // Subscribed before Init and Start so a state update raised during start-up reaches
             // the render control.
             ViewModel.ViewModelController.OnVideoStateUpdated += OnVideoStateUpdated;
@@ -128,6 +136,7 @@ namespace RoomsHost.UserControls
             // 释放渲染Reander
             _control.OnEngineReady -= VideoHostRenderControl_OnEngineReady;
             _control.Clean(logTransInfo);
+            _controlCleaned = true;
             Content = null;
             DataContext = null;
 
