@@ -22,7 +22,10 @@ public partial class ClosedCaptionItem : UserControl
             if (item is not null)
             {
                 item.UpdateSize();
-                item.UpdateAvatarPosition();
+                if (item.IsLoaded)
+                {
+                    item.UpdateAvatarPosition();
+                }
             }
         }));
 
