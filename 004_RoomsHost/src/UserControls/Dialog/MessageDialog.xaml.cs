@@ -65,7 +65,8 @@ namespace RoomsHost.UserControls.Dialog
 
             LoadingHelper.Hide();
 
-            return base.ShowDialog() == true;
+            base.ShowDialog();
+            return Result;
         }
 
         /// <summary>
@@ -161,7 +162,7 @@ namespace RoomsHost.UserControls.Dialog
             {
                 WindowManager.Instance.MainMonitorWindow?.AddWpfSubWindow(this, WindowPriority.Dialog, transid);
             }
-            else
+            else if (WindowManager.Instance.MainMonitorWindow != null)
             {
                 var panelRect = WindowManager.Instance.MainMonitorWindow.GetWindowPos(transid);
                 var panelPointX = panelRect.Left;
