@@ -282,19 +282,20 @@ public partial class LayoutModeSettings : RoomsUserControl
         // Update the internal ViewModel
         _layoutModeViewModel = layoutModeViewModel;
 
-        // Unlike the thumbnail path, these mode reads do not check for a null layout info; a null
-        // result would throw here, before the dispatcher call, and nothing in this method catches
-        // it.
-        var meetingLayoutMode = _layoutModeViewModel.getLayoutModeInfo(false).mode; // Use to know what to render on UI.
-        var sharingLayoutMode = _layoutModeViewModel.getLayoutModeInfo(true).mode;  // Use to know what to render on UI.
-        LogInfo(logMessage: $"Got layout modes from view model, MeetingLayout:{meetingLayoutMode}, SharingLayout:{sharingLayoutMode}",
+        // As in the thumbnail path, a null layout info is allowed; the mode for that view then
+        // keeps its current value.
+        var meetingLayoutInfo = _layoutModeViewModel.getLayoutModeInfo(false); // Use to know what to render on UI.
+        var sharingLayoutInfo = _layoutModeViewModel.getLayoutModeInfo(true);  // Use to know what to render on UI.
+        LogInfo(logMessage: $"Got layout modes from view model, MeetingLayout:{meetingLayoutInfo?.mode}, SharingLayout:{sharingLayoutInfo?.mode}",
                 logTransInfo: transToken, caller: nameof(UpdateLayoutMode));
 
         // These updates are safe to be invoked multiple times.
         Dispatcher.Invoke((() =>
         {
-            MeetingMode = meetingLayoutMode.FromIxvalinEnum();
-            SharingMode = sharingLayoutMode.FromIxvalinEnum();
+            if (meetingLayoutInfo != null)
+                MeetingMode = meetingLayoutInfo.mode.FromIxvalinEnum();
+            if (sharingLayoutInfo != null)
+                SharingMode = sharingLayoutInfo.mode.FromIxvalinEnum();
             // Both thumbnails are refreshed explicitly because the mode change callbacks fire only
             // when the mode value actually changes; a thumbnail-only update leaves the mode the
             // same and would otherwise never reach the UI.
