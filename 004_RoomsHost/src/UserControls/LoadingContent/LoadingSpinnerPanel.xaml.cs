@@ -12,11 +12,23 @@ namespace RoomsHost.UserControls.LoadingContent
     /// </summary>
     public partial class LoadingSpinnerPanel : RoomsUserControlBase
     {
+        private bool _loadingSpinnerBackgroundVisible = true;
+
         /// <summary>
-        /// Read only once, inside the constructor, so a value set afterwards, even in an object
-        /// initializer, never reaches the spinner.
+        /// Read inside the constructor, and applied to the spinner whenever it is set afterwards.
         /// </summary>
-        public bool LoadingSpinnerBackgroundVisible { get; set; } = true;
+        public bool LoadingSpinnerBackgroundVisible
+        {
+            get { return _loadingSpinnerBackgroundVisible; }
+            set
+            {
+                _loadingSpinnerBackgroundVisible = value;
+                if (Root != null && Root.Children.Count > 0 && Root.Children[0] is LoadingSpinner spinner)
+                {
+                    spinner.BackgroundVisible = value;
+                }
+            }
+        }
 
         public LoadingSpinnerPanel()
         {
