@@ -121,10 +121,10 @@ namespace RoomsHost.UserControls
 
                 if (this.ShowInNewWindow)
                 {
-                    if (e.NewValue is bool bShow)
+                    if (e.NewValue is bool bShow && _moveableWindow != null)
                     {
-                        // Assumes Loaded has already created _moveableWindow; a visibility change
-                        // before Loaded or after Unloaded would find it null.
+                        // A visibility change before Loaded or after Unloaded finds no window and
+                        // is skipped.
                         _moveableWindow.Visibility = bShow ? Visibility.Visible : Visibility.Hidden;
                     }
                 }
