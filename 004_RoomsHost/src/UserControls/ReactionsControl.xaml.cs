@@ -717,8 +717,9 @@ namespace RoomsHost.UserControls
                 _moveFeelingToTopStoryboard = new Storyboard();
                 _moveFeelingToTopStoryboard.Completed -= MoveFeelingToTop_Completed;
                 _moveFeelingToTopStoryboard.Completed += MoveFeelingToTop_Completed;
-                _moveFeelingToTopStoryboard.Children.Add(animation);
             }
+            _moveFeelingToTopStoryboard.Children.Clear();
+            _moveFeelingToTopStoryboard.Children.Add(animation);
 
             _moveFeelingToTopStoryboard.Begin();
             LogInfo("Move Feeling to top end.");
@@ -778,8 +779,9 @@ namespace RoomsHost.UserControls
                 _moveFeelingToBottomStoryboard = new Storyboard();
                 _moveFeelingToBottomStoryboard.Completed -= MoveFeelingToBottom_Completed;
                 _moveFeelingToBottomStoryboard.Completed += MoveFeelingToBottom_Completed;
-                _moveFeelingToBottomStoryboard.Children.Add(animation);
             }
+            _moveFeelingToBottomStoryboard.Children.Clear();
+            _moveFeelingToBottomStoryboard.Children.Add(animation);
 
             _moveFeelingToBottomStoryboard.Begin();
             LogInfo("Move Feeling to bottom end.");
