@@ -104,6 +104,12 @@ public class ScreenMirrorContainer : RoomsUserControl
         // UI thread.
         Dispatcher.InvokeAsync(() =>
         {
+            // The control may have been cleaned up before this queued call runs.
+            if (_nativeHost == null)
+            {
+                return;
+            }
+
             DoMirrorStatusChanged(e);
         });
     }
