@@ -99,8 +99,9 @@ namespace RoomsHost.UserControls
             set
             {
                 _password = value;
-                // Throws on null because the mask length is read from value.
-                BaseText = new string(this.PwdChar, value.Length);
+                this.RealText = value;
+                // Throws on null in masked mode because the mask length is read from value.
+                BaseText = this.IsShowRealText ? value : new string(this.PwdChar, value.Length);
             }
         }
 
