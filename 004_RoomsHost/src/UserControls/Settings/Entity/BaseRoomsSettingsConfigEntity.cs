@@ -57,7 +57,7 @@ namespace RoomsHost.UserControls.Settings.Entity
             set
             {
                 var pathValue = value;
-                string log = $"Old={_selectedItem.DisplayName},New={pathValue.DisplayName}";
+                string log = $"Old={_selectedItem?.DisplayName},New={pathValue?.DisplayName}";
                 LogTransInfo transInfo = new LogTransInfo();
                 LogInfo($"Start,{log}", transInfo);
                 // The new value is applied only if the passcode check lets the action run; the
@@ -75,7 +75,7 @@ namespace RoomsHost.UserControls.Settings.Entity
         /// </summary>
         private void UserChangedState(T deviceEntity)
         {
-            LogInfo($"MediaDeviceEntity={deviceEntity.DisplayName},Start");
+            LogInfo($"MediaDeviceEntity={deviceEntity?.DisplayName},Start");
              
             UpdateSelectedValue(deviceEntity);
             OnUserChangedState(deviceEntity);
@@ -89,9 +89,9 @@ namespace RoomsHost.UserControls.Settings.Entity
         /// </summary>
         protected void UpdateSelectedValue(T deviceEntity)
         {
-            LogInfo($"MediaDeviceEntity={deviceEntity.DisplayName},Start");
+            LogInfo($"MediaDeviceEntity={deviceEntity?.DisplayName},Start");
             _selectedItem = deviceEntity;
-            OnPropertyChanged(nameof(_selectedItem));
+            OnPropertyChanged(nameof(SelectedItem));
             LogInfo($"End");
         }
         protected void SetDefaultValue(T deviceEntity)
