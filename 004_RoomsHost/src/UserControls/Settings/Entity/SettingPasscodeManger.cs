@@ -31,7 +31,7 @@ namespace RoomsHost.UserControls.Settings.Entity
 
         /// <summary>
         /// Pending actions keyed by setting id; an entry is added when a passcode prompt opens and
-        /// is run and removed only after a successful result for that same id.
+        /// is run and removed after a successful result for that same id, or removed after a failed one.
         /// </summary>
         private Dictionary<string, Action> verifyPassCodeActions = new();
 
@@ -406,6 +406,10 @@ namespace RoomsHost.UserControls.Settings.Entity
             if (isSuccess)
             {
                 RunVerifyPassCodeAction(token);
+            }
+            else
+            {
+                RemoveVerifyPassCodeAction(token);
             }
 
             LogInfo("End", copyLogTransInfo);
