@@ -74,10 +74,13 @@ namespace RoomsHost.UserControls.ShareGuide
             LogInfo($"Start,args:{args}", newLogTransInfo);
             CheckAndCreateControl();
             CheckAndCreateViewModel(newLogTransInfo);
-            // In touch mode no control is created, so this line assumes a non-touch session.
-            _control!.DataContext = ViewModel;
-            _control.Initialize(newLogTransInfo);
-            Content = _control;
+            // In touch mode no control is created, so the control steps are skipped.
+            if (_control != null)
+            {
+                _control.DataContext = ViewModel;
+                _control.Initialize(newLogTransInfo);
+                Content = _control;
+            }
             ViewModel!.ShowShareGuide(args, newLogTransInfo);
             OnShowShareGuide?.Invoke(this, args);
             LogInfo("End", newLogTransInfo);
