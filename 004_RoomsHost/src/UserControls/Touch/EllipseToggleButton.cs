@@ -47,10 +47,15 @@ namespace RoomsHost.UserControls.Touch
 
             this.checkedDoubleAnimation = this.GetTemplateChild("CheckedDoubleAnimation") as DoubleAnimation;
             this.uncheckedDoubleAnimation = this.GetTemplateChild("UncheckedDoubleAnimation") as DoubleAnimation;
+
+            if (DependencyPropertyHelper.GetValueSource(this, SupportAnimationProperty).BaseValueSource != BaseValueSource.Default)
+            {
+                this.UpdateCheckChangedAnimationStatus(this.SupportAnimation);
+            }
         }
         /// <summary>
-        /// Returns without change until both animations exist, so a value set before the template
-        /// is applied is not applied later.
+        /// Returns without change until both animations exist; a value set before the template
+        /// is applied is applied in OnApplyTemplate.
         /// </summary>
         public void UpdateCheckChangedAnimationStatus(bool isEnable)
         {
