@@ -149,12 +149,10 @@ public partial class TouchLocalShareToolbar : RoomsUserControl
     private void LocalShareControlViewModel_OnShowStopScreenSharingError()
     {
         Log.Instance.Info($"{base.KeyWord ?? ""}");
-        // ShowDialog blocks until the dialog closes, and the field is then cleared, so every error
-        // builds a fresh dialog.
-        noInternetDialog ??= DialogUtil.GetSimpleDialog(I18NKeys.TouchLocalShareErrorTitle.GetLocalizationString(),
+        // Every error builds a fresh dialog of its own, kept apart from the no-internet dialog.
+        var stopSharingErrorDialog = DialogUtil.GetSimpleDialog(I18NKeys.TouchLocalShareErrorTitle.GetLocalizationString(),
                     I18NKeys.TouchLocalShareServerErrorText.GetLocalizationString());
-        noInternetDialog.ShowDialog();
-        noInternetDialog = null;
+        stopSharingErrorDialog.ShowDialog();
     }
 
     private void LocalShareControlViewModel_OnNetworkConnectedStatusUpdated(bool status)
