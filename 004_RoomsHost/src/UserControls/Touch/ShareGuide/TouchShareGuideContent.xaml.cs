@@ -112,8 +112,8 @@ namespace RoomsHost.UserControls.Touch.ShareGuide
         protected override void OnClean(LogTransInfo logTransInfo)
         {
             _mutualContainerManager?.ClearContent(logTransInfo, "OnClean");
-            // Nulled after cleanup; a later type change would then reach the manager through a
-            // null reference in OnPropertyChangedCallback.
+            // Nulled after cleanup; a later type change then skips the manager in
+            // OnPropertyChangedCallback.
             _mutualContainerManager = null;
             base.OnClean(logTransInfo);
         }
@@ -137,18 +137,18 @@ namespace RoomsHost.UserControls.Touch.ShareGuide
                 case UIShareGuideType.DesktopShareWithPairCode:
                 case UIShareGuideType.ContentShareWithPairCode:
                     _desktopWithPairCode ??= new();
-                    _mutualContainerManager.ShowContent(logTransInfo, _desktopWithPairCode);
+                    _mutualContainerManager?.ShowContent(logTransInfo, _desktopWithPairCode);
                     break;
                 case UIShareGuideType.DesktopShareWithMid:
                     _desktopWithMeetingId ??= new();
-                    _mutualContainerManager.ShowContent(logTransInfo, _desktopWithMeetingId);
+                    _mutualContainerManager?.ShowContent(logTransInfo, _desktopWithMeetingId);
                     break;
                 case UIShareGuideType.Browser:
                     _browser ??= new();
-                    _mutualContainerManager.ShowContent(logTransInfo, _browser);
+                    _mutualContainerManager?.ShowContent(logTransInfo, _browser);
                     break;
                 default:
-                    _mutualContainerManager.ClearContent(logTransInfo);
+                    _mutualContainerManager?.ClearContent(logTransInfo);
                     break;
             }
             base.LogInfo($"End! type={ShareGuideType}", logTransInfo);
