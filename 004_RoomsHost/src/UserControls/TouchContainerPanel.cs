@@ -197,7 +197,7 @@ namespace RoomsHost.UserControls
 
         /// <summary>
         /// The cover fills the panel less 72 units of height; a PanelHeight of 400 gives a cover of
-        /// 400 by 328. A PanelHeight below 72 gives a negative height.
+        /// 400 by 328. A PanelHeight below 72 gives a height of 0.
         /// </summary>
         public void UpdateCoverSize()
         {
@@ -207,7 +207,7 @@ namespace RoomsHost.UserControls
             }
 
             _coverGridBody.Width = PanelWidth;
-            _coverGridBody.Height = PanelHeight - 72d;
+            _coverGridBody.Height = Math.Max(0d, PanelHeight - 72d);
         }
 
         public bool ShowInNewWindow
@@ -290,8 +290,8 @@ namespace RoomsHost.UserControls
         }
 
         /// <summary>
-        /// The toast methods need OnApplyTemplate to have run first; before that the managers are
-        /// null.
+        /// The show methods need OnApplyTemplate to have run first; before that the managers are
+        /// null and the clear methods do nothing.
         /// </summary>
         public void ShowBodyToast(LogTransInfo logTransInfo, RoomsUserControl element)
         {
@@ -300,7 +300,7 @@ namespace RoomsHost.UserControls
 
         public void ClearBodyToast(LogTransInfo logTransInfo)
         {
-            _bodyToastManager.ClearContent(logTransInfo);
+            _bodyToastManager?.ClearContent(logTransInfo);
         }
 
         public void ShowMainToast(LogTransInfo logTransInfo, RoomsUserControl element)
@@ -310,7 +310,7 @@ namespace RoomsHost.UserControls
 
         public void ClearMainToast(LogTransInfo logTransInfo)
         {
-            _mainToastManager.ClearContent(logTransInfo);
+            _mainToastManager?.ClearContent(logTransInfo);
         }
 
         public void ResetLocation()
