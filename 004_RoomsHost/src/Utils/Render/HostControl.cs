@@ -121,8 +121,11 @@ namespace RoomsHost.Utils.Render
             // The intended rect is stored before SetBounds, since SetBounds raises size/location
             // events whose TryFixSizeOrLocation compares against it. _tryCount is reset so each
             // new target gets a fresh retry budget.
+            if (TheoreticalRect != rect)
+            {
+                _tryCount = 0;
+            }
             TheoreticalRect = rect;
-            _tryCount = 0;
             SetBounds(rect.X, rect.Y, rect.Width, rect.Height);
             ControlBounds = new Rectangle(Location.X, Location.Y, Width, Height);
             UpdateRoundedCorners();
@@ -265,8 +268,8 @@ namespace RoomsHost.Utils.Render
                 }
                 //set corner len =>> radius len
                 var radius = Math.Min(_cornerRadius, Math.Min(Width, Height) / 2);
-                // The old region is deleted before a new one is created, so at most one region
-                // handle is held at a time.
+                // An applied region belongs to the system, which frees it when the next one is
+                // applied, so only the cache is cleared here.
                 CleanupRoundedRegion();
                 int diameter = radius * 2;
                 int adjustment = 0;
@@ -282,6 +285,7 @@ namespace RoomsHost.Utils.Render
                 {
                     // 应用区域，让系统管理资源
                     NativeMethods.SetWindowRgn(Handle, _roundedRegion, true);
+                    _roundedRegion = nint.Zero;
                     // 强制重绘
                     Invalidate();
                     Update();
