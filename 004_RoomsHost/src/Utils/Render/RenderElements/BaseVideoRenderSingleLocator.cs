@@ -28,6 +28,7 @@ public abstract class BaseVideoRenderSingleLocator : VideoRenderLocator
         else
         {
             VideoViewLayer?.RenderPool.Free(transToken, RenderViewItem);
+            RenderViewItem = null;
         }
 
         LogInfo("End", transToken);
