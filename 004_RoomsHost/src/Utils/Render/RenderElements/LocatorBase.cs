@@ -162,9 +162,8 @@ public abstract partial class LocatorBase : RoomsBaseCanvas, IRoomsViewLifecycle
     private void VideoRenderLocator_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
     {
         var transToken = new LogTransInfo();
-        // Checks the Visibility property rather than the event's IsVisible value, so a hidden
-        // ancestor alone does not count as hidden here.
-        var isVisable = Visibility == Visibility.Visible;
+        // Uses the event's IsVisible value, so a hidden ancestor also counts as hidden here.
+        var isVisable = (bool)e.NewValue;
         LogInfo($"Start,IsVisable={isVisable}", transToken);
 
         if (isVisable)
