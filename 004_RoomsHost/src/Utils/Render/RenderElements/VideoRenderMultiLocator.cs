@@ -93,11 +93,13 @@ namespace RoomsHost.Utils.Render.RenderElements
             LogInfo("Start", transToken);
             int count = 0;
             VideoViewLayer?.SuspendLayout();
-            foreach (var viewPort in videoRenderViewPortBatchDataMap.Values.Select(s => s.RenderViewItem))
+            foreach (var batchData in videoRenderViewPortBatchDataMap.Values)
             {
+                var viewPort = batchData.RenderViewItem;
                 if (viewPort is not null)
                 {
                     VideoViewLayer?.RenderPool.Free(transToken, viewPort);
+                    batchData.RenderViewItem = null;
                     count++;
                 }
             }
@@ -122,11 +124,16 @@ namespace RoomsHost.Utils.Render.RenderElements
             // Stored before the range check, so a rejected count is still logged as the old count
             // next time.
             _currentViewPortsCount = count;
-            // Zero tiles or more than the subclass can place skips layout, so stale tiles stay as
-            // they are until a valid count arrives.
+            // Zero tiles or more than the subclass can place skips layout. With zero tiles the
+            // deferred pass still runs so removed tiles are hidden and freed; otherwise stale
+            // tiles stay as they are until a valid count arrives.
             if (count <= 0 || count > MaxVideoCount)
             {
                 LogInfo($"Return,count error: {count}", transToken);
+                if (count == 0)
+                {
+                    Execute(transToken);
+                }
                 return;
             }
             UpdateVideosRenderLayout(transToken, viewPortsEnumerable, ContentBounds);
@@ -171,7 +178,7 @@ namespace RoomsHost.Utils.Render.RenderElements
                             // are reused instead of taking a new one from the pool.
                             var newRenderControl = AddVideoRenderViewPortByKey(transToken, newIViewPortViewModelBase.ModelId.ToString(), newIViewPortViewModelBase);
                             LogInfo("Apply Success,DisplayName4Log=" + newIViewPortViewModelBase.DisplayName4Log +
-                                 ",RenderControl=" + newRenderControl.KeyWord, transToken);
+                                 ",RenderControl=" + newRenderControl?.KeyWord, transToken);
                         }
                         break;
                     }
@@ -283,6 +290,11 @@ namespace RoomsHost.Utils.Render.RenderElements
                 // moved.
                 SetBoundsValue(viewModel, videoTileLocation);
 
+                if (value.RenderViewItem is null)
+                {
+                    LogInfo($"Return, render item is null", transToken);
+                    return;
+                }
                 WpfBounds setResult = SetWpfControlBouns(transToken, value.RenderViewItem.ViewPortView, bounds);
                 LogInfo($"End,Set {value.RenderViewItem.ViewPortView.KeyWord},{setResult}", transToken);
             }
@@ -330,7 +342,7 @@ namespace RoomsHost.Utils.Render.RenderElements
                     LogInfo("continue,key=" + key + ",viewport value is null", transToken);
                     continue;
                 }
-                var renderControl = value.RenderViewItem.RenderControl;
+                var renderControl = value.RenderViewItem?.RenderControl;
                 if (renderControl is null)
                 {
                     LogInfo("continue,key=" + key + ",renderControl is null", transToken);
