@@ -193,9 +193,9 @@ public class ActiveSpeakerViewModel : ViewModelBase<UIActiveSpeakerViewModel> , 
             thumbnailViewPortViewModel = ((DranoNex.ViewModels.ActiveSpeakerViewModel)ViewModelController).getLocalViewPortViewModel();
             LogInfo($"ActiveViewPort is not Me, thumbnailViewPortViewModel is localViewPortViewModel:{thumbnailViewPortViewModel?.GetHashCode()}.", logTransInfo1, "UpdateActiveViewPort");
         }
-        // Reading Thumbnail here creates it on first use, so the thumbnail always exists before
-        // the main viewport is swapped.
-        Thumbnail.UpdateParticipant(logTransInfo1, thumbnailViewPortViewModel, false);
+        // Reading Thumbnail here creates it on first use, so the thumbnail exists before the main
+        // viewport is swapped whenever the controller provides one.
+        Thumbnail?.UpdateParticipant(logTransInfo1, thumbnailViewPortViewModel, false);
 
         // A new VideoViewPortViewModel is built only when the source viewport changes; the same
         // source keeps the existing wrapper, so bindings on ActiveViewPort are not rebuilt for
