@@ -132,12 +132,15 @@ public class AnnotationsViewModel : ViewModelBase<UIAnnotationController>
                 }
             }
 
-            // A drawing with no points, for example after Reset, is forced to alpha 0. It then
-            // counts as invalidate-complete even if it was never withdrawn.
+            // A drawing with no points, for example after Reset, is not drawn. If it is fading,
+            // the fade completes at once; otherwise its alpha is kept.
             if (_points.Count == 0)
             {
-                Alpha = 0f;
-                _invalidateStartTs = null;
+                if (_invalidateStartTs.HasValue)
+                {
+                    Alpha = 0f;
+                    _invalidateStartTs = null;
+                }
                 return;
             }
 
@@ -146,10 +149,10 @@ public class AnnotationsViewModel : ViewModelBase<UIAnnotationController>
             {
                 return;
             }
-            // Stroke width stays at 3 units of container space. The label sizes, paddings and
-            // margin are divided by scale instead, so they are expressed in canvas units.
+            // Stroke width stays at 3 units of container space. The stroke width, label sizes,
+            // paddings and margin are divided by scale, so they are expressed in canvas units.
             double scale = containerSize.Width / canvasSize.Width;
-            _annotationsPathHelper.Pen.Thickness = LINE_WIDTH * scale;
+            _annotationsPathHelper.Pen.Thickness = LINE_WIDTH / scale;
             LogDebug($"tag: {tag}, _annotationsPathHelper:{_annotationsPathHelper}", logTransInfo);
             drawingContext.DrawGeometry(null, _annotationsPathHelper.Pen, _annotationsPathHelper.PathGeometry);
 
@@ -158,8 +161,8 @@ public class AnnotationsViewModel : ViewModelBase<UIAnnotationController>
                 return;
             }
 
-            // These paddings are divided by scale while the pen is multiplied by it. Changing one
-            // side alone would make the label and the line scale differently on resize.
+            // These paddings are divided by scale like the pen width. Changing one side alone
+            // would make the label and the line scale differently on resize.
             double verticalTextPadding = TEXT_VERTICAL_PADDING / scale;
             double horizontalTextPadding = TEXT_HORIZONTAL_PADDING / scale;
 
