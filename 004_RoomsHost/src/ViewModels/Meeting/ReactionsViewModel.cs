@@ -266,6 +266,7 @@ bool isThumbnailVisible, string thumbnailPosition)
         {
             var lti = new LogTransInfo(logTransInfo);
             LogInfo("Start", lti);
+            _currentFeedbackType = EFeedbackType.NONE;
             FeedbackType = EFeedbackType.NONE;
             FeedbackTypeForMask = EFeedbackType.NONE;
             FeelingString = string.Empty;
