@@ -91,6 +91,7 @@ public class ThumbnailViewModel(IThumbnailViewModel viewModel) : ViewModelBase<U
                     if (!string.IsNullOrEmpty(DeviceId))
                     {
                         var logInfo = new LogTransInfo();
+                        viewPort.BindDisplayInfo(logInfo, DeviceId);
                         ReportToVisibleParticipantsService(logInfo);
                         LogInfo($"[ViewPort getter] Reported after {(isFirstCreate ? "first create" : "participant change")}", logInfo);
                     }
