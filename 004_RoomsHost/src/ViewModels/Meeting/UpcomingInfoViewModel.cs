@@ -255,15 +255,10 @@ namespace RoomsHost.ViewModels.Meeting
                 }
 
                 RoomUpcomingInfos.Add(roomUpcomingInfo);
-                // FirstUpcomingInfo is raised once, after the first entry is added. If that entry
-                // is null it is skipped and the event never fires for this refresh.
-                if (i == 0)
-                {
-                    PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("FirstUpcomingInfo"));
-                }
             }
             // Raised after the loop so bindings read the full list, including after an empty
             // refresh.
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("FirstUpcomingInfo"));
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("MultipleUpcomingMeetings"));
         }
 
