@@ -380,8 +380,9 @@ namespace RoomsHost.ViewModels.SelectRoom
         {
             var logTransInfo = new LogTransInfo();
             LogInfo("Start", logTransInfo);
-            // Uses the blocking dialog, unlike the async ones used elsewhere. No loading indicator
-            // is hidden here, even though SignOut showed one.
+            // Uses the blocking dialog, unlike the async ones used elsewhere. The loading indicator
+            // shown by SignOut is hidden first.
+            LoadingHelper.Hide(nameof(OnRoomAdminSignoutError));
             DialogUtil.ShowSimpleDialog(I18NKeys.SignOutFailedTitle.GetLocalizationString(), I18NKeys.SignOutFailedMessage.GetLocalizationString());
             LogInfo($"End,{nameof(errorType)} ={errorType}", logTransInfo);
         }
