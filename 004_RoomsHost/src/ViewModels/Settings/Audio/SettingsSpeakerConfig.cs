@@ -135,9 +135,8 @@ public class SettingsSpeakerConfig : RoomsSettingsDeviceConfigEntity<MediaDevice
     /// <param name="deviceTestMessage"></param>
     public void SetDeviceTestMessage(I18NKeys deviceTestMessage)
     {
-        // Binds the localized text to ErrorMessage, passing DeviceTestMessage as an extra
-        // argument, so the DeviceTestMessage property itself is not reassigned here.
-        deviceTestMessage.BindingExpression(this, x => x.ErrorMessage, DeviceTestMessage);
+        // Binds the localized text to DeviceTestMessage.
+        deviceTestMessage.BindingExpression(this, x => x.DeviceTestMessage);
     }
 
     /// <summary>
