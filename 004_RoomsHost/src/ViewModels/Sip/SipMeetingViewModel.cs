@@ -115,7 +115,7 @@ namespace RoomsHost.ViewModels.Sip
             return sipLayoutUiMode switch
             {
                 ESipLayoutUiMode.DominantSpeaker => ESipVideoViewType.LocalDominantSpeaker,
-                ESipLayoutUiMode.ShareContent => ESipVideoViewType.RemoteDominantSpeaker,
+                ESipLayoutUiMode.ShareContent => ESipVideoViewType.RemoteShareContent,
                 ESipLayoutUiMode.DominantSpeakerAndShareContent => ESipVideoViewType.RemoteShareContent,
                 ESipLayoutUiMode.DominantSpeakerWithThumbnail => ESipVideoViewType.RemoteShareContent,
                 _ => throw new System.Runtime.CompilerServices.SwitchExpressionException(sipLayoutUiMode),
