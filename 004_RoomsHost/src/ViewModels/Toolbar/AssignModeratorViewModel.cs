@@ -95,7 +95,14 @@ namespace RoomsHost.ViewModels.Toolbar
         }
         public void UncheckParticipant(ParticipantItem participantItem)
         {
-            CheckedParticipants.Remove(participantItem);
+            for (int i = 0; i < CheckedParticipants.Count; i++)
+            {
+                if (CheckedParticipants[i].ParticipantId == participantItem.ParticipantId)
+                {
+                    CheckedParticipants.RemoveAt(i);
+                    break;
+                }
+            }
             uncheckParticipant(participantItem.ParticipantId);
         }
 
