@@ -303,6 +303,7 @@ public abstract class ViewPortViewModelBase : ViewModelBase<UIViewPortViewModel,
         // Clean runs the init steps in reverse: handlers and sinks are detached before the manager
         // and participant are cleaned, and base.OnClean runs last.
         RoomsEventManager.RemoveHandler(this);
+        CommonServiceCenter.TaskScheduleService.RemoveAction(logTransInfo, UpdateMeetingDebugInfo);
         ViewModelController.removeSink(ViewPortHasVideoManager);
         ViewPortHasVideoManager.Clean(logTransInfo);
         if (ViewPortParticipant is not null)
