@@ -23,14 +23,14 @@ namespace RoomsHost.Views.Banners.Items.BannerLists
             static BannerItemMatchMicAttribute()
             {
                 roomsEventMap = new RoomsUiEventMap();
-                // The Mic banner keys on audio output events and the Speaker banner keys on audio
-                // input events; keep the two files in step if either mapping changes.
-                roomsEventMap.AddKey(BeldavoEventName.BeldavoEventLocalDeviceAudioOutputNotifyIsChanged.ToString())
+                // The Mic banner keys on audio input events and the Speaker banner keys on audio
+                // output events; keep the two files in step if either mapping changes.
+                roomsEventMap.AddKey(BeldavoEventName.BeldavoEventLocalDeviceAudioInputNotifyIsChanged.ToString())
                     .SetBannerContent(I18NKeys.BannerSwitchingToMic)
                     .SetEventParameter(kParam1, SolidColorBrushResourceKey.BannerTextTextColor, IFormatProvider.BannerDeviceNameTruncation);
                 // Both device names are shown in the device-name colour and shortened to the
                 // device-name limit.
-                roomsEventMap.AddKey(BeldavoEventName.BeldavoEventLocalDeviceAudioOutputChanged.ToString())
+                roomsEventMap.AddKey(BeldavoEventName.BeldavoEventLocalDeviceAudioInputChanged.ToString())
                     .SetBannerContent(I18NKeys.BannerSwitchMic)
                     .SetEventParameter(kParam2, SolidColorBrushResourceKey.BannerTextTextColor, IFormatProvider.BannerDeviceNameTruncation)
                     .SetEventParameter(kParam1, SolidColorBrushResourceKey.BannerTextTextColor, IFormatProvider.BannerDeviceNameTruncation);
