@@ -22,14 +22,14 @@ namespace RoomsHost.Views.Banners.Items.BannerLists
             static BannerItemSpeakerAttribute()
             {
                 roomsEventMap = new RoomsUiEventMap();
-                // The Speaker banner keys on audio input events, the reverse of the Mic banner,
-                // which keys on output events.
-                roomsEventMap.AddKey(BeldavoEventName.BeldavoEventLocalDeviceAudioInputNotifyIsChanged.ToString())
+                // The Speaker banner keys on audio output events, the reverse of the Mic banner,
+                // which keys on input events.
+                roomsEventMap.AddKey(BeldavoEventName.BeldavoEventLocalDeviceAudioOutputNotifyIsChanged.ToString())
                    .SetBannerContent(I18NKeys.BannerSwitchingToSpeaker)
                    .SetEventParameter(kParam1, SolidColorBrushResourceKey.BannerTextTextColor, IFormatProvider.BannerDeviceNameTruncation);
                 // Both device names are coloured and shortened, with kParam2 registered before
                 // kParam1.
-                roomsEventMap.AddKey(BeldavoEventName.BeldavoEventLocalDeviceAudioInputChanged.ToString())
+                roomsEventMap.AddKey(BeldavoEventName.BeldavoEventLocalDeviceAudioOutputChanged.ToString())
                     .SetBannerContent(I18NKeys.BannerSwitchSpeaker)
                     .SetEventParameter(kParam2, SolidColorBrushResourceKey.BannerTextTextColor, IFormatProvider.BannerDeviceNameTruncation)
                     .SetEventParameter(kParam1, SolidColorBrushResourceKey.BannerTextTextColor, IFormatProvider.BannerDeviceNameTruncation);
