@@ -51,6 +51,7 @@ namespace RoomsHost.Views.Meeting
                 // mode; the result also sets toolbar visibility.
                 var presentation = ((DranoNex.ViewModels.ShareContentViewModel)ViewModel.ViewModelController).isPresentationMode();
                 this.IsShowToolbar = presentation;
+                this.isPresentationMode = presentation;
                 LogInfo($"isPresentationMode:{presentation}");
 
                 if (presentation && RoomsToolbar.Instance != null)
@@ -74,8 +75,7 @@ namespace RoomsHost.Views.Meeting
         protected override void OnClean(LogTransInfo logTransInfo)
         {
 
-            // Leaves presentation mode only when the readonly flag is set; it is never assigned
-            // here, so this branch depends on its default value.
+            // Leaves presentation mode only when the flag recorded in OnViewFirstLoaded is set.
             if (isPresentationMode && RoomsToolbar.Instance != null)
             {
                 RoomsToolbar.Instance.LeavePresentationMode();
@@ -93,9 +93,9 @@ namespace RoomsHost.Views.Meeting
         #region private field
 
         /// <summary>
-        /// Readonly and separate from the mode read in OnViewFirstLoaded.
+        /// Holds the mode read in OnViewFirstLoaded.
         /// </summary>
-        private readonly bool isPresentationMode;
+        private bool isPresentationMode;
         private bool isShowToolbar = false;
         public bool IsShowToolbar
         {
