@@ -71,7 +71,7 @@ namespace RoomsHost.Views.Toolbar.Items
 
             // OnClick does not change IsChecked itself. The button state follows only when the
             // view model reports the mute status back.
-            if (!IsChecked)
+            if (IsChecked)
             {
                 RoomsEventManager.Publish(new RoomsEvent(RoomsEventType.CmdInMeetingItemAudioMute, false));
                 ViewModel?.setAudioMuteStatus(false);
