@@ -220,6 +220,7 @@ namespace RoomsHost.Views.Toolbar.Items
                         selectedPanel = null;
                         _panelSelectedIndex = -1;
                         _itemSelectable.PanelSelectedIndex = -1;
+                        PanelSelectedIndexChanged?.Invoke(this, EventArgs.Empty);
                     }
                 }
                 else
