@@ -288,6 +288,11 @@ namespace RoomsHost.Views.Toolbar.Layout
         private void ShowNoInternetDialog()
         {
             Logger.Log.Instance.Info($"{KeyWord},Start");
+            if (noInternetDialog != null)
+            {
+                Logger.Log.Instance.Info($"{KeyWord},Return");
+                return;
+            }
             if (noInternetDialog == null)
             {
                 noInternetDialog = DialogUtil.GetSimpleDialog(I18NKeys.ToolbarItemLayoutNoInternetTitle.GetLocalizationString(), I18NKeys.ToolbarItemLayoutNoInternetContent.GetLocalizationString(), x =>
