@@ -130,6 +130,7 @@ namespace RoomsHost.Views.Toolbar.Panels
         public PanelParticipantList()
         {
             InitializeComponent();
+            ParticipantListPages = new ObservableCollection<ParticipantListPage>();
             ResizePanel();
             Name = "ParticipantList";
             Loaded += PanelParticipantList_Loaded;
