@@ -243,16 +243,16 @@ public partial class RoomsToolbar : RoomsUserControl
         _adornerOfWindow = this.GetVisualParent<Window>();
         if (_adornerOfWindow is not null)
         {
-            Mouse.AddMouseUpHandler(_adornerOfWindow, OnAdornerOfWindow_PreviewMouseUp);
-            Mouse.AddMouseDownHandler(_adornerOfWindow, OnAdornerOfWindow_PreviewMouseDown);
+            _adornerOfWindow.AddHandler(Mouse.MouseUpEvent, new MouseButtonEventHandler(OnAdornerOfWindow_PreviewMouseUp), true);
+            _adornerOfWindow.AddHandler(Mouse.MouseDownEvent, new MouseButtonEventHandler(OnAdornerOfWindow_PreviewMouseDown), true);
         }
     }
     private void ReleaseMouseDownHandler()
     {
         if (_adornerOfWindow is not null)
         {
-            Mouse.RemoveMouseUpHandler(_adornerOfWindow, OnAdornerOfWindow_PreviewMouseUp);
-            Mouse.RemoveMouseDownHandler(_adornerOfWindow, OnAdornerOfWindow_PreviewMouseDown);
+            _adornerOfWindow.RemoveHandler(Mouse.MouseUpEvent, new MouseButtonEventHandler(OnAdornerOfWindow_PreviewMouseUp));
+            _adornerOfWindow.RemoveHandler(Mouse.MouseDownEvent, new MouseButtonEventHandler(OnAdornerOfWindow_PreviewMouseDown));
         }
     }
 
