@@ -75,9 +75,6 @@ namespace RoomsHost.Views.Toolbar
         protected override Size MeasureOverride(Size constraint)
         {
             var visualChildren = Children.OfType<TabItem>().ToArray();
-            // activeCount limits by position among all TabItems, hidden ones included, so a hidden
-            // item inside the first MaxRowCount still uses up a slot.
-            var activeCount = System.Math.Min(visualChildren.Length, MaxRowCount);
             // Width is taken from visible items only, capped at MaxRowCount; for example 6 visible
             // with a limit of 4 gives 4 * 108 = 432 wide by 80 high.
             var visibleCount = System.Math.Min(visualChildren.Count(t => t.Visibility == Visibility.Visible), MaxRowCount);
@@ -85,10 +82,11 @@ namespace RoomsHost.Views.Toolbar
             var itemWidth = ITEM_SIZE_WIDTH;
             var itemHeight = ITEM_SIZE_HEIGHT;
 
+            var visibleIndex = 0;
             for (int i = 0; i < visualChildren.Length; i++)
             {
                 var child = visualChildren[i];
-                if (i < activeCount && child.Visibility == Visibility.Visible)
+                if (child.Visibility == Visibility.Visible && visibleIndex++ < visibleCount)
                 {
                     child.Measure(new Size(itemWidth, itemHeight));
                 }
