@@ -231,10 +231,9 @@ namespace RoomsHost.Views.Toolbar
             var item = CreateItem(toolbarItemType);
             item.ViewModel = nowViewModel;
 
-            // Inserting at Index puts the item back in its type order only while all earlier types
-            // are present; with an earlier type missing, Insert throws once Index exceeds the item
-            // count.
-            _items.Insert(item.Index, item);
+            // Inserting after all items of a lower type puts the item back in its type order, even
+            // when earlier types are missing.
+            _items.Insert(_items.Count(x => x.Index < item.Index), item);
             Logger.Log.Instance.Info($"{KeyWord},End,ToolbarItemType={toolbarItemType},Start");
         }
 
@@ -308,9 +307,9 @@ namespace RoomsHost.Views.Toolbar
                 else
                 {
                     SelectedIndex = arrayIndex;
-                    // The cast compares the list position with Share, so this match depends on the
-                    // item order.
-                    if ((ToolbarItemType)arrayIndex != ToolbarItemType.Share && arrayIndex < _items.Count)
+                    // The selected item's type is compared with Share, so this match does not depend
+                    // on the item order.
+                    if (arrayIndex < _items.Count && _items[arrayIndex].Index != (int)ToolbarItemType.Share)
                     {
                         ItemAbstract itemAbstract = _items[arrayIndex];
                         if (itemAbstract != null && itemAbstract.ViewModel is ToolbarViewModel toolbarViewModel)
