@@ -55,9 +55,9 @@ namespace RoomsHost.Views.WebinarAttendee
             this.rectangleGeometry.RadiusY = 8;
 
             // 不能直接设置成image.Width和image.Height，否则图片显示不全.
-            this.rectangleGeometry.Rect = new System.Windows.Rect(0, 0, image.ActualWidth - 8, image.ActualHeight - 8);
+            this.rectangleGeometry.Rect = new System.Windows.Rect(0, 0, System.Math.Max(0, image.ActualWidth - 8), System.Math.Max(0, image.ActualHeight - 8));
             // Example: a 200x100 image gets a clip rectangle of 192x92 at the origin. A size under
-            // 8 would give a negative width, which Rect rejects.
+            // 8 is held at zero, since Rect rejects a negative width.
             image.Clip = rectangleGeometry;
         }
 
