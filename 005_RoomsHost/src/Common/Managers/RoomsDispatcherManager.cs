@@ -243,6 +243,7 @@ namespace RoomsHost.Common.Managers
             // 异常直接抛出，否则此异常不会触底层兜底
             MainDispatcher.DispatchToInvokeAsync(() => { ExceptionDispatchInfo.Capture(e.Exception).Throw(); },
                 DispatcherPriority.Render);
+            e.Handled = true;
         }
     }
 }
