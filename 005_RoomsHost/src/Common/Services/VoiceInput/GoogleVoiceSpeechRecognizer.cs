@@ -79,11 +79,14 @@ internal sealed class GoogleVoiceSpeechRecognizer : RoomsBaseClass, IDisposable
         }
         catch (Exception ex)
         {
-            // Failures are only logged, so _stream may be left set but unusable, or still null, in
-            // which case RunAsync throws.
+            // Failures are logged, the partial stream is released so RunAsync throws, and the
+            // exception is passed on to the caller.
             LogError(
                 $"InitializeFailed,LanguageCode={languageCode}," +
                 $"Exception={ex}");
+            _stream?.Dispose();
+            _stream = null;
+            throw;
         }
     }
 
