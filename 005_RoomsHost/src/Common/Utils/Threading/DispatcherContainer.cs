@@ -175,31 +175,36 @@ namespace RoomsHost.Common.Utils.Threading
             {
                 _isRuning = true;
             }
-            while (_eventTypes.TryDequeue(out var type))
+            try
             {
-                LogInfo($"DO Start,{nameof(eventType)}={eventType}", transToken);
-                switch (type)
+                while (_eventTypes.TryDequeue(out var type))
                 {
-                    case UserControlEventType.Loaded:
-                        // A Loaded event without a factory or dispatcher is skipped and the loop
-                        // moves on to the next event.
-                        if (_createElementFunc is null || _childDispatcher is null)
-                        {
-                            LogInfo($"Continue, func:{_createElementFunc} or dispatcher:{_childDispatcher}", transToken);
-                            continue;
-                        }
-                        await SetChildAsync<UIElement>(transToken, _createElementFunc, _childDispatcher);
-                        break;
-                    case UserControlEventType.Unloaded:
-                        await RemoveChildAsync(transToken);
-                        break;
+                    LogInfo($"DO Start,{nameof(eventType)}={eventType}", transToken);
+                    switch (type)
+                    {
+                        case UserControlEventType.Loaded:
+                            // A Loaded event without a factory or dispatcher is skipped and the loop
+                            // moves on to the next event.
+                            if (_createElementFunc is null || _childDispatcher is null)
+                            {
+                                LogInfo($"Continue, func:{_createElementFunc} or dispatcher:{_childDispatcher}", transToken);
+                                continue;
+                            }
+                            await SetChildAsync<UIElement>(transToken, _createElementFunc, _childDispatcher);
+                            break;
+                        case UserControlEventType.Unloaded:
+                            await RemoveChildAsync(transToken);
+                            break;
+                    }
+                    LogInfo($"DO End,{nameof(eventType)}={eventType}", transToken);
                 }
-                LogInfo($"DO End,{nameof(eventType)}={eventType}", transToken);
             }
-
-            lock (_lockObj)
+            finally
             {
-                _isRuning = false;
+                lock (_lockObj)
+                {
+                    _isRuning = false;
+                }
             }
             LogInfo($"End,{nameof(eventType)}={eventType}", transToken);
         }
@@ -345,6 +350,7 @@ namespace RoomsHost.Common.Utils.Threading
                 // lets pending layout work here finish before the source is disposed on the
                 // dispatcher that created it.
                 RemoveVisualChild(_hostVisual);
+                Child = null;
 
                 await Dispatcher.Yield(DispatcherPriority.Loaded);
                 await oldSource.Dispatcher.InvokeAsync(oldSource.Dispose);
