@@ -93,8 +93,7 @@ namespace RoomsHost.Utils.Extension
         }
         public static System.Windows.Media.Color GetColorResource(SpringColorKey key)
         {
-            FindStructResource<System.Windows.Media.Color>(key.ToString());
-            return System.Windows.Media.Colors.Transparent;
+            return FindStructResource<System.Windows.Media.Color>(key.ToString());
         }
 
         public static SolidColorBrush? GetSolidColorBrushResource(SpringBrushKey key)
