@@ -319,7 +319,11 @@ namespace RoomsHost.Utils.VirtualKeyboard
                 appFrameHandle = FindWindowEx(IntPtr.Zero, appFrameHandle, ApplicationFrameHostClassName, null);
                 if (IsValidHandle(appFrameHandle))
                 {
-                    return FindWindowEx(appFrameHandle, IntPtr.Zero, CoreWindowClassName, TextInputApplicationCaption);
+                    IntPtr coreWindowHandle = FindWindowEx(appFrameHandle, IntPtr.Zero, CoreWindowClassName, TextInputApplicationCaption);
+                    if (IsValidHandle(coreWindowHandle))
+                    {
+                        return coreWindowHandle;
+                    }
                 }
             }
             while (IsValidHandle(appFrameHandle));
