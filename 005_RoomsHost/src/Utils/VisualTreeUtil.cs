@@ -442,8 +442,8 @@ namespace RoomsHost.Utils
                 // ItemsControl (ListBox, ListView 등)
                 case ItemsControl itemsCtl:
                     var container =
-                        ItemsControl.ItemsControlFromItemContainer(control);   // 공개 API
-                    if (container != null)
+                        itemsCtl.ItemContainerGenerator.ItemFromContainer(control);   // 공개 API
+                    if (container != null && container != DependencyProperty.UnsetValue)
                         itemsCtl.Items.Remove(container);                      // 실제 아이템 제거
                     break;
 
