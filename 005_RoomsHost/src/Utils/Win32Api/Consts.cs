@@ -12,7 +12,7 @@ namespace RoomsHost.Utils.Win32Api
         public const int WS_EX_TRANSPARENT = 0x20;
         public const int WS_EX_NOACTIVATE = 0x08000000;
         public const int GWL_EXSTYLE = -20;
-        public const int LWA_ALPHA = 0;
+        public const int LWA_ALPHA = 2;
         /// <summary>
         /// Special z-order handle values; TOPMOST and NOTOPMOST are negative, so they fit only a
         /// signed type.
