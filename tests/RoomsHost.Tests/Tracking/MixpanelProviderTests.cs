@@ -132,6 +132,25 @@ public class MixpanelProviderTests : IDisposable
     }
 
     [Fact]
+    public void AMessageWhoseHandlerThrowsDoesNotStopTheMessagesAfterIt()
+    {
+        var handled = new BlockingCollection<string>();
+        using var processor = new MessageProcessor<string>(message =>
+        {
+            if (message == "first")
+            {
+                throw new InvalidOperationException("handler failed");
+            }
+            handled.Add(message);
+        });
+        processor.EnqueueMessage("first");
+        processor.EnqueueMessage("second");
+
+        Assert.True(handled.TryTake(out var next, Wait));
+        Assert.Equal("second", next);
+    }
+
+    [Fact]
     public void NothingIsSentWhileTrackingIsOff()
     {
         var uninitialised = new MixpanelAnalyticsInjectProvider();
