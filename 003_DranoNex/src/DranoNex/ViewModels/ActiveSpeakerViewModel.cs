@@ -35,10 +35,14 @@ namespace DranoNex.ViewModels
         
         /// <summary>
         /// The sink is removed before clean so no callback arrives during teardown; both fields are
-        /// null afterwards, so a second call throws.
+        /// null afterwards, so a second call does nothing.
         /// </summary>
         private void _dispose()
         {
+            if (m_source == null)
+            {
+                return;
+            }
             m_source.removeSink(m_delegate);
             m_delegate = null;
 
@@ -66,6 +70,10 @@ namespace DranoNex.ViewModels
         /// <param name="source">Contains the underlying view model source information.</param>
         public virtual void SetViewModelSource(IActiveSpeakerViewModel source)
         {
+            if (m_source != null && m_delegate != null)
+            {
+                m_source.removeSink(m_delegate);
+            }
             m_source = source;
             ActiveSpeakerViewModelSink sink = new ActiveSpeakerViewModelSink(this);
             m_delegate = sink;
