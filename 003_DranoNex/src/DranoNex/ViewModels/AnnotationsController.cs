@@ -113,10 +113,12 @@ namespace DranoNex.ViewModels
         /// <summary>
         /// The order matters. The sink is removed before clean so that no callback reaches a
         /// wrapper that is being torn down, and m_source is nulled last. Calling it a second time
-        /// throws NullReferenceException.
+        /// does nothing.
         /// </summary>
         private void ReleaseSource()
         {
+            if (m_source == null)
+                return;
             m_source.removeSink(m_delegate);
             m_delegate = null;
             m_source.clean();
