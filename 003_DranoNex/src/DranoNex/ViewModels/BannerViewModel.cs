@@ -89,10 +89,12 @@ namespace DranoNex.ViewModels
 
         /// <summary>
         /// Removing the sink before clean stops callbacks from reaching the wrapper during cleanup.
-        /// A second call throws because m_source is already null.
+        /// A second call does nothing because m_source is already null.
         /// </summary>
         private void ReleaseSource()
         {
+            if (m_source == null)
+                return;
             m_source.removeSink(m_delegate);
             m_delegate = null;
             m_source.clean();
