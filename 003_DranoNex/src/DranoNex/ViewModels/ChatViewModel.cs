@@ -98,10 +98,12 @@ namespace DranoNex.ViewModels
 
         /// <summary>
         /// The sink is detached before clean so that no update callback runs against a wrapper that
-        /// is being released. A second call throws.
+        /// is being released. A second call does nothing.
         /// </summary>
         private void ReleaseSource()
         {
+            if (m_source == null)
+                return;
             m_source.removeSink(m_delegate);
             m_delegate = null;
             m_source.clean();
@@ -121,11 +123,13 @@ namespace DranoNex.ViewModels
         }
 
         /// <summary>
-        /// Does not detach a sink registered on a previous source. The old source can keep pushing
+        /// Detaches the sink registered on a previous source, so the old source no longer pushes
         /// updates into this wrapper's properties.
         /// </summary>
         public virtual void SetViewModelSource(IChatViewModel source)
         {
+            if (m_source != null && m_delegate != null)
+                m_source.removeSink(m_delegate);
             m_source = source;
             var __delegate = new ChatViewModelSink(this);
             m_delegate = __delegate;
