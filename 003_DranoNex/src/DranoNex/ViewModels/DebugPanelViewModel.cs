@@ -85,11 +85,15 @@ namespace DranoNex.ViewModels
 		/// Order matters here: the sink is unregistered before clean() so the engine cannot call
 		/// back into this view model while it tears down. m_delegate must still hold the same sink
 		/// object that was passed to addSink, or the engine keeps the registration. Afterwards
-		/// m_source is null, so any later call on this instance, including a second Dispose, throws
-		/// NullReferenceException.
+		/// m_source is null, so any later forwarding call on this instance throws
+		/// NullReferenceException, and a second Dispose does nothing.
 		/// </summary>
 		private void ReleaseSource()
 		{
+			if (m_source == null)
+			{
+				return;
+			}
 			m_source.removeSink(m_delegate);
 			m_delegate = null;
 			m_source.clean();
