@@ -62,12 +62,15 @@ namespace DranoNex.ViewModels
         }
 
         /// <summary>
-        /// Replaces m_source without removing the sink from, or cleaning, any earlier source, so
-        /// that source keeps calling back into this object. A null source throws when addSink is
-        /// called on it.
+        /// Removes the sink from any earlier source, without cleaning it, before replacing
+        /// m_source. A null source throws when addSink is called on it.
         /// </summary>
         public virtual void SetViewModelSource(DranoNex.IFilmstripViewModel source)
         {
+            if (m_source != null && m_delegate != null)
+            {
+                m_source.removeSink(m_delegate);
+            }
             m_source = source;
             FilmstripViewModelSink sink = new FilmstripViewModelSink(this);
             m_delegate = sink;
