@@ -232,6 +232,10 @@ namespace DranoNex.ViewModels
         
         private void ReleaseSource()
         {
+            if (this.m_source == null)
+            {
+                return;
+            }
             // The sink is detached before the engine is cleaned and dropped, so the engine holds
             // no sink that points back into a view model being torn down. After this, m_source is
             // null and every forwarding method on this instance will throw a
@@ -258,12 +262,16 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>
-        /// Every call builds a new sink, registers it with the given source, and replaces
-        /// m_delegate. Dispose removes only the sink stored in m_delegate. A null source throws at
+        /// Every call removes the earlier sink from the earlier source, builds a new sink,
+        /// registers it with the given source, and replaces m_delegate. A null source throws at
         /// addSink after m_source has already been replaced.
         /// </summary>
         public virtual void SetViewModelSource(DranoNex.IHostSeganalytics source)
         {
+            if (this.m_source != null && this.m_delegate != null)
+            {
+                this.m_source.removeSink(this.m_delegate);
+            }
             HostSeganalyticsSink call_0;
             this.m_source = source;
             call_0 = new HostSeganalyticsSink(this);
@@ -859,7 +867,8 @@ namespace DranoNex.ViewModels
         /// <summary>
         /// The work is done only for an explicit Dispose, with A_0 true, because the engine and
         /// sink are managed objects that may already be collected during finalization. Calling
-        /// Dispose a second time reaches ReleaseSource with m_source already null.
+        /// Dispose a second time reaches ReleaseSource with m_source already null, which then does
+        /// nothing.
         /// </summary>
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
         {
