@@ -443,12 +443,15 @@ namespace DranoNex.ViewModels
         }
 
         /// <summary>
-        /// Replaces m_source and m_delegate with the new source and a new sink. Nothing here
-        /// removes a sink from whatever source was held before the call. ReleaseSource only knows
-        /// about the latest pair.
+        /// Removes the sink from whatever source was held before the call, then replaces m_source
+        /// and m_delegate with the new source and a new sink.
         /// </summary>
         public virtual void SetViewModelSource(DranoNex.IInmeetingViewModel source)
         {
+            if (m_source != null && m_delegate != null)
+            {
+                m_source.removeSink(m_delegate);
+            }
             m_source = source;
             InmeetingViewModelSink sink = new InmeetingViewModelSink(this);
             m_delegate = sink;
