@@ -210,8 +210,12 @@ namespace DranoNex.ViewModels
 		// Release references
 		private void CleanUp()
 		{
+			if (m_source == null)
+			{
+				return;
+			}
 			// The sink is removed before clean() so that no callback reaches a half-torn-down
-			// wrapper. Calling this a second time throws, because m_source is null by then.
+			// wrapper. Calling this a second time does nothing, because m_source is null by then.
 			m_source.removeSink(m_delegate);
 			m_delegate = null;
 			m_source.clean();
