@@ -304,7 +304,7 @@ namespace DranoNex.ViewModels
 
 		/// <summary>
 		/// Leaves m_source null, so every member throws until SetViewModelSource is called. Dispose
-		/// also throws in this state, because CleanUp dereferences m_source.
+		/// does nothing in this state.
 		/// </summary>
 		public ParticipantOperationViewModel()
 		{
@@ -323,11 +323,15 @@ namespace DranoNex.ViewModels
 		}
 
 		/// <summary>
-		/// A repeated call overwrites m_delegate without removing the previous sink. The old source
-		/// then keeps calling into this object and can no longer be unregistered through it.
+		/// A repeated call removes the previous sink from the old source before overwriting
+		/// m_delegate, so the old source no longer calls into this object.
 		/// </summary>
 		public virtual void SetViewModelSource(IParticipantOperationViewModel source)
 		{
+			if (m_source != null && m_delegate != null)
+			{
+				m_source.removeSink(m_delegate);
+			}
 			m_source = source;
 			ParticipantOperationViewModelSink tmp = new ParticipantOperationViewModelSink(this);
 			m_delegate = tmp;
@@ -338,12 +342,16 @@ namespace DranoNex.ViewModels
 		// Release references
 		private void CleanUp()
 		{
+			if (m_source == null)
+			{
+				return;
+			}
 			// The sink must be removed while m_delegate still refers to it. Clearing the field
 			// first would leave the sink registered, and the source would keep this object alive.
 			m_source.removeSink(m_delegate);
 			m_delegate = null;
 			// Cleans the source after unsubscribing so no update is delivered during teardown. A
-			// second Dispose throws, because m_source has been set to null.
+			// second Dispose does nothing, because m_source has been set to null.
 			m_source.clean();
 			m_source = null;
 		}
