@@ -227,12 +227,13 @@ namespace DranoNex.ViewModels
         public virtual void Init() { m_source.init(); }
         public virtual void Clean() { m_source.clean(); }
         /// <summary>
-        /// Each call creates and registers a new sink. Any sink created earlier is neither removed
-        /// nor disposed, so calling this twice leaves two sinks delivering updates to this
-        /// instance, and each update raises every notification twice.
+        /// Each call removes the sink created earlier from the earlier source, then creates and
+        /// registers a new sink, so only one sink delivers updates to this instance.
         /// </summary>
         public virtual void SetViewModelSource(DranoNex.IParticipantViewModel? source)
         {
+            if (m_source != null && m_delegate != null)
+                m_source.removeSink(m_delegate);
             m_source = source;
             var d = new ParticipantViewModelSink(this);
             m_delegate = d;
