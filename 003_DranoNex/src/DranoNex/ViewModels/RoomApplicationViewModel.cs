@@ -263,6 +263,10 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
     /// </summary>
     private void __henceforthCleanUp()
     {
+        if (m_source == null)
+        {
+            return;
+        }
         m_source.removeSink(m_delegate);
         m_delegate = default;
         m_source.clean();
@@ -294,6 +298,10 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
     /// </summary>
     public virtual void SetViewModelSource(global::DranoNex.IRoomApplicationViewModel source)
     {
+        if (m_source != null && m_delegate != null)
+        {
+            m_source.removeSink(m_delegate);
+        }
         m_source = source;
         var sink = new global::DranoNex.ViewModels.RoomApplicationViewModel.RoomApplicationViewModelSink(this);
         m_delegate = sink;
