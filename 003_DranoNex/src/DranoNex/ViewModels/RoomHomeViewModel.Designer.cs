@@ -194,6 +194,10 @@ namespace DranoNex.ViewModels
     /// <param name="source">Pointer to an object which is already implemented the interface.</param>
     public virtual void SetViewModelSource(DranoNex.IRoomHomeViewModel source)
     {
+      if (m_source != null && m_delegate != null)
+      {
+        m_source.removeSink(m_delegate);
+      }
       m_source = source;
       RoomHomeViewModelSink sink = new RoomHomeViewModelSink(this);
       m_delegate = sink;
