@@ -362,6 +362,14 @@ namespace DranoNex.ViewModels
 
 		{
 
+			if (m_source != null && m_delegate != null)
+
+			{
+
+				m_source.removeSink(m_delegate);
+
+			}
+
 			m_source = source;
 
 			RoomSoftphoneViewModelSink delegate_ = new RoomSoftphoneViewModelSink(this);
