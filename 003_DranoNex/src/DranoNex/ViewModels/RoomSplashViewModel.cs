@@ -37,6 +37,10 @@ namespace DranoNex.ViewModels
         /// </summary>
         private void ReleaseSource()
         {
+            if (m_source == null)
+            {
+                return;
+            }
             // m_delegate is the one sink this wrapper added; sinks added through addSink stay
             // registered and must be removed by their owners.
             m_source.removeSink(m_delegate);
@@ -58,11 +62,15 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>
-        /// Replaces m_source without removing the sink from any earlier source, so a previous
-        /// source would keep calling into this wrapper.
+        /// Removes the sink from any earlier source before replacing m_source, so a previous
+        /// source no longer calls into this wrapper.
         /// </summary>
         public virtual void SetViewModelSource(DranoNex.IRoomSplashViewModel source)
         {
+            if (m_source != null && m_delegate != null)
+            {
+                m_source.removeSink(m_delegate);
+            }
             m_source = source;
             var handler = new RoomSplashViewModelSink(this);
             m_delegate = handler;
