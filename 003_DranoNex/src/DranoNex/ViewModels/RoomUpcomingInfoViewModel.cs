@@ -31,6 +31,10 @@ namespace DranoNex.ViewModels
         /// </summary>
         private void ReleaseSource()
         {
+            if (m_source == null)
+            {
+                return;
+            }
             m_source.removeSink(m_delegate);
             m_delegate = null;
             m_source.clean();
@@ -50,10 +54,14 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>
-        /// Assigning a new source does not unsubscribe the sink from an earlier one.
+        /// Assigning a new source unsubscribes the sink from an earlier one.
         /// </summary>
         public virtual void SetViewModelSource(DranoNex.IRoomUpcomingInfoViewModel source)
         {
+            if (m_source != null && m_delegate != null)
+            {
+                m_source.removeSink(m_delegate);
+            }
             m_source = source;
             var handler = new RoomUpcomingInfoViewModelSink(this);
             m_delegate = handler;
