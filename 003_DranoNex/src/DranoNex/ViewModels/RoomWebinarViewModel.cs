@@ -54,11 +54,14 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>
-        /// The sink is not unsubscribed from any earlier source, so only call this once per
-        /// wrapper.
+        /// The sink is unsubscribed from any earlier source before the new one is set.
         /// </summary>
         public virtual void SetViewModelSource(DranoNex.IRoomWebinarViewModel source)
         {
+            if (m_source != null && m_delegate != null)
+            {
+                m_source.removeSink(m_delegate);
+            }
             m_source = source;
             var handler = new RoomWebinarViewModelSink(this);
             m_delegate = handler;
