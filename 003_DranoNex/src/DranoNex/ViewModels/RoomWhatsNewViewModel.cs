@@ -62,10 +62,14 @@ namespace DranoNex.ViewModels
         /// <summary>
         /// Teardown order matters. The sink is removed while m_source is still set, and clean()
         /// runs after the sink is no longer registered. Only then are the fields cleared, so a
-        /// second call finds m_source null and throws.
+        /// second call finds m_source null and does nothing.
         /// </summary>
         private void ReleaseSource()
         {
+            if (this.m_source == null)
+            {
+                return;
+            }
             // This must come before m_delegate is cleared, because removeSink needs the same sink
             // object that addSink was given.
             this.m_source.removeSink(this.m_delegate);
@@ -94,6 +98,10 @@ namespace DranoNex.ViewModels
         [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("StyleCop.CSharp.DocumentationRules", "SA1648:INheritDocconsistencyerror", Justification = "<Pending>")]
         public virtual void SetViewModelSource(global::DranoNex.IRoomWhatsNewViewModel source)
         {
+            if (this.m_source != null && this.m_delegate != null)
+            {
+                this.m_source.removeSink(this.m_delegate);
+            }
             this.m_source = source;
             RoomWhatsNewViewModelSink sink = new RoomWhatsNewViewModelSink(this);
             this.m_delegate = sink;
