@@ -52,11 +52,15 @@ namespace DranoNex.ViewModels
         
         /// <summary>
         /// The sink is removed before clean() and before the fields are cleared, because removeSink
-        /// needs the same object that addSink was given. A second call throws, since m_source is
-        /// null by then.
+        /// needs the same object that addSink was given. A second call does nothing, since m_source
+        /// is null by then.
         /// </summary>
         private void ReleaseSource()
         {
+            if (this.m_source == null)
+            {
+                return;
+            }
             this.m_source.removeSink(this.m_delegate);
             this.m_delegate = null;
             this.m_source.clean();
@@ -83,6 +87,10 @@ namespace DranoNex.ViewModels
         [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("StyleCop.CSharp.DocumentationRules", "SA1648:INheritDocconsistencyerror", Justification = "<Pending>")]
         public virtual void SetViewModelSource(global::DranoNex.IShareCameraPreviewViewModel source)
         {
+            if (this.m_source != null && this.m_delegate != null)
+            {
+                this.m_source.removeSink(this.m_delegate);
+            }
             this.m_source = source;
             ShareCameraPreviewViewModelSink sink = new ShareCameraPreviewViewModelSink(this);
             this.m_delegate = sink;
