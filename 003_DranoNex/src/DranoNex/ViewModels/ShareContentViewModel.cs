@@ -37,6 +37,10 @@ namespace DranoNex.ViewModels
 		/// </summary>
 		private void DisposeCommon()
 		{
+			if (this.m_source == null)
+			{
+				return;
+			}
 			this.m_source.removeSink(this.m_delegate);
 			this.m_delegate = null;
 			this.m_source.clean();
@@ -57,11 +61,15 @@ namespace DranoNex.ViewModels
 			GC.KeepAlive(this);
 		}
 		/// <summary>
-		/// Replaces m_source without removing the sink from any earlier source, so calling this
-		/// twice leaves the old source still able to raise events here.
+		/// Removes the sink from any earlier source before replacing m_source, so calling this
+		/// twice leaves only the new source able to raise events here.
 		/// </summary>
 		public virtual void SetViewModelSource( IShareContentViewModel source )
 		{
+			if (this.m_source != null && this.m_delegate != null)
+			{
+				this.m_source.removeSink(this.m_delegate);
+			}
 			this.m_source = source;
 			ShareContentViewModelSink V_0 = new ShareContentViewModelSink(this);
 			this.m_delegate = V_0;
