@@ -35,6 +35,10 @@ namespace DranoNex.ViewModels
 		/// </summary>
 		private void DisposeCommon()
 		{
+			if (this.m_source == null)
+			{
+				return;
+			}
 			this.m_source.removeSink(this.m_delegate);
 			this.m_delegate = null;
 			this.m_source.clean();
@@ -51,11 +55,15 @@ namespace DranoNex.ViewModels
 			GC.KeepAlive(this);
 		}
 		/// <summary>
-		/// Does not remove the sink from a source set earlier, so repeated calls leave several
-		/// sources raising into this object.
+		/// Removes the sink from a source set earlier, so repeated calls leave only the latest
+		/// source raising into this object.
 		/// </summary>
 		public virtual void SetViewModelSource( ISipMeetingViewModel source )
 		{
+			if (this.m_source != null && this.m_delegate != null)
+			{
+				this.m_source.removeSink(this.m_delegate);
+			}
 			this.m_source = source;
 			SipMeetingViewModelSink V_0 = new SipMeetingViewModelSink(this);
 			this.m_delegate = V_0;
