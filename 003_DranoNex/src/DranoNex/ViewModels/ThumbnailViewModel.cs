@@ -51,10 +51,13 @@ namespace DranoNex.ViewModels
         }
 
         /// <summary>
-        /// Each call adds a new sink and never removes the one from an earlier call. That old sink
-        /// stays registered with the previous source and keeps forwarding into this object.
+        /// Each call removes the sink from an earlier call from the previous source, then adds a
+        /// new sink.
         /// </summary>
         public virtual void SetViewModelSource(DranoNex.IThumbnailViewModel source) {
+            if (m_source != null && m_delegate != null) {
+                m_source.removeSink(m_delegate);
+            }
             m_source = source;
             ThumbnailViewModelSink delegateInstance = new ThumbnailViewModelSink(this);
             ThumbnailViewModelSink sink = delegateInstance;
