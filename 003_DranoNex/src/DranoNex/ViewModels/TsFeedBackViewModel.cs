@@ -34,9 +34,12 @@ namespace DranoNex.ViewModels
 
         /// <summary>
         /// Unregisters the sink before cleaning, then drops the source. Calling Dispose a second
-        /// time throws because m_source is then null.
+        /// time does nothing because m_source is then null.
         /// </summary>
         private void removeDelegate() {
+            if (m_source == null) {
+                return;
+            }
             m_source.removeSink(m_delegate);
             m_delegate = null;
             m_source.clean();
@@ -54,10 +57,13 @@ namespace DranoNex.ViewModels
         }
 
         /// <summary>
-        /// Calling this on an instance built with the default constructor replaces the factory-made
-        /// source without removing its sink or cleaning it.
+        /// Calling this on an instance built with the default constructor removes the sink from the
+        /// factory-made source, without cleaning it, and replaces that source.
         /// </summary>
         public virtual void SetViewModelSource(DranoNex.ITsFeedBackViewModel source) {
+            if (m_source != null && m_delegate != null) {
+                m_source.removeSink(m_delegate);
+            }
             m_source = source;
             TsFeedBackViewModelSink delegateInstance = new TsFeedBackViewModelSink(this);
             TsFeedBackViewModelSink sink = delegateInstance;
