@@ -300,11 +300,14 @@ public TsHomeControlPanelViewModel()
 /// <summary>
 /// The sink is removed before clean so that no notification arrives through it while the source is
 /// shutting down. Afterward both fields are null. Any forwarded call made after disposal throws
-/// NullReferenceException, and Dispose must run at most once, because a second run would reach
-/// removeSink through a null m_source.
+/// NullReferenceException, and a second Dispose does nothing.
 /// </summary>
 private void Dispose_()
 {
+	if (m_source == null)
+	{
+		return;
+	}
 	m_source.removeSink(m_delegate);
 	m_delegate = null;
 	m_source.clean();
@@ -512,6 +515,10 @@ private void Dispose_()
 		/// <param name="source">The new view model source object.</param>
 		public virtual void SetViewModelSource(DranoNex.ITsHomeControlPanelViewModel source)
 		{
+			if (m_source != null && m_delegate != null)
+			{
+				m_source.removeSink(m_delegate);
+			}
 			m_source = source;
 			TsHomeControlPanelViewModel.TsHomeControlPanelViewModelSink delegateObj = new TsHomeControlPanelViewModelSink(this);
 			m_delegate = delegateObj;	
