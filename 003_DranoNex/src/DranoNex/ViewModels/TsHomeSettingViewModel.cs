@@ -40,10 +40,12 @@ namespace DranoNex.ViewModels
     /// <summary>
     /// The order matters: the sink is removed first so that callbacks fired during clean do not
     /// reach this object. The field is nulled last, and any call made after Dispose throws
-    /// NullReferenceException. A second Dispose also throws, because m_source is already null.
+    /// NullReferenceException. A second Dispose does nothing, because m_source is already null.
     /// </summary>
     private void DisposeTsHomeSettingViewModel()
     {
+      if (m_source == null)
+        return;
       // Only this wrapper's own sink is removed. Sinks added through addSink stay registered on
       // the source.
       m_source.removeSink(m_delegate);
@@ -66,12 +68,13 @@ namespace DranoNex.ViewModels
     }
 
     /// <summary>
-    /// The earlier source and its sink are not unregistered here. Calling this twice leaves the old
-    /// source still holding a sink that raises this object's events. Dispose then removes only the
-    /// newest sink.
+    /// The earlier sink is unregistered from the earlier source here, so calling this twice leaves
+    /// the old source without a sink that raises this object's events.
     /// </summary>
     public virtual void SetViewModelSource(global::DranoNex.ITsHomeSettingViewModel source)
     {
+      if (m_source != null && m_delegate != null)
+        m_source.removeSink(m_delegate);
       m_source = source;
       var tmpsink = new TsHomeSettingViewModelSink(this);
       m_delegate = tmpsink;
