@@ -50,6 +50,10 @@ namespace DranoNex.ViewModels
 		/// </summary>
 		void cleanupEventProxyObject()
 		{
+			if (m_source == null)
+			{
+				return;
+			}
 			// Must pass the same sink instance that was added. Passing a different one leaves the
 			// registered sink in place, and it keeps this view model reachable from native code.
 			m_source.removeSink(m_delegate);
@@ -78,12 +82,15 @@ namespace DranoNex.ViewModels
 			System.GC.KeepAlive(this);
 		}
 		/// <summary>
-		/// Subscribes a new sink to the given source. No earlier sink is removed first. If this is
-		/// called a second time, the previous sink stays registered with the previous source, and
-		/// m_delegate stops referring to it.
+		/// Subscribes a new sink to the given source. The earlier sink is removed from the previous
+		/// source first.
 		/// </summary>
 		public virtual void SetViewModelSource(DranoNex.ITsInMeetingControlPanelViewModel source)
 		{
+			if (m_source != null && m_delegate != null)
+			{
+				m_source.removeSink(m_delegate);
+			}
 			// A null source throws on the addSink call below, and by then m_source has already
 			// been overwritten.
 			m_source = source;
@@ -1385,7 +1392,7 @@ namespace DranoNex.ViewModels
 		}
 		/// <summary>
 		/// A second Dispose call reaches cleanupEventProxyObject with m_source already null and
-		/// throws. Dispose must be called once.
+		/// does nothing.
 		/// </summary>
 		public void Dispose()
 		{
