@@ -44,6 +44,10 @@ namespace DranoNex.ViewModels
       /// </summary>
       private void destructor()
       {
+         if (this.m_source == null)
+         {
+            return;
+         }
          this.m_source.removeSink(this.m_delegate);
          this.m_delegate = null;
          this.m_source.clean();
@@ -63,11 +67,15 @@ namespace DranoNex.ViewModels
       }
       
       /// <summary>
-      /// Replaces the source and registers a fresh sink on it. Call this only once per instance,
-      /// because the previous source and sink are not touched here.
+      /// Removes the previous sink from the previous source, then replaces the source and
+      /// registers a fresh sink on it.
       /// </summary>
       public virtual void SetViewModelSource(DranoNex.ITsInmeetingProcessViewModel source)
       {
+         if (this.m_source != null && this.m_delegate != null)
+         {
+            this.m_source.removeSink(this.m_delegate);
+         }
          this.m_source = source;
          TsInmeetingProcessViewModelSink delegateSink = new TsInmeetingProcessViewModelSink(this);
          this.m_delegate = delegateSink;
