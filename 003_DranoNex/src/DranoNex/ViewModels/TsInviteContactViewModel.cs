@@ -38,10 +38,14 @@ namespace DranoNex.ViewModels
 
         /// <summary>
         /// Unsubscribes before calling clean so the source no longer calls back into this wrapper
-        /// while it is cleaned. Throws if no source was ever set.
+        /// while it is cleaned. Does nothing if no source is set.
         /// </summary>
         private void ReleaseSource()
         {
+            if (m_source == null)
+            {
+                return;
+            }
             m_source.removeSink(m_delegate);
             m_delegate = null;
             m_source.clean();
@@ -69,8 +73,10 @@ namespace DranoNex.ViewModels
         // TsInviteContactViewModel.SetViewModelSource
         public virtual void SetViewModelSource(DranoNex.ITsInviteContactViewModel source)
         {
-            // A second call replaces m_source and m_delegate without removing the earlier sink, so
-            // the earlier source keeps calling back into this wrapper.
+            if (m_source != null && m_delegate != null)
+            {
+                m_source.removeSink(m_delegate);
+            }
             m_source = source;
             TsInviteContactViewModelSink tsInviteContactViewModelSink = new TsInviteContactViewModelSink(this);
             m_delegate = tsInviteContactViewModelSink;
@@ -481,8 +487,6 @@ namespace DranoNex.ViewModels
         public void Dispose()
         {
             Dispose(true);
-            // Dispose is not guarded, so a second call fails in ReleaseSource because m_source is
-            // already null.
             GC.SuppressFinalize(this);
             GC.KeepAlive(this);
         }
