@@ -39,6 +39,10 @@ namespace DranoNex.ViewModels
         /// </summary>
         private void ReleaseSource()
         {
+            if (m_source == null)
+            {
+                return;
+            }
             m_source.removeSink(m_delegate);
             m_delegate = null;
             m_source.clean();
@@ -64,8 +68,10 @@ namespace DranoNex.ViewModels
         // TsLocalShareControlPanelViewModel.SetViewModelSource
         public virtual void SetViewModelSource(DranoNex.ITsLocalShareControlPanelViewModel source)
         {
-            // Replacing the source does not remove the sink from the earlier one, including the
-            // instance made by the parameterless constructor.
+            if (m_source != null && m_delegate != null)
+            {
+                m_source.removeSink(m_delegate);
+            }
             m_source = source;
             TsLocalShareControlPanelViewModelSink tsLocalShareControlPanelViewModelSink = new TsLocalShareControlPanelViewModelSink(this);
             m_delegate = tsLocalShareControlPanelViewModelSink;
