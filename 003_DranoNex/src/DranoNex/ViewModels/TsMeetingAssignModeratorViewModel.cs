@@ -110,11 +110,11 @@ public class TsMeetingAssignModeratorViewModel : INotifyPropertyChanged, ITsMeet
 
 	/// <summary>
 	/// Order matters: the sink is removed before clean() so that no callback lands on a wrapper
-	/// being torn down. Calling Dispose twice throws, because m_source is already null.
+	/// being torn down. Calling Dispose twice does nothing, because m_source is already null.
 	/// </summary>
 	protected virtual void Dispose(bool disposing)
 	{
-		if (disposing)
+		if (disposing && m_source != null)
 		{
 			m_source.removeSink(m_delegate);
 			m_delegate = null;
@@ -155,11 +155,13 @@ public class TsMeetingAssignModeratorViewModel : INotifyPropertyChanged, ITsMeet
 	}
 
 	/// <summary>
-	/// Calling this again adds a second sink without removing the first, and Dispose removes only
-	/// the newest one.
+	/// Calling this again removes the first sink from the first source before adding a second
+	/// one.
 	/// </summary>
 	public virtual void SetViewModelSource(DranoNex.ITsMeetingAssignModeratorViewModel source)
 	{
+		if (m_source != null && m_delegate != null)
+			m_source.removeSink(m_delegate);
 		m_source = source;
 		TsMeetingAssignModeratorViewModelSink sink = new TsMeetingAssignModeratorViewModelSink(this);
 		m_delegate = sink;
