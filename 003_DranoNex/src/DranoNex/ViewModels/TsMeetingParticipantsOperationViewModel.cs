@@ -72,11 +72,11 @@ public class TsMeetingParticipantsOperationViewModel : INotifyPropertyChanged, I
 
 	/// <summary>
 	/// The sink is removed before clean(), so teardown cannot call back into this object; a second
-	/// Dispose throws because m_source is null.
+	/// Dispose does nothing because m_source is null.
 	/// </summary>
 	protected virtual void Dispose(bool disposing)
 	{
-		if (disposing)
+		if (disposing && m_source != null)
 		{
 			m_source.removeSink(m_delegate);
 			m_delegate = null;
@@ -114,10 +114,12 @@ public class TsMeetingParticipantsOperationViewModel : INotifyPropertyChanged, I
 	}
 
 	/// <summary>
-	/// Each call registers one more sink, and only the last one is kept for removal.
+	/// Each call removes the earlier sink, then registers a new one and keeps it for removal.
 	/// </summary>
 	public virtual void SetViewModelSource(DranoNex.ITsMeetingParticipantsOperationViewModel source)
 	{
+		if (m_source != null && m_delegate != null)
+			m_source.removeSink(m_delegate);
 		m_source = source;
 		TsMeetingParticipantsOperationViewModelSink sink = new TsMeetingParticipantsOperationViewModelSink(this);
 		m_delegate = sink;
