@@ -42,10 +42,12 @@ namespace DranoNex.ViewModels
         /// <summary>
         /// Order matters: the sink is removed before clean, so no callback reaches a half-released
         /// wrapper. m_source is null afterwards, so any later call throws NullReferenceException,
-        /// and so does a second Dispose.
+        /// while a second Dispose does nothing.
         /// </summary>
         private void ReleaseSource()
         {
+            if (m_source == null)
+                return;
             m_source.removeSink(m_delegate);
             m_delegate = null;
             m_source.clean();
@@ -71,11 +73,13 @@ namespace DranoNex.ViewModels
         }
 
         /// <summary>
-        /// Any previous source and sink are overwritten, not removed, so calling this twice leaves
-        /// the old sink registered and still raising events on this object.
+        /// Any previous sink is removed from the previous source before both are overwritten, so
+        /// the old source no longer raises events on this object.
         /// </summary>
         public virtual void SetViewModelSource(DranoNex.ITsRoomInviteByCompanyViewModel source)
         {
+            if (m_source != null && m_delegate != null)
+                m_source.removeSink(m_delegate);
             m_source = source;
 
             TsRoomInviteByCompanyViewModelSink t_inner = new TsRoomInviteByCompanyViewModelSink(this);
