@@ -40,10 +40,13 @@ namespace DranoNex.ViewModels
 
         /// <summary>
         /// The sink is removed before clean so no callback lands after release. After this,
-        /// m_source is null and every pass-through call throws, including a second Dispose.
+        /// m_source is null and every pass-through call throws, while a second Dispose does
+        /// nothing.
         /// </summary>
         private void ReleaseSource()
         {
+            if (m_source == null)
+                return;
             m_source.removeSink(m_delegate);
             m_delegate = null;
             m_source.clean();
@@ -69,11 +72,13 @@ namespace DranoNex.ViewModels
         }
 
         /// <summary>
-        /// Replacing the source does not unregister the earlier sink, so a second call leaves two
-        /// sinks forwarding into this object.
+        /// Replacing the source unregisters the earlier sink, so a second call leaves one sink
+        /// forwarding into this object.
         /// </summary>
         public virtual void SetViewModelSource(DranoNex.ITsRoomInviteByEmailViewModel source)
         {
+            if (m_source != null && m_delegate != null)
+                m_source.removeSink(m_delegate);
             m_source = source;
 
             TsRoomInviteByEmailViewModelSink t_inner = new TsRoomInviteByEmailViewModelSink(this);
