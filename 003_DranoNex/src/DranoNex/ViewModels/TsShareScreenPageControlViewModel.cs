@@ -52,9 +52,12 @@ namespace DranoNex.ViewModels
         //Release the sink and the native source.
         private void FinalRelease() 
         {
+            if (m_source == null)
+            {
+                return;
+            }
             // The sink is removed before clean so the source does not call back into a wrapper
-            // that is being torn down. This assumes m_source is still set; after a second Dispose
-            // it is null and this line throws.
+            // that is being torn down.
             m_source.removeSink(m_delegate);
             m_delegate = null;
             
@@ -84,8 +87,10 @@ namespace DranoNex.ViewModels
         ///<summary>Decorate the child TsShareScreenPageControlViewModel SetViewModelSource method.</summary>
         public virtual void SetViewModelSource(DranoNex.ITsShareScreenPageControlViewModel source)
         {
-            // A new sink is created and added on every call, but an earlier source and its sink
-            // are not removed here. Calling this again leaves the old sink registered.
+            if (m_source != null && m_delegate != null)
+            {
+                m_source.removeSink(m_delegate);
+            }
             m_source = source;
             
             TsShareScreenPageControlViewModelSink sink = new TsShareScreenPageControlViewModelSink(this);
