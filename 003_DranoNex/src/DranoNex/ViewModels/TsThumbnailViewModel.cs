@@ -158,8 +158,11 @@ namespace DranoNex.ViewModels
         //Release the sink and the native source.
         private void FinalRelease() 
         {
+            if (m_source == null)
+            {
+                return;
+            }
             // The sink is removed before clean so that no update reaches a wrapper being disposed.
-            // A second Dispose throws, because m_source is null by then.
             m_source.removeSink(m_delegate);
             m_delegate = null;
             
@@ -187,8 +190,10 @@ namespace DranoNex.ViewModels
         ///<summary>Decorate the child TsThumbnailViewModel SetViewModelSource method.</summary>
         public virtual void SetViewModelSource(DranoNex.ITsThumbnailViewModel source)
         {
-            // Each call adds another sink without removing the previous one, so repeated calls
-            // mean each update is delivered once per sink.
+            if (m_source != null && m_delegate != null)
+            {
+                m_source.removeSink(m_delegate);
+            }
             m_source = source;
             
             TsThumbnailViewModelSink sink = new TsThumbnailViewModelSink(this);
