@@ -48,6 +48,10 @@ namespace DranoNex.ViewModels
         /// <summary>Removes the sink described by Sink.</summary>
         private void Sinkremove4()
         {
+            if (this.m_source == null)
+            {
+                return;
+            }
             // The sink is unregistered before clean runs, so no callback can reach a sink that is
             // half torn down. Clean runs after the sink is gone, and the source reference is
             // cleared last.
