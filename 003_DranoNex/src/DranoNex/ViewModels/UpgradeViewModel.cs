@@ -46,6 +46,10 @@ namespace DranoNex.ViewModels
         /// <summary>Removes the sink described by Sink.</summary>
         private void Sinkremove5()
         {
+            if (this.m_source == null)
+            {
+                return;
+            }
             // The sink is removed first, so no upgrade callback can land during clean. Clearing
             // the source last means no further calls can reach a cleaned object.
             this.m_source.removeSink(this.m_delegate);
@@ -68,11 +72,15 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>
-        /// Replacing the source does not unregister the previous sink, so repeated calls leave
-        /// earlier registrations in place.
+        /// Replacing the source unregisters the previous sink, so repeated calls leave no earlier
+        /// registrations in place.
         /// </summary>
         public virtual void SetViewModelSource(DranoNex.IUpgradeViewModel source)
         {
+            if (this.m_source != null && this.m_delegate != null)
+            {
+                this.m_source.removeSink(this.m_delegate);
+            }
             this.m_source = source;
             _IUpgradeViewModelSink delegateinstance = new _IUpgradeViewModelSink(this);
             this.m_delegate = delegateinstance;
