@@ -47,6 +47,10 @@ namespace DranoNex.ViewModels
     /// </summary>
     void Dispose_()
     {
+      if (m_source == null)
+      {
+        return;
+      }
       m_source.removeSink(m_delegate);
       m_delegate = null;
       m_source.clean();
@@ -68,11 +72,15 @@ namespace DranoNex.ViewModels
     }
 
     /// <summary>
-    /// Calling this again replaces m_source without removing the earlier sink, so the old source
-    /// keeps raising events into this wrapper.
+    /// Calling this again removes the earlier sink from the old source before replacing
+    /// m_source.
     /// </summary>
     public virtual void SetViewModelSource(IViewPortViewModel source)
     {
+      if (m_source != null && m_delegate != null)
+      {
+        m_source.removeSink(m_delegate);
+      }
       m_source = source;
       ViewPortViewModelSink lDelegate = new ViewPortViewModelSink(this);
       m_delegate = lDelegate;
