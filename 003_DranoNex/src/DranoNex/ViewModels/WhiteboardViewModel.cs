@@ -57,6 +57,10 @@ namespace DranoNex.ViewModels
     /// </summary>
     void Dispose_()
     {
+      if (m_source == null)
+      {
+        return;
+      }
       m_source.removeSink(m_delegate);
       m_delegate = null;
       m_source.clean();
@@ -76,10 +80,14 @@ namespace DranoNex.ViewModels
     }
 
     /// <summary>
-    /// A second call replaces m_source but leaves the earlier sink registered on the old source.
+    /// A second call removes the earlier sink from the old source before replacing m_source.
     /// </summary>
     public virtual void SetViewModelSource(IWhiteboardViewModel source)
     {
+      if (m_source != null && m_delegate != null)
+      {
+        m_source.removeSink(m_delegate);
+      }
       m_source = source;
       WhiteboardViewModelSink lDelegate = new WhiteboardViewModelSink(this);
       m_delegate = lDelegate;
