@@ -1,4 +1,7 @@
 using DranoNex;
+using RoomsHost.Common.Enums;
+using RoomsHost.Tests.Common;
+using RoomsHost.Utils.Logger;
 using RoomsHost.ViewModels.Meeting;
 using Xunit;
 
@@ -13,5 +16,16 @@ public class MeetingLayoutTests
     public void AssignmentAndMixCountAsOneLayout(EHostMeetingLayoutType? current, EHostMeetingLayoutType next, bool same)
     {
         Assert.Equal(same, current.IsEqual(next));
+    }
+
+    [Fact]
+    public void AHiddenReactionShowsAgainWhenItIsSentAgain()
+    {
+        TestLog.Ensure();
+        var reactions = new ReactionsViewModel();
+        reactions.UpdateReactionFeedback(new LogTransInfo(), EFeedbackType.RAISE_HAND);
+        reactions.HideReactions(new LogTransInfo());
+        reactions.UpdateReactionFeedback(new LogTransInfo(), EFeedbackType.RAISE_HAND);
+        Assert.Equal(EFeedbackType.RAISE_HAND, reactions.FeedbackType);
     }
 }
