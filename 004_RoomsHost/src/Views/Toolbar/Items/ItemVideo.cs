@@ -64,9 +64,9 @@ public class ItemVideo : ItemAbstractIconTextToggleable<TemplateItemIconTextTogg
         Utils.Logger.Log.Instance.Debug("[Toolbar] Tap video button.");
 
         base.OnClick();
-        // The check state has already been toggled by the base click, so it is the requested
-        // state: unchecked asks to turn video on.
-        if (IsChecked == false)
+        // OnClick does not change IsChecked itself; checked means the video is muted, so a tap
+        // while checked turns video on.
+        if (IsChecked)
         {
             // Other listeners are told about the mute action before the view model applies it.
             RoomsEventManager.Publish(new RoomsEvent(RoomsEventType.OnVideoMuteAction, false), nameof(OnClick));
