@@ -31,6 +31,14 @@ public class JoinedPartsTests
     }
 
     [Fact]
+    public void TheSipShareContentLayoutShowsTheSharedContent()
+    {
+        var convert = typeof(SipMeetingViewModel).GetMethod("ConvertESipLayoutUiModeToESipVideoViewType", BindingFlags.NonPublic | BindingFlags.Instance);
+        var kind = (ESipVideoViewType)convert.Invoke(new SipMeetingViewModel(), new object[] { ESipLayoutUiMode.ShareContent });
+        Assert.Contains(kind, new[] { ESipVideoViewType.ShareContentWithEveryone, ESipVideoViewType.ShareContentWithoutEveryone });
+    }
+
+    [Fact]
     public void ThePairingScreenShowsTheCodeTheCoreIssues()
     {
         // Not cleaned: its clean hides the pairing messages, whose localised texts need WPF.
