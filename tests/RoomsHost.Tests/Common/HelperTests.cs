@@ -49,6 +49,14 @@ public class HelperTests
         Assert.True(HtmlDomHelper.ValidaeHtmlDomHasServerError("HTTP ERROR 502 This page isn’t working", "Test"));
     }
 
+    [Fact]
+    public void NegativeValueIsNotZero()
+    {
+        Assert.False(MathUtil.EqualZero(-1.0));
+        Assert.False(MathUtil.EqualZero(-1f));
+        Assert.True(MathUtil.EqualZero(-0.001));
+    }
+
     [Theory]
     [InlineData(0, 0, 1920, 1080, 0, 0, 1920, 1080)]
     [InlineData(0, 0, 1920, 1200, 0, 60, 1920, 1080)]
