@@ -89,10 +89,12 @@ namespace DranoNex.ViewModels
 
         /// <summary>
         /// Removing the sink before clean stops callbacks from reaching the wrapper during cleanup.
-        /// A second call throws because m_source is already null.
+        /// A second call does nothing because m_source is already null.
         /// </summary>
         private void ReleaseSource()
         {
+            if (m_source == null)
+                return;
             m_source.removeSink(m_delegate);
             m_delegate = null;
             m_source.clean();
@@ -112,11 +114,13 @@ namespace DranoNex.ViewModels
         }
 
         /// <summary>
-        /// Replacing the source does not detach the sink from the earlier source. That source can
-        /// then keep raising this wrapper's events, and Dispose will not release it.
+        /// Replacing the source detaches the sink from the earlier source, so that source no
+        /// longer raises this wrapper's events.
         /// </summary>
         public virtual void SetViewModelSource(IBannerViewModel source)
         {
+            if (m_source != null)
+                m_source.removeSink(m_delegate);
             m_source = source;
             var __delegate = new UiEventSink(this);
             m_delegate = __delegate;

@@ -40,8 +40,8 @@ namespace DranoNex.ViewModels
 
         /// <summary>
         /// The sink is removed before clean() so the source has no live callback into this object
-        /// while it shuts down. Running this twice throws, because m_source is null after the first
-        /// run.
+        /// while it shuts down. m_source is null after the first run, so Dispose runs this only
+        /// while m_source is set.
         /// </summary>
         private void ReleaseSource()
         {
@@ -62,12 +62,15 @@ namespace DranoNex.ViewModels
         }
 
         /// <summary>
-        /// Replaces m_source without removing the sink from, or cleaning, any earlier source, so
-        /// that source keeps calling back into this object. A null source throws when addSink is
-        /// called on it.
+        /// Removes the sink from any earlier source, without cleaning it, before replacing
+        /// m_source. A null source throws when addSink is called on it.
         /// </summary>
         public virtual void SetViewModelSource(DranoNex.IFilmstripViewModel source)
         {
+            if (m_source != null && m_delegate != null)
+            {
+                m_source.removeSink(m_delegate);
+            }
             m_source = source;
             FilmstripViewModelSink sink = new FilmstripViewModelSink(this);
             m_delegate = sink;
@@ -296,7 +299,7 @@ namespace DranoNex.ViewModels
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {
-            if (disposing)
+            if (disposing && m_source != null)
             {
                 ReleaseSource();
             }

@@ -401,10 +401,15 @@ namespace DranoNex.ViewModels
         /// removed before clean runs, so any events the engine raises while cleaning up are not
         /// relayed to subscribers of this view-model. Both fields are set to null at the end. Any
         /// later forwarding call on this instance dereferences a null source and throws
-        /// NullReferenceException. Calling this a second time throws for the same reason.
+        /// NullReferenceException. Calling this a second time does nothing, because m_source is
+        /// already null.
         /// </summary>
         private void ReleaseSource()
         {
+            if (m_source == null)
+            {
+                return;
+            }
             // The same sink instance that was passed to addSink is passed back here, because the
             // engine matches the registration by that reference. m_delegate has to keep pointing
             // at the registered sink until this line runs.
@@ -438,12 +443,15 @@ namespace DranoNex.ViewModels
         }
 
         /// <summary>
-        /// Replaces m_source and m_delegate with the new source and a new sink. Nothing here
-        /// removes a sink from whatever source was held before the call. ReleaseSource only knows
-        /// about the latest pair.
+        /// Removes the sink from whatever source was held before the call, then replaces m_source
+        /// and m_delegate with the new source and a new sink.
         /// </summary>
         public virtual void SetViewModelSource(DranoNex.IInmeetingViewModel source)
         {
+            if (m_source != null && m_delegate != null)
+            {
+                m_source.removeSink(m_delegate);
+            }
             m_source = source;
             InmeetingViewModelSink sink = new InmeetingViewModelSink(this);
             m_delegate = sink;

@@ -191,11 +191,15 @@ namespace DranoNex.ViewModels
 		}
 
 		/// <summary>
-		/// Calling this again replaces m_delegate without removing the earlier sink. The old sink
-		/// stays registered on the old source and keeps forwarding to this object.
+		/// Calling this again removes the earlier sink from the earlier source before replacing
+		/// m_delegate.
 		/// </summary>
 		public virtual void SetViewModelSource(ILocalParticipantViewModel source)
 		{
+			if (m_source != null && m_delegate != null)
+			{
+				m_source.removeSink(m_delegate);
+			}
 			m_source = source;
 			LocalParticipantViewModelSink tmp = new LocalParticipantViewModelSink(this);
 			m_delegate = tmp;
@@ -206,8 +210,12 @@ namespace DranoNex.ViewModels
 		// Release references
 		private void CleanUp()
 		{
+			if (m_source == null)
+			{
+				return;
+			}
 			// The sink is removed before clean() so that no callback reaches a half-torn-down
-			// wrapper. Calling this a second time throws, because m_source is null by then.
+			// wrapper. Calling this a second time does nothing, because m_source is null by then.
 			m_source.removeSink(m_delegate);
 			m_delegate = null;
 			m_source.clean();

@@ -48,6 +48,10 @@ namespace DranoNex.ViewModels
         /// <summary>Removes the sink described by Sink.</summary>
         private void Sinkremove4()
         {
+            if (this.m_source == null)
+            {
+                return;
+            }
             // The sink is unregistered before clean runs, so no callback can reach a sink that is
             // half torn down. Clean runs after the sink is gone, and the source reference is
             // cleared last.
@@ -75,11 +79,15 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>
-        /// Overwrites m_source and m_delegate without removing the earlier sink, so calling this
-        /// twice leaves the first sink registered on the first source.
+        /// Removes the earlier sink from the earlier source, then overwrites m_source and
+        /// m_delegate and registers a new sink on the given source.
         /// </summary>
         public virtual void SetViewModelSource(DranoNex.ITsViewLaoutControlViewModel source)
         {
+            if (this.m_source != null && this.m_delegate != null)
+            {
+                this.m_source.removeSink(this.m_delegate);
+            }
             this.m_source = source;
             _ITsViewLaoutControlViewModelSink delegateinstance = new _ITsViewLaoutControlViewModelSink(this);
             this.m_delegate = delegateinstance;
