@@ -2,7 +2,7 @@ using System.Runtime.InteropServices;
 using NativeLayouts;
 using Ixvalin;
 
-// Entry points of the native meeting core that the thunks in Module1.cs and Module1.2.cs call
+// Entry points of the native meeting core that the thunks in Module1.cs and Module1.Teardown.cs call
 // (allocator, STL teardown, delegate wrappers). The library cannot be had: nothing here is emulated.
 internal partial class Module1
 {

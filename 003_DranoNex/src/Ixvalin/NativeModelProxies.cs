@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 
 namespace Ixvalin
 {
-  // C++ proxies of native objects that Module1.2.cs marshals back to the core (Marshal* thunks):
+  // C++ proxies of native objects that Module1.Teardown.cs marshals back to the core (Marshal* thunks):
   // each member forwards to the native core through m_ptr.
   internal unsafe class IMeetingReactionModelCsCppImpl : IMeetingReactionModel
   {

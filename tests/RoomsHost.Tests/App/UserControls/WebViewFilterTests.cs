@@ -3,7 +3,7 @@ using RoomsHost.UserControls.WebView;
 using RoomsHost.UserControls.WebView.Filter;
 using Xunit;
 
-namespace RoomsHost.Tests.App.UserControls2;
+namespace RoomsHost.Tests.App.UserControls;
 
 public class WebViewFilterTests
 {

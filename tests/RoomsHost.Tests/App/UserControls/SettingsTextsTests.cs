@@ -1,7 +1,7 @@
 using RoomsHost.Common.Extensions;
 using Xunit;
 
-namespace RoomsHost.Tests.App.UserControls2;
+namespace RoomsHost.Tests.App.UserControls;
 
 public class SettingsTextsTests
 {
