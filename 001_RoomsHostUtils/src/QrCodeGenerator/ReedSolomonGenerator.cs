@@ -48,7 +48,7 @@ internal class ReedSolomonGenerator
             // next lower-order coefficient, and in GF(2^8) subtraction is XOR.
             for (var j = 0; j < _coefficients.Length; j++)
             {
-                _coefficients[j] = Multiply((uint)_coefficients[j], root);
+                _coefficients[j] = Multiply(_coefficients[j], root);
                 if (j + 1 < _coefficients.Length)
                 {
                     _coefficients[j] ^= _coefficients[j + 1];
@@ -82,7 +82,7 @@ internal class ReedSolomonGenerator
             result[^1] = 0;
             for (var j = 0; j < result.Length; j++)
             {
-                result[j] ^= Multiply((uint)_coefficients[j], factor);
+                result[j] ^= Multiply(_coefficients[j], factor);
             }
         }
 
