@@ -29,19 +29,19 @@ namespace RoomsHost.Service {
         /// this service after cleanup.
         /// </summary>
         protected override void OnInit(LogTransInfo logTransInfo) {
-            ((UpgradeViewModel)Controller).OnSyncUpgradingResult += OnSyncUpgradingResult;
-            ((UpgradeViewModel)Controller).OnSyncUpgradingProcess += OnSyncUpgradingProcess;
-            ((UpgradeViewModel)Controller).OnSyncUpgradingStatus += OnSyncUpgradingStatus;
-            ((UpgradeViewModel)Controller).OnVerifyUpgradeInfo += OnVerifyUpgradeInfo;
-            ((UpgradeViewModel)Controller).OnUpdateFinalUpgradeResult += OnUpdateFinalUpgradeResult;
+            Controller.OnSyncUpgradingResult += OnSyncUpgradingResult;
+            Controller.OnSyncUpgradingProcess += OnSyncUpgradingProcess;
+            Controller.OnSyncUpgradingStatus += OnSyncUpgradingStatus;
+            Controller.OnVerifyUpgradeInfo += OnVerifyUpgradeInfo;
+            Controller.OnUpdateFinalUpgradeResult += OnUpdateFinalUpgradeResult;
         }
 
         protected override void OnClean(LogTransInfo logTransInfo) {
-            ((UpgradeViewModel)Controller).OnSyncUpgradingResult -= OnSyncUpgradingResult;
-            ((UpgradeViewModel)Controller).OnSyncUpgradingProcess -= OnSyncUpgradingProcess;
-            ((UpgradeViewModel)Controller).OnSyncUpgradingStatus -= OnSyncUpgradingStatus;
-            ((UpgradeViewModel)Controller).OnVerifyUpgradeInfo -= OnVerifyUpgradeInfo;
-            ((UpgradeViewModel)Controller).OnUpdateFinalUpgradeResult -= OnUpdateFinalUpgradeResult;
+            Controller.OnSyncUpgradingResult -= OnSyncUpgradingResult;
+            Controller.OnSyncUpgradingProcess -= OnSyncUpgradingProcess;
+            Controller.OnSyncUpgradingStatus -= OnSyncUpgradingStatus;
+            Controller.OnVerifyUpgradeInfo -= OnVerifyUpgradeInfo;
+            Controller.OnUpdateFinalUpgradeResult -= OnUpdateFinalUpgradeResult;
         }
 
         /// <summary>

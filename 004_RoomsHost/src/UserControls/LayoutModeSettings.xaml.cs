@@ -184,9 +184,9 @@ public partial class LayoutModeSettings : RoomsUserControl
     protected override void OnInitialize(LogTransInfo logTransInfo)
     {
         base.OnInitialize(logTransInfo: logTransInfo);
-        ((LayoutModeSettingController)ServiceCenter.LayoutModeSettingsService.Controller).OnLayoutModeUpdated +=
+        ServiceCenter.LayoutModeSettingsService.Controller.OnLayoutModeUpdated +=
             OnLayoutModeUpdated;
-        ((LayoutModeSettingController)ServiceCenter.LayoutModeSettingsService.Controller).OnLayoutThumbnailUpdated +=
+        ServiceCenter.LayoutModeSettingsService.Controller.OnLayoutThumbnailUpdated +=
             OnLayoutThumbnailUpdated;
     }
 
@@ -196,9 +196,9 @@ public partial class LayoutModeSettings : RoomsUserControl
     /// <param name="logTransInfo"></param>
     protected override void OnClean(LogTransInfo logTransInfo)
     {
-        ((LayoutModeSettingController)ServiceCenter.LayoutModeSettingsService.Controller).OnLayoutThumbnailUpdated -=
+        ServiceCenter.LayoutModeSettingsService.Controller.OnLayoutThumbnailUpdated -=
             OnLayoutThumbnailUpdated;
-        ((LayoutModeSettingController)ServiceCenter.LayoutModeSettingsService.Controller).OnLayoutModeUpdated -=
+        ServiceCenter.LayoutModeSettingsService.Controller.OnLayoutModeUpdated -=
             OnLayoutModeUpdated;
         base.OnClean(logTransInfo: logTransInfo);
     }

@@ -737,7 +737,7 @@ namespace RoomsHost.UserControls
             if (FeedbackType >= EFeedbackType.FeelingThumbsUp ||
                 string.IsNullOrEmpty(FeelingString) ||
                 Canvas.GetTop(feeling).Equals(
-            (double)_iconSize))
+            _iconSize))
             {
                 UpdateSize();
                 ShowFeedback(FeedbackType);

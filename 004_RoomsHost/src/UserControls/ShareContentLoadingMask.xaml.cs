@@ -60,12 +60,12 @@ namespace RoomsHost.UserControls
         {
             base.OnInitialize(logTransInfo);
 
-            ((RoomsBeldavoMeetingController)RoomsBeldavoMeetingService.Controller).OnParticipantInfoUpdated += OnParticipantInfoUpdated;
+            RoomsBeldavoMeetingService.Controller.OnParticipantInfoUpdated += OnParticipantInfoUpdated;
         }
 
         protected override void OnClean(LogTransInfo logTransInfo)
         {
-            ((RoomsBeldavoMeetingController)RoomsBeldavoMeetingService.Controller).OnParticipantInfoUpdated -= OnParticipantInfoUpdated;
+            RoomsBeldavoMeetingService.Controller.OnParticipantInfoUpdated -= OnParticipantInfoUpdated;
 
             base.OnClean(logTransInfo);
         }

@@ -109,7 +109,7 @@ namespace RoomsHost.UserControls.Chat
                 viewModelOld.OnChatType -= ChatViewModel_OnChatType;
                 viewModelOld.OnChatMessageList -= ChatViewModel_OnChatList;
                 viewModelOld.OnShowChatOn -= ChatViewModel_OnShowChatOn;
-                ((RoomsBeldavoMeetingController)ServiceCenter.RoomsBeldavoMeetingService.Controller).OnParticipantInfoUpdated -= OnParticipantInfoUpdated;
+                ServiceCenter.RoomsBeldavoMeetingService.Controller.OnParticipantInfoUpdated -= OnParticipantInfoUpdated;
             }
 
             if (e.NewValue is IChatViewModel viewModelNew)
@@ -124,7 +124,7 @@ namespace RoomsHost.UserControls.Chat
                 viewModelNew.OnChatType += ChatViewModel_OnChatType;
                 viewModelNew.OnChatMessageList += ChatViewModel_OnChatList;
                 viewModelNew.OnShowChatOn += ChatViewModel_OnShowChatOn;
-                ((RoomsBeldavoMeetingController)ServiceCenter.RoomsBeldavoMeetingService.Controller).OnParticipantInfoUpdated += OnParticipantInfoUpdated;
+                ServiceCenter.RoomsBeldavoMeetingService.Controller.OnParticipantInfoUpdated += OnParticipantInfoUpdated;
             }
         }
 

@@ -113,7 +113,7 @@ namespace RoomsHost.UserControls.Floating
                     Opacity = BackgroundOpacity
                 },
                 ShowInTaskbar = false,
-                Content = content as FloatingContent,
+                Content = content,
                 Opacity = 0,
             };
 

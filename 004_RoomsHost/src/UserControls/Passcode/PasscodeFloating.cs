@@ -29,7 +29,7 @@ public class PasscodeFloating<TContent> : WindowFloatingControl<TContent>
         LogInfo("End", logInfo);
     }
 
-    public IPasscodePanel PasscodePanel => (IPasscodePanel)content;
+    public IPasscodePanel PasscodePanel => content;
 
     public override void Close([CallerMemberName] string callerMemberName = "Unknow",
         [CallerFilePath] string callerFilePath = "Unknow")

@@ -24,7 +24,7 @@ namespace RoomsHost.UserControls.ShareGuide
         /// </summary>
         public object TextContent
         {
-            get { return (object)GetValue(TextContentProperty); }
+            get { return GetValue(TextContentProperty); }
             set { SetValue(TextContentProperty, value); }
         }
         public static readonly DependencyProperty TextContentProperty =

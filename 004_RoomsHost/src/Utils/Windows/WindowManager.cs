@@ -584,7 +584,7 @@ namespace RoomsHost.Utils.Windows
             if(tryFixWindowPositionCount == 5)
             {
                 tryFixWindowPositionCount++;
-                ((RoomApplicationViewModel)UIRoomApplicationViewModel.Instance).doDisplayNumChanged();
+                UIRoomApplicationViewModel.Instance.doDisplayNumChanged();
                 LogInfo($"Call doDisplayNumChanged,tryFixWindowPositionCount={tryFixWindowPositionCount}", transToken);
                 return;
             }

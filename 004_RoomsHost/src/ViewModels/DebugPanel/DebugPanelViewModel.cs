@@ -1521,7 +1521,7 @@ namespace RoomsHost.ViewModels.DebugPanel
             _debugSettingViewModelController = IViewModelControllerFactory.getInstance().createDebugSettingViewModelController();
             _debugSettingViewModelController?.initialize();
 
-            ((DranoNex.ViewModels.DebugPanelViewModel)ViewModelController).OnShowMediaInfo += OnShowMediaInfo;
+            ViewModelController.OnShowMediaInfo += OnShowMediaInfo;
             ServiceCenter.DiagnosisService.OnOutputAppended += AppendDiagnosisOutput;
             ServiceCenter.DiagnosisService.OnRunningStateChanged += OnDiagnosisRunningStateChanged;
             CommonServiceCenter.VoiceInputService.DiagnosticRecordingStateChanged += OnVoiceInputRecordingStateChanged;
@@ -1547,7 +1547,7 @@ namespace RoomsHost.ViewModels.DebugPanel
             CommonServiceCenter.VoiceInputService.DiagnosticErrorOccurred -= OnVoiceInputErrorOccurred;
             ServiceCenter.DiagnosisService.OnOutputAppended -= AppendDiagnosisOutput;
             ServiceCenter.DiagnosisService.OnRunningStateChanged -= OnDiagnosisRunningStateChanged;
-            ((DranoNex.ViewModels.DebugPanelViewModel)ViewModelController).OnShowMediaInfo -= OnShowMediaInfo;
+            ViewModelController.OnShowMediaInfo -= OnShowMediaInfo;
             _debugSettingViewModelController?.clean();
 
             foreach (var item in EnvironmentTypes)

@@ -40,7 +40,7 @@ public class ActiveSpeakerViewModel : ViewModelBase<UIActiveSpeakerViewModel> , 
             {
                 LogTransInfo logTransInfo = new LogTransInfo();
                 LogInfo("Start", logTransInfo, "Thumbnail");
-                var iThumbnail = ((DranoNex.ViewModels.ActiveSpeakerViewModel)ViewModelController).getThumbnail();
+                var iThumbnail = ViewModelController.getThumbnail();
                 if (iThumbnail != null)
                 {
                     thumbnail = new ThumbnailViewModel(iThumbnail);
@@ -71,7 +71,7 @@ public class ActiveSpeakerViewModel : ViewModelBase<UIActiveSpeakerViewModel> , 
             LogInfo("Return,ViewModelController is null", logTransInfo2, "SetVideoCellBounds");
             return;
         }
-        ((DranoNex.ViewModels.ActiveSpeakerViewModel)ViewModelController).setActiveCellSize(size.Width, size.Height);
+        ViewModelController.setActiveCellSize(size.Width, size.Height);
         LogInfo($"isMultiple={isMultiple},size={size}", logTransInfo2, "SetVideoCellBounds");
     }
 
@@ -82,11 +82,11 @@ public class ActiveSpeakerViewModel : ViewModelBase<UIActiveSpeakerViewModel> , 
 
         // Only an argument array of exactly three items is handled: viewport type, feedback type
         // and feeling name, in that order.
-        if (e.EventType == Event.RoomsEventType.OnFeedbackStatus && e.Arguments != null && (e.Arguments as object[]).Count() == 3)
+        if (e.EventType == Event.RoomsEventType.OnFeedbackStatus && e.Arguments != null && e.Arguments.Count() == 3)
         {
-            int viewportType = (int)(e.Arguments as object[])[0];
-            EFeedbackType feedbackType = (EFeedbackType)(e.Arguments as object[])[1];
-            string feelingType = (string)(e.Arguments as object[])[2];
+            int viewportType = (int)e.Arguments[0];
+            EFeedbackType feedbackType = (EFeedbackType)e.Arguments[1];
+            string feelingType = (string)e.Arguments[2];
 
             // 0 routes to the main speaker; any other value goes to the thumbnail's participant.
             if (viewportType == 0)
@@ -108,7 +108,7 @@ public class ActiveSpeakerViewModel : ViewModelBase<UIActiveSpeakerViewModel> , 
     protected override void OnInit(LogTransInfo logTransInfo)
     {
         base.OnInit(logTransInfo);
-        ((DranoNex.ViewModels.ActiveSpeakerViewModel)ViewModelController).OnActiveViewPort += OnActiveViewPortUpdated;
+        ViewModelController.OnActiveViewPort += OnActiveViewPortUpdated;
         Event.RoomsEventManager.AddHandler(this, Event.RoomsEventType.OnFeedbackStatus, ViewModeHandler);
         VisibleParticipantsService.Instance.OnNotifyReport += OnNotifyReportParticipants;
         // Clears earlier display reports for this device before any participant is reported.
@@ -126,7 +126,7 @@ public class ActiveSpeakerViewModel : ViewModelBase<UIActiveSpeakerViewModel> , 
     {
         VisibleParticipantsService.Instance.OnNotifyReport -= OnNotifyReportParticipants;
         Event.RoomsEventManager.RemoveHandler(this);
-        ((DranoNex.ViewModels.ActiveSpeakerViewModel)ViewModelController).OnActiveViewPort -= OnActiveViewPortUpdated;
+        ViewModelController.OnActiveViewPort -= OnActiveViewPortUpdated;
         // The thumbnail is cleaned and dropped only here; after this a read of Thumbnail would
         // build a new one from the controller.
         if (thumbnail != null)
@@ -174,11 +174,11 @@ public class ActiveSpeakerViewModel : ViewModelBase<UIActiveSpeakerViewModel> , 
     {
         var logTransInfo1 = new LogTransInfo(logTransInfo);
         LogInfo("Start", logTransInfo1, "UpdateActiveViewPort");
-        var activeViewPort = ((DranoNex.ViewModels.ActiveSpeakerViewModel)ViewModelController).getActiveViewPort();
+        var activeViewPort = ViewModelController.getActiveViewPort();
         LogInfo("Sink ViewPortViewModel:" + viewport?.GetLogInfo() + ", getActiveViewPort:" + activeViewPort?.GetLogInfo(), logTransInfo1, "UpdateActiveViewPort");
         if (activeViewPort == null)
         {
-            activeViewPort = ((DranoNex.ViewModels.ActiveSpeakerViewModel)ViewModelController).getLocalViewPortViewModel();
+            activeViewPort = ViewModelController.getLocalViewPortViewModel();
             LogInfo("ActiveViewPort is null, use localViewPortViewModel instead.", logTransInfo1, "UpdateActiveViewPort");
         }
         // When the controller has no active or local viewport, or the active one is the local
@@ -190,7 +190,7 @@ public class ActiveSpeakerViewModel : ViewModelBase<UIActiveSpeakerViewModel> , 
         }
         else
         {
-            thumbnailViewPortViewModel = ((DranoNex.ViewModels.ActiveSpeakerViewModel)ViewModelController).getLocalViewPortViewModel();
+            thumbnailViewPortViewModel = ViewModelController.getLocalViewPortViewModel();
             LogInfo($"ActiveViewPort is not Me, thumbnailViewPortViewModel is localViewPortViewModel:{thumbnailViewPortViewModel?.GetHashCode()}.", logTransInfo1, "UpdateActiveViewPort");
         }
         // Reading Thumbnail here creates it on first use, so the thumbnail exists before the main

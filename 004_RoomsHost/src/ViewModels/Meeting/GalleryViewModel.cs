@@ -122,11 +122,11 @@ public class GalleryViewModel : ViewModelBase<RoomsHost.Common.UIControllers.UIG
 		int num = 0;
 		// A reaction update must carry exactly three arguments: tile position, feedback type and
 		// feeling text.
-		if (e.EventType == RoomsEventType.UpdateReactionFeebBack && (object[])e.Arguments != null && ((object[])e.Arguments).Count() == 3)
+		if (e.EventType == RoomsEventType.UpdateReactionFeebBack && e.Arguments != null && e.Arguments.Count() == 3)
 		{
-			num = (int)((object[])e.Arguments)[0];
-			EFeedbackType feedbackType = (EFeedbackType)((object[])e.Arguments)[1];
-			string feeling = (string)((object[])e.Arguments)[2];
+			num = (int)e.Arguments[0];
+			EFeedbackType feedbackType = (EFeedbackType)e.Arguments[1];
+			string feeling = (string)e.Arguments[2];
 			// The position is checked against the upper bound only, so an index past the last tile
 			// is ignored.
 			if (num < ViewPortItems.Count)
@@ -141,10 +141,10 @@ public class GalleryViewModel : ViewModelBase<RoomsHost.Common.UIControllers.UIG
 	protected override void OnInit(LogTransInfo logTransInfo)
 	{
 		base.OnInit(logTransInfo);
-		((DranoNex.ViewModels.GalleryViewModel)base.ViewModelController).OnViewPortList += OnViewPortListUpdated;
-		((DranoNex.ViewModels.GalleryViewModel)base.ViewModelController).OnSpeakingParticiantUpdated += OnHighlightSpeakerChanged;
-		((DranoNex.ViewModels.GalleryViewModel)base.ViewModelController).OnHidePagination += OnHidePagination;
-		((DranoNex.ViewModels.GalleryViewModel)base.ViewModelController).OnShowPagination += OnShowPagination;
+        base.ViewModelController.OnViewPortList += OnViewPortListUpdated;
+        base.ViewModelController.OnSpeakingParticiantUpdated += OnHighlightSpeakerChanged;
+        base.ViewModelController.OnHidePagination += OnHidePagination;
+        base.ViewModelController.OnShowPagination += OnShowPagination;
 		// Controller events and service events are wired together here and removed together in
 		// OnClean, so both methods must stay in step.
 		RoomsEventManager.AddHandler(this, RoomsEventType.UpdateReactionFeebBack, ViewModeHandler);
@@ -158,10 +158,10 @@ public class GalleryViewModel : ViewModelBase<RoomsHost.Common.UIControllers.UIG
 	{
 		VisibleParticipantsService.Instance.OnNotifyReport -= OnNotifyReportParticipants;
 		VisibleParticipantsService.Instance.OnHighlightSpeakerChanged -= OnHighlightSpeakerChanged;
-		((DranoNex.ViewModels.GalleryViewModel)base.ViewModelController).OnViewPortList -= OnViewPortListUpdated;
-		((DranoNex.ViewModels.GalleryViewModel)base.ViewModelController).OnSpeakingParticiantUpdated -= OnHighlightSpeakerChanged;
-		((DranoNex.ViewModels.GalleryViewModel)base.ViewModelController).OnHidePagination -= OnHidePagination;
-		((DranoNex.ViewModels.GalleryViewModel)base.ViewModelController).OnShowPagination -= OnShowPagination;
+        base.ViewModelController.OnViewPortList -= OnViewPortListUpdated;
+        base.ViewModelController.OnSpeakingParticiantUpdated -= OnHighlightSpeakerChanged;
+        base.ViewModelController.OnHidePagination -= OnHidePagination;
+        base.ViewModelController.OnShowPagination -= OnShowPagination;
 		// Pending throttled updates are cleaned before the tiles are cleared, so a late rebuild
 		// does not refill the collection.
 		_rateLimiter.Clean();

@@ -36,7 +36,7 @@ namespace RoomsHost.ViewModels.Meeting
                 {
                     // Created lazily on first access; if the controller has no thumbnail yet this
                     // returns null and will try again on the next access.
-                    var thumbnailViewModelController = ((DranoNex.ViewModels.ShareContentViewModel)ViewModelController).getThumbnail();
+                    var thumbnailViewModelController = ViewModelController.getThumbnail();
                     if (thumbnailViewModelController != null)
                     {
                         thumbnail = new ThumbnailViewModel(thumbnailViewModelController);
@@ -58,8 +58,8 @@ namespace RoomsHost.ViewModels.Meeting
         protected override void OnInit(LogTransInfo logTransInfo)
         {
             base.OnInit(logTransInfo);
-            ((DranoNex.ViewModels.ShareContentViewModel)ViewModelController).OnShareViewPort += OnShareViewPortUpdated;
-            ((DranoNex.ViewModels.ShareContentViewModel)ViewModelController).OnScreenSharingUpdate += OnScreenSharingUpdate;
+            ViewModelController.OnShareViewPort += OnShareViewPortUpdated;
+            ViewModelController.OnScreenSharingUpdate += OnScreenSharingUpdate;
             VisibleParticipantsService.Instance.OnNotifyReport += OnNotifyReportParticipants;
             // Display state is reset before any sharing participant is reported for this device.
             VisibleParticipantsService.Instance.ResetDisplay(logTransInfo, DeviceId);
@@ -77,8 +77,8 @@ namespace RoomsHost.ViewModels.Meeting
             // Handlers are detached before the thumbnail is cleaned, so a late event cannot reach
             // a cleaned thumbnail.
             VisibleParticipantsService.Instance.OnNotifyReport -= OnNotifyReportParticipants;
-            ((DranoNex.ViewModels.ShareContentViewModel)ViewModelController).OnShareViewPort -= OnShareViewPortUpdated;
-            ((DranoNex.ViewModels.ShareContentViewModel)ViewModelController).OnScreenSharingUpdate -= OnScreenSharingUpdate;
+            ViewModelController.OnShareViewPort -= OnShareViewPortUpdated;
+            ViewModelController.OnScreenSharingUpdate -= OnScreenSharingUpdate;
             if (thumbnail != null)
             {
                 thumbnail.Clean(logTransInfo);
@@ -113,7 +113,7 @@ namespace RoomsHost.ViewModels.Meeting
                 LogInfo($"Return,ViewModelController is null", lti);
                 return;
             }
-            ((DranoNex.ViewModels.ShareContentViewModel)ViewModelController).setScreenSharingCellSize(size.Width, size.Height);
+            ViewModelController.setScreenSharingCellSize(size.Width, size.Height);
             LogInfo($"isMultiple={isMultiple},size={size}", lti);
         }
 
@@ -127,7 +127,7 @@ namespace RoomsHost.ViewModels.Meeting
             // is gone.
             if (Thumbnail != null && !Thumbnail.CheckViewModelSouceIsNull())
             {
-                Thumbnail.Position = ((DranoNex.ViewModels.ThumbnailViewModel)Thumbnail.ViewModelController).getPosition().ToString();
+                Thumbnail.Position = Thumbnail.ViewModelController.getPosition().ToString();
                 // Raised on the Thumbnail property itself because Position changed inside the same
                 // object.
                 OnPropertyChanged(nameof(Thumbnail));

@@ -203,7 +203,7 @@ namespace RoomsHost.Views.DebugPanel
                         return;
                     }
                 }
-                (this.ViewModel as DebugPanelViewModel)!.SaveFastConfig(jsonText);
+                this.ViewModel!.SaveFastConfig(jsonText);
                 if (MessageBox.Show(jsonText, "Success") == MessageBoxResult.OK)
                 {
                     // The event args are passed as null; CloseFastConfig_Click does not read them.
@@ -257,7 +257,7 @@ namespace RoomsHost.Views.DebugPanel
 
         private void ClearFastConfig_Click(object sender, RoutedEventArgs e)
         {
-            (this.ViewModel as DebugPanelViewModel)?.SaveFastConfig("");
+            this.ViewModel?.SaveFastConfig("");
             MessageBox.Show("Success");
         }
 
@@ -420,7 +420,7 @@ namespace RoomsHost.Views.DebugPanel
         /// </summary>
         public new void Show()
         {
-            (this.ViewModel as DebugPanelViewModel)?.InitDebugPanel();
+            this.ViewModel?.InitDebugPanel();
             base.Show();
         }
 
@@ -429,7 +429,7 @@ namespace RoomsHost.Views.DebugPanel
             // The command is trimmed and upper-cased before sending, so commands are
             // case-insensitive as typed here.
             string debugCmd = debugConsoleTextBox.Text.Trim().ToUpper();
-            ((DebugPanelViewModel)ViewModel).SendCommand(debugCmd);
+            ViewModel.SendCommand(debugCmd);
         }
 
         private void Cancel_Click(object sender, RoutedEventArgs e)
@@ -444,7 +444,7 @@ namespace RoomsHost.Views.DebugPanel
         {
             debugConsoleTextBox.Text = string.Empty;
             if (ViewModel.IsProduction)
-                ((DebugPanelViewModel)ViewModel).SendCommand("/reset");
+                ViewModel.SendCommand("/reset");
             base.OnClosing(e);
         }
         private void debugConsoleTextBox_KeyDown(object sender, KeyEventArgs e)

@@ -289,7 +289,7 @@ public partial class InMeetingTouch : RoomsViewLifecycle<InMeetingViewModel>, II
         {
             // HDMI audio state is read from the controller at show time; later changes arrive
             // through OnEnableShareHDMIAudioUpdated.
-            shareGuideEventArgs.EnableHdmiShareAudio = ((DranoNex.ViewModels.InmeetingViewModel)ViewModel.ViewModelController).isEnableShareHDMIAudio();
+            shareGuideEventArgs.EnableHdmiShareAudio = ViewModel.ViewModelController.isEnableShareHDMIAudio();
         }
         DoShowShareGuide(shareGuideEventArgs);
         Log.Instance.Info($"End! ShareGuideArgs:{shareGuideEventArgs}");

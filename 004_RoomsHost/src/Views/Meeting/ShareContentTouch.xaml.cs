@@ -49,7 +49,7 @@ namespace RoomsHost.Views.Meeting
             {
                 // The controller is cast to the concrete share-content view model to read the
                 // mode; the result also sets toolbar visibility.
-                var presentation = ((DranoNex.ViewModels.ShareContentViewModel)ViewModel.ViewModelController).isPresentationMode();
+                var presentation = ViewModel.ViewModelController.isPresentationMode();
                 this.IsShowToolbar = presentation;
                 this.isPresentationMode = presentation;
                 LogInfo($"isPresentationMode:{presentation}");

@@ -36,7 +36,7 @@ public partial class WhiteboardShareSubView : RoomsViewLifecycle<WhiteboardShare
     {
         base.OnInitialize(logTransInfo);
         ShareContentParticipantViewInfo.Initialize(logTransInfo);
-        ((RoomsUserControl)SharingAnnotationsView).Initialize(logTransInfo);
+        SharingAnnotationsView.Initialize(logTransInfo);
     }
 
     /// <summary>
@@ -46,7 +46,7 @@ public partial class WhiteboardShareSubView : RoomsViewLifecycle<WhiteboardShare
     protected override void OnClean(LogTransInfo logTransInfo)
     {
         Webview.Clean(logTransInfo);
-        ((RoomsUserControl)SharingAnnotationsView).Clean(logTransInfo);
+        SharingAnnotationsView.Clean(logTransInfo);
         ShareContentParticipantViewInfo.Clean(logTransInfo);
         base.OnClean(logTransInfo);
     }

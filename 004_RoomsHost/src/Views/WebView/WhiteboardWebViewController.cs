@@ -103,7 +103,7 @@ namespace RoomsHost.Views.WebView
                 ViewModel.OnWhiteboardLDChanged += ViewModel_OnWhiteboardLDChanged;
                 ViewModel.OnPlatformTokenRefresh += ViewModel_OnPlatformTokenRefresh;
                 ViewModel.OnReady += ViewModel_OnReady;
-                ((RoomsBeldavoMeetingController)ServiceCenter.RoomsBeldavoMeetingService.Controller).OnParticipantInfoUpdated += OnParticipantInfoUpdated;
+                ServiceCenter.RoomsBeldavoMeetingService.Controller.OnParticipantInfoUpdated += OnParticipantInfoUpdated;
             }
             LogInfo($"enter! ViewModel:{ViewModel?.GetHashCode()}");
         }
@@ -118,7 +118,7 @@ namespace RoomsHost.Views.WebView
                 ViewModel.OnWhiteboardLDChanged -= ViewModel_OnWhiteboardLDChanged;
                 ViewModel.OnPlatformTokenRefresh -= ViewModel_OnPlatformTokenRefresh;
                 ViewModel.OnReady -= ViewModel_OnReady;
-                ((RoomsBeldavoMeetingController)ServiceCenter.RoomsBeldavoMeetingService.Controller).OnParticipantInfoUpdated -= OnParticipantInfoUpdated;
+                ServiceCenter.RoomsBeldavoMeetingService.Controller.OnParticipantInfoUpdated -= OnParticipantInfoUpdated;
             }
             LogInfo($"enter! ViewModel:{ViewModel?.GetHashCode()}");
         }

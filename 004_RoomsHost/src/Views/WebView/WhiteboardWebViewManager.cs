@@ -43,7 +43,7 @@ namespace RoomsHost.Views.WebView
             _viewModel.OnPlatformTokenRefresh += OnPlatformTokenRefresh;
             _viewModel.OnReady += OnReady;
 
-            ((RoomsBeldavoMeetingController)ServiceCenter.RoomsBeldavoMeetingService.Controller).OnParticipantInfoUpdated += OnParticipantInfoUpdated;
+            ServiceCenter.RoomsBeldavoMeetingService.Controller.OnParticipantInfoUpdated += OnParticipantInfoUpdated;
 
             // Handlers are attached before Init so events raised during Init are not lost.
             _viewModel.Init();
@@ -61,7 +61,7 @@ namespace RoomsHost.Views.WebView
             _viewModel.OnPlatformTokenRefresh -= OnPlatformTokenRefresh;
             _viewModel.OnReady -= OnReady;
 
-            ((RoomsBeldavoMeetingController)ServiceCenter.RoomsBeldavoMeetingService.Controller).OnParticipantInfoUpdated -= OnParticipantInfoUpdated;
+            ServiceCenter.RoomsBeldavoMeetingService.Controller.OnParticipantInfoUpdated -= OnParticipantInfoUpdated;
 
             // Clean runs after all handlers are detached, so anything it raises does not reach
             // this manager.

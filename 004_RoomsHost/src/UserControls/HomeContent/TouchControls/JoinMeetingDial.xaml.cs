@@ -83,11 +83,11 @@ namespace RoomsHost.UserControls.HomeContent.TouchControls
             dispatcherTimeoutHandleTimer.Tick += new EventHandler(this.TimeoutHandle);
             // A one-second interval. dismissValue counts these ticks.
             dispatcherTimeoutHandleTimer.Interval = new TimeSpan(0, 0, 1);
-            (_tsHomeControlPanelViewModel as TsHomeControlPanelViewModel).ShowCannotJoinMeeting += ShowCannotJoinMeeting;
-            (_tsHomeControlPanelViewModel as TsHomeControlPanelViewModel).ShowInvalidMeetingId += ShowInvalidMeetingId;
-            (_tsHomeControlPanelViewModel as TsHomeControlPanelViewModel).ShowValidMeetingId += ShowValidMeetingId;
-            (_tsHomeControlPanelViewModel as TsHomeControlPanelViewModel).ShowMeetingLocaked += ShowMeetingLocked;
-            (_tsHomeControlPanelViewModel as TsHomeControlPanelViewModel).ShowNoInternet += ShowNoInternet;
+            _tsHomeControlPanelViewModel.ShowCannotJoinMeeting += ShowCannotJoinMeeting;
+            _tsHomeControlPanelViewModel.ShowInvalidMeetingId += ShowInvalidMeetingId;
+            _tsHomeControlPanelViewModel.ShowValidMeetingId += ShowValidMeetingId;
+            _tsHomeControlPanelViewModel.ShowMeetingLocaked += ShowMeetingLocked;
+            _tsHomeControlPanelViewModel.ShowNoInternet += ShowNoInternet;
             _joinMeetingPassword.CancelClicked += this.joinMeetingPassword_CancelClicked;
             _joinMeetingPassword.JoinClicked += this.joinMeetingPassword_JoinClicked;
         }
@@ -105,11 +105,11 @@ namespace RoomsHost.UserControls.HomeContent.TouchControls
             {
                 return;
             }
-            (_tsHomeControlPanelViewModel as TsHomeControlPanelViewModel).ShowCannotJoinMeeting -= ShowCannotJoinMeeting;
-            (_tsHomeControlPanelViewModel as TsHomeControlPanelViewModel).ShowInvalidMeetingId -= ShowInvalidMeetingId;
-            (_tsHomeControlPanelViewModel as TsHomeControlPanelViewModel).ShowValidMeetingId -= ShowValidMeetingId;
-            (_tsHomeControlPanelViewModel as TsHomeControlPanelViewModel).ShowMeetingLocaked -= ShowMeetingLocked;
-            (_tsHomeControlPanelViewModel as TsHomeControlPanelViewModel).ShowNoInternet -= ShowNoInternet;
+            _tsHomeControlPanelViewModel.ShowCannotJoinMeeting -= ShowCannotJoinMeeting;
+            _tsHomeControlPanelViewModel.ShowInvalidMeetingId -= ShowInvalidMeetingId;
+            _tsHomeControlPanelViewModel.ShowValidMeetingId -= ShowValidMeetingId;
+            _tsHomeControlPanelViewModel.ShowMeetingLocaked -= ShowMeetingLocked;
+            _tsHomeControlPanelViewModel.ShowNoInternet -= ShowNoInternet;
             _joinMeetingPassword.CancelClicked -= this.joinMeetingPassword_CancelClicked;
             _joinMeetingPassword.JoinClicked -= this.joinMeetingPassword_JoinClicked;
             base.OnClean(logTransInfo);
@@ -293,7 +293,7 @@ namespace RoomsHost.UserControls.HomeContent.TouchControls
             // The connecting toast is shown before the check starts, so it is already up when the
             // result event replaces it with an error, clears it, or goes on to join.
             ShowConnectingToast();
-            (_tsHomeControlPanelViewModel as TsHomeControlPanelViewModel).checkMeetingId(meetingId);
+            _tsHomeControlPanelViewModel.checkMeetingId(meetingId);
             LogInfo($"checkMeetingId={meetingId}," + "End");
         }
 
@@ -460,7 +460,7 @@ namespace RoomsHost.UserControls.HomeContent.TouchControls
             // Cancelling the password prompt closes it and also tells the view model to leave,
             // because the join is already under way at that point.
             touchContainerPanel.ClearBodyToast(transToken);
-            (_tsHomeControlPanelViewModel as TsHomeControlPanelViewModel).leaveMeeting();
+            _tsHomeControlPanelViewModel.leaveMeeting();
 
             LogInfo($"End, transToken");
         }
@@ -472,7 +472,7 @@ namespace RoomsHost.UserControls.HomeContent.TouchControls
         private void ShowValidMeetingId()
         {
             LogInfo("Start,JoinMeeting=" + meetingId);
-            (_tsHomeControlPanelViewModel as TsHomeControlPanelViewModel).joinMeeting(meetingId);
+            _tsHomeControlPanelViewModel.joinMeeting(meetingId);
             LogInfo("End");
         }
 

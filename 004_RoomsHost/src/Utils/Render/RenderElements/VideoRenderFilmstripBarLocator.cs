@@ -63,7 +63,7 @@ namespace RoomsHost.Utils.Render.RenderElements
             {
                 var videoX = startX + (tileSize.VideoWidth + border) * i;
                 var videoY = columnY;
-                var modelId = (viewPortsEnumerable[i] as IViewModelInteroper).ModelId;
+                var modelId = viewPortsEnumerable[i].ModelId;
                 var locationInfo = $"Index={i},modelId={modelId}";
                 var position = new VideoTileLocation(locationInfo, videoX, videoY, tileSize);
                 LogInfo($"{position}", newLogTransInfo);

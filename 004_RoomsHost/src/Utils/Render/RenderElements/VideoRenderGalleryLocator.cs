@@ -101,7 +101,7 @@ namespace RoomsHost.Utils.Render.RenderElements
                     var videoY = rowY;
                     // videoIndex runs over all rows in order, so the sum of a rule's entries must
                     // equal its key.
-                    var modelId = (viewPortsEnumerable[videoIndex] as IViewModelInteroper).ModelId;
+                    var modelId = viewPortsEnumerable[videoIndex].ModelId;
                     var locationInfo = $"ItemInfo,rowIndex={i},columnIndex={j},modelId={modelId}";
                     var position = new VideoTileLocation(locationInfo, videoX, videoY, itemSize);
                     LogInfo($"{position}", newLogTransInfo);

@@ -46,7 +46,7 @@ public partial class InviteByCompanyItem : InviteByCompanyItemBase, IInviteTabIt
             }
             // The ticked-contacts flag alone is returned until a view model exists; after that the
             // controller's IsAllowInvite must also be true.
-            return _enableSecondButton && ((TsRoomInviteByCompanyViewModel)ViewModel.ViewModelController).IsAllowInvite;
+            return _enableSecondButton && ViewModel.ViewModelController.IsAllowInvite;
         }
         private set
         {
@@ -93,8 +93,8 @@ public partial class InviteByCompanyItem : InviteByCompanyItemBase, IInviteTabIt
         {
             return;
         }
-        ((TsRoomInviteByCompanyViewModel)ViewModel.ViewModelController).OnIsAllowInvite += ViewModel_OnIsAllowInvite;
-        ((TsRoomInviteByCompanyViewModel)ViewModel.ViewModelController).OnSearchResultReady += ViewModel_OnSearchResultReady;
+        ViewModel.ViewModelController.OnIsAllowInvite += ViewModel_OnIsAllowInvite;
+        ViewModel.ViewModelController.OnSearchResultReady += ViewModel_OnSearchResultReady;
         OnPropertyChanged(nameof(EnableSecondButton));
     }
     protected override void OnViewFirstLoaded(LogTransInfo logTransInfo)
@@ -107,7 +107,7 @@ public partial class InviteByCompanyItem : InviteByCompanyItemBase, IInviteTabIt
         // The first result callback after this search must build a fresh collection rather than
         // append to the old one.
         _isSearching = true;
-        ((TsRoomInviteByCompanyViewModel)ViewModel.ViewModelController).search(string.Empty);
+        ViewModel.ViewModelController.search(string.Empty);
     }
     protected override void OnClean(LogTransInfo logTransInfo)
     {
@@ -160,7 +160,7 @@ public partial class InviteByCompanyItem : InviteByCompanyItemBase, IInviteTabIt
         // stale rows never show against the new text.
         ViewModel_OnSearchResultReady(0);
         _isSearching = true;
-        ((TsRoomInviteByCompanyViewModel)ViewModel.ViewModelController).search(e);
+        ViewModel.ViewModelController.search(e);
     }
     private void SelectedContacts_CollectionChanged(object? sender, NotifyCollectionChangedEventArgs e)
     {
@@ -218,7 +218,7 @@ public partial class InviteByCompanyItem : InviteByCompanyItemBase, IInviteTabIt
             {
                 return new List<IInviteSearchContact>();
             }
-            var searchResults = ((TsRoomInviteByCompanyViewModel)_inviteByCompanyItem.ViewModel.ViewModelController).getSearchResultList(startIndex, count);
+            var searchResults = _inviteByCompanyItem.ViewModel.ViewModelController.getSearchResultList(startIndex, count);
             if (searchResults == null)
             {
                 return new List<IInviteSearchContact>();

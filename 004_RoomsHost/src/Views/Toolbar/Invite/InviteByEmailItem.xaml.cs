@@ -70,7 +70,7 @@ namespace RoomsHost.Views.Toolbar.Invite
                 // Both conditions must hold. One is the local state from the selected recipients,
                 // and the other is the permission from the view model. If ViewModel is not set
                 // yet, only the local state counts.
-                return _enableSecondButton && ((TsRoomInviteByEmailViewModel)ViewModel.ViewModelController).IsAllowInvite;
+                return _enableSecondButton && ViewModel.ViewModelController.IsAllowInvite;
             }
             private set => OnPropertyChanged(ref _enableSecondButton, value);
         }
@@ -168,10 +168,10 @@ namespace RoomsHost.Views.Toolbar.Invite
             if (ViewModel == null)
                 return;
 
-            (ViewModel.ViewModelController as TsRoomInviteByEmailViewModel).OnIsAllowInvite += ViewModel_OnIsAllowInvite;
-            (ViewModel.ViewModelController as TsRoomInviteByEmailViewModel).OnSearchResultReady += ViewModel_OnSearchResultReady;
-            (ViewModel.ViewModelController as TsRoomInviteByEmailViewModel).OnContent += ViewModel_OnContent;
-            (ViewModel.ViewModelController as TsRoomInviteByEmailViewModel).OnGetEmailInvitationRenderFailed += ViewModel_OnGetEmailInvitationRenderFailed;
+            ViewModel.ViewModelController.OnIsAllowInvite += ViewModel_OnIsAllowInvite;
+            ViewModel.ViewModelController.OnSearchResultReady += ViewModel_OnSearchResultReady;
+            ViewModel.ViewModelController.OnContent += ViewModel_OnContent;
+            ViewModel.ViewModelController.OnGetEmailInvitationRenderFailed += ViewModel_OnGetEmailInvitationRenderFailed;
             // This raises the notification once, right after the handlers are attached, so the
             // button reflects IsAllowInvite from the start.
             OnPropertyChanged(nameof(EnableSecondButton));
@@ -231,7 +231,7 @@ namespace RoomsHost.Views.Toolbar.Invite
             // This flag must be set before search is called, so that the ready event counts as a
             // fresh query and not as an update.
             _isSearching = true;
-            (ViewModel.ViewModelController as TsRoomInviteByEmailViewModel).search(e);
+            ViewModel.ViewModelController.search(e);
         }
 
         private IInviteSearchContact? SearchBar_GetContactByEmail(string email)
@@ -468,7 +468,7 @@ namespace RoomsHost.Views.Toolbar.Invite
             LogInfo("Start", "InvitationRenderFailedRetryButton_Click");
             if (ViewModel != null)
             {
-                TsRoomInviteByEmailViewModel vm = (TsRoomInviteByEmailViewModel)ViewModel.ViewModelController;
+                TsRoomInviteByEmailViewModel vm = ViewModel.ViewModelController;
                 vm.getEmailTemplateAsync();
                 LogInfo("getEmailTemplateAsync", "InvitationRenderFailedRetryButton_Click");
             }
@@ -541,7 +541,7 @@ namespace RoomsHost.Views.Toolbar.Invite
                 if (_inviteByEmailItem.ViewModel == null)
                     return new List<IInviteSearchContact>();
 
-                var temp = (_inviteByEmailItem.ViewModel.ViewModelController as TsRoomInviteByEmailViewModel).getSearchResultList(startIndex, count);
+                var temp = _inviteByEmailItem.ViewModel.ViewModelController.getSearchResultList(startIndex, count);
                 if (temp == null)
                     return new List<IInviteSearchContact>();
 
