@@ -422,25 +422,25 @@ public partial class EmojiBurstCanvas : RoomsUserControlBase
         double totalEnd = flickerEnd + cfg.DisappearMs;
         double preBurstScale = cfg.ScalePreBurst;
 
-        static void ok(double ms, double value, ref DoubleAnimationUsingKeyFrames a) =>
+        static void AddKeyFrame(double ms, double value, ref DoubleAnimationUsingKeyFrames a) =>
             a.KeyFrames.Add(new LinearDoubleKeyFrame(value, KeyTime.FromTimeSpan(TimeSpan.FromMilliseconds(ms))));
-        ok(0, cfg.ScaleInitial, ref a);
+        AddKeyFrame(0, cfg.ScaleInitial, ref a);
 
         // 弹入阶段：保持 initial
-        ok(popInEnd, cfg.ScaleInitial, ref a);
+        AddKeyFrame(popInEnd, cfg.ScaleInitial, ref a);
 
         // ── 周期动画（小弹 → 大峰值 → 微回正 → 预炸）──
         double cycle = cfg.FlickerMs;
         // The keyframes cover only the first flicker cycle. After popInEnd + FlickerMs, the scale
         // interpolates linearly to the exit keyframe and does not repeat the cycle FlickerLoops
         // times.
-        ok(popInEnd + cycle * 0.1, cfg.ScaleCompressed, ref a);
-        ok(popInEnd + cycle * 0.5, cfg.ScalePeak, ref a);
-        ok(popInEnd + cycle * 0.7, cfg.ScaleNeutral, ref a);
-        ok(popInEnd + cycle, preBurstScale, ref a);
+        AddKeyFrame(popInEnd + cycle * 0.1, cfg.ScaleCompressed, ref a);
+        AddKeyFrame(popInEnd + cycle * 0.5, cfg.ScalePeak, ref a);
+        AddKeyFrame(popInEnd + cycle * 0.7, cfg.ScaleNeutral, ref a);
+        AddKeyFrame(popInEnd + cycle, preBurstScale, ref a);
 
         // ── 退出阶段：缩放归零 ──
-        ok(totalEnd, AnchorScaleDisappearEndScale, ref a);
+        AddKeyFrame(totalEnd, AnchorScaleDisappearEndScale, ref a);
 
         return a;
     }
@@ -455,21 +455,21 @@ public partial class EmojiBurstCanvas : RoomsUserControlBase
         double flickerEnd = cfg.AnchorPopInMs + cfg.FlickerMs * cfg.FlickerLoops;
         double totalEnd = flickerEnd + cfg.DisappearMs;
 
-        static void ol(double ms, double value, ref DoubleAnimationUsingKeyFrames a) =>
+        static void AddKeyFrame(double ms, double value, ref DoubleAnimationUsingKeyFrames a) =>
             a.KeyFrames.Add(new LinearDoubleKeyFrame(value, KeyTime.FromTimeSpan(TimeSpan.FromMilliseconds(ms))));
-        ol(0, 0, ref a);
+        AddKeyFrame(0, 0, ref a);
 
-        ol(popInEnd, 0, ref a);
+        AddKeyFrame(popInEnd, 0, ref a);
         double cycle = cfg.FlickerMs;
         // There are four rotation keyframes at 10/50/70/100% of one cycle. CreateRotations must
         // return at least four values.
-        ol(popInEnd + cycle * 0.1, rotations[0], ref a);
-        ol(popInEnd + cycle * 0.5, rotations[1], ref a);
-        ol(popInEnd + cycle * 0.7, rotations[2], ref a);
-        ol(popInEnd + cycle, rotations[3], ref a);
+        AddKeyFrame(popInEnd + cycle * 0.1, rotations[0], ref a);
+        AddKeyFrame(popInEnd + cycle * 0.5, rotations[1], ref a);
+        AddKeyFrame(popInEnd + cycle * 0.7, rotations[2], ref a);
+        AddKeyFrame(popInEnd + cycle, rotations[3], ref a);
 
         // 退出阶段：保持最后旋转不变（透明度归零）
-        ol(totalEnd, rotations[3], ref a);
+        AddKeyFrame(totalEnd, rotations[3], ref a);
         return a;
     }
 
