@@ -21,26 +21,26 @@ namespace RoomsHost.UserControls.Toast
         private ImageToastViewModel _imageToastViewModel;
         private DispatcherTimer? dispatcherTimer;
 
-        public ImageToast(ImageImageToastType imageImageToastType, I18NKeys i18NKey)
+        public ImageToast(ToastImageType toastImageType, I18NKeys i18NKey)
         {
             // The view model is set before InitializeComponent so bindings resolve against it on
             // first load.
-            InitViewModel(imageImageToastType, i18NKey);
+            InitViewModel(toastImageType, i18NKey);
             InitializeComponent();
             IconImage.SetResourceReference(System.Windows.Controls.Image.SourceProperty, _imageToastViewModel.IconImageSource);
         }
         // interval:延时时间（ms）
-        public ImageToast(ImageImageToastType imageImageToastType, I18NKeys i18NKey, int interval, Action action) :
-            this(imageImageToastType, i18NKey)
+        public ImageToast(ToastImageType toastImageType, I18NKeys i18NKey, int interval, Action action) :
+            this(toastImageType, i18NKey)
         {
             // The timer is only created here; it is started in OnInitialize, so the delay counts
             // from initialization, not construction.
             InitTimerAction(interval, action);
         }
 
-        private void InitViewModel(ImageImageToastType imageImageToastType, I18NKeys i18NKey)
+        private void InitViewModel(ToastImageType toastImageType, I18NKeys i18NKey)
         {
-            this._imageToastViewModel = new ImageToastViewModel(imageImageToastType, i18NKey);
+            this._imageToastViewModel = new ImageToastViewModel(toastImageType, i18NKey);
             this.DataContext = _imageToastViewModel;
         }
 
@@ -94,23 +94,23 @@ namespace RoomsHost.UserControls.Toast
 
             private string _text = string.Empty;
 
-            public ImageToastViewModel(ImageImageToastType imageImageToastType, I18NKeys i18NKey)
+            public ImageToastViewModel(ToastImageType toastImageType, I18NKeys i18NKey)
             {
                 // An unlisted type leaves IconImageSource empty, so no icon is shown.
-                switch (imageImageToastType)
+                switch (toastImageType)
                 {
-                    case ImageImageToastType.Error:
+                    case ToastImageType.Error:
                         // The resource key name, not the resource itself, is stored; the view
                         // resolves it by name.
                         IconImageSource = nameof(RoomsHost.RoomsHostR.IconToastError);
                         break;
-                    case ImageImageToastType.Success:
+                    case ToastImageType.Success:
                         IconImageSource = nameof(RoomsHost.RoomsHostR.IconToastSuccess);
                         break;
-                    case ImageImageToastType.Warning:
+                    case ToastImageType.Warning:
                         IconImageSource = nameof(RoomsHost.RoomsHostR.IconToastWarning);
                         break;
-                    case ImageImageToastType.ThumbsUp:
+                    case ToastImageType.ThumbsUp:
                         IconImageSource = nameof(RoomsHost.RoomsHostR.IconToastThumbsup);
                         break;
                 }
@@ -118,7 +118,7 @@ namespace RoomsHost.UserControls.Toast
                 this.I18NKey = i18NKey;
                 // The id combines type and key, e.g. "Toast_Error_<key name>", so UI automation
                 // can find a toast by what it shows.
-                this.AutomationId = $"Toast_{imageImageToastType}_{I18NKey}";
+                this.AutomationId = $"Toast_{toastImageType}_{I18NKey}";
             }
 
             public string Text

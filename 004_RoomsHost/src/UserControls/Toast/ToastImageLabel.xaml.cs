@@ -5,7 +5,7 @@ namespace RoomsHost.UserControls.Toast
     /// <summary>
     /// Picks the icon shown next to the toast text.
     /// </summary>
-    public enum ImageImageToastType
+    public enum ToastImageType
     {
         Error,
         Success,

@@ -239,7 +239,7 @@ namespace RoomsHost.UserControls.Settings.Entity
             LogTransInfo transToken = new LogTransInfo(logTransInfo);
             Log.Instance.Info("OnShowToastWarningAssignModeratorEveryoneLeftTheMeeting", transToken);
             // The thumbs-up toast clears the body toast 3000 ms after it is initialized.
-            var toast = new ImageToast(ImageImageToastType.ThumbsUp, I18NKeys.ToastThumbsUpThanksForFeedback, 3000, () =>
+            var toast = new ImageToast(ToastImageType.ThumbsUp, I18NKeys.ToastThumbsUpThanksForFeedback, 3000, () =>
             {
                 ClearBodyToast(transToken);
             });

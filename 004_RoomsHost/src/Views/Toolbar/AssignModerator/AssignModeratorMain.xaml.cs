@@ -131,7 +131,7 @@ namespace RoomsHost.Views.Toolbar.AssignModerator
             Log.Instance.Info("OnShowToastWarningAssignModeratorNoOneEligible");
             // After the 3000 toast value, the callback leaves the meeting. It reads the field when
             // it runs, so it finds null if Clean has already run.
-            ImageToast toast = new ImageToast(ImageImageToastType.Warning, I18NKeys.ToastWarningAssignModeratorNoOneEligible, 3000, () =>
+            ImageToast toast = new ImageToast(ToastImageType.Warning, I18NKeys.ToastWarningAssignModeratorNoOneEligible, 3000, () =>
             {
                 assignModeratorViewModel.LeaveMeeting();
             });
@@ -142,7 +142,7 @@ namespace RoomsHost.Views.Toolbar.AssignModerator
             Log.Instance.Info("OnShowToastWarningAssignModeratorEveryoneLeftTheMeeting");
             // Everyone-left warning; like the other result toasts, leaves the meeting once the
             // toast's callback runs.
-            ImageToast toast = new ImageToast(ImageImageToastType.Warning, I18NKeys.ToastWarningAssignModeratorEveryoneLeftTheMeeting, 3000, () =>
+            ImageToast toast = new ImageToast(ToastImageType.Warning, I18NKeys.ToastWarningAssignModeratorEveryoneLeftTheMeeting, 3000, () =>
             {
                 assignModeratorViewModel.LeaveMeeting();
             });
@@ -154,7 +154,7 @@ namespace RoomsHost.Views.Toolbar.AssignModerator
             Log.Instance.Info("OnShowToastSuccessAssignModeratorOnlyOneAssigned");
             // Single-assignment success; the meeting is left only through the toast callback, not
             // right away.
-            ImageToast toast = new ImageToast(ImageImageToastType.Success, I18NKeys.ToastSuccessAssignModeratorOnlyOneAssigned, 3000, () =>
+            ImageToast toast = new ImageToast(ToastImageType.Success, I18NKeys.ToastSuccessAssignModeratorOnlyOneAssigned, 3000, () =>
             {
                 assignModeratorViewModel.LeaveMeeting();
             });
@@ -166,7 +166,7 @@ namespace RoomsHost.Views.Toolbar.AssignModerator
             Log.Instance.Info("OnShowToastSuccessAssignModeratorMultipleAssigned");
             // Multiple-assignment success uses the same leave-after-toast flow as the other
             // results.
-            ImageToast toast = new ImageToast(ImageImageToastType.Success, I18NKeys.ToastSuccessAssignModeratorMultipleAssigned, 3000, () =>
+            ImageToast toast = new ImageToast(ToastImageType.Success, I18NKeys.ToastSuccessAssignModeratorMultipleAssigned, 3000, () =>
             {
                 assignModeratorViewModel.LeaveMeeting();
             });
