@@ -5,18 +5,18 @@ using System.Windows.Data;
 namespace RoomsHost.I18N
 {
     /// <summary>
-    /// Binding source whose Value is recomputed from t and the arguments on every read. Raising
+    /// Binding source whose Value is recomputed from key and the arguments on every read. Raising
     /// PropertyChanged for Value makes the OneWay binding read it again.
     /// </summary>
     internal abstract class BindingExpressionData<T, TValue> : CultureChangedWeakEventListenerAbstract, INotifyPropertyChanged
     {
-        protected readonly T t = default!;
+        protected readonly T key = default!;
         protected IEnumerable<BindingArgument> bindingArgs = default!;
         public abstract TValue Value { get; }
 
-        public BindingExpressionData(T t, IEnumerable<BindingArgument> bindingArgs, DependencyObject dependencyObject)
+        public BindingExpressionData(T key, IEnumerable<BindingArgument> bindingArgs, DependencyObject dependencyObject)
         {
-            this.t = t;
+            this.key = key;
             this.bindingArgs = bindingArgs;
             if(dependencyObject is not null)
             {

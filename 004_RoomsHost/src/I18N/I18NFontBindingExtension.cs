@@ -80,7 +80,7 @@ namespace RoomsHost.I18N
             /// Null argument values become empty strings. The font lookup ignores the arguments
             /// anyway.
             /// </summary>
-            public override I18NFontValue Value => t.GetLocalizationFont(bindingArgs.Select(b => (b.Value ?? string.Empty).ToString()!).ToArray());
+            public override I18NFontValue Value => key.GetLocalizationFont(bindingArgs.Select(b => (b.Value ?? string.Empty).ToString()!).ToArray());
         }
     }
 }

@@ -80,7 +80,7 @@ namespace RoomsHost.I18N
             /// <summary>
             /// Arguments are read anew on every access. Null values are passed as empty strings.
             /// </summary>
-            public override string Value => t.GetLocalizationString(bindingArgs.Select(b => (b.Value ?? string.Empty).ToString()!).ToArray());
+            public override string Value => key.GetLocalizationString(bindingArgs.Select(b => (b.Value ?? string.Empty).ToString()!).ToArray());
         }
     }
 }

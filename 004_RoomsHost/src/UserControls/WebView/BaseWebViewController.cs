@@ -8,7 +8,6 @@ using RoomsHost.Utils.Render.VideoViewPorts;
 using System;
 using System.Collections.Concurrent;
 using System.Windows;
-using WinformsWebView = System.Windows.Forms;
 using Base = RoomsHost.Utils.Base;
 
 namespace RoomsHost.UserControls.WebView;
