@@ -275,8 +275,8 @@ namespace RoomsHost.UserControls
 
         private int _emojiFontSize = EMOJI_MIDDLE_FONT_SIZE;
         private int _iconSize = SIZE_MIDDLE;
-        private double _marginTop = 35;
-        private double _marginLeft = 15;
+        private double _marginTop = VIDEO_MARGIN_TOP;
+        private double _marginLeft = VIDEO_MARGIN_LEFT;
         private string _lastFeeling = string.Empty;
         private EFeedbackType _lastFeedback = EFeedbackType.None;
         
@@ -356,15 +356,15 @@ namespace RoomsHost.UserControls
                 case ReactionsSizeType.Minimum:
                     _iconSize = SIZE_MINIMUM;
                     _emojiFontSize = EMOJI_MINIMUM_FONT_SIZE;
-                    _marginLeft = 5;
+                    _marginLeft = THUMBNAIL_MARGIN_LEFT;
                     _marginTop = THUMBNAIL_MARGIN_TOP;
                     break;
 
                 case ReactionsSizeType.Small:
                     _iconSize = SIZE_SMALL;
                     _emojiFontSize = EMOJI_SMALL_FONT_SIZE;
-                    _marginLeft = 5;
-                    _marginTop = 5;
+                    _marginLeft = THUMBNAIL_MARGIN_LEFT;
+                    _marginTop = THUMBNAIL_MARGIN_TOP;
                     if (ViewName == ViewType.SpeakerView)
                     {
                         if (RoomsApplication.Instance.ShowPinnedCc)
@@ -373,7 +373,7 @@ namespace RoomsHost.UserControls
                         }
                         else
                         {
-                            _marginTop = 35;
+                            _marginTop = VIDEO_MARGIN_TOP;
                         }
                     }
                     break;

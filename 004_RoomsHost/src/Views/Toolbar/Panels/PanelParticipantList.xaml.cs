@@ -265,7 +265,7 @@ namespace RoomsHost.Views.Toolbar.Panels
             }
             // The narrow layout is used while four or fewer participants fit in one column; five
             // or more switch to the wide, two-column width.
-            ResizePanel(vms.Count <= 4);
+            ResizePanel(vms.Count <= SINGLE_COLUME_MAX_COUNT);
             var dataList = new List<ParticipantItemData>();
             foreach (var vm in vms)
             {
@@ -577,7 +577,7 @@ namespace RoomsHost.Views.Toolbar.Panels
             // The page count rounds up. Example: 17 participants gives 17 / 8 = 2.125, which
             // becomes 3 pages. A count of 0 gives 0, and the TotalPageCount setter raises that to
             // 1.
-            double pageCount_ = (double)ParticipantsCount / 8;
+            double pageCount_ = (double)ParticipantsCount / MAX_COUNT_PER_PAGE;
             var pageCount = (int)Math.Ceiling(pageCount_);
             LogInfo($"Step1,ParticipantsCount={participantsCount}, pageCount={pageCount},TotalPageCount={TotalPageCount}");
             // The list is reloaded only when the page count changes. It runs after TotalPageCount
