@@ -23,8 +23,7 @@ namespace RoomsHost.ViewModels
         public static DranoNex.IAnnotationsController GetAnnotationsController()
         {
             // Each call returns whatever createInstance gives; no instance is held here.
-            var instance = DranoNex.IAnnotationsController.createInstance();
-            return instance;
+            return DranoNex.IAnnotationsController.createInstance();
         }
     }
 }

@@ -62,16 +62,14 @@ namespace RoomsHost.Utils
         {
             // Both the error code text and the phrase must appear; the phrase uses a typographic
             // apostrophe, so text with a plain apostrophe does not match.
-            bool isPageNotWork = htmlDom.Contains("HTTP ERROR") && htmlDom.Contains("This page isn’t working");
-            return isPageNotWork;
+            return htmlDom.Contains("HTTP ERROR") && htmlDom.Contains("This page isn’t working");
         }
 
         private static bool CantReachPage(string htmlDom)
         {
             // Both the DNS probe code and the phrase must appear; this phrase uses a plain
             // apostrophe.
-            bool cantReachPage = htmlDom.Contains("DNS_PROBE_POSSIBLE") && htmlDom.Contains("can't reach this page");
-            return cantReachPage;
+            return htmlDom.Contains("DNS_PROBE_POSSIBLE") && htmlDom.Contains("can't reach this page");
         }
 
         private static bool ValidaeBlankPage(string htmlDom, Uri uri)

@@ -203,9 +203,7 @@ namespace RoomsHost.ViewModels.Meeting
             // 1700000000000.
             DateTime dateTime = DateTimeUtil.GetDateTimeFromUtcTimestamp(timeStamp * 1000);
 
-            var timeLabel = I18NManager.TimeFormat.GetUTCTimeFormat(dateTime);
-
-            return timeLabel;
+            return I18NManager.TimeFormat.GetUTCTimeFormat(dateTime);
         }
         // 会议时间信息
         private void UpdateMeetingTimeInfo()

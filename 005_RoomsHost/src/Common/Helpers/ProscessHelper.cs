@@ -145,9 +145,8 @@ namespace RoomsHost.Common.Helpers
 
         private static string GetTableBodyByProcessInfo(string headerLine, ProcessInfo processInfo)
         {
-            var body = string.Format(headerLine, processInfo.PID, processInfo.PhysicalMemory, processInfo.PrivateMemory, processInfo.PeakPhysicalMemory
+            return string.Format(headerLine, processInfo.PID, processInfo.PhysicalMemory, processInfo.PrivateMemory, processInfo.PeakPhysicalMemory
                 , processInfo.PagedSystemMemory, processInfo.PagedMemory, processInfo.PeakPagedMemory, processInfo.Name);
-            return body;
         }
 
         /// <summary>

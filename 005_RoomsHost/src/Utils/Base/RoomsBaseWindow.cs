@@ -216,8 +216,7 @@ public abstract class RoomsBaseWindow : Window, INotifyPropertyChanged
     public string GetDebugInfo()
     {
         var rect = NativeBounds;
-        string ret = $"{KeyWord},DpiValue:{DpiValue},Bounds:({rect.Left},{rect.Top},{rect.Width},{rect.Height})";
-        return ret;
+        return $"{KeyWord},DpiValue:{DpiValue},Bounds:({rect.Left},{rect.Top},{rect.Width},{rect.Height})";
     }
 
     /// <summary>

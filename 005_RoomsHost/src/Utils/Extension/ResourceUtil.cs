@@ -81,8 +81,7 @@ namespace RoomsHost.Utils.Extension
             object? _resource = Application.Current?.TryFindResource(key);
             if (_resource != null)
             {
-                T result = (T)_resource;
-                return result;
+                return (T)_resource;
             }
             return default(T);
         }

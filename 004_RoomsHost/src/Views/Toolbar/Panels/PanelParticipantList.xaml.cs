@@ -577,8 +577,7 @@ namespace RoomsHost.Views.Toolbar.Panels
             // The page count rounds up. Example: 17 participants gives 17 / 8 = 2.125, which
             // becomes 3 pages. A count of 0 gives 0, and the TotalPageCount setter raises that to
             // 1.
-            double pageCount_ = (double)ParticipantsCount / MAX_COUNT_PER_PAGE;
-            var pageCount = (int)Math.Ceiling(pageCount_);
+            var pageCount = (int)Math.Ceiling((double)ParticipantsCount / MAX_COUNT_PER_PAGE);
             LogInfo($"Step1,ParticipantsCount={participantsCount}, pageCount={pageCount},TotalPageCount={TotalPageCount}");
             // The list is reloaded only when the page count changes. It runs after TotalPageCount
             // is set because UpdateParticipantList requests that many pages.
