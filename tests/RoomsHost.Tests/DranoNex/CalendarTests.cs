@@ -6,7 +6,7 @@ using Xunit;
 namespace RoomsHost.Tests.DranoNex;
 
 /// <summary>
-/// The scheduler and the check-in controller have no caller in 004 or 005: their jobs start at
+/// The scheduler and the check-in controller have no caller in 004 or 005: their work starts at
 /// these 003 classes, whose results come as their own events.
 /// </summary>
 [Collection("NativeCore")]

@@ -10,7 +10,7 @@ using Xunit;
 namespace RoomsHost.Tests.App.Services;
 
 /// <summary>
-/// The sign-in controllers and the sign-in screens' view models hold WPF views; their jobs are
+/// The sign-in controllers and the sign-in screens' view models hold WPF views; their work is
 /// followed through the view models they call.
 /// </summary>
 [Collection("NativeCore")]
