@@ -160,39 +160,39 @@ namespace DranoNex.ViewModels
         /// Backing delegate for PropertyChanged. It is read and written only under the event
         /// accessor lock, or copied once before a raise.
         /// </summary>
-        private PropertyChangedEventHandler aaep;
+        private PropertyChangedEventHandler m_propertyChanged;
         
-        private IHostSeganalytics.TrackPropertyDelegate aaeq;
+        private IHostSeganalytics.TrackPropertyDelegate m_trackProperty;
         
-        private IHostSeganalytics.TrackNameDelegate aaer;
+        private IHostSeganalytics.TrackNameDelegate m_trackName;
         
-        private IHostSeganalytics.TrackTypePropertyDelegate aaes;
+        private IHostSeganalytics.TrackTypePropertyDelegate m_trackTypeProperty;
         
-        private IHostSeganalytics.TrackTypeNameDelegate aaet;
+        private IHostSeganalytics.TrackTypeNameDelegate m_trackTypeName;
         
-        private IHostSeganalytics.FlushDelegate aaeu;
+        private IHostSeganalytics.FlushDelegate m_flush;
         
-        private IHostSeganalytics.ResetDelegate aaev;
+        private IHostSeganalytics.ResetDelegate m_reset;
         
-        private IHostSeganalytics.FlushAndResetDelegate aaew;
+        private IHostSeganalytics.FlushAndResetDelegate m_flushAndReset;
         
-        private IHostSeganalytics.EnableDelegate aaex;
+        private IHostSeganalytics.EnableDelegate m_enable;
         
-        private IHostSeganalytics.IdentifyDelegate aaey;
+        private IHostSeganalytics.IdentifyDelegate m_identify;
         
-        private IHostSeganalytics.IdentifyWithTraitsDelegate aaez;
+        private IHostSeganalytics.IdentifyWithTraitsDelegate m_identifyWithTraits;
         
-        private IHostSeganalytics.GroupWithTraitsDelegate aafa;
+        private IHostSeganalytics.GroupWithTraitsDelegate m_groupWithTraits;
         
-        private IHostSeganalytics.ScreenDelegate aafb;
+        private IHostSeganalytics.ScreenDelegate m_screen;
         
-        private IHostSeganalytics.ScreenWithPropertiesDelegate aafc;
+        private IHostSeganalytics.ScreenWithPropertiesDelegate m_screenWithProperties;
         
-        private IHostSeganalytics.TrackAppLaunchDelegate aafd;
+        private IHostSeganalytics.TrackAppLaunchDelegate m_trackAppLaunch;
         
-        private IHostSeganalytics.SetUserEmailDelegate aafe;
+        private IHostSeganalytics.SetUserEmailDelegate m_setUserEmail;
         
-        private IHostSeganalytics.AliasDelegate aaff;
+        private IHostSeganalytics.AliasDelegate m_alias;
         
         /// <summary>
         /// The sink registered with m_source. ReleaseSource needs this exact reference so that
@@ -285,13 +285,13 @@ namespace DranoNex.ViewModels
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                this.aaep = (PropertyChangedEventHandler)Delegate.Combine(this.aaep, value);
+                this.m_propertyChanged = (PropertyChangedEventHandler)Delegate.Combine(this.m_propertyChanged, value);
                 GC.KeepAlive(this);
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                this.aaep = (PropertyChangedEventHandler)Delegate.Remove(this.aaep, value);
+                this.m_propertyChanged = (PropertyChangedEventHandler)Delegate.Remove(this.m_propertyChanged, value);
                 GC.KeepAlive(this);
             }
         }
@@ -304,7 +304,7 @@ namespace DranoNex.ViewModels
         protected virtual void raise_PropertyChanged(object value0 , PropertyChangedEventArgs value1)
         {
             PropertyChangedEventHandler eventDelegate;
-            eventDelegate = this.aaep;
+            eventDelegate = this.m_propertyChanged;
             if (((object)eventDelegate) != null)
             {
                 eventDelegate(value0, value1);
@@ -321,7 +321,7 @@ namespace DranoNex.ViewModels
             {
                 // Combining with a null field returns value as it is, and adding the same handler
                 // twice makes it run twice per raise.
-                this.aaeq = (IHostSeganalytics.TrackPropertyDelegate)Delegate.Combine(this.aaeq, value);
+                this.m_trackProperty = (IHostSeganalytics.TrackPropertyDelegate)Delegate.Combine(this.m_trackProperty, value);
                 GC.KeepAlive(this);
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
@@ -330,7 +330,7 @@ namespace DranoNex.ViewModels
                 // Remove takes off only the last matching entry, and removing a handler that was
                 // never added leaves the list unchanged without error. When the last handler goes,
                 // the field becomes null and raises do nothing.
-                this.aaeq = (IHostSeganalytics.TrackPropertyDelegate)Delegate.Remove(this.aaeq, value);
+                this.m_trackProperty = (IHostSeganalytics.TrackPropertyDelegate)Delegate.Remove(this.m_trackProperty, value);
                 GC.KeepAlive(this);
             }
         }
@@ -343,7 +343,7 @@ namespace DranoNex.ViewModels
             // between the check and the call cannot leave eventDelegate null. Handlers run in
             // subscription order on the engine's calling thread. An exception thrown by one
             // handler stops the ones after it and returns to the sink.
-            eventDelegate = this.aaeq;
+            eventDelegate = this.m_trackProperty;
             if (((object)eventDelegate) != null)
             {
                 eventDelegate(value0, value1);
@@ -355,13 +355,13 @@ namespace DranoNex.ViewModels
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                this.aaer = (IHostSeganalytics.TrackNameDelegate)Delegate.Combine(this.aaer, value);
+                this.m_trackName = (IHostSeganalytics.TrackNameDelegate)Delegate.Combine(this.m_trackName, value);
                 GC.KeepAlive(this);
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                this.aaer = (IHostSeganalytics.TrackNameDelegate)Delegate.Remove(this.aaer, value);
+                this.m_trackName = (IHostSeganalytics.TrackNameDelegate)Delegate.Remove(this.m_trackName, value);
                 GC.KeepAlive(this);
             }
         }
@@ -370,7 +370,7 @@ namespace DranoNex.ViewModels
         protected virtual void raise_TrackName(string value0)
         {
             IHostSeganalytics.TrackNameDelegate eventDelegate;
-            eventDelegate = this.aaer;
+            eventDelegate = this.m_trackName;
             if (((object)eventDelegate) != null)
             {
                 eventDelegate(value0);
@@ -382,13 +382,13 @@ namespace DranoNex.ViewModels
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                this.aaes = (IHostSeganalytics.TrackTypePropertyDelegate)Delegate.Combine(this.aaes, value);
+                this.m_trackTypeProperty = (IHostSeganalytics.TrackTypePropertyDelegate)Delegate.Combine(this.m_trackTypeProperty, value);
                 GC.KeepAlive(this);
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                this.aaes = (IHostSeganalytics.TrackTypePropertyDelegate)Delegate.Remove(this.aaes, value);
+                this.m_trackTypeProperty = (IHostSeganalytics.TrackTypePropertyDelegate)Delegate.Remove(this.m_trackTypeProperty, value);
                 GC.KeepAlive(this);
             }
         }
@@ -397,7 +397,7 @@ namespace DranoNex.ViewModels
         protected virtual void raise_TrackTypeProperty(EHostSeganalyticsType value0 , Dictionary<string, string> value1)
         {
             IHostSeganalytics.TrackTypePropertyDelegate eventDelegate;
-            eventDelegate = this.aaes;
+            eventDelegate = this.m_trackTypeProperty;
             if (((object)eventDelegate) != null)
             {
                 eventDelegate(value0, value1);
@@ -409,13 +409,13 @@ namespace DranoNex.ViewModels
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                this.aaet = (IHostSeganalytics.TrackTypeNameDelegate)Delegate.Combine(this.aaet, value);
+                this.m_trackTypeName = (IHostSeganalytics.TrackTypeNameDelegate)Delegate.Combine(this.m_trackTypeName, value);
                 GC.KeepAlive(this);
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                this.aaet = (IHostSeganalytics.TrackTypeNameDelegate)Delegate.Remove(this.aaet, value);
+                this.m_trackTypeName = (IHostSeganalytics.TrackTypeNameDelegate)Delegate.Remove(this.m_trackTypeName, value);
                 GC.KeepAlive(this);
             }
         }
@@ -424,7 +424,7 @@ namespace DranoNex.ViewModels
         protected virtual void raise_TrackTypeName(EHostSeganalyticsType value0)
         {
             IHostSeganalytics.TrackTypeNameDelegate eventDelegate;
-            eventDelegate = this.aaet;
+            eventDelegate = this.m_trackTypeName;
             if (((object)eventDelegate) != null)
             {
                 eventDelegate(value0);
@@ -436,13 +436,13 @@ namespace DranoNex.ViewModels
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                this.aaeu = (IHostSeganalytics.FlushDelegate)Delegate.Combine(this.aaeu, value);
+                this.m_flush = (IHostSeganalytics.FlushDelegate)Delegate.Combine(this.m_flush, value);
                 GC.KeepAlive(this);
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                this.aaeu = (IHostSeganalytics.FlushDelegate)Delegate.Remove(this.aaeu, value);
+                this.m_flush = (IHostSeganalytics.FlushDelegate)Delegate.Remove(this.m_flush, value);
                 GC.KeepAlive(this);
             }
         }
@@ -451,7 +451,7 @@ namespace DranoNex.ViewModels
         protected virtual void raise_Flush()
         {
             IHostSeganalytics.FlushDelegate eventDelegate;
-            eventDelegate = this.aaeu;
+            eventDelegate = this.m_flush;
             if (((object)eventDelegate) != null)
             {
                 eventDelegate();
@@ -463,13 +463,13 @@ namespace DranoNex.ViewModels
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                this.aaev = (IHostSeganalytics.ResetDelegate)Delegate.Combine(this.aaev, value);
+                this.m_reset = (IHostSeganalytics.ResetDelegate)Delegate.Combine(this.m_reset, value);
                 GC.KeepAlive(this);
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                this.aaev = (IHostSeganalytics.ResetDelegate)Delegate.Remove(this.aaev, value);
+                this.m_reset = (IHostSeganalytics.ResetDelegate)Delegate.Remove(this.m_reset, value);
                 GC.KeepAlive(this);
             }
         }
@@ -478,7 +478,7 @@ namespace DranoNex.ViewModels
         protected virtual void raise_Reset()
         {
             IHostSeganalytics.ResetDelegate eventDelegate;
-            eventDelegate = this.aaev;
+            eventDelegate = this.m_reset;
             if (((object)eventDelegate) != null)
             {
                 eventDelegate();
@@ -490,13 +490,13 @@ namespace DranoNex.ViewModels
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                this.aaew = (IHostSeganalytics.FlushAndResetDelegate)Delegate.Combine(this.aaew, value);
+                this.m_flushAndReset = (IHostSeganalytics.FlushAndResetDelegate)Delegate.Combine(this.m_flushAndReset, value);
                 GC.KeepAlive(this);
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                this.aaew = (IHostSeganalytics.FlushAndResetDelegate)Delegate.Remove(this.aaew, value);
+                this.m_flushAndReset = (IHostSeganalytics.FlushAndResetDelegate)Delegate.Remove(this.m_flushAndReset, value);
                 GC.KeepAlive(this);
             }
         }
@@ -505,7 +505,7 @@ namespace DranoNex.ViewModels
         protected virtual void raise_FlushAndReset()
         {
             IHostSeganalytics.FlushAndResetDelegate eventDelegate;
-            eventDelegate = this.aaew;
+            eventDelegate = this.m_flushAndReset;
             if (((object)eventDelegate) != null)
             {
                 eventDelegate();
@@ -517,13 +517,13 @@ namespace DranoNex.ViewModels
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                this.aaex = (IHostSeganalytics.EnableDelegate)Delegate.Combine(this.aaex, value);
+                this.m_enable = (IHostSeganalytics.EnableDelegate)Delegate.Combine(this.m_enable, value);
                 GC.KeepAlive(this);
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                this.aaex = (IHostSeganalytics.EnableDelegate)Delegate.Remove(this.aaex, value);
+                this.m_enable = (IHostSeganalytics.EnableDelegate)Delegate.Remove(this.m_enable, value);
                 GC.KeepAlive(this);
             }
         }
@@ -532,7 +532,7 @@ namespace DranoNex.ViewModels
         protected virtual void raise_Enable([MarshalAs(UnmanagedType.U1)] bool value0)
         {
             IHostSeganalytics.EnableDelegate eventDelegate;
-            eventDelegate = this.aaex;
+            eventDelegate = this.m_enable;
             if (((object)eventDelegate) != null)
             {
                 eventDelegate(value0);
@@ -544,13 +544,13 @@ namespace DranoNex.ViewModels
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                this.aaey = (IHostSeganalytics.IdentifyDelegate)Delegate.Combine(this.aaey, value);
+                this.m_identify = (IHostSeganalytics.IdentifyDelegate)Delegate.Combine(this.m_identify, value);
                 GC.KeepAlive(this);
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                this.aaey = (IHostSeganalytics.IdentifyDelegate)Delegate.Remove(this.aaey, value);
+                this.m_identify = (IHostSeganalytics.IdentifyDelegate)Delegate.Remove(this.m_identify, value);
                 GC.KeepAlive(this);
             }
         }
@@ -559,7 +559,7 @@ namespace DranoNex.ViewModels
         protected virtual void raise_Identify(string value0)
         {
             IHostSeganalytics.IdentifyDelegate eventDelegate;
-            eventDelegate = this.aaey;
+            eventDelegate = this.m_identify;
             if (((object)eventDelegate) != null)
             {
                 eventDelegate(value0);
@@ -571,13 +571,13 @@ namespace DranoNex.ViewModels
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                this.aaez = (IHostSeganalytics.IdentifyWithTraitsDelegate)Delegate.Combine(this.aaez, value);
+                this.m_identifyWithTraits = (IHostSeganalytics.IdentifyWithTraitsDelegate)Delegate.Combine(this.m_identifyWithTraits, value);
                 GC.KeepAlive(this);
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                this.aaez = (IHostSeganalytics.IdentifyWithTraitsDelegate)Delegate.Remove(this.aaez, value);
+                this.m_identifyWithTraits = (IHostSeganalytics.IdentifyWithTraitsDelegate)Delegate.Remove(this.m_identifyWithTraits, value);
                 GC.KeepAlive(this);
             }
         }
@@ -586,7 +586,7 @@ namespace DranoNex.ViewModels
         protected virtual void raise_IdentifyWithTraits(string value0 , Dictionary<string, string> value1)
         {
             IHostSeganalytics.IdentifyWithTraitsDelegate eventDelegate;
-            eventDelegate = this.aaez;
+            eventDelegate = this.m_identifyWithTraits;
             if (((object)eventDelegate) != null)
             {
                 eventDelegate(value0, value1);
@@ -598,13 +598,13 @@ namespace DranoNex.ViewModels
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                this.aafa = (IHostSeganalytics.GroupWithTraitsDelegate)Delegate.Combine(this.aafa, value);
+                this.m_groupWithTraits = (IHostSeganalytics.GroupWithTraitsDelegate)Delegate.Combine(this.m_groupWithTraits, value);
                 GC.KeepAlive(this);
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                this.aafa = (IHostSeganalytics.GroupWithTraitsDelegate)Delegate.Remove(this.aafa, value);
+                this.m_groupWithTraits = (IHostSeganalytics.GroupWithTraitsDelegate)Delegate.Remove(this.m_groupWithTraits, value);
                 GC.KeepAlive(this);
             }
         }
@@ -613,7 +613,7 @@ namespace DranoNex.ViewModels
         protected virtual void raise_GroupWithTraits(string value0 , Dictionary<string, string> value1)
         {
             IHostSeganalytics.GroupWithTraitsDelegate eventDelegate;
-            eventDelegate = this.aafa;
+            eventDelegate = this.m_groupWithTraits;
             if (((object)eventDelegate) != null)
             {
                 eventDelegate(value0, value1);
@@ -625,13 +625,13 @@ namespace DranoNex.ViewModels
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                this.aafb = (IHostSeganalytics.ScreenDelegate)Delegate.Combine(this.aafb, value);
+                this.m_screen = (IHostSeganalytics.ScreenDelegate)Delegate.Combine(this.m_screen, value);
                 GC.KeepAlive(this);
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                this.aafb = (IHostSeganalytics.ScreenDelegate)Delegate.Remove(this.aafb, value);
+                this.m_screen = (IHostSeganalytics.ScreenDelegate)Delegate.Remove(this.m_screen, value);
                 GC.KeepAlive(this);
             }
         }
@@ -640,7 +640,7 @@ namespace DranoNex.ViewModels
         protected virtual void raise_Screen(string value0)
         {
             IHostSeganalytics.ScreenDelegate eventDelegate;
-            eventDelegate = this.aafb;
+            eventDelegate = this.m_screen;
             if (((object)eventDelegate) != null)
             {
                 eventDelegate(value0);
@@ -652,13 +652,13 @@ namespace DranoNex.ViewModels
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                this.aafc = (IHostSeganalytics.ScreenWithPropertiesDelegate)Delegate.Combine(this.aafc, value);
+                this.m_screenWithProperties = (IHostSeganalytics.ScreenWithPropertiesDelegate)Delegate.Combine(this.m_screenWithProperties, value);
                 GC.KeepAlive(this);
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                this.aafc = (IHostSeganalytics.ScreenWithPropertiesDelegate)Delegate.Remove(this.aafc, value);
+                this.m_screenWithProperties = (IHostSeganalytics.ScreenWithPropertiesDelegate)Delegate.Remove(this.m_screenWithProperties, value);
                 GC.KeepAlive(this);
             }
         }
@@ -667,7 +667,7 @@ namespace DranoNex.ViewModels
         protected virtual void raise_ScreenWithProperties(string value0 , Dictionary<string, string> value1)
         {
             IHostSeganalytics.ScreenWithPropertiesDelegate eventDelegate;
-            eventDelegate = this.aafc;
+            eventDelegate = this.m_screenWithProperties;
             if (((object)eventDelegate) != null)
             {
                 eventDelegate(value0, value1);
@@ -679,13 +679,13 @@ namespace DranoNex.ViewModels
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                this.aafd = (IHostSeganalytics.TrackAppLaunchDelegate)Delegate.Combine(this.aafd, value);
+                this.m_trackAppLaunch = (IHostSeganalytics.TrackAppLaunchDelegate)Delegate.Combine(this.m_trackAppLaunch, value);
                 GC.KeepAlive(this);
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                this.aafd = (IHostSeganalytics.TrackAppLaunchDelegate)Delegate.Remove(this.aafd, value);
+                this.m_trackAppLaunch = (IHostSeganalytics.TrackAppLaunchDelegate)Delegate.Remove(this.m_trackAppLaunch, value);
                 GC.KeepAlive(this);
             }
         }
@@ -694,7 +694,7 @@ namespace DranoNex.ViewModels
         protected virtual void raise_TrackAppLaunch()
         {
             IHostSeganalytics.TrackAppLaunchDelegate eventDelegate;
-            eventDelegate = this.aafd;
+            eventDelegate = this.m_trackAppLaunch;
             if (((object)eventDelegate) != null)
             {
                 eventDelegate();
@@ -706,13 +706,13 @@ namespace DranoNex.ViewModels
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                this.aafe = (IHostSeganalytics.SetUserEmailDelegate)Delegate.Combine(this.aafe, value);
+                this.m_setUserEmail = (IHostSeganalytics.SetUserEmailDelegate)Delegate.Combine(this.m_setUserEmail, value);
                 GC.KeepAlive(this);
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                this.aafe = (IHostSeganalytics.SetUserEmailDelegate)Delegate.Remove(this.aafe, value);
+                this.m_setUserEmail = (IHostSeganalytics.SetUserEmailDelegate)Delegate.Remove(this.m_setUserEmail, value);
                 GC.KeepAlive(this);
             }
         }
@@ -721,7 +721,7 @@ namespace DranoNex.ViewModels
         protected virtual void raise_SetUserEmail(string value0)
         {
             IHostSeganalytics.SetUserEmailDelegate eventDelegate;
-            eventDelegate = this.aafe;
+            eventDelegate = this.m_setUserEmail;
             if (((object)eventDelegate) != null)
             {
                 eventDelegate(value0);
@@ -733,13 +733,13 @@ namespace DranoNex.ViewModels
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                this.aaff = (IHostSeganalytics.AliasDelegate)Delegate.Combine(this.aaff, value);
+                this.m_alias = (IHostSeganalytics.AliasDelegate)Delegate.Combine(this.m_alias, value);
                 GC.KeepAlive(this);
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                this.aaff = (IHostSeganalytics.AliasDelegate)Delegate.Remove(this.aaff, value);
+                this.m_alias = (IHostSeganalytics.AliasDelegate)Delegate.Remove(this.m_alias, value);
                 GC.KeepAlive(this);
             }
         }
@@ -748,7 +748,7 @@ namespace DranoNex.ViewModels
         protected virtual void raise_Alias(string value0)
         {
             IHostSeganalytics.AliasDelegate eventDelegate;
-            eventDelegate = this.aaff;
+            eventDelegate = this.m_alias;
             if (((object)eventDelegate) != null)
             {
                 eventDelegate(value0);

@@ -21,7 +21,7 @@ namespace DranoNex.ViewModels
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				this.aamt = (global::System.ComponentModel.PropertyChangedEventHandler)global::System.Delegate.Combine(this.aamt, value);
+				this.m_propertyChanged = (global::System.ComponentModel.PropertyChangedEventHandler)global::System.Delegate.Combine(this.m_propertyChanged, value);
 				// Keeps this wrapper reachable until the handler field is written, so it cannot be
 				// finalized partway through the accessor.
 				global::System.GC.KeepAlive(this);
@@ -29,17 +29,17 @@ namespace DranoNex.ViewModels
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				this.aamt = (global::System.ComponentModel.PropertyChangedEventHandler)global::System.Delegate.Remove(this.aamt, value);
+				this.m_propertyChanged = (global::System.ComponentModel.PropertyChangedEventHandler)global::System.Delegate.Remove(this.m_propertyChanged, value);
 				global::System.GC.KeepAlive(this);
 			}
 		}
-		private global::System.ComponentModel.PropertyChangedEventHandler aamt;
+		private global::System.ComponentModel.PropertyChangedEventHandler m_propertyChanged;
 		protected virtual void raise_PropertyChanged(global::System.Object value0, global::System.ComponentModel.PropertyChangedEventArgs value1)
 		{
 			// Copies the field into a local first, so an unsubscribe on another thread between the
 			// null check and the call cannot leave eh null. With no subscribers, the notification
 			// is simply dropped.
-			global::System.ComponentModel.PropertyChangedEventHandler eh = this.aamt;
+			global::System.ComponentModel.PropertyChangedEventHandler eh = this.m_propertyChanged;
 			if (eh != null) eh(value0, value1);
 		}	
 		public virtual event DranoNex.ITsHomeControlPanelViewModel.OnCardViewEventUpdatedDelegate OnCardViewEventUpdated
@@ -47,23 +47,23 @@ namespace DranoNex.ViewModels
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				this.aamu = (DranoNex.ITsHomeControlPanelViewModel.OnCardViewEventUpdatedDelegate)global::System.Delegate.Combine(this.aamu, value);
+				this.m_onCardViewEventUpdated = (DranoNex.ITsHomeControlPanelViewModel.OnCardViewEventUpdatedDelegate)global::System.Delegate.Combine(this.m_onCardViewEventUpdated, value);
 				global::System.GC.KeepAlive(this);
 			}
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				this.aamu = (DranoNex.ITsHomeControlPanelViewModel.OnCardViewEventUpdatedDelegate)global::System.Delegate.Remove(this.aamu, value);
+				this.m_onCardViewEventUpdated = (DranoNex.ITsHomeControlPanelViewModel.OnCardViewEventUpdatedDelegate)global::System.Delegate.Remove(this.m_onCardViewEventUpdated, value);
 				global::System.GC.KeepAlive(this);
 			}
 		}
-		private DranoNex.ITsHomeControlPanelViewModel.OnCardViewEventUpdatedDelegate aamu;
+		private DranoNex.ITsHomeControlPanelViewModel.OnCardViewEventUpdatedDelegate m_onCardViewEventUpdated;
 		/// <summary>
 		/// The list is passed to handlers exactly as the engine supplied it. No copy is made here.
 		/// </summary>
 		protected virtual void raise_OnCardViewEventUpdated(global::System.Collections.Generic.List<DranoNex.IJoinNowEvent> value0)
 		{
-			DranoNex.ITsHomeControlPanelViewModel.OnCardViewEventUpdatedDelegate eh = this.aamu;
+			DranoNex.ITsHomeControlPanelViewModel.OnCardViewEventUpdatedDelegate eh = this.m_onCardViewEventUpdated;
 			if (eh != null) eh(value0);
 		}	
 		public virtual event DranoNex.ITsHomeControlPanelViewModel.ShowInvalidMeetingIdDelegate ShowInvalidMeetingId
@@ -71,20 +71,20 @@ namespace DranoNex.ViewModels
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				this.aamv = (DranoNex.ITsHomeControlPanelViewModel.ShowInvalidMeetingIdDelegate)global::System.Delegate.Combine(this.aamv, value);
+				this.m_showInvalidMeetingId = (DranoNex.ITsHomeControlPanelViewModel.ShowInvalidMeetingIdDelegate)global::System.Delegate.Combine(this.m_showInvalidMeetingId, value);
 				global::System.GC.KeepAlive(this);
 			}
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				this.aamv = (DranoNex.ITsHomeControlPanelViewModel.ShowInvalidMeetingIdDelegate)global::System.Delegate.Remove(this.aamv, value);
+				this.m_showInvalidMeetingId = (DranoNex.ITsHomeControlPanelViewModel.ShowInvalidMeetingIdDelegate)global::System.Delegate.Remove(this.m_showInvalidMeetingId, value);
 				global::System.GC.KeepAlive(this);
 			}
 		}
-		private DranoNex.ITsHomeControlPanelViewModel.ShowInvalidMeetingIdDelegate aamv;
+		private DranoNex.ITsHomeControlPanelViewModel.ShowInvalidMeetingIdDelegate m_showInvalidMeetingId;
 		protected virtual void raise_ShowInvalidMeetingId()
 		{
-			DranoNex.ITsHomeControlPanelViewModel.ShowInvalidMeetingIdDelegate eh = this.aamv;
+			DranoNex.ITsHomeControlPanelViewModel.ShowInvalidMeetingIdDelegate eh = this.m_showInvalidMeetingId;
 			if (eh != null) eh();
 		}	
 		public virtual event DranoNex.ITsHomeControlPanelViewModel.ShowValidMeetingIdDelegate ShowValidMeetingId
@@ -92,20 +92,20 @@ namespace DranoNex.ViewModels
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				this.aamw = (DranoNex.ITsHomeControlPanelViewModel.ShowValidMeetingIdDelegate)global::System.Delegate.Combine(this.aamw, value);
+				this.m_showValidMeetingId = (DranoNex.ITsHomeControlPanelViewModel.ShowValidMeetingIdDelegate)global::System.Delegate.Combine(this.m_showValidMeetingId, value);
 				global::System.GC.KeepAlive(this);
 			}
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				this.aamw = (DranoNex.ITsHomeControlPanelViewModel.ShowValidMeetingIdDelegate)global::System.Delegate.Remove(this.aamw, value);
+				this.m_showValidMeetingId = (DranoNex.ITsHomeControlPanelViewModel.ShowValidMeetingIdDelegate)global::System.Delegate.Remove(this.m_showValidMeetingId, value);
 				global::System.GC.KeepAlive(this);
 			}
 		}
-		private DranoNex.ITsHomeControlPanelViewModel.ShowValidMeetingIdDelegate aamw;
+		private DranoNex.ITsHomeControlPanelViewModel.ShowValidMeetingIdDelegate m_showValidMeetingId;
 		protected virtual void raise_ShowValidMeetingId()
 		{
-			DranoNex.ITsHomeControlPanelViewModel.ShowValidMeetingIdDelegate eh = this.aamw;
+			DranoNex.ITsHomeControlPanelViewModel.ShowValidMeetingIdDelegate eh = this.m_showValidMeetingId;
 			if (eh != null) eh();
 		}	
 		public virtual event DranoNex.ITsHomeControlPanelViewModel.ShowMeetingLocakedDelegate ShowMeetingLocaked
@@ -113,20 +113,20 @@ namespace DranoNex.ViewModels
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				this.aamx = (DranoNex.ITsHomeControlPanelViewModel.ShowMeetingLocakedDelegate)global::System.Delegate.Combine(this.aamx, value);
+				this.m_showMeetingLocaked = (DranoNex.ITsHomeControlPanelViewModel.ShowMeetingLocakedDelegate)global::System.Delegate.Combine(this.m_showMeetingLocaked, value);
 				global::System.GC.KeepAlive(this);
 			}
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				this.aamx = (DranoNex.ITsHomeControlPanelViewModel.ShowMeetingLocakedDelegate)global::System.Delegate.Remove(this.aamx, value);
+				this.m_showMeetingLocaked = (DranoNex.ITsHomeControlPanelViewModel.ShowMeetingLocakedDelegate)global::System.Delegate.Remove(this.m_showMeetingLocaked, value);
 				global::System.GC.KeepAlive(this);
 			}
 		}
-		private DranoNex.ITsHomeControlPanelViewModel.ShowMeetingLocakedDelegate aamx;
+		private DranoNex.ITsHomeControlPanelViewModel.ShowMeetingLocakedDelegate m_showMeetingLocaked;
 		protected virtual void raise_ShowMeetingLocaked()
 		{
-			DranoNex.ITsHomeControlPanelViewModel.ShowMeetingLocakedDelegate eh = this.aamx;
+			DranoNex.ITsHomeControlPanelViewModel.ShowMeetingLocakedDelegate eh = this.m_showMeetingLocaked;
 			if (eh != null) eh();
 		}	
 		public virtual event DranoNex.ITsHomeControlPanelViewModel.ShowCannotJoinMeetingDelegate ShowCannotJoinMeeting
@@ -134,20 +134,20 @@ namespace DranoNex.ViewModels
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				this.aamy = (DranoNex.ITsHomeControlPanelViewModel.ShowCannotJoinMeetingDelegate)global::System.Delegate.Combine(this.aamy, value);
+				this.m_showCannotJoinMeeting = (DranoNex.ITsHomeControlPanelViewModel.ShowCannotJoinMeetingDelegate)global::System.Delegate.Combine(this.m_showCannotJoinMeeting, value);
 				global::System.GC.KeepAlive(this);
 			}
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				this.aamy = (DranoNex.ITsHomeControlPanelViewModel.ShowCannotJoinMeetingDelegate)global::System.Delegate.Remove(this.aamy, value);
+				this.m_showCannotJoinMeeting = (DranoNex.ITsHomeControlPanelViewModel.ShowCannotJoinMeetingDelegate)global::System.Delegate.Remove(this.m_showCannotJoinMeeting, value);
 				global::System.GC.KeepAlive(this);
 			}
 		}
-		private DranoNex.ITsHomeControlPanelViewModel.ShowCannotJoinMeetingDelegate aamy;
+		private DranoNex.ITsHomeControlPanelViewModel.ShowCannotJoinMeetingDelegate m_showCannotJoinMeeting;
 		protected virtual void raise_ShowCannotJoinMeeting()
 		{
-			DranoNex.ITsHomeControlPanelViewModel.ShowCannotJoinMeetingDelegate eh = this.aamy;
+			DranoNex.ITsHomeControlPanelViewModel.ShowCannotJoinMeetingDelegate eh = this.m_showCannotJoinMeeting;
 			if (eh != null) eh();
 		}	
 		public virtual event DranoNex.ITsHomeControlPanelViewModel.ShowNoInternetDelegate ShowNoInternet
@@ -155,20 +155,20 @@ namespace DranoNex.ViewModels
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				this.aamz = (DranoNex.ITsHomeControlPanelViewModel.ShowNoInternetDelegate)global::System.Delegate.Combine(this.aamz, value);
+				this.m_showNoInternet = (DranoNex.ITsHomeControlPanelViewModel.ShowNoInternetDelegate)global::System.Delegate.Combine(this.m_showNoInternet, value);
 				global::System.GC.KeepAlive(this);
 			}
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				this.aamz = (DranoNex.ITsHomeControlPanelViewModel.ShowNoInternetDelegate)global::System.Delegate.Remove(this.aamz, value);
+				this.m_showNoInternet = (DranoNex.ITsHomeControlPanelViewModel.ShowNoInternetDelegate)global::System.Delegate.Remove(this.m_showNoInternet, value);
 				global::System.GC.KeepAlive(this);
 			}
 		}
-		private DranoNex.ITsHomeControlPanelViewModel.ShowNoInternetDelegate aamz;
+		private DranoNex.ITsHomeControlPanelViewModel.ShowNoInternetDelegate m_showNoInternet;
 		protected virtual void raise_ShowNoInternet()
 		{
-			DranoNex.ITsHomeControlPanelViewModel.ShowNoInternetDelegate eh = this.aamz;
+			DranoNex.ITsHomeControlPanelViewModel.ShowNoInternetDelegate eh = this.m_showNoInternet;
 			if (eh != null) eh();
 		}	
 		public virtual event DranoNex.ITsHomeControlPanelViewModel.OnLeaveMeetingDelegate OnLeaveMeeting
@@ -176,24 +176,24 @@ namespace DranoNex.ViewModels
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				this.aana = (DranoNex.ITsHomeControlPanelViewModel.OnLeaveMeetingDelegate)global::System.Delegate.Combine(this.aana, value);
+				this.m_onLeaveMeeting = (DranoNex.ITsHomeControlPanelViewModel.OnLeaveMeetingDelegate)global::System.Delegate.Combine(this.m_onLeaveMeeting, value);
 				global::System.GC.KeepAlive(this);
 			}
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				this.aana = (DranoNex.ITsHomeControlPanelViewModel.OnLeaveMeetingDelegate)global::System.Delegate.Remove(this.aana, value);
+				this.m_onLeaveMeeting = (DranoNex.ITsHomeControlPanelViewModel.OnLeaveMeetingDelegate)global::System.Delegate.Remove(this.m_onLeaveMeeting, value);
 				global::System.GC.KeepAlive(this);
 			}
 		}
-		private DranoNex.ITsHomeControlPanelViewModel.OnLeaveMeetingDelegate aana;
+		private DranoNex.ITsHomeControlPanelViewModel.OnLeaveMeetingDelegate m_onLeaveMeeting;
 		/// <summary>
 		/// MarshalAs U1 marshals the Boolean as a single byte when it crosses to native code,
 		/// matching the one-byte bool used on the engine side of the interface.
 		/// </summary>
 		protected virtual void raise_OnLeaveMeeting([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] global::System.Boolean value0)
 		{
-			DranoNex.ITsHomeControlPanelViewModel.OnLeaveMeetingDelegate eh = this.aana;
+			DranoNex.ITsHomeControlPanelViewModel.OnLeaveMeetingDelegate eh = this.m_onLeaveMeeting;
 			if (eh != null) eh(value0);
 		}	
 		public virtual event DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareAlertStatusDelegate OnUpdateLocalShareAlertStatus
@@ -201,20 +201,20 @@ namespace DranoNex.ViewModels
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				this.aanb = (DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareAlertStatusDelegate)global::System.Delegate.Combine(this.aanb, value);
+				this.m_onUpdateLocalShareAlertStatus = (DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareAlertStatusDelegate)global::System.Delegate.Combine(this.m_onUpdateLocalShareAlertStatus, value);
 				global::System.GC.KeepAlive(this);
 			}
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				this.aanb = (DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareAlertStatusDelegate)global::System.Delegate.Remove(this.aanb, value);
+				this.m_onUpdateLocalShareAlertStatus = (DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareAlertStatusDelegate)global::System.Delegate.Remove(this.m_onUpdateLocalShareAlertStatus, value);
 				global::System.GC.KeepAlive(this);
 			}
 		}
-		private DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareAlertStatusDelegate aanb;
+		private DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareAlertStatusDelegate m_onUpdateLocalShareAlertStatus;
 		protected virtual void raise_OnUpdateLocalShareAlertStatus([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] global::System.Boolean value0)
 		{
-			DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareAlertStatusDelegate eh = this.aanb;
+			DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareAlertStatusDelegate eh = this.m_onUpdateLocalShareAlertStatus;
 			if (eh != null) eh(value0);
 		}	
 		public virtual event DranoNex.ITsHomeControlPanelViewModel.OnShowStartPresentationErrorDelegate OnShowStartPresentationError
@@ -222,24 +222,24 @@ namespace DranoNex.ViewModels
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				this.aanc = (DranoNex.ITsHomeControlPanelViewModel.OnShowStartPresentationErrorDelegate)global::System.Delegate.Combine(this.aanc, value);
+				this.m_onShowStartPresentationError = (DranoNex.ITsHomeControlPanelViewModel.OnShowStartPresentationErrorDelegate)global::System.Delegate.Combine(this.m_onShowStartPresentationError, value);
 				global::System.GC.KeepAlive(this);
 			}
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				this.aanc = (DranoNex.ITsHomeControlPanelViewModel.OnShowStartPresentationErrorDelegate)global::System.Delegate.Remove(this.aanc, value);
+				this.m_onShowStartPresentationError = (DranoNex.ITsHomeControlPanelViewModel.OnShowStartPresentationErrorDelegate)global::System.Delegate.Remove(this.m_onShowStartPresentationError, value);
 				global::System.GC.KeepAlive(this);
 			}
 		}
-		private DranoNex.ITsHomeControlPanelViewModel.OnShowStartPresentationErrorDelegate aanc;
+		private DranoNex.ITsHomeControlPanelViewModel.OnShowStartPresentationErrorDelegate m_onShowStartPresentationError;
 		/// <summary>
 		/// value0 and value1 map to the sink's timeout and isMeetingIdEmpty flags, and value2 maps
 		/// to meetingErrorStatus, in that order.
 		/// </summary>
 		protected virtual void raise_OnShowStartPresentationError([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] global::System.Boolean value0, [global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] global::System.Boolean value1, DranoNex.EMeetingErrorStatus value2)
 		{
-			DranoNex.ITsHomeControlPanelViewModel.OnShowStartPresentationErrorDelegate eh = this.aanc;
+			DranoNex.ITsHomeControlPanelViewModel.OnShowStartPresentationErrorDelegate eh = this.m_onShowStartPresentationError;
 			if (eh != null) eh(value0, value1, value2);
 		}	
 		public virtual event DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareButtonStatusDelegate OnUpdateLocalShareButtonStatus
@@ -247,20 +247,20 @@ namespace DranoNex.ViewModels
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				this.aand = (DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareButtonStatusDelegate)global::System.Delegate.Combine(this.aand, value);
+				this.m_onUpdateLocalShareButtonStatus = (DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareButtonStatusDelegate)global::System.Delegate.Combine(this.m_onUpdateLocalShareButtonStatus, value);
 				global::System.GC.KeepAlive(this);
 			}
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				this.aand = (DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareButtonStatusDelegate)global::System.Delegate.Remove(this.aand, value);
+				this.m_onUpdateLocalShareButtonStatus = (DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareButtonStatusDelegate)global::System.Delegate.Remove(this.m_onUpdateLocalShareButtonStatus, value);
 				global::System.GC.KeepAlive(this);
 			}
 		}
-		private DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareButtonStatusDelegate aand;
+		private DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareButtonStatusDelegate m_onUpdateLocalShareButtonStatus;
 		protected virtual void raise_OnUpdateLocalShareButtonStatus([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] global::System.Boolean value0)
 		{
-			DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareButtonStatusDelegate eh = this.aand;
+			DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareButtonStatusDelegate eh = this.m_onUpdateLocalShareButtonStatus;
 			if (eh != null) eh(value0);
 		}	
 		/// <summary>

@@ -96,7 +96,7 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>Event queue for <c>PropertyChanged</c> event.</summary>
-        private System.ComponentModel.PropertyChangedEventHandler eventq0;
+        private System.ComponentModel.PropertyChangedEventHandler m_propertyChanged;
         
         /// <summary>Occurs when Property Changed.</summary>
         public virtual event System.ComponentModel.PropertyChangedEventHandler PropertyChanged
@@ -106,13 +106,13 @@ namespace DranoNex.ViewModels
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                this.eventq0 = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Combine(this.eventq0, value)));
+                this.m_propertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Combine(this.m_propertyChanged, value)));
                 System.GC.KeepAlive(this);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                this.eventq0 = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Remove(this.eventq0, value)));
+                this.m_propertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Remove(this.m_propertyChanged, value)));
                 System.GC.KeepAlive(this);
             }
         }
@@ -125,7 +125,7 @@ namespace DranoNex.ViewModels
         {
             // The handler is copied into a local first, so an unsubscribe on another thread
             // between the null check and Invoke cannot cause a null call.
-            System.ComponentModel.PropertyChangedEventHandler handler = this.eventq0;
+            System.ComponentModel.PropertyChangedEventHandler handler = this.m_propertyChanged;
             if ((handler != null))
             {
                 handler.Invoke(value0, value1);
@@ -133,7 +133,7 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>Event queue for <c>OnMeetingLayoutModeChanged</c> event.</summary>
-        private ITsViewLaoutControlViewModel.OnMeetingLayoutModeChangedDelegate eventq1;
+        private ITsViewLaoutControlViewModel.OnMeetingLayoutModeChangedDelegate m_onMeetingLayoutModeChanged;
         
         /// <summary>
         /// Raised when the native layer reports a layout mode change; handlers run on whichever
@@ -144,13 +144,13 @@ namespace DranoNex.ViewModels
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                this.eventq1 = ((ITsViewLaoutControlViewModel.OnMeetingLayoutModeChangedDelegate)(System.Delegate.Combine(this.eventq1, value)));
+                this.m_onMeetingLayoutModeChanged = ((ITsViewLaoutControlViewModel.OnMeetingLayoutModeChangedDelegate)(System.Delegate.Combine(this.m_onMeetingLayoutModeChanged, value)));
                 System.GC.KeepAlive(this);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                this.eventq1 = ((ITsViewLaoutControlViewModel.OnMeetingLayoutModeChangedDelegate)(System.Delegate.Remove(this.eventq1, value)));
+                this.m_onMeetingLayoutModeChanged = ((ITsViewLaoutControlViewModel.OnMeetingLayoutModeChangedDelegate)(System.Delegate.Remove(this.m_onMeetingLayoutModeChanged, value)));
                 System.GC.KeepAlive(this);
             }
         }
@@ -160,7 +160,7 @@ namespace DranoNex.ViewModels
         [System.Runtime.CompilerServices.SpecialName()]
         protected virtual void raise_OnMeetingLayoutModeChanged(EHostMeetingLayoutType value0)
         {
-            ITsViewLaoutControlViewModel.OnMeetingLayoutModeChangedDelegate handler = this.eventq1;
+            ITsViewLaoutControlViewModel.OnMeetingLayoutModeChangedDelegate handler = this.m_onMeetingLayoutModeChanged;
             if ((handler != null))
             {
                 handler.Invoke(value0);
@@ -168,7 +168,7 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>Event queue for <c>OnViewLayoutTypeListUpdated</c> event.</summary>
-        private ITsViewLaoutControlViewModel.OnViewLayoutTypeListUpdatedDelegate eventq2;
+        private ITsViewLaoutControlViewModel.OnViewLayoutTypeListUpdatedDelegate m_onViewLayoutTypeListUpdated;
         
         /// <summary>
         /// Carries no data; handlers should call getMeetingViewLayoutTypeList to read the new list.
@@ -178,13 +178,13 @@ namespace DranoNex.ViewModels
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                this.eventq2 = ((ITsViewLaoutControlViewModel.OnViewLayoutTypeListUpdatedDelegate)(System.Delegate.Combine(this.eventq2, value)));
+                this.m_onViewLayoutTypeListUpdated = ((ITsViewLaoutControlViewModel.OnViewLayoutTypeListUpdatedDelegate)(System.Delegate.Combine(this.m_onViewLayoutTypeListUpdated, value)));
                 System.GC.KeepAlive(this);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                this.eventq2 = ((ITsViewLaoutControlViewModel.OnViewLayoutTypeListUpdatedDelegate)(System.Delegate.Remove(this.eventq2, value)));
+                this.m_onViewLayoutTypeListUpdated = ((ITsViewLaoutControlViewModel.OnViewLayoutTypeListUpdatedDelegate)(System.Delegate.Remove(this.m_onViewLayoutTypeListUpdated, value)));
                 System.GC.KeepAlive(this);
             }
         }
@@ -193,7 +193,7 @@ namespace DranoNex.ViewModels
         [System.Runtime.CompilerServices.SpecialName()]
         protected virtual void raise_OnViewLayoutTypeListUpdated()
         {
-            ITsViewLaoutControlViewModel.OnViewLayoutTypeListUpdatedDelegate handler = this.eventq2;
+            ITsViewLaoutControlViewModel.OnViewLayoutTypeListUpdatedDelegate handler = this.m_onViewLayoutTypeListUpdated;
             if ((handler != null))
             {
                 handler.Invoke();
@@ -201,7 +201,7 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>Event queue for <c>OnSelectMeetingLayoutError</c> event.</summary>
-        private ITsViewLaoutControlViewModel.OnSelectMeetingLayoutErrorDelegate eventq3;
+        private ITsViewLaoutControlViewModel.OnSelectMeetingLayoutErrorDelegate m_onSelectMeetingLayoutError;
         
         /// <summary>
         /// Raised through the sink when the native side reports that a layout selection failed.
@@ -212,13 +212,13 @@ namespace DranoNex.ViewModels
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                this.eventq3 = ((ITsViewLaoutControlViewModel.OnSelectMeetingLayoutErrorDelegate)(System.Delegate.Combine(this.eventq3, value)));
+                this.m_onSelectMeetingLayoutError = ((ITsViewLaoutControlViewModel.OnSelectMeetingLayoutErrorDelegate)(System.Delegate.Combine(this.m_onSelectMeetingLayoutError, value)));
                 System.GC.KeepAlive(this);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                this.eventq3 = ((ITsViewLaoutControlViewModel.OnSelectMeetingLayoutErrorDelegate)(System.Delegate.Remove(this.eventq3, value)));
+                this.m_onSelectMeetingLayoutError = ((ITsViewLaoutControlViewModel.OnSelectMeetingLayoutErrorDelegate)(System.Delegate.Remove(this.m_onSelectMeetingLayoutError, value)));
                 System.GC.KeepAlive(this);
             }
         }
@@ -227,7 +227,7 @@ namespace DranoNex.ViewModels
         [System.Runtime.CompilerServices.SpecialName()]
         protected virtual void raise_OnSelectMeetingLayoutError()
         {
-            ITsViewLaoutControlViewModel.OnSelectMeetingLayoutErrorDelegate handler = this.eventq3;
+            ITsViewLaoutControlViewModel.OnSelectMeetingLayoutErrorDelegate handler = this.m_onSelectMeetingLayoutError;
             if ((handler != null))
             {
                 handler.Invoke();
@@ -235,7 +235,7 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>Event queue for <c>OnNetworkConnectedStatusUpdated</c> event.</summary>
-        private ITsViewLaoutControlViewModel.OnNetworkConnectedStatusUpdatedDelegate eventq4;
+        private ITsViewLaoutControlViewModel.OnNetworkConnectedStatusUpdatedDelegate m_onNetworkConnectedStatusUpdated;
         
         /// <summary>
         /// Carries the connected state, which is marshalled as a one-byte bool.
@@ -245,13 +245,13 @@ namespace DranoNex.ViewModels
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                this.eventq4 = ((ITsViewLaoutControlViewModel.OnNetworkConnectedStatusUpdatedDelegate)(System.Delegate.Combine(this.eventq4, value)));
+                this.m_onNetworkConnectedStatusUpdated = ((ITsViewLaoutControlViewModel.OnNetworkConnectedStatusUpdatedDelegate)(System.Delegate.Combine(this.m_onNetworkConnectedStatusUpdated, value)));
                 System.GC.KeepAlive(this);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                this.eventq4 = ((ITsViewLaoutControlViewModel.OnNetworkConnectedStatusUpdatedDelegate)(System.Delegate.Remove(this.eventq4, value)));
+                this.m_onNetworkConnectedStatusUpdated = ((ITsViewLaoutControlViewModel.OnNetworkConnectedStatusUpdatedDelegate)(System.Delegate.Remove(this.m_onNetworkConnectedStatusUpdated, value)));
                 System.GC.KeepAlive(this);
             }
         }
@@ -261,7 +261,7 @@ namespace DranoNex.ViewModels
         [System.Runtime.CompilerServices.SpecialName()]
         protected virtual void raise_OnNetworkConnectedStatusUpdated([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool value0)
         {
-            ITsViewLaoutControlViewModel.OnNetworkConnectedStatusUpdatedDelegate handler = this.eventq4;
+            ITsViewLaoutControlViewModel.OnNetworkConnectedStatusUpdatedDelegate handler = this.m_onNetworkConnectedStatusUpdated;
             if ((handler != null))
             {
                 handler.Invoke(value0);

@@ -89,7 +89,7 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>Event queue for <c>PropertyChanged</c> event.</summary>
-        private System.ComponentModel.PropertyChangedEventHandler eventq0;
+        private System.ComponentModel.PropertyChangedEventHandler m_propertyChanged;
         
         /// <summary>Occurs when Property Changed.</summary>
         public virtual event System.ComponentModel.PropertyChangedEventHandler PropertyChanged
@@ -99,13 +99,13 @@ namespace DranoNex.ViewModels
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                this.eventq0 = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Combine(this.eventq0, value)));
+                this.m_propertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Combine(this.m_propertyChanged, value)));
                 System.GC.KeepAlive(this);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                this.eventq0 = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Remove(this.eventq0, value)));
+                this.m_propertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Remove(this.m_propertyChanged, value)));
                 System.GC.KeepAlive(this);
             }
         }
@@ -118,7 +118,7 @@ namespace DranoNex.ViewModels
         {
             // The local copy prevents a race with an unsubscribe on another thread between the
             // null check and Invoke.
-            System.ComponentModel.PropertyChangedEventHandler handler = this.eventq0;
+            System.ComponentModel.PropertyChangedEventHandler handler = this.m_propertyChanged;
             if ((handler != null))
             {
                 handler.Invoke(value0, value1);
@@ -126,7 +126,7 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>Event queue for <c>OnVerifyUpgradeInfo</c> event.</summary>
-        private IUpgradeViewModel.OnVerifyUpgradeInfoDelegate eventq1;
+        private IUpgradeViewModel.OnVerifyUpgradeInfoDelegate m_onVerifyUpgradeInfo;
         
         /// <summary>
         /// Delivers two verification results, the first for the controller and the second for the
@@ -137,13 +137,13 @@ namespace DranoNex.ViewModels
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                this.eventq1 = ((IUpgradeViewModel.OnVerifyUpgradeInfoDelegate)(System.Delegate.Combine(this.eventq1, value)));
+                this.m_onVerifyUpgradeInfo = ((IUpgradeViewModel.OnVerifyUpgradeInfoDelegate)(System.Delegate.Combine(this.m_onVerifyUpgradeInfo, value)));
                 System.GC.KeepAlive(this);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                this.eventq1 = ((IUpgradeViewModel.OnVerifyUpgradeInfoDelegate)(System.Delegate.Remove(this.eventq1, value)));
+                this.m_onVerifyUpgradeInfo = ((IUpgradeViewModel.OnVerifyUpgradeInfoDelegate)(System.Delegate.Remove(this.m_onVerifyUpgradeInfo, value)));
                 System.GC.KeepAlive(this);
             }
         }
@@ -156,7 +156,7 @@ namespace DranoNex.ViewModels
         protected virtual void raise_OnVerifyUpgradeInfo(EVerifyUpgradeResult value0, EVerifyUpgradeResult value1, EForceUpgradeReason value2)
         {
             // Argument order follows the sink: controllerStatus, hostStatus, hostReason.
-            IUpgradeViewModel.OnVerifyUpgradeInfoDelegate handler = this.eventq1;
+            IUpgradeViewModel.OnVerifyUpgradeInfoDelegate handler = this.m_onVerifyUpgradeInfo;
             if ((handler != null))
             {
                 handler.Invoke(value0, value1, value2);
@@ -164,20 +164,20 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>Event queue for <c>OnSyncUpgradingStatus</c> event.</summary>
-        private IUpgradeViewModel.OnSyncUpgradingStatusDelegate eventq2;
+        private IUpgradeViewModel.OnSyncUpgradingStatusDelegate m_onSyncUpgradingStatus;
         
         public virtual event IUpgradeViewModel.OnSyncUpgradingStatusDelegate OnSyncUpgradingStatus
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                this.eventq2 = ((IUpgradeViewModel.OnSyncUpgradingStatusDelegate)(System.Delegate.Combine(this.eventq2, value)));
+                this.m_onSyncUpgradingStatus = ((IUpgradeViewModel.OnSyncUpgradingStatusDelegate)(System.Delegate.Combine(this.m_onSyncUpgradingStatus, value)));
                 System.GC.KeepAlive(this);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                this.eventq2 = ((IUpgradeViewModel.OnSyncUpgradingStatusDelegate)(System.Delegate.Remove(this.eventq2, value)));
+                this.m_onSyncUpgradingStatus = ((IUpgradeViewModel.OnSyncUpgradingStatusDelegate)(System.Delegate.Remove(this.m_onSyncUpgradingStatus, value)));
                 System.GC.KeepAlive(this);
             }
         }
@@ -187,7 +187,7 @@ namespace DranoNex.ViewModels
         [System.Runtime.CompilerServices.SpecialName()]
         protected virtual void raise_OnSyncUpgradingStatus(EUpgradingStatus value0)
         {
-            IUpgradeViewModel.OnSyncUpgradingStatusDelegate handler = this.eventq2;
+            IUpgradeViewModel.OnSyncUpgradingStatusDelegate handler = this.m_onSyncUpgradingStatus;
             if ((handler != null))
             {
                 handler.Invoke(value0);
@@ -195,20 +195,20 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>Event queue for <c>OnSyncUpgradingResult</c> event.</summary>
-        private IUpgradeViewModel.OnSyncUpgradingResultDelegate eventq3;
+        private IUpgradeViewModel.OnSyncUpgradingResultDelegate m_onSyncUpgradingResult;
         
         public virtual event IUpgradeViewModel.OnSyncUpgradingResultDelegate OnSyncUpgradingResult
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                this.eventq3 = ((IUpgradeViewModel.OnSyncUpgradingResultDelegate)(System.Delegate.Combine(this.eventq3, value)));
+                this.m_onSyncUpgradingResult = ((IUpgradeViewModel.OnSyncUpgradingResultDelegate)(System.Delegate.Combine(this.m_onSyncUpgradingResult, value)));
                 System.GC.KeepAlive(this);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                this.eventq3 = ((IUpgradeViewModel.OnSyncUpgradingResultDelegate)(System.Delegate.Remove(this.eventq3, value)));
+                this.m_onSyncUpgradingResult = ((IUpgradeViewModel.OnSyncUpgradingResultDelegate)(System.Delegate.Remove(this.m_onSyncUpgradingResult, value)));
                 System.GC.KeepAlive(this);
             }
         }
@@ -218,7 +218,7 @@ namespace DranoNex.ViewModels
         [System.Runtime.CompilerServices.SpecialName()]
         protected virtual void raise_OnSyncUpgradingResult(EUpgradingResult value0)
         {
-            IUpgradeViewModel.OnSyncUpgradingResultDelegate handler = this.eventq3;
+            IUpgradeViewModel.OnSyncUpgradingResultDelegate handler = this.m_onSyncUpgradingResult;
             if ((handler != null))
             {
                 handler.Invoke(value0);
@@ -226,7 +226,7 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>Event queue for <c>OnSyncUpgradingProcess</c> event.</summary>
-        private IUpgradeViewModel.OnSyncUpgradingProcessDelegate eventq4;
+        private IUpgradeViewModel.OnSyncUpgradingProcessDelegate m_onSyncUpgradingProcess;
         
         /// <summary>
         /// Progress is reported as two strings, received size and total size. They are passed
@@ -237,13 +237,13 @@ namespace DranoNex.ViewModels
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                this.eventq4 = ((IUpgradeViewModel.OnSyncUpgradingProcessDelegate)(System.Delegate.Combine(this.eventq4, value)));
+                this.m_onSyncUpgradingProcess = ((IUpgradeViewModel.OnSyncUpgradingProcessDelegate)(System.Delegate.Combine(this.m_onSyncUpgradingProcess, value)));
                 System.GC.KeepAlive(this);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                this.eventq4 = ((IUpgradeViewModel.OnSyncUpgradingProcessDelegate)(System.Delegate.Remove(this.eventq4, value)));
+                this.m_onSyncUpgradingProcess = ((IUpgradeViewModel.OnSyncUpgradingProcessDelegate)(System.Delegate.Remove(this.m_onSyncUpgradingProcess, value)));
                 System.GC.KeepAlive(this);
             }
         }
@@ -254,7 +254,7 @@ namespace DranoNex.ViewModels
         [System.Runtime.CompilerServices.SpecialName()]
         protected virtual void raise_OnSyncUpgradingProcess(string value0, string value1)
         {
-            IUpgradeViewModel.OnSyncUpgradingProcessDelegate handler = this.eventq4;
+            IUpgradeViewModel.OnSyncUpgradingProcessDelegate handler = this.m_onSyncUpgradingProcess;
             if ((handler != null))
             {
                 handler.Invoke(value0, value1);
@@ -262,7 +262,7 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>Event queue for <c>OnUpdateFinalUpgradeResult</c> event.</summary>
-        private IUpgradeViewModel.OnUpdateFinalUpgradeResultDelegate eventq5;
+        private IUpgradeViewModel.OnUpdateFinalUpgradeResultDelegate m_onUpdateFinalUpgradeResult;
         
         /// <summary>
         /// Raised once the native side reports the final remote upgrade status and failure reason.
@@ -272,13 +272,13 @@ namespace DranoNex.ViewModels
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                this.eventq5 = ((IUpgradeViewModel.OnUpdateFinalUpgradeResultDelegate)(System.Delegate.Combine(this.eventq5, value)));
+                this.m_onUpdateFinalUpgradeResult = ((IUpgradeViewModel.OnUpdateFinalUpgradeResultDelegate)(System.Delegate.Combine(this.m_onUpdateFinalUpgradeResult, value)));
                 System.GC.KeepAlive(this);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                this.eventq5 = ((IUpgradeViewModel.OnUpdateFinalUpgradeResultDelegate)(System.Delegate.Remove(this.eventq5, value)));
+                this.m_onUpdateFinalUpgradeResult = ((IUpgradeViewModel.OnUpdateFinalUpgradeResultDelegate)(System.Delegate.Remove(this.m_onUpdateFinalUpgradeResult, value)));
                 System.GC.KeepAlive(this);
             }
         }
@@ -289,7 +289,7 @@ namespace DranoNex.ViewModels
         [System.Runtime.CompilerServices.SpecialName()]
         protected virtual void raise_OnUpdateFinalUpgradeResult(ERemoteUpgradeStatus value0, ERemoteUpgradeFailedReason value1)
         {
-            IUpgradeViewModel.OnUpdateFinalUpgradeResultDelegate handler = this.eventq5;
+            IUpgradeViewModel.OnUpdateFinalUpgradeResultDelegate handler = this.m_onUpdateFinalUpgradeResult;
             if ((handler != null))
             {
                 handler.Invoke(value0, value1);
