@@ -274,14 +274,12 @@ namespace DranoNex.ViewModels
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isAvaDelegate()
         {
-            var result = m_source.isAvaDelegate();
-            return result;
+            return m_source.isAvaDelegate();
         }
 
         public virtual long getModelId()
         {
-            var result = m_source.getModelId();
-            return result;
+            return m_source.getModelId();
         }
 
         public virtual string getPid()
@@ -293,20 +291,17 @@ namespace DranoNex.ViewModels
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isMute()
         {
-            var result = m_source.isMute();
-            return result;
+            return m_source.isMute();
         }
 
         public virtual DranoNex.EAudioStatus getAudioStatus()
         {
-            var result = m_source.getAudioStatus();
-            return result;
+            return m_source.getAudioStatus();
         }
 
         public virtual DranoNex.EAudioConnectionState getAudioConnectionState()
         {
-            var result = m_source.getAudioConnectionState();
-            return result;
+            return m_source.getAudioConnectionState();
         }
 
         public virtual string getHeadshotUrl()
@@ -317,8 +312,7 @@ namespace DranoNex.ViewModels
 
         public virtual long getHeadshotColor()
         {
-            var result = m_source.getHeadshotColor();
-            return result;
+            return m_source.getHeadshotColor();
         }
 
         public virtual string getInitialsAvatarName()
@@ -330,21 +324,18 @@ namespace DranoNex.ViewModels
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isMe()
         {
-            var result = m_source.isMe();
-            return result;
+            return m_source.isMe();
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isWebinarSpeaker()
         {
-            var result = m_source.isWebinarSpeaker();
-            return result;
+            return m_source.isWebinarSpeaker();
         }
 
         public virtual DranoNex.EReactionAction getReactionFeedback()
         {
-            var result = m_source.getReactionFeedback();
-            return result;
+            return m_source.getReactionFeedback();
         }
 
         public virtual string getReactionFeeling()
@@ -356,49 +347,42 @@ namespace DranoNex.ViewModels
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isRoomExtension()
         {
-            var result = m_source.isRoomExtension();
-            return result;
+            return m_source.isRoomExtension();
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isDailIn()
         {
-            var result = m_source.isDailIn();
-            return result;
+            return m_source.isDailIn();
         }
 
         public virtual DranoNex.ENqiStatus getNqiStatus()
         {
-            var result = m_source.getNqiStatus();
-            return result;
+            return m_source.getNqiStatus();
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isScreenSharing()
         {
-            var result = m_source.isScreenSharing();
-            return result;
+            return m_source.isScreenSharing();
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isWhiteboardSharing()
         {
-            var result = m_source.isWhiteboardSharing();
-            return result;
+            return m_source.isWhiteboardSharing();
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool getIsMobileUser()
         {
-            var result = m_source.getIsMobileUser();
-            return result;
+            return m_source.getIsMobileUser();
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool getMediaReconnection()
         {
-            var result = m_source.getMediaReconnection();
-            return result;
+            return m_source.getMediaReconnection();
         }
 
         /// <summary>

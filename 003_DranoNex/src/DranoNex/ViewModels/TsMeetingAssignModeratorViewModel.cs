@@ -289,32 +289,27 @@ public class TsMeetingAssignModeratorViewModel : INotifyPropertyChanged, ITsMeet
 
 	public virtual bool getIsSearchModel()
 	{
-		var ret0__ = m_source.getIsSearchModel();
-		return ret0__ ? true : false;
+		return m_source.getIsSearchModel() ? true : false;
 	}
 
 	public virtual bool getHasPstnOnly()
 	{
-		var ret0__ = m_source.getHasPstnOnly();
-		return ret0__ ? true : false;
+		return m_source.getHasPstnOnly() ? true : false;
 	}
 
 	public virtual int numberOfSection()
 	{
-		var ret0__ = m_source.numberOfSection();
-		return ret0__;
+		return m_source.numberOfSection();
 	}
 
 	public virtual DranoNex.EAssignModeratorSectionType sectionType(int section)
 	{
-		var ret0__ = m_source.sectionType(section);
-		return ret0__;
+		return m_source.sectionType(section);
 	}
 
 	public virtual int numberOfRowsInSection(int section)
 	{
-		var ret0__ = m_source.numberOfRowsInSection(section);
-		return ret0__;
+		return m_source.numberOfRowsInSection(section);
 	}
 
 	/// <summary>
@@ -323,14 +318,12 @@ public class TsMeetingAssignModeratorViewModel : INotifyPropertyChanged, ITsMeet
 	/// </summary>
 	public virtual DranoNex.IParticipantViewModel cellForRowAtIndex(int section, int index)
 	{
-		var ret0__ = m_source.cellForRowAtIndex(section, index);
-		return ret0__;
+		return m_source.cellForRowAtIndex(section, index);
 	}
 
 	public virtual int count()
 	{
-		var ret0__ = m_source.count();
-		return ret0__;
+		return m_source.count();
 	}
 
 	public virtual void assignModerators()
@@ -345,8 +338,7 @@ public class TsMeetingAssignModeratorViewModel : INotifyPropertyChanged, ITsMeet
 
 	public virtual bool isParticipantSelectedAsModerator(string pid)
 	{
-		var ret0__ = m_source.isParticipantSelectedAsModerator(pid);
-		return ret0__ ? true : false;
+		return m_source.isParticipantSelectedAsModerator(pid) ? true : false;
 	}
 
 	/// <summary>
@@ -354,14 +346,12 @@ public class TsMeetingAssignModeratorViewModel : INotifyPropertyChanged, ITsMeet
 	/// </summary>
 	public virtual long getCheckedCount()
 	{
-		var ret0__ = m_source.getCheckedCount();
-		return ret0__;
+		return m_source.getCheckedCount();
 	}
 
 	public virtual System.Collections.Generic.List<DranoNex.IParticipantViewModel> getCheckedParticipantList()
 	{
-		var ret0__ = m_source.getCheckedParticipantList();
-		return ret0__;
+		return m_source.getCheckedParticipantList();
 	}
 
 	public virtual void leaveMeeting()
@@ -386,8 +376,7 @@ public class TsMeetingAssignModeratorViewModel : INotifyPropertyChanged, ITsMeet
 
 	public virtual bool isCurrentUserHostOrModerator()
 	{
-		var ret0__ = m_source.isCurrentUserHostOrModerator();
-		return ret0__ ? true : false;
+		return m_source.isCurrentUserHostOrModerator() ? true : false;
 	}
 
 	public virtual void search(string filter)

@@ -228,14 +228,12 @@ public class TsMeetingParticipantsOperationViewModel : INotifyPropertyChanged, I
 	/// </summary>
 	public virtual System.Collections.Generic.List<DranoNex.IParticipantOperationViewModel> getParticipantsByPageIndex(int beginPageIndex, int pageCount)
 	{
-		var ret0__ = m_source.getParticipantsByPageIndex(beginPageIndex, pageCount);
-		return ret0__;
+		return m_source.getParticipantsByPageIndex(beginPageIndex, pageCount);
 	}
 
 	public virtual int getParticipantsCount()
 	{
-		var ret0__ = m_source.getParticipantsCount();
-		return ret0__;
+		return m_source.getParticipantsCount();
 	}
 
 	/// <summary>
