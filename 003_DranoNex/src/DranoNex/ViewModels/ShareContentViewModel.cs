@@ -23,12 +23,12 @@ namespace DranoNex.ViewModels
 		{
 			// The parameterless form creates its own source through the interface factory and then
 			// registers the sink the same way SetViewModelSource does.
-			IShareContentViewModel V_0 = IShareContentViewModel.createInstance();
+			IShareContentViewModel source = IShareContentViewModel.createInstance();
 			GC.KeepAlive(this);
-			this.m_source = V_0;
-			ShareContentViewModelSink V_1 = new ShareContentViewModelSink(this);
-			this.m_delegate = V_1;
-			this.m_source.addSink(V_1);
+			this.m_source = source;
+			ShareContentViewModelSink sink = new ShareContentViewModelSink(this);
+			this.m_delegate = sink;
+			this.m_source.addSink(sink);
 			GC.KeepAlive(this);
 		}
 		/// <summary>
@@ -71,9 +71,9 @@ namespace DranoNex.ViewModels
 				this.m_source.removeSink(this.m_delegate);
 			}
 			this.m_source = source;
-			ShareContentViewModelSink V_0 = new ShareContentViewModelSink(this);
-			this.m_delegate = V_0;
-			this.m_source.addSink(V_0);
+			ShareContentViewModelSink sink = new ShareContentViewModelSink(this);
+			this.m_delegate = sink;
+			this.m_source.addSink(sink);
 			GC.KeepAlive(this);
 		}
 		private PropertyChangedEventHandler PropertyChanged__ = null;
@@ -114,9 +114,9 @@ namespace DranoNex.ViewModels
 		{
 			get
 			{
-				IViewPortViewModel V_0 = this.getShareViewPort();
-				this.m_shareViewPort = V_0;
-				return V_0;
+				IViewPortViewModel result = this.getShareViewPort();
+				this.m_shareViewPort = result;
+				return result;
 			}
 			// The private setter is only used by the sink, so PropertyChanged fires only for
 			// updates pushed by the source, never for reads.
@@ -160,9 +160,9 @@ namespace DranoNex.ViewModels
 		{
 			get
 			{
-				IParticipantViewModel V_0 = this.getTextualSpeakingIndicator();
-				this.m_textualSpeakingIndicator = V_0;
-				return V_0;
+				IParticipantViewModel result = this.getTextualSpeakingIndicator();
+				this.m_textualSpeakingIndicator = result;
+				return result;
 			}
 			private set
 			{
@@ -271,28 +271,28 @@ namespace DranoNex.ViewModels
 		}
 		public virtual IViewPortViewModel getShareViewPort()
 		{
-			IViewPortViewModel V_0 = this.m_source.getShareViewPort();
+			IViewPortViewModel result = this.m_source.getShareViewPort();
 			GC.KeepAlive(this);
-			return V_0;
+			return result;
 		}
 		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool getIsContentOnly()
 		{
-			bool V_0 = this.m_source.getIsContentOnly();
+			bool result = this.m_source.getIsContentOnly();
 			GC.KeepAlive(this);
-			return V_0;
+			return result;
 		}
 		public virtual IParticipantViewModel getTextualSpeakingIndicator()
 		{
-			IParticipantViewModel V_0 = this.m_source.getTextualSpeakingIndicator();
+			IParticipantViewModel result = this.m_source.getTextualSpeakingIndicator();
 			GC.KeepAlive(this);
-			return V_0;
+			return result;
 		}
 		public virtual IThumbnailViewModel getThumbnail()
 		{
-			IThumbnailViewModel V_0 = this.m_source.getThumbnail();
+			IThumbnailViewModel result = this.m_source.getThumbnail();
 			GC.KeepAlive(this);
-			return V_0;
+			return result;
 		}
 		/// <summary>
 		/// The id is passed through unchanged; what it must name is decided by the source.
@@ -305,37 +305,37 @@ namespace DranoNex.ViewModels
 		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool isWhiteboardSharing()
 		{
-			bool V_0 = this.m_source.isWhiteboardSharing();
+			bool result = this.m_source.isWhiteboardSharing();
 			GC.KeepAlive(this);
-			return V_0;
+			return result;
 		}
 		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool isPresentationMode()
 		{
-			bool V_0 = this.m_source.isPresentationMode();
+			bool result = this.m_source.isPresentationMode();
 			GC.KeepAlive(this);
-			return V_0;
+			return result;
 		}
 		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool isHDMISharing()
 		{
-			bool V_0 = this.m_source.isHDMISharing();
+			bool result = this.m_source.isHDMISharing();
 			GC.KeepAlive(this);
-			return V_0;
+			return result;
 		}
 		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool isAirplaySharing()
 		{
-			bool V_0 = this.m_source.isAirplaySharing();
+			bool result = this.m_source.isAirplaySharing();
 			GC.KeepAlive(this);
-			return V_0;
+			return result;
 		}
 		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool isCameraSharingOrPreview()
 		{
-			bool V_0 = this.m_source.isCameraSharingOrPreview();
+			bool result = this.m_source.isCameraSharingOrPreview();
 			GC.KeepAlive(this);
-			return V_0;
+			return result;
 		}
 		/// <summary>
 		/// The width and height go to the source as given, with no range check here.
@@ -350,9 +350,9 @@ namespace DranoNex.ViewModels
 		/// </summary>
 		private IShareContentViewModel CreateTargetInstance()
 		{
-			IShareContentViewModel V_0 = IShareContentViewModel.createInstance();
+			IShareContentViewModel result = IShareContentViewModel.createInstance();
 			GC.KeepAlive(this);
-			return V_0;
+			return result;
 		}
 		/// <summary>
 		/// Only the explicit Dispose path releases the source. There is no finalizer, so the false

@@ -21,12 +21,12 @@ namespace DranoNex.ViewModels
 		}
 		public SipMeetingViewModel()
 		{
-			ISipMeetingViewModel V_0 = ISipMeetingViewModel.createInstance();
+			ISipMeetingViewModel source = ISipMeetingViewModel.createInstance();
 			GC.KeepAlive(this);
-			this.m_source = V_0;
-			SipMeetingViewModelSink V_1 = new SipMeetingViewModelSink(this);
-			this.m_delegate = V_1;
-			this.m_source.addSink(V_1);
+			this.m_source = source;
+			SipMeetingViewModelSink sink = new SipMeetingViewModelSink(this);
+			this.m_delegate = sink;
+			this.m_source.addSink(sink);
 			GC.KeepAlive(this);
 		}
 		/// <summary>
@@ -65,9 +65,9 @@ namespace DranoNex.ViewModels
 				this.m_source.removeSink(this.m_delegate);
 			}
 			this.m_source = source;
-			SipMeetingViewModelSink V_0 = new SipMeetingViewModelSink(this);
-			this.m_delegate = V_0;
-			this.m_source.addSink(V_0);
+			SipMeetingViewModelSink sink = new SipMeetingViewModelSink(this);
+			this.m_delegate = sink;
+			this.m_source.addSink(sink);
 			GC.KeepAlive(this);
 		}
 		/// <summary>
@@ -283,22 +283,22 @@ namespace DranoNex.ViewModels
 		}
 		public virtual string getCurrentSipMeetingType()
 		{
-			string V_0 = this.m_source.getCurrentSipMeetingType();
+			string result = this.m_source.getCurrentSipMeetingType();
 			GC.KeepAlive(this);
-			return V_0;
+			return result;
 		}
 		public virtual ESipLayoutUiMode getDisplayUiLayoutMode( string displayId )
 		{
-			ESipLayoutUiMode V_0 = this.m_source.getDisplayUiLayoutMode(displayId);
+			ESipLayoutUiMode result = this.m_source.getDisplayUiLayoutMode(displayId);
 			GC.KeepAlive(this);
-			return V_0;
+			return result;
 		}
 		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool getSelfViewThumbnailVisibleByDisplay( string displayId )
 		{
-			bool V_0 = this.m_source.getSelfViewThumbnailVisibleByDisplay(displayId);
+			bool result = this.m_source.getSelfViewThumbnailVisibleByDisplay(displayId);
 			GC.KeepAlive(this);
-			return V_0;
+			return result;
 		}
 		/// <summary>
 		/// The view port is created by the source. The caller pairs it with cleanSipViewPort using
@@ -306,9 +306,9 @@ namespace DranoNex.ViewModels
 		/// </summary>
 		public virtual IViewPortViewModel createSipViewPort( ESipVideoViewType sipVideoViewType, [MarshalAs(UnmanagedType.U1)] bool isRoom, string displayName )
 		{
-			IViewPortViewModel V_0 = this.m_source.createSipViewPort(sipVideoViewType, isRoom, displayName);
+			IViewPortViewModel result = this.m_source.createSipViewPort(sipVideoViewType, isRoom, displayName);
 			GC.KeepAlive(this);
-			return V_0;
+			return result;
 		}
 		public virtual void cleanSipViewPort( ESipVideoViewType sipVideoViewType, IViewPortViewModel sipViewPort )
 		{
@@ -317,18 +317,18 @@ namespace DranoNex.ViewModels
 		}
 		public virtual IThumbnailViewModel createSipThumbnail()
 		{
-			IThumbnailViewModel V_0 = this.m_source.createSipThumbnail();
+			IThumbnailViewModel result = this.m_source.createSipThumbnail();
 			GC.KeepAlive(this);
-			return V_0;
+			return result;
 		}
 		/// <summary>
 		/// Creates a new source through the factory and leaves it unattached.
 		/// </summary>
 		private ISipMeetingViewModel CreateTargetInstance()
 		{
-			ISipMeetingViewModel V_0 = ISipMeetingViewModel.createInstance();
+			ISipMeetingViewModel result = ISipMeetingViewModel.createInstance();
 			GC.KeepAlive(this);
-			return V_0;
+			return result;
 		}
 		/// <summary>
 		/// Only disposing == true releases the source. With no finalizer, the false path is a

@@ -28,12 +28,12 @@ namespace DranoNex.ViewModels
       var source = global::DranoNex.ITsHomeSettingViewModel.createInstance();
       System.GC.KeepAlive(this);
       m_source = source;
-      var tmpsink = new TsHomeSettingViewModelSink(this);
-      m_delegate = tmpsink;
+      var sink = new TsHomeSettingViewModelSink(this);
+      m_delegate = sink;
       // The sink is registered before the constructor returns, so the source can raise events
       // while the caller has not yet subscribed. Those early callbacks find null handlers and are
       // dropped.
-      m_source.addSink(tmpsink);
+      m_source.addSink(sink);
       System.GC.KeepAlive(this);
     }
 
@@ -76,11 +76,11 @@ namespace DranoNex.ViewModels
       if (m_source != null && m_delegate != null)
         m_source.removeSink(m_delegate);
       m_source = source;
-      var tmpsink = new TsHomeSettingViewModelSink(this);
-      m_delegate = tmpsink;
+      var sink = new TsHomeSettingViewModelSink(this);
+      m_delegate = sink;
       // A new sink is made on every call, so m_delegate always matches the sink last added to
       // m_source.
-      m_source.addSink(tmpsink);
+      m_source.addSink(sink);
       System.GC.KeepAlive(this);
     }
 
