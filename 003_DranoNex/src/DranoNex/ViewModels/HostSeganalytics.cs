@@ -140,9 +140,9 @@ namespace DranoNex.ViewModels
             /// Only clears the back-reference to the view model. The sink is not removed from any
             /// engine here; that happens in the owner's ReleaseSource.
             /// </summary>
-            protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+            protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
             {
-                if (A_0)
+                if (disposing)
                 {
                     this.m_viewModel = null;
                 }
@@ -865,14 +865,14 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>
-        /// The work is done only for an explicit Dispose, with A_0 true, because the engine and
+        /// The work is done only for an explicit Dispose, with disposing true, because the engine and
         /// sink are managed objects that may already be collected during finalization. Calling
         /// Dispose a second time reaches ReleaseSource with m_source already null, which then does
         /// nothing.
         /// </summary>
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 this.ReleaseSource();
             }

@@ -346,12 +346,12 @@ namespace DranoNex.ViewModels
             }
 
             /// <summary>
-            /// When A_0 is true, only the back-reference is cleared. The sink does not unregister
+            /// When disposing is true, only the back-reference is cleared. The sink does not unregister
             /// itself from the engine; the owning view-model does that in ReleaseSource.
             /// </summary>
-            protected virtual void Dispose(bool A_0)
+            protected virtual void Dispose(bool disposing)
             {
-                if (A_0)
+                if (disposing)
                 {
                     ReleaseViewModel();
                 }
@@ -1889,13 +1889,13 @@ namespace DranoNex.ViewModels
         }
 
         /// <summary>
-        /// Standard dispose pattern. When A_0 is true (explicit Dispose), the engine source is
+        /// Standard dispose pattern. When disposing is true (explicit Dispose), the engine source is
         /// detached and cleaned. When it is false, nothing is released, because the source is a
         /// managed reference whose lifetime is not decided here.
         /// </summary>
-        protected virtual void Dispose(bool A_0)
+        protected virtual void Dispose(bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 ReleaseSource();
             }

@@ -210,12 +210,12 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
         }
 
         /// <summary>
-        /// A_0 is true only when called from Dispose(). Managed references are cleared only on that
+        /// disposing is true only when called from Dispose(). Managed references are cleared only on that
         /// path.
         /// </summary>
-        protected virtual void Dispose([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 m_viewModel = default;
             }
@@ -1185,9 +1185,9 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
     /// Only the disposing path runs cleanup. It calls into the core and must not run more than
     /// once, because it clears m_source.
     /// </summary>
-    protected virtual void Dispose([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
     {
-        if (A_0)
+        if (disposing)
         {
             __henceforthCleanUp();
         }

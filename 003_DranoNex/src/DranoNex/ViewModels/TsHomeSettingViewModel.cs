@@ -388,12 +388,12 @@ namespace DranoNex.ViewModels
     #endregion Behavior
     #region Dispose
     /// <summary>
-    /// With A_0 false nothing is released. There is no finalizer, so cleanup happens only through
+    /// With disposing false nothing is released. There is no finalizer, so cleanup happens only through
     /// Dispose().
     /// </summary>
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-      if (A_0) DisposeTsHomeSettingViewModel();
+      if (disposing) DisposeTsHomeSettingViewModel();
     }
 
     public void Dispose()
@@ -483,9 +483,9 @@ namespace DranoNex.ViewModels
       #endregion Behavior
       #endregion Interface
       #region Dispose
-      protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+      protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
       {
-        if (A_0) DisposeTsHomeSettingViewModelSink();
+        if (disposing) DisposeTsHomeSettingViewModelSink();
       }
 
       public void Dispose()

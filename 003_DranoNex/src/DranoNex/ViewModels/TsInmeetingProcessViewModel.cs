@@ -257,11 +257,11 @@ namespace DranoNex.ViewModels
          return ret;
       }
       
-      protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+      protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
       {
          // Cleanup runs only on an explicit Dispose. A false flag does nothing, so no native calls
          // are made from a finalizer thread.
-         if (A_0)
+         if (disposing)
          {
             this.destructor();
          }
@@ -308,9 +308,9 @@ namespace DranoNex.ViewModels
             System.GC.KeepAlive(this);
          }
          
-         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
          {
-            if (A_0)
+            if (disposing)
             {
                this.m_viewModel = null;
             }

@@ -356,12 +356,12 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>Dispose the object.</summary>
-        /// <param name="A_0">The first value.</param>
-        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+        /// <param name="disposing">The first value.</param>
+        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
             // Native teardown runs only on explicit disposal; there is no finalizer path that
             // reaches it.
-            if (A_0)
+            if (disposing)
             {
                 this.Sinkremove4();
             }
@@ -428,10 +428,10 @@ namespace DranoNex.ViewModels
             }
             
             /// <summary>Dispose the object.</summary>
-            /// <param name="A_0">The first value.</param>
-            protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+            /// <param name="disposing">The first value.</param>
+            protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
             {
-                if (A_0)
+                if (disposing)
                 {
                     this.@_viewModelremove4();
                 }

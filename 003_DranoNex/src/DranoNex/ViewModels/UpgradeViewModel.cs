@@ -363,11 +363,11 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>Dispose the object.</summary>
-        /// <param name="A_0">The first value.</param>
-        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+        /// <param name="disposing">The first value.</param>
+        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
             // Teardown happens only on an explicit Dispose; there is no finalizer that reaches it.
-            if (A_0)
+            if (disposing)
             {
                 this.Sinkremove5();
             }
@@ -440,10 +440,10 @@ namespace DranoNex.ViewModels
             }
             
             /// <summary>Dispose the object.</summary>
-            /// <param name="A_0">The first value.</param>
-            protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+            /// <param name="disposing">The first value.</param>
+            protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
             {
-                if (A_0)
+                if (disposing)
                 {
                     this.@_viewModelremove5();
                 }

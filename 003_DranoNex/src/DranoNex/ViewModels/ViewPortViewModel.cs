@@ -256,9 +256,9 @@ namespace DranoNex.ViewModels
     /// Only the explicit Dispose path tears down; with false nothing is released, because no
     /// finalizer is declared here.
     /// </summary>
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-      if (A_0)
+      if (disposing)
       {
         this.Dispose_();
       }
@@ -317,9 +317,9 @@ namespace DranoNex.ViewModels
         GC.KeepAlive(this);
       }
 
-      protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+      protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
       {
-        if (A_0)
+        if (disposing)
         {
           Dispose_();
         }

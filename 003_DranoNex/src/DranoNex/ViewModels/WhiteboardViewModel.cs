@@ -303,9 +303,9 @@ namespace DranoNex.ViewModels
     /// <summary>
     /// Teardown happens only when called with true; false does nothing.
     /// </summary>
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-      if (A_0)
+      if (disposing)
       {
         Dispose_();
       }
@@ -375,9 +375,9 @@ namespace DranoNex.ViewModels
         GC.KeepAlive(this);
       }
 
-      protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+      protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
       {
-        if (A_0)
+        if (disposing)
         {
           Dispose_();
         }
