@@ -96,11 +96,11 @@ namespace DranoNex.ViewModels
         /// <summary>
         /// .NET adapter method to raise event PropertyChanged provides Common Language Runtime (CLR) delegation to the underlying C++ event source.
         /// </summary>
-        /// <param name="value0">Event data.</param>
-        /// <param name="value1">Event data.</param>
-        protected virtual void raise_PropertyChanged(object? value0, PropertyChangedEventArgs value1)
+        /// <param name="sender">Event data.</param>
+        /// <param name="e">Event data.</param>
+        protected virtual void raise_PropertyChanged(object? sender, PropertyChangedEventArgs e)
         {
-            PropertyChanged?.Invoke(value0, value1);
+            PropertyChanged?.Invoke(sender, e);
         }
         #endregion
 
@@ -143,12 +143,12 @@ namespace DranoNex.ViewModels
         /// <summary>
         /// .NET adapter method to raise event OnActiveViewPort provides Common Language Runtime (CLR) delegation to the underlying C++ event source.
         /// </summary>
-        /// <param name="value0">.</param>
-        protected virtual void raise_OnActiveViewPort(IViewPortViewModel value0)
+        /// <param name="activeViewPort">.</param>
+        protected virtual void raise_OnActiveViewPort(IViewPortViewModel activeViewPort)
         {
             // Raised after PropertyChanged, so property binders see the new value before event
             // handlers run.
-            OnActiveViewPort?.Invoke(value0);
+            OnActiveViewPort?.Invoke(activeViewPort);
         }
         #endregion
 
@@ -163,10 +163,10 @@ namespace DranoNex.ViewModels
         /// <summary>
         /// .NET adapter method to raise event OnTextualSpeakingIndicatorUpdated provides Common Language Runtime (CLR) delegation to the underlying C++ event source.
         /// </summary>
-        /// <param name="value0">.</param>
-        protected virtual void raise_OnTextualSpeakingIndicatorUpdated(IParticipantViewModel? value0)
+        /// <param name="textualSpeakingindicator">.</param>
+        protected virtual void raise_OnTextualSpeakingIndicatorUpdated(IParticipantViewModel? textualSpeakingindicator)
         {
-            OnTextualSpeakingIndicatorUpdated?.Invoke(value0);
+            OnTextualSpeakingIndicatorUpdated?.Invoke(textualSpeakingindicator);
         }
         #endregion
 

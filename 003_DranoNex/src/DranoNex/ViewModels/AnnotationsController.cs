@@ -176,7 +176,7 @@ namespace DranoNex.ViewModels
             }
         }
         [SpecialName]
-        protected virtual void raise_PropertyChanged(object arg0, PropertyChangedEventArgs arg1)
+        protected virtual void raise_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             PropertyChangedEventHandler handler;
             // Copying the delegate into a local first means an unsubscribe on another thread
@@ -184,7 +184,7 @@ namespace DranoNex.ViewModels
             var __backup_delegate = m_propertyChanged;
             handler = __backup_delegate;
             if (handler != null)
-                handler(arg0, arg1);
+                handler(sender, e);
         }
         private IAnnotationsController.OnAnnotationsReloadDelegate m_onAnnotationsReload;
         public virtual event IAnnotationsController.OnAnnotationsReloadDelegate OnAnnotationsReload
@@ -253,13 +253,13 @@ namespace DranoNex.ViewModels
             }
         }
         [SpecialName]
-        protected virtual void raise_OnAnnotationsInvalidate(long arg0, float arg1)
+        protected virtual void raise_OnAnnotationsInvalidate(long tag, float animationInterval)
         {
             IAnnotationsController.OnAnnotationsInvalidateDelegate handler;
             var __backup_delegate = m_onAnnotationsInvalidate;
             handler = __backup_delegate;
             if (handler != null)
-                handler(arg0, arg1);
+                handler(tag, animationInterval);
         }
         private IAnnotationsController.OnAnnotationsChangeDelegate m_onAnnotationsChange;
         public virtual event IAnnotationsController.OnAnnotationsChangeDelegate OnAnnotationsChange

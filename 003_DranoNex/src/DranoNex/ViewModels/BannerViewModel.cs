@@ -146,14 +146,14 @@ namespace DranoNex.ViewModels
             }
         }
         [SpecialName]
-        protected virtual void raise_PropertyChanged(object arg0, PropertyChangedEventArgs arg1)
+        protected virtual void raise_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             PropertyChangedEventHandler handler;
             // The snapshot of the delegate makes raising safe against a concurrent unsubscribe.
             var __backup_delegate = m_propertyChanged;
             handler = __backup_delegate;
             if (handler != null)
-                handler(arg0, arg1);
+                handler(sender, e);
         }
         private IBannerViewModel.OnRoomsUiEventDelegate m_onRoomsUiEvent;
         public virtual event IBannerViewModel.OnRoomsUiEventDelegate OnRoomsUiEvent
@@ -172,13 +172,13 @@ namespace DranoNex.ViewModels
             }
         }
         [SpecialName]
-        protected virtual void raise_OnRoomsUiEvent(RoomsUiEvent arg0, bool arg1)
+        protected virtual void raise_OnRoomsUiEvent(RoomsUiEvent uiEvent, bool isHidden)
         {
             IBannerViewModel.OnRoomsUiEventDelegate handler;
             var __backup_delegate = m_onRoomsUiEvent;
             handler = __backup_delegate;
             if (handler != null)
-                handler(arg0, arg1);
+                handler(uiEvent, isHidden);
         }
         private IBannerViewModel.OnCustomUiEventDelegate m_onCustomUiEvent;
         public virtual event IBannerViewModel.OnCustomUiEventDelegate OnCustomUiEvent
@@ -197,13 +197,13 @@ namespace DranoNex.ViewModels
             }
         }
         [SpecialName]
-        protected virtual void raise_OnCustomUiEvent(CustomEventName arg0, bool arg1)
+        protected virtual void raise_OnCustomUiEvent(CustomEventName uiEvent, bool isHidden)
         {
             IBannerViewModel.OnCustomUiEventDelegate handler;
             var __backup_delegate = m_onCustomUiEvent;
             handler = __backup_delegate;
             if (handler != null)
-                handler(arg0, arg1);
+                handler(uiEvent, isHidden);
         }
         public virtual void init()
         {

@@ -155,13 +155,13 @@ namespace DranoNex.ViewModels
             }
         }
         [SpecialName]
-        protected virtual void raise_PropertyChanged(object arg0, PropertyChangedEventArgs arg1)
+        protected virtual void raise_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             PropertyChangedEventHandler handler;
             var __backup_delegate = m_propertyChanged;
             handler = __backup_delegate;
             if (handler != null)
-                handler(arg0, arg1);
+                handler(sender, e);
         }
         private List<HostChatMessage> m_chatMessageList;
         /// <summary>
@@ -204,13 +204,13 @@ namespace DranoNex.ViewModels
             }
         }
         [SpecialName]
-        protected virtual void raise_OnChatMessageList(List<HostChatMessage> arg0)
+        protected virtual void raise_OnChatMessageList(List<HostChatMessage> chatMessageList)
         {
             IChatViewModel.OnChatMessageListDelegate handler;
             var __backup_delegate = m_onChatMessageList;
             handler = __backup_delegate;
             if (handler != null)
-                handler(arg0);
+                handler(chatMessageList);
         }
         private ChatType m_chatType;
         /// <summary>
@@ -251,13 +251,13 @@ namespace DranoNex.ViewModels
             }
         }
         [SpecialName]
-        protected virtual void raise_OnChatType(ChatType arg0)
+        protected virtual void raise_OnChatType(ChatType chatType)
         {
             IChatViewModel.OnChatTypeDelegate handler;
             var __backup_delegate = m_onChatType;
             handler = __backup_delegate;
             if (handler != null)
-                handler(arg0);
+                handler(chatType);
         }
         private bool m_showChatOn;
         public virtual bool ShowChatOn
@@ -297,13 +297,13 @@ namespace DranoNex.ViewModels
             }
         }
         [SpecialName]
-        protected virtual void raise_OnShowChatOn(bool arg0)
+        protected virtual void raise_OnShowChatOn(bool showChatOn)
         {
             IChatViewModel.OnShowChatOnDelegate handler;
             var __backup_delegate = m_onShowChatOn;
             handler = __backup_delegate;
             if (handler != null)
-                handler(arg0);
+                handler(showChatOn);
         }
         public virtual void init()
         {

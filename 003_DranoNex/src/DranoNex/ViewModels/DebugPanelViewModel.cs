@@ -159,10 +159,10 @@ namespace DranoNex.ViewModels
 		}
 
 		[SpecialName]
-		protected virtual void raise_PropertyChanged(object value0, PropertyChangedEventArgs value1)
+		protected virtual void raise_PropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
 			// Does nothing when no handler is attached.
-			m_propertyChanged?.Invoke(value0, value1);
+			m_propertyChanged?.Invoke(sender, e);
 		}
 
 		public virtual event IDebugPanelViewModel.OnShowMediaInfoDelegate OnShowMediaInfo
@@ -184,9 +184,9 @@ namespace DranoNex.ViewModels
 		}
 
 		[SpecialName]
-		protected virtual void raise_OnShowMediaInfo(EMediaInfoDisplayMode value0)
+		protected virtual void raise_OnShowMediaInfo(EMediaInfoDisplayMode mode)
 		{
-			m_onShowMediaInfo?.Invoke(value0);
+			m_onShowMediaInfo?.Invoke(mode);
 		}
 
 		public virtual void init()

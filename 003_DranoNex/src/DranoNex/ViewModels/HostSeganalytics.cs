@@ -301,13 +301,13 @@ namespace DranoNex.ViewModels
         /// calls it.
         /// </summary>
         [SpecialName]
-        protected virtual void raise_PropertyChanged(object value0 , PropertyChangedEventArgs value1)
+        protected virtual void raise_PropertyChanged(object sender , PropertyChangedEventArgs e)
         {
             PropertyChangedEventHandler eventDelegate;
             eventDelegate = this.m_propertyChanged;
             if (((object)eventDelegate) != null)
             {
-                eventDelegate(value0, value1);
+                eventDelegate(sender, e);
             }
         }
         
@@ -336,7 +336,7 @@ namespace DranoNex.ViewModels
         }
         
         [SpecialName]
-        protected virtual void raise_TrackProperty(string value0 , Dictionary<string, string> value1)
+        protected virtual void raise_TrackProperty(string eventName , Dictionary<string, string> properties)
         {
             IHostSeganalytics.TrackPropertyDelegate eventDelegate;
             // The delegate is copied to a local before the null check, so a concurrent remove
@@ -346,7 +346,7 @@ namespace DranoNex.ViewModels
             eventDelegate = this.m_trackProperty;
             if (((object)eventDelegate) != null)
             {
-                eventDelegate(value0, value1);
+                eventDelegate(eventName, properties);
             }
         }
         
@@ -367,13 +367,13 @@ namespace DranoNex.ViewModels
         }
         
         [SpecialName]
-        protected virtual void raise_TrackName(string value0)
+        protected virtual void raise_TrackName(string eventName)
         {
             IHostSeganalytics.TrackNameDelegate eventDelegate;
             eventDelegate = this.m_trackName;
             if (((object)eventDelegate) != null)
             {
-                eventDelegate(value0);
+                eventDelegate(eventName);
             }
         }
         
@@ -394,13 +394,13 @@ namespace DranoNex.ViewModels
         }
         
         [SpecialName]
-        protected virtual void raise_TrackTypeProperty(EHostSeganalyticsType value0 , Dictionary<string, string> value1)
+        protected virtual void raise_TrackTypeProperty(EHostSeganalyticsType hostSeganalyticsType , Dictionary<string, string> properties)
         {
             IHostSeganalytics.TrackTypePropertyDelegate eventDelegate;
             eventDelegate = this.m_trackTypeProperty;
             if (((object)eventDelegate) != null)
             {
-                eventDelegate(value0, value1);
+                eventDelegate(hostSeganalyticsType, properties);
             }
         }
         
@@ -421,13 +421,13 @@ namespace DranoNex.ViewModels
         }
         
         [SpecialName]
-        protected virtual void raise_TrackTypeName(EHostSeganalyticsType value0)
+        protected virtual void raise_TrackTypeName(EHostSeganalyticsType hostSeganalyticsType)
         {
             IHostSeganalytics.TrackTypeNameDelegate eventDelegate;
             eventDelegate = this.m_trackTypeName;
             if (((object)eventDelegate) != null)
             {
-                eventDelegate(value0);
+                eventDelegate(hostSeganalyticsType);
             }
         }
         
@@ -529,13 +529,13 @@ namespace DranoNex.ViewModels
         }
         
         [SpecialName]
-        protected virtual void raise_Enable([MarshalAs(UnmanagedType.U1)] bool value0)
+        protected virtual void raise_Enable([MarshalAs(UnmanagedType.U1)] bool enabled)
         {
             IHostSeganalytics.EnableDelegate eventDelegate;
             eventDelegate = this.m_enable;
             if (((object)eventDelegate) != null)
             {
-                eventDelegate(value0);
+                eventDelegate(enabled);
             }
         }
         
@@ -556,13 +556,13 @@ namespace DranoNex.ViewModels
         }
         
         [SpecialName]
-        protected virtual void raise_Identify(string value0)
+        protected virtual void raise_Identify(string identity)
         {
             IHostSeganalytics.IdentifyDelegate eventDelegate;
             eventDelegate = this.m_identify;
             if (((object)eventDelegate) != null)
             {
-                eventDelegate(value0);
+                eventDelegate(identity);
             }
         }
         
@@ -583,13 +583,13 @@ namespace DranoNex.ViewModels
         }
         
         [SpecialName]
-        protected virtual void raise_IdentifyWithTraits(string value0 , Dictionary<string, string> value1)
+        protected virtual void raise_IdentifyWithTraits(string identity , Dictionary<string, string> traits)
         {
             IHostSeganalytics.IdentifyWithTraitsDelegate eventDelegate;
             eventDelegate = this.m_identifyWithTraits;
             if (((object)eventDelegate) != null)
             {
-                eventDelegate(value0, value1);
+                eventDelegate(identity, traits);
             }
         }
         
@@ -610,13 +610,13 @@ namespace DranoNex.ViewModels
         }
         
         [SpecialName]
-        protected virtual void raise_GroupWithTraits(string value0 , Dictionary<string, string> value1)
+        protected virtual void raise_GroupWithTraits(string groupId , Dictionary<string, string> traits)
         {
             IHostSeganalytics.GroupWithTraitsDelegate eventDelegate;
             eventDelegate = this.m_groupWithTraits;
             if (((object)eventDelegate) != null)
             {
-                eventDelegate(value0, value1);
+                eventDelegate(groupId, traits);
             }
         }
         
@@ -637,13 +637,13 @@ namespace DranoNex.ViewModels
         }
         
         [SpecialName]
-        protected virtual void raise_Screen(string value0)
+        protected virtual void raise_Screen(string name)
         {
             IHostSeganalytics.ScreenDelegate eventDelegate;
             eventDelegate = this.m_screen;
             if (((object)eventDelegate) != null)
             {
-                eventDelegate(value0);
+                eventDelegate(name);
             }
         }
         
@@ -664,13 +664,13 @@ namespace DranoNex.ViewModels
         }
         
         [SpecialName]
-        protected virtual void raise_ScreenWithProperties(string value0 , Dictionary<string, string> value1)
+        protected virtual void raise_ScreenWithProperties(string name , Dictionary<string, string> properties)
         {
             IHostSeganalytics.ScreenWithPropertiesDelegate eventDelegate;
             eventDelegate = this.m_screenWithProperties;
             if (((object)eventDelegate) != null)
             {
-                eventDelegate(value0, value1);
+                eventDelegate(name, properties);
             }
         }
         
@@ -718,13 +718,13 @@ namespace DranoNex.ViewModels
         }
         
         [SpecialName]
-        protected virtual void raise_SetUserEmail(string value0)
+        protected virtual void raise_SetUserEmail(string email)
         {
             IHostSeganalytics.SetUserEmailDelegate eventDelegate;
             eventDelegate = this.m_setUserEmail;
             if (((object)eventDelegate) != null)
             {
-                eventDelegate(value0);
+                eventDelegate(email);
             }
         }
         
@@ -745,13 +745,13 @@ namespace DranoNex.ViewModels
         }
         
         [SpecialName]
-        protected virtual void raise_Alias(string value0)
+        protected virtual void raise_Alias(string newId)
         {
             IHostSeganalytics.AliasDelegate eventDelegate;
             eventDelegate = this.m_alias;
             if (((object)eventDelegate) != null)
             {
-                eventDelegate(value0);
+                eventDelegate(newId);
             }
         }
         

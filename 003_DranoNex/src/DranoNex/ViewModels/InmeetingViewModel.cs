@@ -496,14 +496,14 @@ namespace DranoNex.ViewModels
         /// under the accessor lock, so a handler added at the same moment may miss this event.
         /// </summary>
         [SpecialName]
-        protected virtual void raise_PropertyChanged(object value0, PropertyChangedEventArgs value1)
+        protected virtual void raise_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             PropertyChangedEventHandler handler = m_propertyChanged;
             if (handler != null)
             {
                 // Handlers run on whatever thread the engine used to deliver the callback. The
                 // code shows no marshalling to a UI thread.
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
 
@@ -567,12 +567,12 @@ namespace DranoNex.ViewModels
         /// handlers later in the list are not called.
         /// </summary>
         [SpecialName]
-        protected virtual void raise_OnParticipantCount(int value0)
+        protected virtual void raise_OnParticipantCount(int participantCount)
         {
             IInmeetingViewModel.OnParticipantCountDelegate handler = m_onParticipantCount;
             if (handler != null)
             {
-                handler(value0);
+                handler(participantCount);
             }
         }
 
@@ -599,12 +599,12 @@ namespace DranoNex.ViewModels
         /// raise_ methods carries it.
         /// </summary>
         [SpecialName]
-        protected virtual void raise_OnMuteUpdated([MarshalAs(UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnMuteUpdated([MarshalAs(UnmanagedType.U1)] bool ismute)
         {
             IInmeetingViewModel.OnMuteUpdatedDelegate handler = m_onMuteUpdated;
             if (handler != null)
             {
-                handler(value0);
+                handler(ismute);
             }
         }
 
@@ -626,12 +626,12 @@ namespace DranoNex.ViewModels
         
 
         [SpecialName]
-        protected virtual void raise_OnVideoUpdate([MarshalAs(UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnVideoUpdate([MarshalAs(UnmanagedType.U1)] bool ison)
         {
             IInmeetingViewModel.OnVideoUpdateDelegate handler = m_onVideoUpdate;
             if (handler != null)
             {
-                handler(value0);
+                handler(ison);
             }
         }
 
@@ -653,12 +653,12 @@ namespace DranoNex.ViewModels
         
 
         [SpecialName]
-        protected virtual void raise_OnRecordingStatus(ERecordingStatus value0)
+        protected virtual void raise_OnRecordingStatus(ERecordingStatus status)
         {
             IInmeetingViewModel.OnRecordingStatusDelegate handler = m_onRecordingStatus;
             if (handler != null)
             {
-                handler(value0);
+                handler(status);
             }
         }
 
@@ -680,12 +680,12 @@ namespace DranoNex.ViewModels
         
 
         [SpecialName]
-        protected virtual void raise_OnMeetingLayoutModeChanged(EHostMeetingLayoutType value0, [MarshalAs(UnmanagedType.U1)] bool value1)
+        protected virtual void raise_OnMeetingLayoutModeChanged(EHostMeetingLayoutType env, [MarshalAs(UnmanagedType.U1)] bool isWhiteboardOpen)
         {
             IInmeetingViewModel.OnMeetingLayoutModeChangedDelegate handler = m_onMeetingLayoutModeChanged;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(env, isWhiteboardOpen);
             }
         }
 
@@ -707,12 +707,12 @@ namespace DranoNex.ViewModels
         
 
         [SpecialName]
-        protected virtual void raise_OnMeetingConnecting(DranoNex.IParticipantViewModel value0)
+        protected virtual void raise_OnMeetingConnecting(DranoNex.IParticipantViewModel local)
         {
             IInmeetingViewModel.OnMeetingConnectingDelegate handler = m_onMeetingConnecting;
             if (handler != null)
             {
-                handler(value0);
+                handler(local);
             }
         }
 
@@ -761,12 +761,12 @@ namespace DranoNex.ViewModels
         
 
         [SpecialName]
-        protected virtual void raise_OnJoinAnotherMeeting(string value0)
+        protected virtual void raise_OnJoinAnotherMeeting(string meetingId)
         {
             IInmeetingViewModel.OnJoinAnotherMeetingDelegate handler = m_onJoinAnotherMeeting;
             if (handler != null)
             {
-                handler(value0);
+                handler(meetingId);
             }
         }
 
@@ -815,12 +815,12 @@ namespace DranoNex.ViewModels
         
 
         [SpecialName]
-        protected virtual void raise_OnMeetingState(EMeetingState value0)
+        protected virtual void raise_OnMeetingState(EMeetingState state)
         {
             IInmeetingViewModel.OnMeetingStateDelegate handler = m_onMeetingState;
             if (handler != null)
             {
-                handler(value0);
+                handler(state);
             }
         }
 
@@ -842,12 +842,12 @@ namespace DranoNex.ViewModels
         
 
         [SpecialName]
-        protected virtual void raise_OnShowShareGuide(string value0, string value1, [MarshalAs(UnmanagedType.U1)] bool value2, [MarshalAs(UnmanagedType.U1)] bool value3, InmeetingShareGuideType value4, string value5, [MarshalAs(UnmanagedType.U1)] bool value6, [MarshalAs(UnmanagedType.U1)] bool value7, string value8)
+        protected virtual void raise_OnShowShareGuide(string meetingId, string paircode, [MarshalAs(UnmanagedType.U1)] bool istab, [MarshalAs(UnmanagedType.U1)] bool isShowCameraPreview, InmeetingShareGuideType guideType, string meetingPassword, [MarshalAs(UnmanagedType.U1)] bool isShowHDMITab, [MarshalAs(UnmanagedType.U1)] bool isShowWirelessly, string wirelessPaircode)
         {
             IInmeetingViewModel.OnShowShareGuideDelegate handler = m_onShowShareGuide;
             if (handler != null)
             {
-                handler(value0, value1, value2, value3, value4, value5, value6, value7, value8);
+                handler(meetingId, paircode, istab, isShowCameraPreview, guideType, meetingPassword, isShowHDMITab, isShowWirelessly, wirelessPaircode);
             }
         }
 
@@ -896,12 +896,12 @@ namespace DranoNex.ViewModels
         
 
         [SpecialName]
-        protected virtual void raise_OnMeetingSharing([MarshalAs(UnmanagedType.U1)] bool value0, [MarshalAs(UnmanagedType.U1)] bool value1)
+        protected virtual void raise_OnMeetingSharing([MarshalAs(UnmanagedType.U1)] bool isEveryoneAllowSharing, [MarshalAs(UnmanagedType.U1)] bool isRoomsAllowSharing)
         {
             IInmeetingViewModel.OnMeetingSharingDelegate handler = m_onMeetingSharing;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(isEveryoneAllowSharing, isRoomsAllowSharing);
             }
         }
 
@@ -1004,12 +1004,12 @@ namespace DranoNex.ViewModels
         
 
         [SpecialName]
-        protected virtual void raise_OnTransitionStart(EMeetingTransitionType value0)
+        protected virtual void raise_OnTransitionStart(EMeetingTransitionType transitionType)
         {
             IInmeetingViewModel.OnTransitionStartDelegate handler = m_onTransitionStart;
             if (handler != null)
             {
-                handler(value0);
+                handler(transitionType);
             }
         }
 
@@ -1031,12 +1031,12 @@ namespace DranoNex.ViewModels
         
 
         [SpecialName]
-        protected virtual void raise_OnTransitionEnd(EMeetingTransitionType value0)
+        protected virtual void raise_OnTransitionEnd(EMeetingTransitionType transitionType)
         {
             IInmeetingViewModel.OnTransitionEndDelegate handler = m_onTransitionEnd;
             if (handler != null)
             {
-                handler(value0);
+                handler(transitionType);
             }
         }
 
@@ -1058,12 +1058,12 @@ namespace DranoNex.ViewModels
         
 
         [SpecialName]
-        protected virtual void raise_OnWaitingSessionBegin(string value0)
+        protected virtual void raise_OnWaitingSessionBegin(string webinarName)
         {
             IInmeetingViewModel.OnWaitingSessionBeginDelegate handler = m_onWaitingSessionBegin;
             if (handler != null)
             {
-                handler(value0);
+                handler(webinarName);
             }
         }
 
@@ -1166,12 +1166,12 @@ namespace DranoNex.ViewModels
         
 
         [SpecialName]
-        protected virtual void raise_OnLiveSessionBegin(string value0)
+        protected virtual void raise_OnLiveSessionBegin(string timeStr)
         {
             IInmeetingViewModel.OnLiveSessionBeginDelegate handler = m_onLiveSessionBegin;
             if (handler != null)
             {
-                handler(value0);
+                handler(timeStr);
             }
         }
 
@@ -1220,12 +1220,12 @@ namespace DranoNex.ViewModels
         
 
         [SpecialName]
-        protected virtual void raise_OnLiveTimeUpdated(string value0)
+        protected virtual void raise_OnLiveTimeUpdated(string timeStr)
         {
             IInmeetingViewModel.OnLiveTimeUpdatedDelegate handler = m_onLiveTimeUpdated;
             if (handler != null)
             {
-                handler(value0);
+                handler(timeStr);
             }
         }
 
@@ -1301,12 +1301,12 @@ namespace DranoNex.ViewModels
         
 
         [SpecialName]
-        protected virtual void raise_OnWebinarError(EWebinarError value0)
+        protected virtual void raise_OnWebinarError(EWebinarError errorCode)
         {
             IInmeetingViewModel.OnWebinarErrorDelegate handler = m_onWebinarError;
             if (handler != null)
             {
-                handler(value0);
+                handler(errorCode);
             }
         }
 
@@ -1355,12 +1355,12 @@ namespace DranoNex.ViewModels
         
 
         [SpecialName]
-        protected virtual void raise_OnReactionSummary(int value0, int value1, int value2)
+        protected virtual void raise_OnReactionSummary(int raiseHandCount, int speedUpCount, int slowDownCount)
         {
             IInmeetingViewModel.OnReactionSummaryDelegate handler = m_onReactionSummary;
             if (handler != null)
             {
-                handler(value0, value1, value2);
+                handler(raiseHandCount, speedUpCount, slowDownCount);
             }
         }
 
@@ -1382,12 +1382,12 @@ namespace DranoNex.ViewModels
         
 
         [SpecialName]
-        protected virtual void raise_OnReactionNotification(RoomsUiEvent value0, [MarshalAs(UnmanagedType.U1)] bool value1)
+        protected virtual void raise_OnReactionNotification(RoomsUiEvent uiEvent, [MarshalAs(UnmanagedType.U1)] bool isHidden)
         {
             IInmeetingViewModel.OnReactionNotificationDelegate handler = m_onReactionNotification;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(uiEvent, isHidden);
             }
         }
 
@@ -1409,12 +1409,12 @@ namespace DranoNex.ViewModels
         
 
         [SpecialName]
-        protected virtual void raise_OnE2eeUpdate([MarshalAs(UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnE2eeUpdate([MarshalAs(UnmanagedType.U1)] bool isE2eeEnabled)
         {
             IInmeetingViewModel.OnE2eeUpdateDelegate handler = m_onE2eeUpdate;
             if (handler != null)
             {
-                handler(value0);
+                handler(isE2eeEnabled);
             }
         }
 
@@ -1436,12 +1436,12 @@ namespace DranoNex.ViewModels
         
 
         [SpecialName]
-        protected virtual void raise_OnEnableCc([MarshalAs(UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnEnableCc([MarshalAs(UnmanagedType.U1)] bool isCcEnabled)
         {
             IInmeetingViewModel.OnEnableCcDelegate handler = m_onEnableCc;
             if (handler != null)
             {
-                handler(value0);
+                handler(isCcEnabled);
             }
         }
 
@@ -1463,12 +1463,12 @@ namespace DranoNex.ViewModels
         
 
         [SpecialName]
-        protected virtual void raise_OnCcEvent(List<TranscriptEventItem> value0)
+        protected virtual void raise_OnCcEvent(List<TranscriptEventItem> eventData)
         {
             IInmeetingViewModel.OnCcEventDelegate handler = m_onCcEvent;
             if (handler != null)
             {
-                handler(value0);
+                handler(eventData);
             }
         }
 
@@ -1490,12 +1490,12 @@ namespace DranoNex.ViewModels
         
 
         [SpecialName]
-        protected virtual void raise_OnCcSettingUpdate(ClosedCaptionsLayoutType value0, ClosedCaptionsTextSize value1)
+        protected virtual void raise_OnCcSettingUpdate(ClosedCaptionsLayoutType layout, ClosedCaptionsTextSize textSize)
         {
             IInmeetingViewModel.OnCcSettingUpdateDelegate handler = m_onCcSettingUpdate;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(layout, textSize);
             }
         }
 
@@ -1517,12 +1517,12 @@ namespace DranoNex.ViewModels
         
 
         [SpecialName]
-        protected virtual void raise_OnNoHdmiCable([MarshalAs(UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnNoHdmiCable([MarshalAs(UnmanagedType.U1)] bool isNoHdmiCable)
         {
             IInmeetingViewModel.OnNoHdmiCableDelegate handler = m_onNoHdmiCable;
             if (handler != null)
             {
-                handler(value0);
+                handler(isNoHdmiCable);
             }
         }
 
@@ -1544,12 +1544,12 @@ namespace DranoNex.ViewModels
         
 
         [SpecialName]
-        protected virtual void raise_OnEnableShareHDMIAudioUpdated([MarshalAs(UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnEnableShareHDMIAudioUpdated([MarshalAs(UnmanagedType.U1)] bool isEnable)
         {
             IInmeetingViewModel.OnEnableShareHDMIAudioUpdatedDelegate handler = m_onEnableShareHDMIAudioUpdated;
             if (handler != null)
             {
-                handler(value0);
+                handler(isEnable);
             }
         }
 
@@ -1571,12 +1571,12 @@ namespace DranoNex.ViewModels
         
 
         [SpecialName]
-        protected virtual void raise_OnHdmiCaptureVideoDeviceStatusChanged([MarshalAs(UnmanagedType.U1)] bool value0, [MarshalAs(UnmanagedType.U1)] bool value1, [MarshalAs(UnmanagedType.U1)] bool value2)
+        protected virtual void raise_OnHdmiCaptureVideoDeviceStatusChanged([MarshalAs(UnmanagedType.U1)] bool isHDMICaptureDeviceSignaled, [MarshalAs(UnmanagedType.U1)] bool isSupportManualHdmi, [MarshalAs(UnmanagedType.U1)] bool isAutoHdmi)
         {
             IInmeetingViewModel.OnHdmiCaptureVideoDeviceStatusChangedDelegate handler = m_onHdmiCaptureVideoDeviceStatusChanged;
             if (handler != null)
             {
-                handler(value0, value1, value2);
+                handler(isHDMICaptureDeviceSignaled, isSupportManualHdmi, isAutoHdmi);
             }
         }
 
@@ -1598,12 +1598,12 @@ namespace DranoNex.ViewModels
         
 
         [SpecialName]
-        protected virtual void raise_OnRoomConnectionStatusUpdate(EMeetingRoomConnectionStatus value0)
+        protected virtual void raise_OnRoomConnectionStatusUpdate(EMeetingRoomConnectionStatus status)
         {
             IInmeetingViewModel.OnRoomConnectionStatusUpdateDelegate handler = m_onRoomConnectionStatusUpdate;
             if (handler != null)
             {
-                handler(value0);
+                handler(status);
             }
         }
 
@@ -1625,12 +1625,12 @@ namespace DranoNex.ViewModels
         
 
         [SpecialName]
-        protected virtual void raise_OnSpeakingParticipantUpdate(DranoNex.IParticipantViewModel value0)
+        protected virtual void raise_OnSpeakingParticipantUpdate(DranoNex.IParticipantViewModel speaker)
         {
             IInmeetingViewModel.OnSpeakingParticipantUpdateDelegate handler = m_onSpeakingParticipantUpdate;
             if (handler != null)
             {
-                handler(value0);
+                handler(speaker);
             }
         }
 

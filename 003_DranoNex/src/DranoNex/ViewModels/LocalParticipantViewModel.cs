@@ -14,12 +14,12 @@ namespace DranoNex.ViewModels
 	{
 		#region ILocalParticipantViewModel members
 		public virtual event PropertyChangedEventHandler PropertyChanged;
-		protected virtual void raise_PropertyChanged(object value0, PropertyChangedEventArgs value1)
+		protected virtual void raise_PropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
 			PropertyChangedEventHandler handler = this.PropertyChanged;
 			if (handler != null)
 			{
-				handler(value0, value1);
+				handler(sender, e);
 			}
 		}
 
@@ -28,22 +28,22 @@ namespace DranoNex.ViewModels
 		/// pointers are passed through unchanged, so read the planes inside the handler.
 		/// </summary>
 		public virtual event ILocalParticipantViewModel.OnLocalVideoframeUpdatedDelegate OnLocalVideoframeUpdated;
-		protected virtual void raise_OnLocalVideoframeUpdated(long value0, int value1, long value2, int value3, long value4, int value5, int value6, int value7)
+		protected virtual void raise_OnLocalVideoframeUpdated(long yptr, int yStride, long uptr, int uStride, long v, int vStride, int width, int height)
 		{
 			ILocalParticipantViewModel.OnLocalVideoframeUpdatedDelegate handler = this.OnLocalVideoframeUpdated;
 			if (handler != null)
 			{
-				handler(value0, value1, value2, value3, value4, value5, value6, value7);
+				handler(yptr, yStride, uptr, uStride, v, vStride, width, height);
 			}
 		}
 
 		public virtual event ILocalParticipantViewModel.OnCameraStateDelegate OnCameraState;
-		protected virtual void raise_OnCameraState(CameraState value0)
+		protected virtual void raise_OnCameraState(CameraState state)
 		{
 			ILocalParticipantViewModel.OnCameraStateDelegate handler = this.OnCameraState;
 			if (handler != null)
 			{
-				handler(value0);
+				handler(state);
 			}
 		}
 

@@ -14,12 +14,12 @@ namespace DranoNex.ViewModels
 	{
 		#region IParticipantOperationViewModel members
 		public virtual event PropertyChangedEventHandler PropertyChanged;
-		protected virtual void raise_PropertyChanged(object value0, PropertyChangedEventArgs value1)
+		protected virtual void raise_PropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
 			PropertyChangedEventHandler handler = this.PropertyChanged;
 			if (handler != null)
 			{
-				handler(value0, value1);
+				handler(sender, e);
 			}
 		}
 
@@ -27,12 +27,12 @@ namespace DranoNex.ViewModels
 		/// Raised with the new headshot URL as the source reports it, without any checking.
 		/// </summary>
 		public virtual event IParticipantOperationViewModel.OnHeadShotUrlUpdatedDelegate OnHeadShotUrlUpdated;
-		protected virtual void raise_OnHeadShotUrlUpdated(string value0)
+		protected virtual void raise_OnHeadShotUrlUpdated(string headurl)
 		{
 			IParticipantOperationViewModel.OnHeadShotUrlUpdatedDelegate handler = this.OnHeadShotUrlUpdated;
 			if (handler != null)
 			{
-				handler(value0);
+				handler(headurl);
 			}
 		}
 

@@ -93,13 +93,13 @@ namespace DranoNex.ViewModels
             }
         }
         public virtual event PropertyChangedEventHandler? PropertyChanged;
-        protected virtual void raise_PropertyChanged(object value0, PropertyChangedEventArgs value1)
+        protected virtual void raise_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             // The handler is copied to a local first, so a subscriber that detaches on another
             // thread between the null check and the call cannot cause a null invocation.
             var handler = this.PropertyChanged;
             if(handler != null)
-                handler(value0, value1);
+                handler(sender, e);
         }
         private string? m_name = default;
         public virtual string Name
@@ -116,11 +116,11 @@ namespace DranoNex.ViewModels
             }
         }
         public virtual event IParticipantViewModel.OnNameDelegate? OnName;
-        protected virtual void raise_OnName(System.String value0)
+        protected virtual void raise_OnName(System.String name)
         {
             var handler = this.OnName;
             if(handler != null)
-                handler(value0);
+                handler(name);
         }
         private string? m_initialsAvatarName = default;
         public virtual string InitialsAvatarName
@@ -133,11 +133,11 @@ namespace DranoNex.ViewModels
             }
         }
         public virtual event IParticipantViewModel.OnInitialsAvatarNameDelegate? OnInitialsAvatarName;
-        protected virtual void raise_OnInitialsAvatarName(System.String value0)
+        protected virtual void raise_OnInitialsAvatarName(System.String initialsAvatarName)
         {
             var handler = this.OnInitialsAvatarName;
             if(handler != null)
-                handler(value0);
+                handler(initialsAvatarName);
         }
         private bool m_isMobileUser = default;
         public virtual bool IsMobileUser
@@ -151,60 +151,60 @@ namespace DranoNex.ViewModels
             }
         }
         public virtual event IParticipantViewModel.OnIsMobileUserDelegate? OnIsMobileUser;
-        protected virtual void raise_OnIsMobileUser([MarshalAs(UnmanagedType.U1)] System.Boolean value0)
+        protected virtual void raise_OnIsMobileUser([MarshalAs(UnmanagedType.U1)] System.Boolean isMobileUser)
         {
             var handler = this.OnIsMobileUser;
             if(handler != null)
-                handler(value0);
+                handler(isMobileUser);
         }
         public virtual event IParticipantViewModel.OnAudioUpdateDelegate? OnAudioUpdate;
-        protected virtual void raise_OnAudioUpdate(DranoNex.EAudioStatus value0)
+        protected virtual void raise_OnAudioUpdate(DranoNex.EAudioStatus audioStatus)
         {
             var handler = this.OnAudioUpdate;
             if(handler != null)
-                handler(value0);
+                handler(audioStatus);
         }
         public virtual event IParticipantViewModel.OnAudioConnectionStateUpdateDelegate? OnAudioConnectionStateUpdate;
-        protected virtual void raise_OnAudioConnectionStateUpdate(DranoNex.EAudioConnectionState value0)
+        protected virtual void raise_OnAudioConnectionStateUpdate(DranoNex.EAudioConnectionState state)
         {
             var handler = this.OnAudioConnectionStateUpdate;
             if(handler != null)
-                handler(value0);
+                handler(state);
         }
         public virtual event IParticipantViewModel.OnHeadShotUrlUpdatedDelegate? OnHeadShotUrlUpdated;
-        protected virtual void raise_OnHeadShotUrlUpdated(System.String value0)
+        protected virtual void raise_OnHeadShotUrlUpdated(System.String headurl)
         {
             var handler = this.OnHeadShotUrlUpdated;
             if(handler != null)
-                handler(value0);
+                handler(headurl);
         }
         public virtual event IParticipantViewModel.OnNqiDataUpdateDelegate? OnNqiDataUpdate;
-        protected virtual void raise_OnNqiDataUpdate(DranoNex.ENqiStatus value0)
+        protected virtual void raise_OnNqiDataUpdate(DranoNex.ENqiStatus status)
         {
             var handler = this.OnNqiDataUpdate;
             if(handler != null)
-                handler(value0);
+                handler(status);
         }
         public virtual event IParticipantViewModel.OnUpdateReactionFeedbackDelegate? OnUpdateReactionFeedback;
-        protected virtual void raise_OnUpdateReactionFeedback(DranoNex.EReactionAction value0)
+        protected virtual void raise_OnUpdateReactionFeedback(DranoNex.EReactionAction feedback)
         {
             var handler = this.OnUpdateReactionFeedback;
             if(handler != null)
-                handler(value0);
+                handler(feedback);
         }
         public virtual event IParticipantViewModel.OnUpdateReactionFeelingDelegate? OnUpdateReactionFeeling;
-        protected virtual void raise_OnUpdateReactionFeeling(System.String value0)
+        protected virtual void raise_OnUpdateReactionFeeling(System.String feeling)
         {
             var handler = this.OnUpdateReactionFeeling;
             if(handler != null)
-                handler(value0);
+                handler(feeling);
         }
         public virtual event IParticipantViewModel.OnIsRoomExtensionUpdatedDelegate? OnIsRoomExtensionUpdated;
-        protected virtual void raise_OnIsRoomExtensionUpdated([MarshalAs(UnmanagedType.U1)] System.Boolean value0)
+        protected virtual void raise_OnIsRoomExtensionUpdated([MarshalAs(UnmanagedType.U1)] System.Boolean isRoomExtension)
         {
             var handler = this.OnIsRoomExtensionUpdated;
             if(handler != null)
-                handler(value0);
+                handler(isRoomExtension);
         }
         DranoNex.IParticipantViewModel? m_source;
         /// <summary>

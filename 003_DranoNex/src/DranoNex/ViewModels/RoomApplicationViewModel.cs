@@ -314,7 +314,7 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
     /// then cannot turn the invocation into a null call. Every raise_ method below uses the same
     /// pattern.
     /// </summary>
-    protected virtual void raise_PropertyChanged(object value0, global::System.ComponentModel.PropertyChangedEventArgs value1)
+    protected virtual void raise_PropertyChanged(object sender, global::System.ComponentModel.PropertyChangedEventArgs e)
     {
         global::System.ComponentModel.PropertyChangedEventHandler propertyChanged;
         propertyChanged = this._PropertyChanged;
@@ -324,10 +324,10 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
         }
 
         // Handlers run synchronously on whatever thread delivered the core's callback.
-        propertyChanged(value0, value1);
+        propertyChanged(sender, e);
     }
 
-    protected virtual void raise_OnUserDisplayName(string value0)
+    protected virtual void raise_OnUserDisplayName(string userDisplayName)
     {
         global::DranoNex.IRoomApplicationViewModel.OnUserDisplayNameDelegate onUserDisplayName;
         onUserDisplayName = this._OnUserDisplayName;
@@ -336,10 +336,10 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
             return;
         }
 
-        onUserDisplayName(value0);
+        onUserDisplayName(userDisplayName);
     }
 
-    protected virtual void raise_OnLoggedOut([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool value0)
+    protected virtual void raise_OnLoggedOut([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool isForce)
     {
         global::DranoNex.IRoomApplicationViewModel.OnLoggedOutDelegate onLoggedOut;
         onLoggedOut = this._OnLoggedOut;
@@ -348,10 +348,10 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
             return;
         }
 
-        onLoggedOut(value0);
+        onLoggedOut(isForce);
     }
 
-    protected virtual void raise_OnAudioProcessingUpdate([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool value0)
+    protected virtual void raise_OnAudioProcessingUpdate([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool isEnabled)
     {
         global::DranoNex.IRoomApplicationViewModel.OnAudioProcessingUpdateDelegate onAudioProcessingUpdate;
         onAudioProcessingUpdate = this._OnAudioProcessingUpdate;
@@ -360,10 +360,10 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
             return;
         }
 
-        onAudioProcessingUpdate(value0);
+        onAudioProcessingUpdate(isEnabled);
     }
 
-    protected virtual void raise_OnChangeDisplayInfo(global::System.Collections.Generic.List<global::DranoNex.RoomsMonitorInfo> value0)
+    protected virtual void raise_OnChangeDisplayInfo(global::System.Collections.Generic.List<global::DranoNex.RoomsMonitorInfo> items)
     {
         global::DranoNex.IRoomApplicationViewModel.OnChangeDisplayInfoDelegate onChangeDisplayInfo;
         onChangeDisplayInfo = this._OnChangeDisplayInfo;
@@ -372,10 +372,10 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
             return;
         }
 
-        onChangeDisplayInfo(value0);
+        onChangeDisplayInfo(items);
     }
 
-    protected virtual void raise_OnBgImageChanged(string value0)
+    protected virtual void raise_OnBgImageChanged(string imageLocation)
     {
         global::DranoNex.IRoomApplicationViewModel.OnBgImageChangedDelegate onBgImageChanged;
         onBgImageChanged = this._OnBgImageChanged;
@@ -384,7 +384,7 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
             return;
         }
 
-        onBgImageChanged(value0);
+        onBgImageChanged(imageLocation);
     }
 
     protected virtual void raise_OnAwake()
@@ -423,7 +423,7 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
         onDS();
     }
 
-    protected virtual void raise_OnEnterDigtialsignageMode(string value0)
+    protected virtual void raise_OnEnterDigtialsignageMode(string url)
     {
         global::DranoNex.IRoomApplicationViewModel.OnEnterDigtialsignageModeDelegate onEnterDigtialsignageMode;
         onEnterDigtialsignageMode = this._OnEnterDigtialsignageMode;
@@ -432,7 +432,7 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
             return;
         }
 
-        onEnterDigtialsignageMode(value0);
+        onEnterDigtialsignageMode(url);
     }
 
     protected virtual void raise_OnLeaveDigtialsignageMode()
@@ -459,7 +459,7 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
         onShowDigitalSignageError();
     }
 
-    protected virtual void raise_OnUpdateDsModelEnableStateBySw([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool value0)
+    protected virtual void raise_OnUpdateDsModelEnableStateBySw([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool isDsEnabledBySw)
     {
         global::DranoNex.IRoomApplicationViewModel.OnUpdateDsModelEnableStateBySwDelegate onUpdateDsModelEnableStateBySw;
         onUpdateDsModelEnableStateBySw = this._OnUpdateDsModelEnableStateBySw;
@@ -468,10 +468,10 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
             return;
         }
 
-        onUpdateDsModelEnableStateBySw(value0);
+        onUpdateDsModelEnableStateBySw(isDsEnabledBySw);
     }
 
-    protected virtual void raise_OnDigtialSignageModeUpdate(string value0)
+    protected virtual void raise_OnDigtialSignageModeUpdate(string url)
     {
         global::DranoNex.IRoomApplicationViewModel.OnDigtialSignageModeUpdateDelegate onDigtialSignageModeUpdate;
         onDigtialSignageModeUpdate = this._OnDigtialSignageModeUpdate;
@@ -480,10 +480,10 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
             return;
         }
 
-        onDigtialSignageModeUpdate(value0);
+        onDigtialSignageModeUpdate(url);
     }
 
-    protected virtual void raise_OnRegionalInfoChanged(global::DranoNex.RegionalInfo value0)
+    protected virtual void raise_OnRegionalInfoChanged(global::DranoNex.RegionalInfo info)
     {
         global::DranoNex.IRoomApplicationViewModel.OnRegionalInfoChangedDelegate onRegionalInfoChanged;
         onRegionalInfoChanged = this._OnRegionalInfoChanged;
@@ -492,10 +492,10 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
             return;
         }
 
-        onRegionalInfoChanged(value0);
+        onRegionalInfoChanged(info);
     }
 
-    protected virtual void raise_OnShowFeedBackAlert([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool value0)
+    protected virtual void raise_OnShowFeedBackAlert([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool isLocalShare)
     {
         global::DranoNex.IRoomApplicationViewModel.OnShowFeedBackAlertDelegate onShowFeedBackAlert;
         onShowFeedBackAlert = this._OnShowFeedBackAlert;
@@ -504,10 +504,10 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
             return;
         }
 
-        onShowFeedBackAlert(value0);
+        onShowFeedBackAlert(isLocalShare);
     }
 
-    protected virtual void raise_OnLdFeatureUpdate(string value0, [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool value1)
+    protected virtual void raise_OnLdFeatureUpdate(string key, [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool isEnable)
     {
         global::DranoNex.IRoomApplicationViewModel.OnLdFeatureUpdateDelegate onLdFeatureUpdate;
         onLdFeatureUpdate = this._OnLdFeatureUpdate;
@@ -516,10 +516,10 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
             return;
         }
 
-        onLdFeatureUpdate(value0, value1);
+        onLdFeatureUpdate(key, isEnable);
     }
 
-    protected virtual void raise_OnRoomsModelUpdate([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool value0)
+    protected virtual void raise_OnRoomsModelUpdate([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool isTouchModel)
     {
         global::DranoNex.IRoomApplicationViewModel.OnRoomsModelUpdateDelegate onRoomsModelUpdate;
         onRoomsModelUpdate = this._OnRoomsModelUpdate;
@@ -528,10 +528,10 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
             return;
         }
 
-        onRoomsModelUpdate(value0);
+        onRoomsModelUpdate(isTouchModel);
     }
 
-    protected virtual void raise_OnRoomsUserTraitUpdate(string value0, global::System.Collections.Generic.Dictionary<string, string> value1)
+    protected virtual void raise_OnRoomsUserTraitUpdate(string identify, global::System.Collections.Generic.Dictionary<string, string> userTraits)
     {
         global::DranoNex.IRoomApplicationViewModel.OnRoomsUserTraitUpdateDelegate onRoomsUserTraitUpdate;
         onRoomsUserTraitUpdate = this._OnRoomsUserTraitUpdate;
@@ -540,10 +540,10 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
             return;
         }
 
-        onRoomsUserTraitUpdate(value0, value1);
+        onRoomsUserTraitUpdate(identify, userTraits);
     }
 
-    protected virtual void raise_OnNetworkUpdate([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool value0)
+    protected virtual void raise_OnNetworkUpdate([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool isAvaiable)
     {
         global::DranoNex.IRoomApplicationViewModel.OnNetworkUpdateDelegate onNetworkUpdate;
         onNetworkUpdate = this._OnNetworkUpdate;
@@ -552,10 +552,10 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
             return;
         }
 
-        onNetworkUpdate(value0);
+        onNetworkUpdate(isAvaiable);
     }
 
-    protected virtual void raise_OnApplicationEventLog(global::DranoNex.ApplicationEventLogType value0, string value1)
+    protected virtual void raise_OnApplicationEventLog(global::DranoNex.ApplicationEventLogType eventType, string eventMessage)
     {
         global::DranoNex.IRoomApplicationViewModel.OnApplicationEventLogDelegate onApplicationEventLog;
         onApplicationEventLog = this._OnApplicationEventLog;
@@ -564,10 +564,10 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
             return;
         }
 
-        onApplicationEventLog(value0, value1);
+        onApplicationEventLog(eventType, eventMessage);
     }
 
-    protected virtual void raise_OnUpdateDsWindowInfo(string value0)
+    protected virtual void raise_OnUpdateDsWindowInfo(string windowInfo)
     {
         global::DranoNex.IRoomApplicationViewModel.OnUpdateDsWindowInfoDelegate onUpdateDsWindowInfo;
         onUpdateDsWindowInfo = this._OnUpdateDsWindowInfo;
@@ -576,10 +576,10 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
             return;
         }
 
-        onUpdateDsWindowInfo(value0);
+        onUpdateDsWindowInfo(windowInfo);
     }
 
-    protected virtual void raise_OnDsAudioChanged([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool value0)
+    protected virtual void raise_OnDsAudioChanged([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool on)
     {
         global::DranoNex.IRoomApplicationViewModel.OnDsAudioChangedDelegate onDsAudioChanged;
         onDsAudioChanged = this._OnDsAudioChanged;
@@ -588,7 +588,7 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
             return;
         }
 
-        onDsAudioChanged(value0);
+        onDsAudioChanged(on);
     }
 
     protected virtual void raise_OnExitBeforeReboot()
@@ -603,7 +603,7 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
         onExitBeforeReboot();
     }
 
-    protected virtual void raise_OnBeforeSendFeedback(global::DranoNex.EFeedbackSendSourceType value0)
+    protected virtual void raise_OnBeforeSendFeedback(global::DranoNex.EFeedbackSendSourceType type)
     {
         global::DranoNex.IRoomApplicationViewModel.OnBeforeSendFeedbackDelegate onBeforeSendFeedback;
         onBeforeSendFeedback = this._OnBeforeSendFeedback;
@@ -612,7 +612,7 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
             return;
         }
 
-        onBeforeSendFeedback(value0);
+        onBeforeSendFeedback(type);
     }
 
     protected virtual void raise_OnExchangedFeatureList()
@@ -651,7 +651,7 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
         onLeavePowerSavingMode();
     }
 
-    protected virtual void raise_OnShowStreamInfo(global::DranoNex.EMediaInfoDisplayMode value0)
+    protected virtual void raise_OnShowStreamInfo(global::DranoNex.EMediaInfoDisplayMode mode)
     {
         global::DranoNex.IRoomApplicationViewModel.OnShowStreamInfoDelegate onShowStreamInfo;
         onShowStreamInfo = this._OnShowStreamInfo;
@@ -660,7 +660,7 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
             return;
         }
 
-        onShowStreamInfo(value0);
+        onShowStreamInfo(mode);
     }
 
     /// <summary>

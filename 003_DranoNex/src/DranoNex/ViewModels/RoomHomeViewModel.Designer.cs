@@ -211,9 +211,9 @@ namespace DranoNex.ViewModels
       remove { m_propertyChanged -= value; }
     }
     [System.Runtime.CompilerServices.SpecialName]
-    protected virtual void raise_PropertyChanged(object value0, System.ComponentModel.PropertyChangedEventArgs value1)
+    protected virtual void raise_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
     {
-      m_propertyChanged?.Invoke(value0, value1);
+      m_propertyChanged?.Invoke(sender, e);
     }
     /// <summary>
     /// <para>(picture-in-picture) whether bubble is showing or not.</para>
@@ -250,9 +250,9 @@ namespace DranoNex.ViewModels
       remove { m_onIsHideCardView -= value; }
     }
     [System.Runtime.CompilerServices.SpecialName]
-    protected virtual void raise_OnIsHideCardView([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool value0)
+    protected virtual void raise_OnIsHideCardView([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isHideCardView)
     {
-      m_onIsHideCardView?.Invoke(value0);
+      m_onIsHideCardView?.Invoke(isHideCardView);
     }
     /// <summary>
     /// <para>Show share guide view.</para>
@@ -265,9 +265,9 @@ namespace DranoNex.ViewModels
       remove { m_onShowShareGuide -= value; }
     }
     [System.Runtime.CompilerServices.SpecialName]
-    protected virtual void raise_OnShowShareGuide(string value0, string value1, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool value2, ShareGuideType value3, string value4, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool value5, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool value6, string value7)
+    protected virtual void raise_OnShowShareGuide(string meetingId, string paircode, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool istab, ShareGuideType guideType, string meetingPassword, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isShowHDMITab, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isShowWirelessly, string wirelessPaircode)
     {
-      m_onShowShareGuide?.Invoke(value0, value1, value2, value3, value4, value5, value6, value7);
+      m_onShowShareGuide?.Invoke(meetingId, paircode, istab, guideType, meetingPassword, isShowHDMITab, isShowWirelessly, wirelessPaircode);
     }
     /// <summary>
     /// <para>Hide share guide view.</para>
@@ -295,9 +295,9 @@ namespace DranoNex.ViewModels
       remove { m_onMeetingJoin -= value; }
     }
     [System.Runtime.CompilerServices.SpecialName]
-    protected virtual void raise_OnMeetingJoin(string value0)
+    protected virtual void raise_OnMeetingJoin(string id)
     {
-      m_onMeetingJoin?.Invoke(value0);
+      m_onMeetingJoin?.Invoke(id);
     }
     /// <summary>
     /// <para>When webinar attendee should recover.</para>
@@ -340,9 +340,9 @@ namespace DranoNex.ViewModels
       remove { m_onNetworkAvailableChanged -= value; }
     }
     [System.Runtime.CompilerServices.SpecialName]
-    protected virtual void raise_OnNetworkAvailableChanged([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool value0)
+    protected virtual void raise_OnNetworkAvailableChanged([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool available)
     {
-      m_onNetworkAvailableChanged?.Invoke(value0);
+      m_onNetworkAvailableChanged?.Invoke(available);
     }
     /// <summary>
     /// <para>Passcode or Lobby Password verify result.</para>
@@ -355,9 +355,9 @@ namespace DranoNex.ViewModels
       remove { m_onVerfyResult -= value; }
     }
     [System.Runtime.CompilerServices.SpecialName]
-    protected virtual void raise_OnVerfyResult([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool value0)
+    protected virtual void raise_OnVerfyResult([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isSuccess)
     {
-      m_onVerfyResult?.Invoke(value0);
+      m_onVerfyResult?.Invoke(isSuccess);
     }
     /// <summary>
     /// <para>Event that viewmodel application view will be rendered.</para>
@@ -430,9 +430,9 @@ namespace DranoNex.ViewModels
       remove { m_onJoinSipMeeting -= value; }
     }
     [System.Runtime.CompilerServices.SpecialName]
-    protected virtual void raise_OnJoinSipMeeting(string value0)
+    protected virtual void raise_OnJoinSipMeeting(string meetId)
     {
-      m_onJoinSipMeeting?.Invoke(value0);
+      m_onJoinSipMeeting?.Invoke(meetId);
     }
     /// <summary>
     /// <para>Event that webinar error occured.</para>
@@ -445,9 +445,9 @@ namespace DranoNex.ViewModels
       remove { m_onWebinarError -= value; }
     }
     [System.Runtime.CompilerServices.SpecialName]
-    protected virtual void raise_OnWebinarError(EHomeviewWebinarError value0)
+    protected virtual void raise_OnWebinarError(EHomeviewWebinarError errorCode)
     {
-      m_onWebinarError?.Invoke(value0);
+      m_onWebinarError?.Invoke(errorCode);
     }
     /// <summary>
     /// <para>Event that homeview should jump to meeting error page after leaving meeting.</para>
@@ -475,9 +475,9 @@ namespace DranoNex.ViewModels
       remove { m_onIncomingCallUpdate -= value; }
     }
     [System.Runtime.CompilerServices.SpecialName]
-    protected virtual void raise_OnIncomingCallUpdate([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool value0)
+    protected virtual void raise_OnIncomingCallUpdate([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isIncomingCalling)
     {
-      m_onIncomingCallUpdate?.Invoke(value0);
+      m_onIncomingCallUpdate?.Invoke(isIncomingCalling);
     }
     /// <summary>
     /// <para>Whether manage live call start or end.</para>
@@ -490,9 +490,9 @@ namespace DranoNex.ViewModels
       remove { m_onManagedCallUpdate -= value; }
     }
     [System.Runtime.CompilerServices.SpecialName]
-    protected virtual void raise_OnManagedCallUpdate([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool value0)
+    protected virtual void raise_OnManagedCallUpdate([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isManagedCalling)
     {
-      m_onManagedCallUpdate?.Invoke(value0);
+      m_onManagedCallUpdate?.Invoke(isManagedCalling);
     }
     /// <summary>
     /// <para>Incoming video call ringing update event.</para>
@@ -520,9 +520,9 @@ namespace DranoNex.ViewModels
       remove { m_onNoHdmiCable -= value; }
     }
     [System.Runtime.CompilerServices.SpecialName]
-    protected virtual void raise_OnNoHdmiCable([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool value0)
+    protected virtual void raise_OnNoHdmiCable([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isNoHdmiCable)
     {
-      m_onNoHdmiCable?.Invoke(value0);
+      m_onNoHdmiCable?.Invoke(isNoHdmiCable);
     }
     /// <summary>
     /// <para>Whether Need To Show Camera Preview.
@@ -537,9 +537,9 @@ namespace DranoNex.ViewModels
       remove { m_onCameraPreview -= value; }
     }
     [System.Runtime.CompilerServices.SpecialName]
-    protected virtual void raise_OnCameraPreview([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool value0)
+    protected virtual void raise_OnCameraPreview([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isShow)
     {
-      m_onCameraPreview?.Invoke(value0);
+      m_onCameraPreview?.Invoke(isShow);
     }
     /// <summary>
     /// <para>True when capture device can produce audio when sharing a PC via HDMI.</para>
@@ -552,9 +552,9 @@ namespace DranoNex.ViewModels
       remove { m_onEnableShareHDMIAudioUpdated -= value; }
     }
     [System.Runtime.CompilerServices.SpecialName]
-    protected virtual void raise_OnEnableShareHDMIAudioUpdated([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool value0)
+    protected virtual void raise_OnEnableShareHDMIAudioUpdated([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isEnable)
     {
-      m_onEnableShareHDMIAudioUpdated?.Invoke(value0);
+      m_onEnableShareHDMIAudioUpdated?.Invoke(isEnable);
     }
     /// <summary>
     /// <para>Event for HDMI capture device.</para>
@@ -567,9 +567,9 @@ namespace DranoNex.ViewModels
       remove { m_onHdmiCaptureVideoDeviceStatusChanged -= value; }
     }
     [System.Runtime.CompilerServices.SpecialName]
-    protected virtual void raise_OnHdmiCaptureVideoDeviceStatusChanged([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool value0, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool value1, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool value2)
+    protected virtual void raise_OnHdmiCaptureVideoDeviceStatusChanged([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isHDMICaptureDeviceSignaled, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isSupportManualHdmi, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isAutoHdmi)
     {
-      m_onHdmiCaptureVideoDeviceStatusChanged?.Invoke(value0, value1, value2);
+      m_onHdmiCaptureVideoDeviceStatusChanged?.Invoke(isHDMICaptureDeviceSignaled, isSupportManualHdmi, isAutoHdmi);
     }
     /// <summary>
     /// <para>Set the object to listen its events. The caller is responsible for releasing the cookie argument by calling 'removeSink'.</para>

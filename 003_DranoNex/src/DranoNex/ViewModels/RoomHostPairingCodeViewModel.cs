@@ -338,7 +338,7 @@ namespace DranoNex.ViewModels
 
 		[System.Runtime.CompilerServices.SpecialName]
 
-		protected virtual void raise_PropertyChanged(object value0, PropertyChangedEventArgs value1)
+		protected virtual void raise_PropertyChanged(object sender, PropertyChangedEventArgs e)
 
 		{
 
@@ -352,7 +352,7 @@ namespace DranoNex.ViewModels
 
 			{
 
-				eventHandler(value0, value1);
+				eventHandler(sender, e);
 
 			}
 
@@ -439,7 +439,7 @@ namespace DranoNex.ViewModels
 
 		[System.Runtime.CompilerServices.SpecialName]
 
-		protected virtual void raise_OnPACPairingCode(string value0)
+		protected virtual void raise_OnPACPairingCode(string pACPairingCode)
 
 		{
 
@@ -451,7 +451,7 @@ namespace DranoNex.ViewModels
 
 			{
 
-				eventHandler(value0);
+				eventHandler(pACPairingCode);
 
 			}
 
@@ -537,7 +537,7 @@ namespace DranoNex.ViewModels
 
 		[System.Runtime.CompilerServices.SpecialName]
 
-		protected virtual void raise_OnAirplayPairingCode(string value0)
+		protected virtual void raise_OnAirplayPairingCode(string airplayPairingCode)
 
 		{
 
@@ -549,7 +549,7 @@ namespace DranoNex.ViewModels
 
 			{
 
-				eventHandler(value0);
+				eventHandler(airplayPairingCode);
 
 			}
 

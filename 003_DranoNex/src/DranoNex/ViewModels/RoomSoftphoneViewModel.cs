@@ -423,7 +423,7 @@ namespace DranoNex.ViewModels
 
 		[System.Runtime.CompilerServices.SpecialName]
 
-		protected virtual void raise_PropertyChanged(object value0, PropertyChangedEventArgs value1)
+		protected virtual void raise_PropertyChanged(object sender, PropertyChangedEventArgs e)
 
 		{
 
@@ -437,7 +437,7 @@ namespace DranoNex.ViewModels
 
 			{
 
-				eventHandler(value0, value1);
+				eventHandler(sender, e);
 
 			}
 
@@ -491,7 +491,7 @@ namespace DranoNex.ViewModels
 
 		[System.Runtime.CompilerServices.SpecialName]
 
-		protected virtual void raise_OnIncomingCallUpdate([MarshalAs(UnmanagedType.U1)] bool value0)
+		protected virtual void raise_OnIncomingCallUpdate([MarshalAs(UnmanagedType.U1)] bool isIncomingCalling)
 
 		{
 
@@ -505,7 +505,7 @@ namespace DranoNex.ViewModels
 
 			{
 
-				eventHandler(value0);
+				eventHandler(isIncomingCalling);
 
 			}
 
@@ -559,7 +559,7 @@ namespace DranoNex.ViewModels
 
 		[System.Runtime.CompilerServices.SpecialName]
 
-		protected virtual void raise_OnManagedCallUpdate([MarshalAs(UnmanagedType.U1)] bool value0)
+		protected virtual void raise_OnManagedCallUpdate([MarshalAs(UnmanagedType.U1)] bool isManagedCalling)
 
 		{
 
@@ -571,7 +571,7 @@ namespace DranoNex.ViewModels
 
 			{
 
-				eventHandler(value0);
+				eventHandler(isManagedCalling);
 
 			}
 
@@ -625,7 +625,7 @@ namespace DranoNex.ViewModels
 
 		[System.Runtime.CompilerServices.SpecialName]
 
-		protected virtual void raise_OnMuteUpdate([MarshalAs(UnmanagedType.U1)] bool value0)
+		protected virtual void raise_OnMuteUpdate([MarshalAs(UnmanagedType.U1)] bool isMute)
 
 		{
 
@@ -637,7 +637,7 @@ namespace DranoNex.ViewModels
 
 			{
 
-				eventHandler(value0);
+				eventHandler(isMute);
 
 			}
 
@@ -691,7 +691,7 @@ namespace DranoNex.ViewModels
 
 		[System.Runtime.CompilerServices.SpecialName]
 
-		protected virtual void raise_OnCalleeNameUpdate(string value0)
+		protected virtual void raise_OnCalleeNameUpdate(string name)
 
 		{
 
@@ -703,7 +703,7 @@ namespace DranoNex.ViewModels
 
 			{
 
-				eventHandler(value0);
+				eventHandler(name);
 
 			}
 
@@ -757,7 +757,7 @@ namespace DranoNex.ViewModels
 
 		[System.Runtime.CompilerServices.SpecialName]
 
-		protected virtual void raise_OnPhoneNumberUpdate(string value0)
+		protected virtual void raise_OnPhoneNumberUpdate(string phoneNumber)
 
 		{
 
@@ -769,7 +769,7 @@ namespace DranoNex.ViewModels
 
 			{
 
-				eventHandler(value0);
+				eventHandler(phoneNumber);
 
 			}
 
@@ -823,7 +823,7 @@ namespace DranoNex.ViewModels
 
 		[System.Runtime.CompilerServices.SpecialName]
 
-		protected virtual void raise_OnAvatarUrlUpdate(string value0)
+		protected virtual void raise_OnAvatarUrlUpdate(string avatarUrl)
 
 		{
 
@@ -835,7 +835,7 @@ namespace DranoNex.ViewModels
 
 			{
 
-				eventHandler(value0);
+				eventHandler(avatarUrl);
 
 			}
 
@@ -889,7 +889,7 @@ namespace DranoNex.ViewModels
 
 		[System.Runtime.CompilerServices.SpecialName]
 
-		protected virtual void raise_OnRoomExtensionUpdate([MarshalAs(UnmanagedType.U1)] bool value0)
+		protected virtual void raise_OnRoomExtensionUpdate([MarshalAs(UnmanagedType.U1)] bool isRoomExtension)
 
 		{
 
@@ -901,7 +901,7 @@ namespace DranoNex.ViewModels
 
 			{
 
-				eventHandler(value0);
+				eventHandler(isRoomExtension);
 
 			}
 
@@ -955,7 +955,7 @@ namespace DranoNex.ViewModels
 
 		[System.Runtime.CompilerServices.SpecialName]
 
-		protected virtual void raise_OnCallConnectStateUpdate([MarshalAs(UnmanagedType.U1)] bool value0)
+		protected virtual void raise_OnCallConnectStateUpdate([MarshalAs(UnmanagedType.U1)] bool isCallConnected)
 
 		{
 
@@ -967,7 +967,7 @@ namespace DranoNex.ViewModels
 
 			{
 
-				eventHandler(value0);
+				eventHandler(isCallConnected);
 
 			}
 
@@ -1021,7 +1021,7 @@ namespace DranoNex.ViewModels
 
 		[System.Runtime.CompilerServices.SpecialName]
 
-		protected virtual void raise_OnDebugTextUpdate(string value0)
+		protected virtual void raise_OnDebugTextUpdate(string info)
 
 		{
 
@@ -1033,7 +1033,7 @@ namespace DranoNex.ViewModels
 
 			{
 
-				eventHandler(value0);
+				eventHandler(info);
 
 			}
 

@@ -80,9 +80,9 @@ namespace DranoNex.ViewModels
         
         public virtual event System.ComponentModel.PropertyChangedEventHandler? PropertyChanged;
         
-        protected virtual void raise_PropertyChanged(object? value0, System.ComponentModel.PropertyChangedEventArgs? value1)
+        protected virtual void raise_PropertyChanged(object? sender, System.ComponentModel.PropertyChangedEventArgs? e)
         {
-            PropertyChanged?.Invoke(value0, value1);
+            PropertyChanged?.Invoke(sender, e);
         }
       
         /// <summary>
@@ -124,9 +124,9 @@ namespace DranoNex.ViewModels
         /// <summary>
         /// The long is forwarded unchanged from the sink's onJoinWebinar(hwnd).
         /// </summary>
-        protected virtual void raise_OnJoinWebinar(long value0)
+        protected virtual void raise_OnJoinWebinar(long hwnd)
         {
-            OnJoinWebinar?.Invoke(value0);
+            OnJoinWebinar?.Invoke(hwnd);
         }
         
         /// <summary>

@@ -71,9 +71,9 @@ namespace DranoNex.ViewModels
         
         public virtual event System.ComponentModel.PropertyChangedEventHandler? PropertyChanged;
         
-        protected virtual void raise_PropertyChanged(object? value0, System.ComponentModel.PropertyChangedEventArgs? value1)
+        protected virtual void raise_PropertyChanged(object? sender, System.ComponentModel.PropertyChangedEventArgs? e)
         {
-            PropertyChanged?.Invoke(value0, value1);
+            PropertyChanged?.Invoke(sender, e);
         }
       
         /// <summary>
@@ -97,9 +97,9 @@ namespace DranoNex.ViewModels
                 
         public virtual event IRoomUpcomingInfoViewModel.OnUpcomingInfoListDelegate? OnUpcomingInfoList;
         
-        protected virtual void raise_OnUpcomingInfoList(System.Collections.Generic.List<DranoNex.RoomUpcomingInfoSource> value0)
+        protected virtual void raise_OnUpcomingInfoList(System.Collections.Generic.List<DranoNex.RoomUpcomingInfoSource> upcomingInfoList)
         {
-            OnUpcomingInfoList?.Invoke(value0);
+            OnUpcomingInfoList?.Invoke(upcomingInfoList);
         }
         
         /// <summary>

@@ -71,9 +71,9 @@ namespace DranoNex.ViewModels
         
         public virtual event System.ComponentModel.PropertyChangedEventHandler? PropertyChanged;
         
-        protected virtual void raise_PropertyChanged(object? value0, System.ComponentModel.PropertyChangedEventArgs? value1)
+        protected virtual void raise_PropertyChanged(object? sender, System.ComponentModel.PropertyChangedEventArgs? e)
         {
-            PropertyChanged?.Invoke(value0, value1);
+            PropertyChanged?.Invoke(sender, e);
         }
          
         public virtual event IRoomWebinarViewModel.OnLeaveWebinarDelegate? OnLeaveWebinar;

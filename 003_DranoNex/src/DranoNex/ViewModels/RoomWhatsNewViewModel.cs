@@ -133,7 +133,7 @@ namespace DranoNex.ViewModels
         }
 
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
-        protected virtual void raise_PropertyChanged(object value0, global::System.ComponentModel.PropertyChangedEventArgs value1)
+        protected virtual void raise_PropertyChanged(object sender, global::System.ComponentModel.PropertyChangedEventArgs e)
         {
             // The handler is read once into a local, so an unsubscribe on another thread between
             // the null check and the call cannot turn it null.
@@ -142,7 +142,7 @@ namespace DranoNex.ViewModels
             {
                 // Handlers run on whichever thread raised the event; nothing here moves the call
                 // onto a UI thread.
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
         
@@ -168,14 +168,14 @@ namespace DranoNex.ViewModels
         /// as one byte (U1) to match the source's callback signature.
         /// </summary>
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
-        protected virtual void raise_OnWhatsNewSlimDisplayChanged([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnWhatsNewSlimDisplayChanged([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool isDisplay)
         {
             // A local copy of the handler is taken for the same race reason as in
             // raise_PropertyChanged.
             IRoomWhatsNewViewModel.OnWhatsNewSlimDisplayChangedDelegate handler = m_whatsNewSlimDisplayChanged;
             if (handler != null)
             {
-                handler(value0);
+                handler(isDisplay);
             }
         }
         
@@ -201,12 +201,12 @@ namespace DranoNex.ViewModels
         /// listener check beyond null.
         /// </summary>
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
-        protected virtual void raise_OnWhatsNewFullScreenChanged([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnWhatsNewFullScreenChanged([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool isFull)
         {
             IRoomWhatsNewViewModel.OnWhatsNewFullScreenChangedDelegate handler = m_whatsNewFullScreenChanged;
             if (handler != null)
             {
-                handler(value0);
+                handler(isFull);
             }
         }
         
@@ -232,12 +232,12 @@ namespace DranoNex.ViewModels
         /// accept whatever value the source reports.
         /// </summary>
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
-        protected virtual void raise_OnWhatsNewFullScreenIndexChanged(int value0)
+        protected virtual void raise_OnWhatsNewFullScreenIndexChanged(int index)
         {
             IRoomWhatsNewViewModel.OnWhatsNewFullScreenIndexChangedDelegate handler = m_whatsNewFullScreenIndexChanged;
             if (handler != null)
             {
-                handler(value0);
+                handler(index);
             }
         }
         

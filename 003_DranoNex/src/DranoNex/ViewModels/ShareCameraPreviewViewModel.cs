@@ -118,14 +118,14 @@ namespace DranoNex.ViewModels
         }
 
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
-        protected virtual void raise_PropertyChanged(object value0, global::System.ComponentModel.PropertyChangedEventArgs value1)
+        protected virtual void raise_PropertyChanged(object sender, global::System.ComponentModel.PropertyChangedEventArgs e)
         {
             // The handler is read once into a local, so a concurrent unsubscribe cannot make it
             // null between the check and the call.
             global::System.ComponentModel.PropertyChangedEventHandler handler = m_propertyChanged;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
         
@@ -147,12 +147,12 @@ namespace DranoNex.ViewModels
         }
 
         [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
-        protected virtual void raise_OnVideoStateUpdated([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnVideoStateUpdated([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool isVideoOn)
         {
             IShareCameraPreviewViewModel.OnVideoStateUpdatedDelegate handler = m_videoStateUpdated;
             if (handler != null)
             {
-                handler(value0);
+                handler(isVideoOn);
             }
         }
         

@@ -34,13 +34,13 @@ namespace DranoNex.ViewModels
 			}
 		}
 		private global::System.ComponentModel.PropertyChangedEventHandler m_propertyChanged;
-		protected virtual void raise_PropertyChanged(global::System.Object value0, global::System.ComponentModel.PropertyChangedEventArgs value1)
+		protected virtual void raise_PropertyChanged(global::System.Object sender, global::System.ComponentModel.PropertyChangedEventArgs e)
 		{
 			// Copies the field into a local first, so an unsubscribe on another thread between the
 			// null check and the call cannot leave eh null. With no subscribers, the notification
 			// is simply dropped.
 			global::System.ComponentModel.PropertyChangedEventHandler eh = this.m_propertyChanged;
-			if (eh != null) eh(value0, value1);
+			if (eh != null) eh(sender, e);
 		}	
 		public virtual event DranoNex.ITsHomeControlPanelViewModel.OnCardViewEventUpdatedDelegate OnCardViewEventUpdated
 		{
@@ -61,10 +61,10 @@ namespace DranoNex.ViewModels
 		/// <summary>
 		/// The list is passed to handlers exactly as the engine supplied it. No copy is made here.
 		/// </summary>
-		protected virtual void raise_OnCardViewEventUpdated(global::System.Collections.Generic.List<DranoNex.IJoinNowEvent> value0)
+		protected virtual void raise_OnCardViewEventUpdated(global::System.Collections.Generic.List<DranoNex.IJoinNowEvent> @event)
 		{
 			DranoNex.ITsHomeControlPanelViewModel.OnCardViewEventUpdatedDelegate eh = this.m_onCardViewEventUpdated;
-			if (eh != null) eh(value0);
+			if (eh != null) eh(@event);
 		}	
 		public virtual event DranoNex.ITsHomeControlPanelViewModel.ShowInvalidMeetingIdDelegate ShowInvalidMeetingId
 		{
@@ -191,10 +191,10 @@ namespace DranoNex.ViewModels
 		/// MarshalAs U1 marshals the Boolean as a single byte when it crosses to native code,
 		/// matching the one-byte bool used on the engine side of the interface.
 		/// </summary>
-		protected virtual void raise_OnLeaveMeeting([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] global::System.Boolean value0)
+		protected virtual void raise_OnLeaveMeeting([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] global::System.Boolean leavedByTouch)
 		{
 			DranoNex.ITsHomeControlPanelViewModel.OnLeaveMeetingDelegate eh = this.m_onLeaveMeeting;
-			if (eh != null) eh(value0);
+			if (eh != null) eh(leavedByTouch);
 		}	
 		public virtual event DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareAlertStatusDelegate OnUpdateLocalShareAlertStatus
 		{
@@ -212,10 +212,10 @@ namespace DranoNex.ViewModels
 			}
 		}
 		private DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareAlertStatusDelegate m_onUpdateLocalShareAlertStatus;
-		protected virtual void raise_OnUpdateLocalShareAlertStatus([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] global::System.Boolean value0)
+		protected virtual void raise_OnUpdateLocalShareAlertStatus([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] global::System.Boolean isShow)
 		{
 			DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareAlertStatusDelegate eh = this.m_onUpdateLocalShareAlertStatus;
-			if (eh != null) eh(value0);
+			if (eh != null) eh(isShow);
 		}	
 		public virtual event DranoNex.ITsHomeControlPanelViewModel.OnShowStartPresentationErrorDelegate OnShowStartPresentationError
 		{
@@ -234,13 +234,13 @@ namespace DranoNex.ViewModels
 		}
 		private DranoNex.ITsHomeControlPanelViewModel.OnShowStartPresentationErrorDelegate m_onShowStartPresentationError;
 		/// <summary>
-		/// value0 and value1 map to the sink's timeout and isMeetingIdEmpty flags, and value2 maps
+		/// timeout and isMeetingIdEmpty map to the sink's timeout and isMeetingIdEmpty flags, and meetingErrorStatus maps
 		/// to meetingErrorStatus, in that order.
 		/// </summary>
-		protected virtual void raise_OnShowStartPresentationError([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] global::System.Boolean value0, [global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] global::System.Boolean value1, DranoNex.EMeetingErrorStatus value2)
+		protected virtual void raise_OnShowStartPresentationError([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] global::System.Boolean timeout, [global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] global::System.Boolean isMeetingIdEmpty, DranoNex.EMeetingErrorStatus meetingErrorStatus)
 		{
 			DranoNex.ITsHomeControlPanelViewModel.OnShowStartPresentationErrorDelegate eh = this.m_onShowStartPresentationError;
-			if (eh != null) eh(value0, value1, value2);
+			if (eh != null) eh(timeout, isMeetingIdEmpty, meetingErrorStatus);
 		}	
 		public virtual event DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareButtonStatusDelegate OnUpdateLocalShareButtonStatus
 		{
@@ -258,10 +258,10 @@ namespace DranoNex.ViewModels
 			}
 		}
 		private DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareButtonStatusDelegate m_onUpdateLocalShareButtonStatus;
-		protected virtual void raise_OnUpdateLocalShareButtonStatus([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] global::System.Boolean value0)
+		protected virtual void raise_OnUpdateLocalShareButtonStatus([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] global::System.Boolean isShow)
 		{
 			DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareButtonStatusDelegate eh = this.m_onUpdateLocalShareButtonStatus;
-			if (eh != null) eh(value0);
+			if (eh != null) eh(isShow);
 		}	
 		/// <summary>
 		/// Adopts a source that already exists instead of creating one. The sink is attached inside

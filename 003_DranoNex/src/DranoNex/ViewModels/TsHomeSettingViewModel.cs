@@ -109,13 +109,13 @@ namespace DranoNex.ViewModels
     }
 
     /// <summary>Raise method for property changed event.</summary>
-    protected virtual void raise_PropertyChanged(object value0, global::System.ComponentModel.PropertyChangedEventArgs value1)
+    protected virtual void raise_PropertyChanged(object sender, global::System.ComponentModel.PropertyChangedEventArgs e)
     {
       // The field is read once into a local so that a handler removed on another thread between
       // the null check and the call cannot cause a NullReferenceException.
       PropertyChangedEventHandler handler = PropertyChangedEvent;
       if (handler != null)
-        handler(value0, value1);
+        handler(sender, e);
     }
 
     private ITsHomeSettingViewModel.OnVerifyPasscodeResultDelegate OnVerifyPasscodeResultEvent;
@@ -138,11 +138,11 @@ namespace DranoNex.ViewModels
     }
 
     /// <summary>Raise method for event OnVerifyPasscodeResult.</summary>
-    protected virtual void raise_OnVerifyPasscodeResult([MarshalAs(UnmanagedType.U1)] bool value0, string value1)
+    protected virtual void raise_OnVerifyPasscodeResult([MarshalAs(UnmanagedType.U1)] bool isSuccess, string token)
     {
       ITsHomeSettingViewModel.OnVerifyPasscodeResultDelegate handler = OnVerifyPasscodeResultEvent;
       if (handler != null)
-        handler(value0, value1);
+        handler(isSuccess, token);
     }
 
     private ITsHomeSettingViewModel.OnShowLockAlertDelegate OnShowLockAlertEvent;
@@ -219,11 +219,11 @@ namespace DranoNex.ViewModels
     }
 
     /// <summary>Raise method for event OnUpdateWelcomePrompt.</summary>
-    protected virtual void raise_OnUpdateWelcomePrompt([MarshalAs(UnmanagedType.U1)] bool value0)
+    protected virtual void raise_OnUpdateWelcomePrompt([MarshalAs(UnmanagedType.U1)] bool isOn)
     {
       ITsHomeSettingViewModel.OnUpdateWelcomePromptDelegate handler = OnUpdateWelcomePromptEvent;
       if (handler != null)
-        handler(value0);
+        handler(isOn);
     }
 
     private ITsHomeSettingViewModel.OnUpdateSmartQrJoinDelegate OnUpdateSmartQrJoinEvent;
@@ -246,11 +246,11 @@ namespace DranoNex.ViewModels
     }
 
     /// <summary>Raise method for event OnUpdateSmartQrJoin.</summary>
-    protected virtual void raise_OnUpdateSmartQrJoin([MarshalAs(UnmanagedType.U1)] bool value0)
+    protected virtual void raise_OnUpdateSmartQrJoin([MarshalAs(UnmanagedType.U1)] bool isOn)
     {
       ITsHomeSettingViewModel.OnUpdateSmartQrJoinDelegate handler = OnUpdateSmartQrJoinEvent;
       if (handler != null)
-        handler(value0);
+        handler(isOn);
     }
 
     private ITsHomeSettingViewModel.OnNetworkUpdateDelegate OnNetworkUpdateEvent;
@@ -273,11 +273,11 @@ namespace DranoNex.ViewModels
     }
 
     /// <summary>Raise method for event OnNetworkUpdate.</summary>
-    protected virtual void raise_OnNetworkUpdate([MarshalAs(UnmanagedType.U1)] bool value0)
+    protected virtual void raise_OnNetworkUpdate([MarshalAs(UnmanagedType.U1)] bool isAvaiable)
     {
       ITsHomeSettingViewModel.OnNetworkUpdateDelegate handler = OnNetworkUpdateEvent;
       if (handler != null)
-        handler(value0);
+        handler(isAvaiable);
     }
 
     /// <summary>Initializes this instance.</summary>

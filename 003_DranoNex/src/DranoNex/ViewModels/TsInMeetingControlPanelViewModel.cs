@@ -372,7 +372,7 @@ namespace DranoNex.ViewModels
 			
 		}
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
-		protected virtual void raise_OnAudioMuteStatus([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
+		protected virtual void raise_OnAudioMuteStatus([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean audioMuteStatus)
 		{
 			// The field is copied into a local before the null check. An unsubscribe on another
 			// thread between the check and the call then cannot make the invocation a null call.
@@ -383,7 +383,7 @@ namespace DranoNex.ViewModels
 			// complete list, though possibly one from just before a concurrent add or remove.
 			eventHandler = m_onAudioMuteStatus;
 			if(eventHandler != null) {
-				eventHandler(value0);
+				eventHandler(audioMuteStatus);
 			}
 			
 		}
@@ -405,13 +405,13 @@ namespace DranoNex.ViewModels
 			
 		}
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
-		protected virtual void raise_OnVideoMuteStatus([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
+		protected virtual void raise_OnVideoMuteStatus([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean videoMuteStatus)
 		{
 			DranoNex.ITsInMeetingControlPanelViewModel.OnVideoMuteStatusDelegate eventHandler;
 			
 			eventHandler = m_onVideoMuteStatus;
 			if(eventHandler != null) {
-				eventHandler(value0);
+				eventHandler(videoMuteStatus);
 			}
 			
 		}
@@ -433,13 +433,13 @@ namespace DranoNex.ViewModels
 			
 		}
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
-		protected virtual void raise_OnSpeakerDeviceConnectStatus([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
+		protected virtual void raise_OnSpeakerDeviceConnectStatus([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean speakerDeviceConnectStatus)
 		{
 			DranoNex.ITsInMeetingControlPanelViewModel.OnSpeakerDeviceConnectStatusDelegate eventHandler;
 			
 			eventHandler = m_onSpeakerDeviceConnectStatus;
 			if(eventHandler != null) {
-				eventHandler(value0);
+				eventHandler(speakerDeviceConnectStatus);
 			}
 			
 		}
@@ -461,13 +461,13 @@ namespace DranoNex.ViewModels
 			
 		}
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
-		protected virtual void raise_OnVideoDeviceConnectStatus([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
+		protected virtual void raise_OnVideoDeviceConnectStatus([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean videoDeviceConnectStatus)
 		{
 			DranoNex.ITsInMeetingControlPanelViewModel.OnVideoDeviceConnectStatusDelegate eventHandler;
 			
 			eventHandler = m_onVideoDeviceConnectStatus;
 			if(eventHandler != null) {
-				eventHandler(value0);
+				eventHandler(videoDeviceConnectStatus);
 			}
 			
 		}
@@ -489,13 +489,13 @@ namespace DranoNex.ViewModels
 			
 		}
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
-		protected virtual void raise_OnAudioDisableMuteStatus([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
+		protected virtual void raise_OnAudioDisableMuteStatus([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean audioDisableMuteStatus)
 		{
 			DranoNex.ITsInMeetingControlPanelViewModel.OnAudioDisableMuteStatusDelegate eventHandler;
 			
 			eventHandler = m_onAudioDisableMuteStatus;
 			if(eventHandler != null) {
-				eventHandler(value0);
+				eventHandler(audioDisableMuteStatus);
 			}
 			
 		}
@@ -517,13 +517,13 @@ namespace DranoNex.ViewModels
 			
 		}
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
-		protected virtual void raise_OnVideoDisableMuteStatus([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
+		protected virtual void raise_OnVideoDisableMuteStatus([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean videoDisableMuteStatus)
 		{
 			DranoNex.ITsInMeetingControlPanelViewModel.OnVideoDisableMuteStatusDelegate eventHandler;
 			
 			eventHandler = m_onVideoDisableMuteStatus;
 			if(eventHandler != null) {
-				eventHandler(value0);
+				eventHandler(videoDisableMuteStatus);
 			}
 			
 		}
@@ -545,13 +545,13 @@ namespace DranoNex.ViewModels
 			
 		}
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
-		protected virtual void raise_OnMicDeviceConnectStatus([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
+		protected virtual void raise_OnMicDeviceConnectStatus([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean micDeviceConnectStatus)
 		{
 			DranoNex.ITsInMeetingControlPanelViewModel.OnMicDeviceConnectStatusDelegate eventHandler;
 			
 			eventHandler = m_onMicDeviceConnectStatus;
 			if(eventHandler != null) {
-				eventHandler(value0);
+				eventHandler(micDeviceConnectStatus);
 			}
 			
 		}
@@ -573,13 +573,13 @@ namespace DranoNex.ViewModels
 			
 		}
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
-		protected virtual void raise_OnSpeakerVolume(System.Double value0)
+		protected virtual void raise_OnSpeakerVolume(System.Double speakerVolume)
 		{
 			DranoNex.ITsInMeetingControlPanelViewModel.OnSpeakerVolumeDelegate eventHandler;
 			
 			eventHandler = m_onSpeakerVolume;
 			if(eventHandler != null) {
-				eventHandler(value0);
+				eventHandler(speakerVolume);
 			}
 			
 		}
@@ -601,13 +601,13 @@ namespace DranoNex.ViewModels
 			
 		}
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
-		protected virtual void raise_OnParticipantCount(System.Int32 value0)
+		protected virtual void raise_OnParticipantCount(System.Int32 participantCount)
 		{
 			DranoNex.ITsInMeetingControlPanelViewModel.OnParticipantCountDelegate eventHandler;
 			
 			eventHandler = m_onParticipantCount;
 			if(eventHandler != null) {
-				eventHandler(value0);
+				eventHandler(participantCount);
 			}
 			
 		}
@@ -629,13 +629,13 @@ namespace DranoNex.ViewModels
 			
 		}
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
-		protected virtual void raise_OnMeetingId(System.String value0)
+		protected virtual void raise_OnMeetingId(System.String meetingId)
 		{
 			DranoNex.ITsInMeetingControlPanelViewModel.OnMeetingIdDelegate eventHandler;
 			
 			eventHandler = m_onMeetingId;
 			if(eventHandler != null) {
-				eventHandler(value0);
+				eventHandler(meetingId);
 			}
 			
 		}
@@ -657,13 +657,13 @@ namespace DranoNex.ViewModels
 			
 		}
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
-		protected virtual void raise_OnIsBreakoutRoom([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
+		protected virtual void raise_OnIsBreakoutRoom([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean isBreakoutRoom)
 		{
 			DranoNex.ITsInMeetingControlPanelViewModel.OnIsBreakoutRoomDelegate eventHandler;
 			
 			eventHandler = m_onIsBreakoutRoom;
 			if(eventHandler != null) {
-				eventHandler(value0);
+				eventHandler(isBreakoutRoom);
 			}
 			
 		}
@@ -685,13 +685,13 @@ namespace DranoNex.ViewModels
 			
 		}
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
-		protected virtual void raise_OnIsHostOrModerator([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
+		protected virtual void raise_OnIsHostOrModerator([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean isHostOrModerator)
 		{
 			DranoNex.ITsInMeetingControlPanelViewModel.OnIsHostOrModeratorDelegate eventHandler;
 			
 			eventHandler = m_onIsHostOrModerator;
 			if(eventHandler != null) {
-				eventHandler(value0);
+				eventHandler(isHostOrModerator);
 			}
 			
 		}
@@ -713,13 +713,13 @@ namespace DranoNex.ViewModels
 			
 		}
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
-		protected virtual void raise_OnIsShowInvite([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
+		protected virtual void raise_OnIsShowInvite([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean isShowInvite)
 		{
 			DranoNex.ITsInMeetingControlPanelViewModel.OnIsShowInviteDelegate eventHandler;
 			
 			eventHandler = m_onIsShowInvite;
 			if(eventHandler != null) {
-				eventHandler(value0);
+				eventHandler(isShowInvite);
 			}
 			
 		}
@@ -773,13 +773,13 @@ namespace DranoNex.ViewModels
 			
 		}
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
-		protected virtual void raise_OnNetworkConnectedStatusUpdated([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
+		protected virtual void raise_OnNetworkConnectedStatusUpdated([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean status)
 		{
 			DranoNex.ITsInMeetingControlPanelViewModel.OnNetworkConnectedStatusUpdatedDelegate eventHandler;
 			
 			eventHandler = m_onNetworkConnectedStatusUpdated;
 			if(eventHandler != null) {
-				eventHandler(value0);
+				eventHandler(status);
 			}
 			
 		}
@@ -857,13 +857,13 @@ namespace DranoNex.ViewModels
 			
 		}
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
-		protected virtual void raise_OnViewLayoutShowStatusUpdated([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
+		protected virtual void raise_OnViewLayoutShowStatusUpdated([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean enable)
 		{
 			DranoNex.ITsInMeetingControlPanelViewModel.OnViewLayoutShowStatusUpdatedDelegate eventHandler;
 			
 			eventHandler = m_onViewLayoutShowStatusUpdated;
 			if(eventHandler != null) {
-				eventHandler(value0);
+				eventHandler(enable);
 			}
 			
 		}
@@ -885,13 +885,13 @@ namespace DranoNex.ViewModels
 			
 		}
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
-		protected virtual void raise_OnParticipantRoleUpdated([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
+		protected virtual void raise_OnParticipantRoleUpdated([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean isHostOrModerator)
 		{
 			DranoNex.ITsInMeetingControlPanelViewModel.OnParticipantRoleUpdatedDelegate eventHandler;
 			
 			eventHandler = m_onParticipantRoleUpdated;
 			if(eventHandler != null) {
-				eventHandler(value0);
+				eventHandler(isHostOrModerator);
 			}
 			
 		}
@@ -913,13 +913,13 @@ namespace DranoNex.ViewModels
 			
 		}
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
-		protected virtual void raise_OnShareScreenButtonShowStatusUpdate([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
+		protected virtual void raise_OnShareScreenButtonShowStatusUpdate([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean isShow)
 		{
 			DranoNex.ITsInMeetingControlPanelViewModel.OnShareScreenButtonShowStatusUpdateDelegate eventHandler;
 			
 			eventHandler = m_onShareScreenButtonShowStatusUpdate;
 			if(eventHandler != null) {
-				eventHandler(value0);
+				eventHandler(isShow);
 			}
 			
 		}
@@ -941,13 +941,13 @@ namespace DranoNex.ViewModels
 			
 		}
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
-		protected virtual void raise_OnShareScreenButtonTextUpdate([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
+		protected virtual void raise_OnShareScreenButtonTextUpdate([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean isStop)
 		{
 			DranoNex.ITsInMeetingControlPanelViewModel.OnShareScreenButtonTextUpdateDelegate eventHandler;
 			
 			eventHandler = m_onShareScreenButtonTextUpdate;
 			if(eventHandler != null) {
-				eventHandler(value0);
+				eventHandler(isStop);
 			}
 			
 		}
@@ -997,13 +997,13 @@ namespace DranoNex.ViewModels
 			
 		}
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
-		protected virtual void raise_OnInviteEmailResult(DranoNex.EInvitationResultType value0)
+		protected virtual void raise_OnInviteEmailResult(DranoNex.EInvitationResultType errorType)
 		{
 			DranoNex.ITsInMeetingControlPanelViewModel.OnInviteEmailResultDelegate eventHandler;
 			
 			eventHandler = m_onInviteEmailResult;
 			if(eventHandler != null) {
-				eventHandler(value0);
+				eventHandler(errorType);
 			}
 			
 		}
@@ -1025,13 +1025,13 @@ namespace DranoNex.ViewModels
 			
 		}
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
-		protected virtual void raise_OnInviteCompanyResult(DranoNex.EInvitationResultType value0)
+		protected virtual void raise_OnInviteCompanyResult(DranoNex.EInvitationResultType errorType)
 		{
 			DranoNex.ITsInMeetingControlPanelViewModel.OnInviteCompanyResultDelegate eventHandler;
 			
 			eventHandler = m_onInviteCompanyResult;
 			if(eventHandler != null) {
-				eventHandler(value0);
+				eventHandler(errorType);
 			}
 			
 		}
@@ -1053,13 +1053,13 @@ namespace DranoNex.ViewModels
 			
 		}
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
-		protected virtual void raise_OnWhiteboardSharingResult(DranoNex.EWhiteboardSharingResult value0)
+		protected virtual void raise_OnWhiteboardSharingResult(DranoNex.EWhiteboardSharingResult result)
 		{
 			DranoNex.ITsInMeetingControlPanelViewModel.OnWhiteboardSharingResultDelegate eventHandler;
 			
 			eventHandler = m_onWhiteboardSharingResult;
 			if(eventHandler != null) {
-				eventHandler(value0);
+				eventHandler(result);
 			}
 			
 		}
@@ -1081,13 +1081,13 @@ namespace DranoNex.ViewModels
 			
 		}
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
-		protected virtual void raise_OnLDOfWhiteboardChanged([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
+		protected virtual void raise_OnLDOfWhiteboardChanged([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean isEnable)
 		{
 			DranoNex.ITsInMeetingControlPanelViewModel.OnLDOfWhiteboardChangedDelegate eventHandler;
 			
 			eventHandler = m_onLDOfWhiteboardChanged;
 			if(eventHandler != null) {
-				eventHandler(value0);
+				eventHandler(isEnable);
 			}
 			
 		}
@@ -1117,13 +1117,13 @@ namespace DranoNex.ViewModels
 		/// property without updating its literal leaves bindings to that property stale.
 		/// </summary>
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
-		protected virtual void raise_PropertyChanged(global::System.Object value0, global::System.ComponentModel.PropertyChangedEventArgs value1)
+		protected virtual void raise_PropertyChanged(global::System.Object sender, global::System.ComponentModel.PropertyChangedEventArgs e)
 		{
 			global::System.ComponentModel.PropertyChangedEventHandler eventHandler;
 			
 			eventHandler = m_propertyChanged;
 			if(eventHandler != null) {
-				eventHandler(value0, value1);
+				eventHandler(sender, e);
 			}
 			
 		}

@@ -104,14 +104,14 @@ namespace DranoNex.ViewModels
       }
       
       [SpecialName]
-      protected virtual void raise_PropertyChanged(object value0, System.ComponentModel.PropertyChangedEventArgs value1)
+      protected virtual void raise_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
       {
          // Reads the delegate into a local first. A handler removed on another thread between the
          // null check and the call then cannot cause a null invocation.
          PropertyChangedEventHandler delegateCopy = this.PropertyChangedDelegate;
          if ((delegateCopy != null))
          {
-            delegateCopy(value0, value1);
+            delegateCopy(sender, e);
          }
       }
       
@@ -138,12 +138,12 @@ namespace DranoNex.ViewModels
       /// and the second says the one given was wrong.
       /// </summary>
       [SpecialName]
-      protected virtual void raise_OnMeetingRequirePassword([MarshalAs(UnmanagedType.U1)] bool value0, [MarshalAs(UnmanagedType.U1)] bool value1)
+      protected virtual void raise_OnMeetingRequirePassword([MarshalAs(UnmanagedType.U1)] bool needPassword, [MarshalAs(UnmanagedType.U1)] bool invalidePassword)
       {
          DranoNex.ITsInmeetingProcessViewModel.OnMeetingRequirePasswordDelegate delegateCopy = this.OnMeetingRequirePasswordDelegate;
          if ((delegateCopy != null))
          {
-            delegateCopy(value0, value1);
+            delegateCopy(needPassword, invalidePassword);
          }
       }
       
@@ -166,12 +166,12 @@ namespace DranoNex.ViewModels
       }
       
       [SpecialName]
-      protected virtual void raise_OnUpdateCurMeetingErrorType(DranoNex.EInMeetingProcessType value0)
+      protected virtual void raise_OnUpdateCurMeetingErrorType(DranoNex.EInMeetingProcessType curMeetingErrorType)
       {
          DranoNex.ITsInmeetingProcessViewModel.OnUpdateCurMeetingErrorTypeDelegate delegateCopy = this.OnUpdateCurMeetingErrorTypeDelegate;
          if ((delegateCopy != null))
          {
-            delegateCopy(value0);
+            delegateCopy(curMeetingErrorType);
          }
       }
       

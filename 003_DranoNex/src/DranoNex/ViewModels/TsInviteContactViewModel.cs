@@ -88,14 +88,14 @@ namespace DranoNex.ViewModels
         }
 
         public virtual event PropertyChangedEventHandler PropertyChanged;
-        protected virtual void raise_PropertyChanged(object value0, PropertyChangedEventArgs value1)
+        protected virtual void raise_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             // Copying the handler first means a subscriber removed during the check cannot leave a
             // null delegate to be invoked.
             PropertyChangedEventHandler handler = PropertyChanged;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
 
@@ -119,12 +119,12 @@ namespace DranoNex.ViewModels
             }
         }
         public virtual event ITsInviteContactViewModel.OnDisplayNameDelegate OnDisplayName;
-        protected virtual void raise_OnDisplayName(string value0)
+        protected virtual void raise_OnDisplayName(string displayName)
         {
             ITsInviteContactViewModel.OnDisplayNameDelegate handler = OnDisplayName;
             if (handler != null)
             {
-                handler(value0);
+                handler(displayName);
             }
         }
 
@@ -144,12 +144,12 @@ namespace DranoNex.ViewModels
             }
         }
         public virtual event ITsInviteContactViewModel.OnHeadshotUrlDelegate OnHeadshotUrl;
-        protected virtual void raise_OnHeadshotUrl(string value0)
+        protected virtual void raise_OnHeadshotUrl(string headshotUrl)
         {
             ITsInviteContactViewModel.OnHeadshotUrlDelegate handler = OnHeadshotUrl;
             if (handler != null)
             {
-                handler(value0);
+                handler(headshotUrl);
             }
         }
 
@@ -169,12 +169,12 @@ namespace DranoNex.ViewModels
             }
         }
         public virtual event ITsInviteContactViewModel.OnInitialsAvatarNameDelegate OnInitialsAvatarName;
-        protected virtual void raise_OnInitialsAvatarName(string value0)
+        protected virtual void raise_OnInitialsAvatarName(string initialsAvatarName)
         {
             ITsInviteContactViewModel.OnInitialsAvatarNameDelegate handler = OnInitialsAvatarName;
             if (handler != null)
             {
-                handler(value0);
+                handler(initialsAvatarName);
             }
         }
 
@@ -194,12 +194,12 @@ namespace DranoNex.ViewModels
             }
         }
         public virtual event ITsInviteContactViewModel.OnHeadshotColorDelegate OnHeadshotColor;
-        protected virtual void raise_OnHeadshotColor(long value0)
+        protected virtual void raise_OnHeadshotColor(long headshotColor)
         {
             ITsInviteContactViewModel.OnHeadshotColorDelegate handler = OnHeadshotColor;
             if (handler != null)
             {
-                handler(value0);
+                handler(headshotColor);
             }
         }
 
@@ -219,12 +219,12 @@ namespace DranoNex.ViewModels
             }
         }
         public virtual event ITsInviteContactViewModel.OnSubtitleDelegate OnSubtitle;
-        protected virtual void raise_OnSubtitle(string value0)
+        protected virtual void raise_OnSubtitle(string subtitle)
         {
             ITsInviteContactViewModel.OnSubtitleDelegate handler = OnSubtitle;
             if (handler != null)
             {
-                handler(value0);
+                handler(subtitle);
             }
         }
 
@@ -247,12 +247,12 @@ namespace DranoNex.ViewModels
             }
         }
         public virtual event ITsInviteContactViewModel.OnIsRoomExtensionDelegate OnIsRoomExtension;
-        protected virtual void raise_OnIsRoomExtension([param:MarshalAs(UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnIsRoomExtension([param:MarshalAs(UnmanagedType.U1)] bool isRoomExtension)
         {
             ITsInviteContactViewModel.OnIsRoomExtensionDelegate handler = OnIsRoomExtension;
             if (handler != null)
             {
-                handler(value0);
+                handler(isRoomExtension);
             }
         }
 
@@ -274,12 +274,12 @@ namespace DranoNex.ViewModels
             }
         }
         public virtual event ITsInviteContactViewModel.OnIsGuestDelegate OnIsGuest;
-        protected virtual void raise_OnIsGuest([param:MarshalAs(UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnIsGuest([param:MarshalAs(UnmanagedType.U1)] bool isGuest)
         {
             ITsInviteContactViewModel.OnIsGuestDelegate handler = OnIsGuest;
             if (handler != null)
             {
-                handler(value0);
+                handler(isGuest);
             }
         }
 
@@ -299,12 +299,12 @@ namespace DranoNex.ViewModels
             }
         }
         public virtual event ITsInviteContactViewModel.OnEmailAddressesDelegate OnEmailAddresses;
-        protected virtual void raise_OnEmailAddresses(string value0)
+        protected virtual void raise_OnEmailAddresses(string emailAddresses)
         {
             ITsInviteContactViewModel.OnEmailAddressesDelegate handler = OnEmailAddresses;
             if (handler != null)
             {
-                handler(value0);
+                handler(emailAddresses);
             }
         }
 
@@ -326,12 +326,12 @@ namespace DranoNex.ViewModels
             }
         }
         public virtual event ITsInviteContactViewModel.OnIsInMeetingDelegate OnIsInMeeting;
-        protected virtual void raise_OnIsInMeeting([param:MarshalAs(UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnIsInMeeting([param:MarshalAs(UnmanagedType.U1)] bool isInMeeting)
         {
             ITsInviteContactViewModel.OnIsInMeetingDelegate handler = OnIsInMeeting;
             if (handler != null)
             {
-                handler(value0);
+                handler(isInMeeting);
             }
         }
 

@@ -81,23 +81,23 @@ namespace DranoNex.ViewModels
         }
 
         public virtual event PropertyChangedEventHandler PropertyChanged;
-        protected virtual void raise_PropertyChanged(object value0, PropertyChangedEventArgs value1)
+        protected virtual void raise_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             PropertyChangedEventHandler handler = PropertyChanged;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
 
         // TsLocalShareControlPanelViewModel.OnNetworkConnectedStatusUpdated
         public virtual event ITsLocalShareControlPanelViewModel.OnNetworkConnectedStatusUpdatedDelegate OnNetworkConnectedStatusUpdated;
-        protected virtual void raise_OnNetworkConnectedStatusUpdated([param:MarshalAs(UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnNetworkConnectedStatusUpdated([param:MarshalAs(UnmanagedType.U1)] bool status)
         {
             ITsLocalShareControlPanelViewModel.OnNetworkConnectedStatusUpdatedDelegate handler = OnNetworkConnectedStatusUpdated;
             if (handler != null)
             {
-                handler(value0);
+                handler(status);
             }
         }
 

@@ -190,10 +190,10 @@ public class TsMeetingAssignModeratorViewModel : INotifyPropertyChanged, ITsMeet
 	// Notifications of OnIsSearchModel
 
 	public virtual event DranoNex.ITsMeetingAssignModeratorViewModel.OnIsSearchModelDelegate OnIsSearchModel;
-	protected virtual void raise_OnIsSearchModel(bool value0)
+	protected virtual void raise_OnIsSearchModel(bool isSearchModel)
 	{
 		if (OnIsSearchModel != null)
-		    OnIsSearchModel(value0);
+		    OnIsSearchModel(isSearchModel);
 	}
 
 	public virtual bool HasPstnOnly
@@ -214,28 +214,28 @@ public class TsMeetingAssignModeratorViewModel : INotifyPropertyChanged, ITsMeet
 	// Notifications of OnHasPstnOnly
 
 	public virtual event DranoNex.ITsMeetingAssignModeratorViewModel.OnHasPstnOnlyDelegate OnHasPstnOnly;
-	protected virtual void raise_OnHasPstnOnly(bool value0)
+	protected virtual void raise_OnHasPstnOnly(bool hasPstnOnly)
 	{
 		if (OnHasPstnOnly != null)
-		    OnHasPstnOnly(value0);
+		    OnHasPstnOnly(hasPstnOnly);
 	}
 
 	// Notifications of OnAssignModerator
 
 	public virtual event DranoNex.ITsMeetingAssignModeratorViewModel.OnAssignModeratorDelegate OnAssignModerator;
-	protected virtual void raise_OnAssignModerator(bool value0)
+	protected virtual void raise_OnAssignModerator(bool success)
 	{
 		if (OnAssignModerator != null)
-		    OnAssignModerator(value0);
+		    OnAssignModerator(success);
 	}
 
 	// Notifications of OnListUpdate
 
 	public virtual event DranoNex.ITsMeetingAssignModeratorViewModel.OnListUpdateDelegate OnListUpdate;
-	protected virtual void raise_OnListUpdate(System.Collections.Generic.List<DranoNex.IParticipantViewModel> value0)
+	protected virtual void raise_OnListUpdate(System.Collections.Generic.List<DranoNex.IParticipantViewModel> participants)
 	{
 		if (OnListUpdate != null)
-		    OnListUpdate(value0);
+		    OnListUpdate(participants);
 	}
 
 	// Notifications of OnUpdateSearchBar
@@ -257,10 +257,10 @@ public class TsMeetingAssignModeratorViewModel : INotifyPropertyChanged, ITsMeet
 	// Notifications of OnNetworkConnectedStatusUpdated
 
 	public virtual event DranoNex.ITsMeetingAssignModeratorViewModel.OnNetworkConnectedStatusUpdatedDelegate OnNetworkConnectedStatusUpdated;
-	protected virtual void raise_OnNetworkConnectedStatusUpdated(bool value0)
+	protected virtual void raise_OnNetworkConnectedStatusUpdated(bool status)
 	{
 		if (OnNetworkConnectedStatusUpdated != null)
-		    OnNetworkConnectedStatusUpdated(value0);
+		    OnNetworkConnectedStatusUpdated(status);
 	}
 
 	public virtual void init()

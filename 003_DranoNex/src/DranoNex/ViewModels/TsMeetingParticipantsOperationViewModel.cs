@@ -146,10 +146,10 @@ public class TsMeetingParticipantsOperationViewModel : INotifyPropertyChanged, I
 	// Notifications of OnParticipantsCount
 
 	public virtual event DranoNex.ITsMeetingParticipantsOperationViewModel.OnParticipantsCountDelegate OnParticipantsCount;
-	protected virtual void raise_OnParticipantsCount(int value0)
+	protected virtual void raise_OnParticipantsCount(int participantsCount)
 	{
 		if (OnParticipantsCount != null)
-		    OnParticipantsCount(value0);
+		    OnParticipantsCount(participantsCount);
 	}
 
 	public virtual event DranoNex.ITsMeetingParticipantsOperationViewModel.OnParticipantsListUpdateDelegate OnParticipantsListUpdate;

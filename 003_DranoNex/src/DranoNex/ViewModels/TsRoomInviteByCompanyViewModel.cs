@@ -109,13 +109,13 @@ namespace DranoNex.ViewModels
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_PropertyChanged(object value0, System.ComponentModel.PropertyChangedEventArgs value1)
+        protected virtual void raise_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             // Copies the handler to a local so a handler removed on another thread between the
             // null check and the call cannot cause a null call.
             System.ComponentModel.PropertyChangedEventHandler t_Event = this.m_propertyChanged;
             if (t_Event != null)
-                t_Event(value0, value1);
+                t_Event(sender, e);
         }
 
         /// <summary>
@@ -159,11 +159,11 @@ namespace DranoNex.ViewModels
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_OnIsAllowInvite([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnIsAllowInvite([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isAllowInvite)
         {
             ITsRoomInviteByCompanyViewModel.OnIsAllowInviteDelegate t_Event = this.m_onIsAllowInvite;
             if (t_Event != null)
-                t_Event(value0);
+                t_Event(isAllowInvite);
         }
 
         /// <summary>
@@ -186,11 +186,11 @@ namespace DranoNex.ViewModels
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_OnSearchResultReady(int value0)
+        protected virtual void raise_OnSearchResultReady(int count)
         {
             ITsRoomInviteByCompanyViewModel.OnSearchResultReadyDelegate t_Event = this.m_onSearchResultReady;
             if (t_Event != null)
-                t_Event(value0);
+                t_Event(count);
         }
 
         /// <summary>

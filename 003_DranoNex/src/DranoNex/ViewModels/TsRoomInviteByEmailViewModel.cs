@@ -108,13 +108,13 @@ namespace DranoNex.ViewModels
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_PropertyChanged(object value0, System.ComponentModel.PropertyChangedEventArgs value1)
+        protected virtual void raise_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             // Reads the handler once, so a concurrent unsubscribe cannot null it between the check
             // and the call.
             System.ComponentModel.PropertyChangedEventHandler t_Event = this.m_propertyChanged;
             if (t_Event != null)
-                t_Event(value0, value1);
+                t_Event(sender, e);
         }
 
         /// <summary>
@@ -153,11 +153,11 @@ namespace DranoNex.ViewModels
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_OnSubject(string value0)
+        protected virtual void raise_OnSubject(string subject)
         {
             ITsRoomInviteByEmailViewModel.OnSubjectDelegate t_Event = this.m_onSubject;
             if (t_Event != null)
-                t_Event(value0);
+                t_Event(subject);
         }
 
         /// <summary>
@@ -195,11 +195,11 @@ namespace DranoNex.ViewModels
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_OnContent(string value0)
+        protected virtual void raise_OnContent(string content)
         {
             ITsRoomInviteByEmailViewModel.OnContentDelegate t_Event = this.m_onContent;
             if (t_Event != null)
-                t_Event(value0);
+                t_Event(content);
         }
 
         /// <summary>
@@ -240,11 +240,11 @@ namespace DranoNex.ViewModels
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_OnIsAllowInvite([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnIsAllowInvite([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isAllowInvite)
         {
             ITsRoomInviteByEmailViewModel.OnIsAllowInviteDelegate t_Event = this.m_onIsAllowInvite;
             if (t_Event != null)
-                t_Event(value0);
+                t_Event(isAllowInvite);
         }
 
         /// <summary>
@@ -285,11 +285,11 @@ namespace DranoNex.ViewModels
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_OnEmailInvitationRenderReady([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnEmailInvitationRenderReady([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool emailInvitationRenderReady)
         {
             ITsRoomInviteByEmailViewModel.OnEmailInvitationRenderReadyDelegate t_Event = this.m_onEmailInvitationRenderReady;
             if (t_Event != null)
-                t_Event(value0);
+                t_Event(emailInvitationRenderReady);
         }
 
         /// <summary>
@@ -340,11 +340,11 @@ namespace DranoNex.ViewModels
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_OnSearchResultReady(int value0)
+        protected virtual void raise_OnSearchResultReady(int count)
         {
             ITsRoomInviteByEmailViewModel.OnSearchResultReadyDelegate t_Event = this.m_onSearchResultReady;
             if (t_Event != null)
-                t_Event(value0);
+                t_Event(count);
         }
 
         /// <summary>

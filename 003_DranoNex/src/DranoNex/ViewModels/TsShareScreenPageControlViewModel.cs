@@ -122,14 +122,14 @@ namespace DranoNex.ViewModels
 
 
         ///<summary>Decorate the child TsShareScreenPageControlViewModel PropertyChanged method.</summary>
-        protected virtual void raise_PropertyChanged(object value0, PropertyChangedEventArgs value1)
+        protected virtual void raise_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             // The handler is copied to a local first, so a handler removed on another thread
             // between the null check and the call cannot cause a null invocation.
             PropertyChangedEventHandler evt = m_propertyChanged;
             if(evt != null)
             {
-                evt(value0, value1);
+                evt(sender, e);
             }
         }
 

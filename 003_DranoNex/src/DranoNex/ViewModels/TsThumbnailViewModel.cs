@@ -225,14 +225,14 @@ namespace DranoNex.ViewModels
 
 
         ///<summary>Decorate the child TsThumbnailViewModel PropertyChanged method.</summary>
-        protected virtual void raise_PropertyChanged(object value0, PropertyChangedEventArgs value1)
+        protected virtual void raise_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             // The handler is copied to a local before the null check, so that another thread
             // removing the last handler cannot cause a null invocation.
             PropertyChangedEventHandler evt = m_propertyChanged;
             if(evt != null)
             {
-                evt(value0, value1);
+                evt(sender, e);
             }
         }
 
@@ -256,14 +256,14 @@ namespace DranoNex.ViewModels
 
 
         ///<summary>Decorate the child TsThumbnailViewModel OnThumbnailViewPort method.</summary>
-        protected virtual void raise_OnThumbnailViewPort(DranoNex.IViewPortViewModel value0)
+        protected virtual void raise_OnThumbnailViewPort(DranoNex.IViewPortViewModel thumbnailViewPort)
         {
             // The delegate is snapshotted so the invocation list cannot change between the check
             // and the call.
             ITsThumbnailViewModel.OnThumbnailViewPortDelegate evt = m_onThumbnailViewPort;
             if(evt != null)
             {
-                evt(value0);
+                evt(thumbnailViewPort);
             }
         }
 
@@ -287,12 +287,12 @@ namespace DranoNex.ViewModels
 
 
         ///<summary>Decorate the child TsThumbnailViewModel OnPosition method.</summary>
-        protected virtual void raise_OnPosition(DranoNex.EIconPosition value0)
+        protected virtual void raise_OnPosition(DranoNex.EIconPosition position)
         {
             ITsThumbnailViewModel.OnPositionDelegate evt = m_onPosition;
             if(evt != null)
             {
-                evt(value0);
+                evt(position);
             }
         }
 
@@ -316,12 +316,12 @@ namespace DranoNex.ViewModels
 
 
         ///<summary>Decorate the child TsThumbnailViewModel OnSize method.</summary>
-        protected virtual void raise_OnSize(DranoNex.EIconSize value0)
+        protected virtual void raise_OnSize(DranoNex.EIconSize size)
         {
             ITsThumbnailViewModel.OnSizeDelegate evt = m_onSize;
             if(evt != null)
             {
-                evt(value0);
+                evt(size);
             }
         }
 
@@ -345,12 +345,12 @@ namespace DranoNex.ViewModels
 
 
         ///<summary>Decorate the child TsThumbnailViewModel OnIsVisible method.</summary>
-        protected virtual void raise_OnIsVisible([MarshalAs(UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnIsVisible([MarshalAs(UnmanagedType.U1)] bool isVisible)
         {
             ITsThumbnailViewModel.OnIsVisibleDelegate evt = m_onIsVisible;
             if(evt != null)
             {
-                evt(value0);
+                evt(isVisible);
             }
         }
 
@@ -374,12 +374,12 @@ namespace DranoNex.ViewModels
 
 
         ///<summary>Decorate the child TsThumbnailViewModel OnEnable method.</summary>
-        protected virtual void raise_OnEnable([MarshalAs(UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnEnable([MarshalAs(UnmanagedType.U1)] bool enable)
         {
             ITsThumbnailViewModel.OnEnableDelegate evt = m_onEnable;
             if(evt != null)
             {
-                evt(value0);
+                evt(enable);
             }
         }
 

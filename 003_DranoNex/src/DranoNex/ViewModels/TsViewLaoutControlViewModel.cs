@@ -118,17 +118,17 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>Raises the property changed event.</summary>
-        /// <param name="value0">The first value.</param>
-        /// <param name="value1">The second value.</param>
+        /// <param name="sender">The first value.</param>
+        /// <param name="e">The second value.</param>
         [System.Runtime.CompilerServices.SpecialName()]
-        protected virtual void raise_PropertyChanged(object value0, System.ComponentModel.PropertyChangedEventArgs value1)
+        protected virtual void raise_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             // The handler is copied into a local first, so an unsubscribe on another thread
             // between the null check and Invoke cannot cause a null call.
             System.ComponentModel.PropertyChangedEventHandler handler = this.m_propertyChanged;
             if ((handler != null))
             {
-                handler.Invoke(value0, value1);
+                handler.Invoke(sender, e);
             }
         }
         
@@ -156,14 +156,14 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>Raises the on meeting layout mode changed event.</summary>
-        /// <param name="value0">A value0 to process.</param>
+        /// <param name="env">A env to process.</param>
         [System.Runtime.CompilerServices.SpecialName()]
-        protected virtual void raise_OnMeetingLayoutModeChanged(EHostMeetingLayoutType value0)
+        protected virtual void raise_OnMeetingLayoutModeChanged(EHostMeetingLayoutType env)
         {
             ITsViewLaoutControlViewModel.OnMeetingLayoutModeChangedDelegate handler = this.m_onMeetingLayoutModeChanged;
             if ((handler != null))
             {
-                handler.Invoke(value0);
+                handler.Invoke(env);
             }
         }
         
@@ -257,14 +257,14 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>Raises the on network connected status updated event.</summary>
-        /// <param name="value0">A value0 to process.</param>
+        /// <param name="status">A status to process.</param>
         [System.Runtime.CompilerServices.SpecialName()]
-        protected virtual void raise_OnNetworkConnectedStatusUpdated([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnNetworkConnectedStatusUpdated([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool status)
         {
             ITsViewLaoutControlViewModel.OnNetworkConnectedStatusUpdatedDelegate handler = this.m_onNetworkConnectedStatusUpdated;
             if ((handler != null))
             {
-                handler.Invoke(value0);
+                handler.Invoke(status);
             }
         }
         

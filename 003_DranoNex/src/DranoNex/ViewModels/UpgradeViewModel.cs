@@ -111,17 +111,17 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>Raises the property changed event.</summary>
-        /// <param name="value0">The first value.</param>
-        /// <param name="value1">The second value.</param>
+        /// <param name="sender">The first value.</param>
+        /// <param name="e">The second value.</param>
         [System.Runtime.CompilerServices.SpecialName()]
-        protected virtual void raise_PropertyChanged(object value0, System.ComponentModel.PropertyChangedEventArgs value1)
+        protected virtual void raise_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             // The local copy prevents a race with an unsubscribe on another thread between the
             // null check and Invoke.
             System.ComponentModel.PropertyChangedEventHandler handler = this.m_propertyChanged;
             if ((handler != null))
             {
-                handler.Invoke(value0, value1);
+                handler.Invoke(sender, e);
             }
         }
         
@@ -149,17 +149,17 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>Raises the on verify upgrade information event.</summary>
-        /// <param name="value0">A value0 to process.</param>
-        /// <param name="value1">A value1 to process.</param>
-        /// <param name="value2">A value2 to process.</param>
+        /// <param name="controllerStatus">A controllerStatus to process.</param>
+        /// <param name="hostStatus">A hostStatus to process.</param>
+        /// <param name="hostReason">A hostReason to process.</param>
         [System.Runtime.CompilerServices.SpecialName()]
-        protected virtual void raise_OnVerifyUpgradeInfo(EVerifyUpgradeResult value0, EVerifyUpgradeResult value1, EForceUpgradeReason value2)
+        protected virtual void raise_OnVerifyUpgradeInfo(EVerifyUpgradeResult controllerStatus, EVerifyUpgradeResult hostStatus, EForceUpgradeReason hostReason)
         {
             // Argument order follows the sink: controllerStatus, hostStatus, hostReason.
             IUpgradeViewModel.OnVerifyUpgradeInfoDelegate handler = this.m_onVerifyUpgradeInfo;
             if ((handler != null))
             {
-                handler.Invoke(value0, value1, value2);
+                handler.Invoke(controllerStatus, hostStatus, hostReason);
             }
         }
         
@@ -183,14 +183,14 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>Raises the on synchronise upgrading status event.</summary>
-        /// <param name="value0">A value0 to process.</param>
+        /// <param name="status">A status to process.</param>
         [System.Runtime.CompilerServices.SpecialName()]
-        protected virtual void raise_OnSyncUpgradingStatus(EUpgradingStatus value0)
+        protected virtual void raise_OnSyncUpgradingStatus(EUpgradingStatus status)
         {
             IUpgradeViewModel.OnSyncUpgradingStatusDelegate handler = this.m_onSyncUpgradingStatus;
             if ((handler != null))
             {
-                handler.Invoke(value0);
+                handler.Invoke(status);
             }
         }
         
@@ -214,14 +214,14 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>Raises the on synchronise upgrading result event.</summary>
-        /// <param name="value0">A value0 to process.</param>
+        /// <param name="status">A status to process.</param>
         [System.Runtime.CompilerServices.SpecialName()]
-        protected virtual void raise_OnSyncUpgradingResult(EUpgradingResult value0)
+        protected virtual void raise_OnSyncUpgradingResult(EUpgradingResult status)
         {
             IUpgradeViewModel.OnSyncUpgradingResultDelegate handler = this.m_onSyncUpgradingResult;
             if ((handler != null))
             {
-                handler.Invoke(value0);
+                handler.Invoke(status);
             }
         }
         
@@ -249,15 +249,15 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>Raises the on synchronise upgrading process event.</summary>
-        /// <param name="value0">A value0 to process.</param>
-        /// <param name="value1">A value1 to process.</param>
+        /// <param name="recvSize">A recvSize to process.</param>
+        /// <param name="totalSize">A totalSize to process.</param>
         [System.Runtime.CompilerServices.SpecialName()]
-        protected virtual void raise_OnSyncUpgradingProcess(string value0, string value1)
+        protected virtual void raise_OnSyncUpgradingProcess(string recvSize, string totalSize)
         {
             IUpgradeViewModel.OnSyncUpgradingProcessDelegate handler = this.m_onSyncUpgradingProcess;
             if ((handler != null))
             {
-                handler.Invoke(value0, value1);
+                handler.Invoke(recvSize, totalSize);
             }
         }
         
@@ -284,15 +284,15 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>Raises the on update final upgrade result event.</summary>
-        /// <param name="value0">A value0 to process.</param>
-        /// <param name="value1">A value1 to process.</param>
+        /// <param name="status">A status to process.</param>
+        /// <param name="reason">A reason to process.</param>
         [System.Runtime.CompilerServices.SpecialName()]
-        protected virtual void raise_OnUpdateFinalUpgradeResult(ERemoteUpgradeStatus value0, ERemoteUpgradeFailedReason value1)
+        protected virtual void raise_OnUpdateFinalUpgradeResult(ERemoteUpgradeStatus status, ERemoteUpgradeFailedReason reason)
         {
             IUpgradeViewModel.OnUpdateFinalUpgradeResultDelegate handler = this.m_onUpdateFinalUpgradeResult;
             if ((handler != null))
             {
-                handler.Invoke(value0, value1);
+                handler.Invoke(status, reason);
             }
         }
         

@@ -88,35 +88,35 @@ namespace DranoNex.ViewModels
       GC.KeepAlive(this);
     }
 
-    protected virtual void raise_PropertyChanged(object value0, System.ComponentModel.PropertyChangedEventArgs value1)
+    protected virtual void raise_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
     {
       // Copies the delegate first so a listener removed on another thread between the null check
       // and the call cannot cause a null call.
       System.ComponentModel.PropertyChangedEventHandler handler = PropertyChanged;
       if (handler != null)
       {
-        handler(value0, value1);
+        handler(sender, e);
       }
     }
 
     /// <summary>
     /// U1 marshals the bool as one byte, matching the native side's bool.
     /// </summary>
-    protected virtual void raise_OnVideoStateUpdated([MarshalAs(UnmanagedType.U1)] bool value0)
+    protected virtual void raise_OnVideoStateUpdated([MarshalAs(UnmanagedType.U1)] bool isVideoOn)
     {
       IViewPortViewModel.OnVideoStateUpdatedDelegate handler = OnVideoStateUpdated;
       if (handler != null)
       {
-        handler(value0);
+        handler(isVideoOn);
       }
     }
 
-    protected virtual void raise_OnVideoUpdated([MarshalAs(UnmanagedType.U1)] bool value0)
+    protected virtual void raise_OnVideoUpdated([MarshalAs(UnmanagedType.U1)] bool hasVideo)
     {
       IViewPortViewModel.OnVideoUpdatedDelegate handler = OnVideoUpdated;
       if (handler != null)
       {
-        handler(value0);
+        handler(hasVideo);
       }
     }
 
@@ -129,12 +129,12 @@ namespace DranoNex.ViewModels
       }
     }
 
-    protected virtual void raise_OnFrameSizeChanged(int value0, int value1)
+    protected virtual void raise_OnFrameSizeChanged(int width, int height)
     {
       IViewPortViewModel.OnFrameSizeChangedDelegate handler = OnFrameSizeChanged;
       if (handler != null)
       {
-        handler(value0, value1);
+        handler(width, height);
       }
     }
 

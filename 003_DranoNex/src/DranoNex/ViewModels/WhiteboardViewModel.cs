@@ -95,12 +95,12 @@ namespace DranoNex.ViewModels
       GC.KeepAlive(this);
     }
 
-    protected virtual void raise_PropertyChanged(object value0, System.ComponentModel.PropertyChangedEventArgs value1)
+    protected virtual void raise_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
     {
       System.ComponentModel.PropertyChangedEventHandler handler = this.PropertyChanged;
       if (handler != null)
       {
-        handler(value0, value1);
+        handler(sender, e);
       }
     }
 
@@ -108,13 +108,13 @@ namespace DranoNex.ViewModels
     /// Returns the listener's int result to the source. With no listener it returns 0. With several
     /// listeners only the last one's result is kept.
     /// </summary>
-    protected virtual int raise_OnOpenWhiteboard(string value0)
+    protected virtual int raise_OnOpenWhiteboard(string meetingId)
     {
       IWhiteboardViewModel.OnOpenWhiteboardDelegate handler = OnOpenWhiteboard;
       if (handler != null)
       {
         // KeepAlive after the handler keeps this wrapper alive until the result is in hand.
-        int res = handler(value0);
+        int res = handler(meetingId);
         GC.KeepAlive(this);
         return res;
       }
@@ -143,12 +143,12 @@ namespace DranoNex.ViewModels
     /// <summary>
     /// The one-byte U1 layout must match the native bool of the sink callback.
     /// </summary>
-    protected virtual void raise_OnWhiteboardLDChanged([MarshalAs(UnmanagedType.U1)] bool value0)
+    protected virtual void raise_OnWhiteboardLDChanged([MarshalAs(UnmanagedType.U1)] bool isEnbale)
     {
       IWhiteboardViewModel.OnWhiteboardLDChangedDelegate handler = OnWhiteboardLDChanged;
       if (handler != null)
       {
-        handler(value0);
+        handler(isEnbale);
       }
     }
 
