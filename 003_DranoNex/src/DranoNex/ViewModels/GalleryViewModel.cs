@@ -171,13 +171,13 @@ public class GalleryViewModel : global::System.ComponentModel.INotifyPropertyCha
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         add
         {
-            this.m_propertyChanged = (global::System.ComponentModel.PropertyChangedEventHandler)global::System.Delegate.Combine((global::System.Delegate)this.m_propertyChanged, value);
+            this.m_propertyChanged = (global::System.ComponentModel.PropertyChangedEventHandler)global::System.Delegate.Combine(this.m_propertyChanged, value);
             global::System.GC.KeepAlive(this);
         }
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         remove
         {
-            this.m_propertyChanged = (global::System.ComponentModel.PropertyChangedEventHandler)global::System.Delegate.Remove((global::System.Delegate)this.m_propertyChanged, value);
+            this.m_propertyChanged = (global::System.ComponentModel.PropertyChangedEventHandler)global::System.Delegate.Remove(this.m_propertyChanged, value);
             global::System.GC.KeepAlive(this);
         }
     }
@@ -219,13 +219,13 @@ public class GalleryViewModel : global::System.ComponentModel.INotifyPropertyCha
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         add
         {
-            this.m_onViewPortList = (IGalleryViewModel.OnViewPortListDelegate)global::System.Delegate.Combine((global::System.Delegate)this.m_onViewPortList, value);
+            this.m_onViewPortList = (IGalleryViewModel.OnViewPortListDelegate)global::System.Delegate.Combine(this.m_onViewPortList, value);
             global::System.GC.KeepAlive(this);
         }
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         remove
         {
-            this.m_onViewPortList = (IGalleryViewModel.OnViewPortListDelegate)global::System.Delegate.Remove((global::System.Delegate)this.m_onViewPortList, value);
+            this.m_onViewPortList = (IGalleryViewModel.OnViewPortListDelegate)global::System.Delegate.Remove(this.m_onViewPortList, value);
             global::System.GC.KeepAlive(this);
         }
     }
@@ -247,13 +247,13 @@ public class GalleryViewModel : global::System.ComponentModel.INotifyPropertyCha
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         add
         {
-            this.m_onSpeakingParticiantUpdated = (IGalleryViewModel.OnSpeakingParticiantUpdatedDelegate)global::System.Delegate.Combine((global::System.Delegate)this.m_onSpeakingParticiantUpdated, value);
+            this.m_onSpeakingParticiantUpdated = (IGalleryViewModel.OnSpeakingParticiantUpdatedDelegate)global::System.Delegate.Combine(this.m_onSpeakingParticiantUpdated, value);
             global::System.GC.KeepAlive(this);
         }
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         remove
         {
-            this.m_onSpeakingParticiantUpdated = (IGalleryViewModel.OnSpeakingParticiantUpdatedDelegate)global::System.Delegate.Remove((global::System.Delegate)this.m_onSpeakingParticiantUpdated, value);
+            this.m_onSpeakingParticiantUpdated = (IGalleryViewModel.OnSpeakingParticiantUpdatedDelegate)global::System.Delegate.Remove(this.m_onSpeakingParticiantUpdated, value);
             global::System.GC.KeepAlive(this);
         }
     }
@@ -274,13 +274,13 @@ public class GalleryViewModel : global::System.ComponentModel.INotifyPropertyCha
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         add
         {
-            this.m_onTextualSpeakingIndicatorUpdated = (IGalleryViewModel.OnTextualSpeakingIndicatorUpdatedDelegate)global::System.Delegate.Combine((global::System.Delegate)this.m_onTextualSpeakingIndicatorUpdated, value);
+            this.m_onTextualSpeakingIndicatorUpdated = (IGalleryViewModel.OnTextualSpeakingIndicatorUpdatedDelegate)global::System.Delegate.Combine(this.m_onTextualSpeakingIndicatorUpdated, value);
             global::System.GC.KeepAlive(this);
         }
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         remove
         {
-            this.m_onTextualSpeakingIndicatorUpdated = (IGalleryViewModel.OnTextualSpeakingIndicatorUpdatedDelegate)global::System.Delegate.Remove((global::System.Delegate)this.m_onTextualSpeakingIndicatorUpdated, value);
+            this.m_onTextualSpeakingIndicatorUpdated = (IGalleryViewModel.OnTextualSpeakingIndicatorUpdatedDelegate)global::System.Delegate.Remove(this.m_onTextualSpeakingIndicatorUpdated, value);
             global::System.GC.KeepAlive(this);
         }
     }
@@ -301,13 +301,13 @@ public class GalleryViewModel : global::System.ComponentModel.INotifyPropertyCha
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         add
         {
-            this.m_onShowPagination = (IGalleryViewModel.OnShowPaginationDelegate)global::System.Delegate.Combine((global::System.Delegate)this.m_onShowPagination, value);
+            this.m_onShowPagination = (IGalleryViewModel.OnShowPaginationDelegate)global::System.Delegate.Combine(this.m_onShowPagination, value);
             global::System.GC.KeepAlive(this);
         }
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         remove
         {
-            this.m_onShowPagination = (IGalleryViewModel.OnShowPaginationDelegate)global::System.Delegate.Remove((global::System.Delegate)this.m_onShowPagination, value);
+            this.m_onShowPagination = (IGalleryViewModel.OnShowPaginationDelegate)global::System.Delegate.Remove(this.m_onShowPagination, value);
             global::System.GC.KeepAlive(this);
         }
     }
@@ -328,13 +328,13 @@ public class GalleryViewModel : global::System.ComponentModel.INotifyPropertyCha
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         add
         {
-            this.m_onHidePagination = (IGalleryViewModel.OnHidePaginationDelegate)global::System.Delegate.Combine((global::System.Delegate)this.m_onHidePagination, value);
+            this.m_onHidePagination = (IGalleryViewModel.OnHidePaginationDelegate)global::System.Delegate.Combine(this.m_onHidePagination, value);
             global::System.GC.KeepAlive(this);
         }
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         remove
         {
-            this.m_onHidePagination = (IGalleryViewModel.OnHidePaginationDelegate)global::System.Delegate.Remove((global::System.Delegate)this.m_onHidePagination, value);
+            this.m_onHidePagination = (IGalleryViewModel.OnHidePaginationDelegate)global::System.Delegate.Remove(this.m_onHidePagination, value);
             global::System.GC.KeepAlive(this);
         }
     }
