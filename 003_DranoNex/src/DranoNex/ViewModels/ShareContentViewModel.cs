@@ -76,7 +76,7 @@ namespace DranoNex.ViewModels
 			this.m_source.addSink(sink);
 			GC.KeepAlive(this);
 		}
-		private PropertyChangedEventHandler PropertyChanged__ = null;
+		private PropertyChangedEventHandler m_propertyChanged = null;
 		public virtual event PropertyChangedEventHandler PropertyChanged
 		{
 			// Synchronized add and remove serialise subscription changes on this instance, so
@@ -84,13 +84,13 @@ namespace DranoNex.ViewModels
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
-				PropertyChanged__ = (PropertyChangedEventHandler)Delegate.Combine(PropertyChanged__, value);
+				m_propertyChanged = (PropertyChangedEventHandler)Delegate.Combine(m_propertyChanged, value);
 				GC.KeepAlive(this);
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				PropertyChanged__ = (PropertyChangedEventHandler)Delegate.Remove(PropertyChanged__, value);
+				m_propertyChanged = (PropertyChangedEventHandler)Delegate.Remove(m_propertyChanged, value);
 				GC.KeepAlive(this);
 			}
 		}
@@ -99,7 +99,7 @@ namespace DranoNex.ViewModels
 		{
 			// Copying the field first means a handler removed on another thread during this call
 			// cannot turn the invocation into a null call.
-			PropertyChangedEventHandler handler = PropertyChanged__;
+			PropertyChangedEventHandler handler = m_propertyChanged;
 			if (handler != null)
 			{
 				handler(sender, e);
@@ -126,26 +126,26 @@ namespace DranoNex.ViewModels
 				raise_PropertyChanged(this, new PropertyChangedEventArgs("ShareViewPort"));
 			}
 		}
-		private IShareContentViewModel.OnShareViewPortDelegate OnShareViewPort__ = null;
+		private IShareContentViewModel.OnShareViewPortDelegate m_onShareViewPort = null;
 		public virtual event IShareContentViewModel.OnShareViewPortDelegate OnShareViewPort
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
-				OnShareViewPort__ = (IShareContentViewModel.OnShareViewPortDelegate)Delegate.Combine(OnShareViewPort__, value);
+				m_onShareViewPort = (IShareContentViewModel.OnShareViewPortDelegate)Delegate.Combine(m_onShareViewPort, value);
 				GC.KeepAlive(this);
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				OnShareViewPort__ = (IShareContentViewModel.OnShareViewPortDelegate)Delegate.Remove(OnShareViewPort__, value);
+				m_onShareViewPort = (IShareContentViewModel.OnShareViewPortDelegate)Delegate.Remove(m_onShareViewPort, value);
 				GC.KeepAlive(this);
 			}
 		}
 		[SpecialName]
 		protected virtual void raise_OnShareViewPort( IViewPortViewModel shareViewPort )
 		{
-			IShareContentViewModel.OnShareViewPortDelegate handler = OnShareViewPort__;
+			IShareContentViewModel.OnShareViewPortDelegate handler = m_onShareViewPort;
 			if (handler != null)
 			{
 				handler(shareViewPort);
@@ -170,76 +170,76 @@ namespace DranoNex.ViewModels
 				raise_PropertyChanged(this, new PropertyChangedEventArgs("TextualSpeakingIndicator"));
 			}
 		}
-		private IShareContentViewModel.OnTextualSpeakingIndicatorDelegate OnTextualSpeakingIndicator__ = null;
+		private IShareContentViewModel.OnTextualSpeakingIndicatorDelegate m_onTextualSpeakingIndicator = null;
 		public virtual event IShareContentViewModel.OnTextualSpeakingIndicatorDelegate OnTextualSpeakingIndicator
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
-				OnTextualSpeakingIndicator__ = (IShareContentViewModel.OnTextualSpeakingIndicatorDelegate)Delegate.Combine(OnTextualSpeakingIndicator__, value);
+				m_onTextualSpeakingIndicator = (IShareContentViewModel.OnTextualSpeakingIndicatorDelegate)Delegate.Combine(m_onTextualSpeakingIndicator, value);
 				GC.KeepAlive(this);
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				OnTextualSpeakingIndicator__ = (IShareContentViewModel.OnTextualSpeakingIndicatorDelegate)Delegate.Remove(OnTextualSpeakingIndicator__, value);
+				m_onTextualSpeakingIndicator = (IShareContentViewModel.OnTextualSpeakingIndicatorDelegate)Delegate.Remove(m_onTextualSpeakingIndicator, value);
 				GC.KeepAlive(this);
 			}
 		}
 		[SpecialName]
 		protected virtual void raise_OnTextualSpeakingIndicator( IParticipantViewModel textualSpeakingIndicator )
 		{
-			IShareContentViewModel.OnTextualSpeakingIndicatorDelegate handler = OnTextualSpeakingIndicator__;
+			IShareContentViewModel.OnTextualSpeakingIndicatorDelegate handler = m_onTextualSpeakingIndicator;
 			if (handler != null)
 			{
 				handler(textualSpeakingIndicator);
 			}
 		}
-		private IShareContentViewModel.OnIsContentOnlyChangedDelegate OnIsContentOnlyChanged__ = null;
+		private IShareContentViewModel.OnIsContentOnlyChangedDelegate m_onIsContentOnlyChanged = null;
 		public virtual event IShareContentViewModel.OnIsContentOnlyChangedDelegate OnIsContentOnlyChanged
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
-				OnIsContentOnlyChanged__ = (IShareContentViewModel.OnIsContentOnlyChangedDelegate)Delegate.Combine(OnIsContentOnlyChanged__, value);
+				m_onIsContentOnlyChanged = (IShareContentViewModel.OnIsContentOnlyChangedDelegate)Delegate.Combine(m_onIsContentOnlyChanged, value);
 				GC.KeepAlive(this);
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				OnIsContentOnlyChanged__ = (IShareContentViewModel.OnIsContentOnlyChangedDelegate)Delegate.Remove(OnIsContentOnlyChanged__, value);
+				m_onIsContentOnlyChanged = (IShareContentViewModel.OnIsContentOnlyChangedDelegate)Delegate.Remove(m_onIsContentOnlyChanged, value);
 				GC.KeepAlive(this);
 			}
 		}
 		[SpecialName]
 		protected virtual void raise_OnIsContentOnlyChanged( [MarshalAs(UnmanagedType.U1)] bool isContentOnly )
 		{
-			IShareContentViewModel.OnIsContentOnlyChangedDelegate handler = OnIsContentOnlyChanged__;
+			IShareContentViewModel.OnIsContentOnlyChangedDelegate handler = m_onIsContentOnlyChanged;
 			if (handler != null)
 			{
 				handler(isContentOnly);
 			}
 		}
-		private IShareContentViewModel.OnScreenSharingUpdateDelegate OnScreenSharingUpdate__ = null;
+		private IShareContentViewModel.OnScreenSharingUpdateDelegate m_onScreenSharingUpdate = null;
 		public virtual event IShareContentViewModel.OnScreenSharingUpdateDelegate OnScreenSharingUpdate
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
-				OnScreenSharingUpdate__ = (IShareContentViewModel.OnScreenSharingUpdateDelegate)Delegate.Combine(OnScreenSharingUpdate__, value);
+				m_onScreenSharingUpdate = (IShareContentViewModel.OnScreenSharingUpdateDelegate)Delegate.Combine(m_onScreenSharingUpdate, value);
 				GC.KeepAlive(this);
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				OnScreenSharingUpdate__ = (IShareContentViewModel.OnScreenSharingUpdateDelegate)Delegate.Remove(OnScreenSharingUpdate__, value);
+				m_onScreenSharingUpdate = (IShareContentViewModel.OnScreenSharingUpdateDelegate)Delegate.Remove(m_onScreenSharingUpdate, value);
 				GC.KeepAlive(this);
 			}
 		}
 		[SpecialName]
 		protected virtual void raise_OnScreenSharingUpdate( [MarshalAs(UnmanagedType.U1)] bool isSharingMinimize )
 		{
-			IShareContentViewModel.OnScreenSharingUpdateDelegate handler = OnScreenSharingUpdate__;
+			IShareContentViewModel.OnScreenSharingUpdateDelegate handler = m_onScreenSharingUpdate;
 			if (handler != null)
 			{
 				handler(isSharingMinimize);

@@ -74,7 +74,7 @@ namespace DranoNex.ViewModels
 		/// Unlike the share wrapper, no property here raises PropertyChanged. The event exists only
 		/// to satisfy INotifyPropertyChanged.
 		/// </summary>
-		private PropertyChangedEventHandler PropertyChanged__ = null;
+		private PropertyChangedEventHandler m_propertyChanged = null;
 		public virtual event PropertyChangedEventHandler PropertyChanged
 		{
 			// Synchronized accessors lock on this instance, so concurrent subscribe and
@@ -82,13 +82,13 @@ namespace DranoNex.ViewModels
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
-				PropertyChanged__ = (PropertyChangedEventHandler)Delegate.Combine(PropertyChanged__, value);
+				m_propertyChanged = (PropertyChangedEventHandler)Delegate.Combine(m_propertyChanged, value);
 				GC.KeepAlive(this);
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				PropertyChanged__ = (PropertyChangedEventHandler)Delegate.Remove(PropertyChanged__, value);
+				m_propertyChanged = (PropertyChangedEventHandler)Delegate.Remove(m_propertyChanged, value);
 				GC.KeepAlive(this);
 			}
 		}
@@ -97,125 +97,125 @@ namespace DranoNex.ViewModels
 		{
 			// A local snapshot keeps a concurrent unsubscribe from nulling the delegate between
 			// the check and the call.
-			PropertyChangedEventHandler handler = PropertyChanged__;
+			PropertyChangedEventHandler handler = m_propertyChanged;
 			if (handler != null)
 			{
 				handler(sender, e);
 			}
 		}
-		private ISipMeetingViewModel.OnJoinSipMeetingDelegate OnJoinSipMeeting__ = null;
+		private ISipMeetingViewModel.OnJoinSipMeetingDelegate m_onJoinSipMeeting = null;
 		public virtual event ISipMeetingViewModel.OnJoinSipMeetingDelegate OnJoinSipMeeting
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
-				OnJoinSipMeeting__ = (ISipMeetingViewModel.OnJoinSipMeetingDelegate)Delegate.Combine(OnJoinSipMeeting__, value);
+				m_onJoinSipMeeting = (ISipMeetingViewModel.OnJoinSipMeetingDelegate)Delegate.Combine(m_onJoinSipMeeting, value);
 				GC.KeepAlive(this);
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				OnJoinSipMeeting__ = (ISipMeetingViewModel.OnJoinSipMeetingDelegate)Delegate.Remove(OnJoinSipMeeting__, value);
+				m_onJoinSipMeeting = (ISipMeetingViewModel.OnJoinSipMeetingDelegate)Delegate.Remove(m_onJoinSipMeeting, value);
 				GC.KeepAlive(this);
 			}
 		}
 		[SpecialName]
 		protected virtual void raise_OnJoinSipMeeting( string meetId )
 		{
-			ISipMeetingViewModel.OnJoinSipMeetingDelegate handler = OnJoinSipMeeting__;
+			ISipMeetingViewModel.OnJoinSipMeetingDelegate handler = m_onJoinSipMeeting;
 			if (handler != null)
 			{
 				handler(meetId);
 			}
 		}
-		private ISipMeetingViewModel.OnInSipMeetingDelegate OnInSipMeeting__ = null;
+		private ISipMeetingViewModel.OnInSipMeetingDelegate m_onInSipMeeting = null;
 		public virtual event ISipMeetingViewModel.OnInSipMeetingDelegate OnInSipMeeting
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
-				OnInSipMeeting__ = (ISipMeetingViewModel.OnInSipMeetingDelegate)Delegate.Combine(OnInSipMeeting__, value);
+				m_onInSipMeeting = (ISipMeetingViewModel.OnInSipMeetingDelegate)Delegate.Combine(m_onInSipMeeting, value);
 				GC.KeepAlive(this);
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				OnInSipMeeting__ = (ISipMeetingViewModel.OnInSipMeetingDelegate)Delegate.Remove(OnInSipMeeting__, value);
+				m_onInSipMeeting = (ISipMeetingViewModel.OnInSipMeetingDelegate)Delegate.Remove(m_onInSipMeeting, value);
 				GC.KeepAlive(this);
 			}
 		}
 		[SpecialName]
 		protected virtual void raise_OnInSipMeeting()
 		{
-			ISipMeetingViewModel.OnInSipMeetingDelegate handler = OnInSipMeeting__;
+			ISipMeetingViewModel.OnInSipMeetingDelegate handler = m_onInSipMeeting;
 			if (handler != null)
 			{
 				handler();
 			}
 		}
-		private ISipMeetingViewModel.OnLeaveSipMeetingDelegate OnLeaveSipMeeting__ = null;
+		private ISipMeetingViewModel.OnLeaveSipMeetingDelegate m_onLeaveSipMeeting = null;
 		public virtual event ISipMeetingViewModel.OnLeaveSipMeetingDelegate OnLeaveSipMeeting
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
-				OnLeaveSipMeeting__ = (ISipMeetingViewModel.OnLeaveSipMeetingDelegate)Delegate.Combine(OnLeaveSipMeeting__, value);
+				m_onLeaveSipMeeting = (ISipMeetingViewModel.OnLeaveSipMeetingDelegate)Delegate.Combine(m_onLeaveSipMeeting, value);
 				GC.KeepAlive(this);
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				OnLeaveSipMeeting__ = (ISipMeetingViewModel.OnLeaveSipMeetingDelegate)Delegate.Remove(OnLeaveSipMeeting__, value);
+				m_onLeaveSipMeeting = (ISipMeetingViewModel.OnLeaveSipMeetingDelegate)Delegate.Remove(m_onLeaveSipMeeting, value);
 				GC.KeepAlive(this);
 			}
 		}
 		[SpecialName]
 		protected virtual void raise_OnLeaveSipMeeting()
 		{
-			ISipMeetingViewModel.OnLeaveSipMeetingDelegate handler = OnLeaveSipMeeting__;
+			ISipMeetingViewModel.OnLeaveSipMeetingDelegate handler = m_onLeaveSipMeeting;
 			if (handler != null)
 			{
 				handler();
 			}
 		}
-		private ISipMeetingViewModel.OnConnectSipMeetingDelegate OnConnectSipMeeting__ = null;
+		private ISipMeetingViewModel.OnConnectSipMeetingDelegate m_onConnectSipMeeting = null;
 		public virtual event ISipMeetingViewModel.OnConnectSipMeetingDelegate OnConnectSipMeeting
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
-				OnConnectSipMeeting__ = (ISipMeetingViewModel.OnConnectSipMeetingDelegate)Delegate.Combine(OnConnectSipMeeting__, value);
+				m_onConnectSipMeeting = (ISipMeetingViewModel.OnConnectSipMeetingDelegate)Delegate.Combine(m_onConnectSipMeeting, value);
 				GC.KeepAlive(this);
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				OnConnectSipMeeting__ = (ISipMeetingViewModel.OnConnectSipMeetingDelegate)Delegate.Remove(OnConnectSipMeeting__, value);
+				m_onConnectSipMeeting = (ISipMeetingViewModel.OnConnectSipMeetingDelegate)Delegate.Remove(m_onConnectSipMeeting, value);
 				GC.KeepAlive(this);
 			}
 		}
 		[SpecialName]
 		protected virtual void raise_OnConnectSipMeeting()
 		{
-			ISipMeetingViewModel.OnConnectSipMeetingDelegate handler = OnConnectSipMeeting__;
+			ISipMeetingViewModel.OnConnectSipMeetingDelegate handler = m_onConnectSipMeeting;
 			if (handler != null)
 			{
 				handler();
 			}
 		}
-		private ISipMeetingViewModel.OnUpdateLayoutUiModeDelegate OnUpdateLayoutUiMode__ = null;
+		private ISipMeetingViewModel.OnUpdateLayoutUiModeDelegate m_onUpdateLayoutUiMode = null;
 		public virtual event ISipMeetingViewModel.OnUpdateLayoutUiModeDelegate OnUpdateLayoutUiMode
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
-				OnUpdateLayoutUiMode__ = (ISipMeetingViewModel.OnUpdateLayoutUiModeDelegate)Delegate.Combine(OnUpdateLayoutUiMode__, value);
+				m_onUpdateLayoutUiMode = (ISipMeetingViewModel.OnUpdateLayoutUiModeDelegate)Delegate.Combine(m_onUpdateLayoutUiMode, value);
 				GC.KeepAlive(this);
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				OnUpdateLayoutUiMode__ = (ISipMeetingViewModel.OnUpdateLayoutUiModeDelegate)Delegate.Remove(OnUpdateLayoutUiMode__, value);
+				m_onUpdateLayoutUiMode = (ISipMeetingViewModel.OnUpdateLayoutUiModeDelegate)Delegate.Remove(m_onUpdateLayoutUiMode, value);
 				GC.KeepAlive(this);
 			}
 		}
@@ -226,32 +226,32 @@ namespace DranoNex.ViewModels
 		[SpecialName]
 		protected virtual void raise_OnUpdateLayoutUiMode( string displayId, ESipLayoutUiMode mode )
 		{
-			ISipMeetingViewModel.OnUpdateLayoutUiModeDelegate handler = OnUpdateLayoutUiMode__;
+			ISipMeetingViewModel.OnUpdateLayoutUiModeDelegate handler = m_onUpdateLayoutUiMode;
 			if (handler != null)
 			{
 				handler(displayId, mode);
 			}
 		}
-		private ISipMeetingViewModel.OnUpdateMultiDisplayActionDelegate OnUpdateMultiDisplayAction__ = null;
+		private ISipMeetingViewModel.OnUpdateMultiDisplayActionDelegate m_onUpdateMultiDisplayAction = null;
 		public virtual event ISipMeetingViewModel.OnUpdateMultiDisplayActionDelegate OnUpdateMultiDisplayAction
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
-				OnUpdateMultiDisplayAction__ = (ISipMeetingViewModel.OnUpdateMultiDisplayActionDelegate)Delegate.Combine(OnUpdateMultiDisplayAction__, value);
+				m_onUpdateMultiDisplayAction = (ISipMeetingViewModel.OnUpdateMultiDisplayActionDelegate)Delegate.Combine(m_onUpdateMultiDisplayAction, value);
 				GC.KeepAlive(this);
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				OnUpdateMultiDisplayAction__ = (ISipMeetingViewModel.OnUpdateMultiDisplayActionDelegate)Delegate.Remove(OnUpdateMultiDisplayAction__, value);
+				m_onUpdateMultiDisplayAction = (ISipMeetingViewModel.OnUpdateMultiDisplayActionDelegate)Delegate.Remove(m_onUpdateMultiDisplayAction, value);
 				GC.KeepAlive(this);
 			}
 		}
 		[SpecialName]
 		protected virtual void raise_OnUpdateMultiDisplayAction( EMultiDisplayAction action )
 		{
-			ISipMeetingViewModel.OnUpdateMultiDisplayActionDelegate handler = OnUpdateMultiDisplayAction__;
+			ISipMeetingViewModel.OnUpdateMultiDisplayActionDelegate handler = m_onUpdateMultiDisplayAction;
 			if (handler != null)
 			{
 				handler(action);

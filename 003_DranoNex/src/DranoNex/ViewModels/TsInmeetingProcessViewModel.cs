@@ -35,7 +35,7 @@ namespace DranoNex.ViewModels
          System.GC.KeepAlive(this);
       }
       
-      private System.ComponentModel.PropertyChangedEventHandler PropertyChangedDelegate;
+      private System.ComponentModel.PropertyChangedEventHandler m_propertyChanged;
 
       /// <summary>
       /// Detaches the sink before cleaning the source so that no callback arrives through a sink
@@ -92,13 +92,13 @@ namespace DranoNex.ViewModels
          [MethodImpl(MethodImplOptions.Synchronized)]
          add
          {
-            this.PropertyChangedDelegate = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Combine(PropertyChangedDelegate, value)));
+            this.m_propertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Combine(m_propertyChanged, value)));
             System.GC.KeepAlive(this);
          }
          [MethodImpl(MethodImplOptions.Synchronized)]
          remove
          {
-            this.PropertyChangedDelegate = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Remove(PropertyChangedDelegate, value)));
+            this.m_propertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Remove(m_propertyChanged, value)));
             System.GC.KeepAlive(this);
          }
       }
@@ -108,27 +108,27 @@ namespace DranoNex.ViewModels
       {
          // Reads the delegate into a local first. A handler removed on another thread between the
          // null check and the call then cannot cause a null invocation.
-         PropertyChangedEventHandler delegateCopy = this.PropertyChangedDelegate;
+         PropertyChangedEventHandler delegateCopy = this.m_propertyChanged;
          if ((delegateCopy != null))
          {
             delegateCopy(sender, e);
          }
       }
       
-      private DranoNex.ITsInmeetingProcessViewModel.OnMeetingRequirePasswordDelegate OnMeetingRequirePasswordDelegate;
+      private DranoNex.ITsInmeetingProcessViewModel.OnMeetingRequirePasswordDelegate m_onMeetingRequirePassword;
       
       public virtual event DranoNex.ITsInmeetingProcessViewModel.OnMeetingRequirePasswordDelegate OnMeetingRequirePassword
       {
          [MethodImpl(MethodImplOptions.Synchronized)]
          add
          {
-            this.OnMeetingRequirePasswordDelegate = ((DranoNex.ITsInmeetingProcessViewModel.OnMeetingRequirePasswordDelegate)(System.Delegate.Combine(OnMeetingRequirePasswordDelegate, value)));
+            this.m_onMeetingRequirePassword = ((DranoNex.ITsInmeetingProcessViewModel.OnMeetingRequirePasswordDelegate)(System.Delegate.Combine(m_onMeetingRequirePassword, value)));
             System.GC.KeepAlive(this);
          }
          [MethodImpl(MethodImplOptions.Synchronized)]
          remove
          {
-            this.OnMeetingRequirePasswordDelegate = ((DranoNex.ITsInmeetingProcessViewModel.OnMeetingRequirePasswordDelegate)(System.Delegate.Remove(OnMeetingRequirePasswordDelegate, value)));
+            this.m_onMeetingRequirePassword = ((DranoNex.ITsInmeetingProcessViewModel.OnMeetingRequirePasswordDelegate)(System.Delegate.Remove(m_onMeetingRequirePassword, value)));
             System.GC.KeepAlive(this);
          }
       }
@@ -140,27 +140,27 @@ namespace DranoNex.ViewModels
       [SpecialName]
       protected virtual void raise_OnMeetingRequirePassword([MarshalAs(UnmanagedType.U1)] bool needPassword, [MarshalAs(UnmanagedType.U1)] bool invalidePassword)
       {
-         DranoNex.ITsInmeetingProcessViewModel.OnMeetingRequirePasswordDelegate delegateCopy = this.OnMeetingRequirePasswordDelegate;
+         DranoNex.ITsInmeetingProcessViewModel.OnMeetingRequirePasswordDelegate delegateCopy = this.m_onMeetingRequirePassword;
          if ((delegateCopy != null))
          {
             delegateCopy(needPassword, invalidePassword);
          }
       }
       
-      private DranoNex.ITsInmeetingProcessViewModel.OnUpdateCurMeetingErrorTypeDelegate OnUpdateCurMeetingErrorTypeDelegate;
+      private DranoNex.ITsInmeetingProcessViewModel.OnUpdateCurMeetingErrorTypeDelegate m_onUpdateCurMeetingErrorType;
       
       public virtual event DranoNex.ITsInmeetingProcessViewModel.OnUpdateCurMeetingErrorTypeDelegate OnUpdateCurMeetingErrorType
       {
          [MethodImpl(MethodImplOptions.Synchronized)]
          add
          {
-            this.OnUpdateCurMeetingErrorTypeDelegate = ((DranoNex.ITsInmeetingProcessViewModel.OnUpdateCurMeetingErrorTypeDelegate)(System.Delegate.Combine(OnUpdateCurMeetingErrorTypeDelegate, value)));
+            this.m_onUpdateCurMeetingErrorType = ((DranoNex.ITsInmeetingProcessViewModel.OnUpdateCurMeetingErrorTypeDelegate)(System.Delegate.Combine(m_onUpdateCurMeetingErrorType, value)));
             System.GC.KeepAlive(this);
          }
          [MethodImpl(MethodImplOptions.Synchronized)]
          remove
          {
-            this.OnUpdateCurMeetingErrorTypeDelegate = ((DranoNex.ITsInmeetingProcessViewModel.OnUpdateCurMeetingErrorTypeDelegate)(System.Delegate.Remove(OnUpdateCurMeetingErrorTypeDelegate, value)));
+            this.m_onUpdateCurMeetingErrorType = ((DranoNex.ITsInmeetingProcessViewModel.OnUpdateCurMeetingErrorTypeDelegate)(System.Delegate.Remove(m_onUpdateCurMeetingErrorType, value)));
             System.GC.KeepAlive(this);
          }
       }
@@ -168,7 +168,7 @@ namespace DranoNex.ViewModels
       [SpecialName]
       protected virtual void raise_OnUpdateCurMeetingErrorType(DranoNex.EInMeetingProcessType curMeetingErrorType)
       {
-         DranoNex.ITsInmeetingProcessViewModel.OnUpdateCurMeetingErrorTypeDelegate delegateCopy = this.OnUpdateCurMeetingErrorTypeDelegate;
+         DranoNex.ITsInmeetingProcessViewModel.OnUpdateCurMeetingErrorTypeDelegate delegateCopy = this.m_onUpdateCurMeetingErrorType;
          if ((delegateCopy != null))
          {
             delegateCopy(curMeetingErrorType);
