@@ -86,14 +86,14 @@ namespace DranoNex.ViewModels
         /// </summary>
         public AnnotationsController()
         {
-            var __target = global::DranoNex.IAnnotationsController.createInstance();
+            var source = global::DranoNex.IAnnotationsController.createInstance();
             // KeepAlive calls after native calls stop the GC from collecting this wrapper while
             // the native call it started is still running.
             GC.KeepAlive(this);
-            m_source = __target;
-            var __delegate = new AnnotationsSink(this);
-            m_delegate = __delegate;
-            m_source.addSink(__delegate);
+            m_source = source;
+            var sink = new AnnotationsSink(this);
+            m_delegate = sink;
+            m_source.addSink(sink);
             GC.KeepAlive(this);
         }
 
@@ -150,9 +150,9 @@ namespace DranoNex.ViewModels
             if (m_source != null && m_delegate != null)
                 m_source.removeSink(m_delegate);
             m_source = source;
-            var __delegate = new AnnotationsSink(this);
-            m_delegate = __delegate;
-            m_source.addSink(__delegate);
+            var sink = new AnnotationsSink(this);
+            m_delegate = sink;
+            m_source.addSink(sink);
             GC.KeepAlive(this);
         }
         private AnnotationsSink m_delegate;
@@ -316,10 +316,10 @@ namespace DranoNex.ViewModels
 
         public virtual IAnnotationsViewModel getAnnotationsModel()
         {
-            var __target = m_source.getAnnotationsModel();
+            var result = m_source.getAnnotationsModel();
             
             GC.KeepAlive(this);
-            return (__target);
+            return (result);
         }
 
         /// <summary>
@@ -338,9 +338,9 @@ namespace DranoNex.ViewModels
         private IAnnotationsController CreateTargetInstance()
         {
             
-            var __target = global::DranoNex.IAnnotationsController.createInstance();
+            var result = global::DranoNex.IAnnotationsController.createInstance();
             GC.KeepAlive(this);
-            return (__target);
+            return (result);
         }
 
     }

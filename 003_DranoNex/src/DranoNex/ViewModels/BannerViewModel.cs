@@ -65,12 +65,12 @@ namespace DranoNex.ViewModels
         /// </summary>
         public BannerViewModel()
         {
-            var __target = global::DranoNex.IBannerViewModel.createInstance();
+            var source = global::DranoNex.IBannerViewModel.createInstance();
             GC.KeepAlive(this);
-            m_source = __target;
-            var __delegate = new UiEventSink(this);
-            m_delegate = __delegate;
-            m_source.addSink(__delegate);
+            m_source = source;
+            var sink = new UiEventSink(this);
+            m_delegate = sink;
+            m_source.addSink(sink);
             GC.KeepAlive(this);
         }
 
@@ -122,9 +122,9 @@ namespace DranoNex.ViewModels
             if (m_source != null)
                 m_source.removeSink(m_delegate);
             m_source = source;
-            var __delegate = new UiEventSink(this);
-            m_delegate = __delegate;
-            m_source.addSink(__delegate);
+            var sink = new UiEventSink(this);
+            m_delegate = sink;
+            m_source.addSink(sink);
             GC.KeepAlive(this);
         }
         private UiEventSink m_delegate;
@@ -235,10 +235,10 @@ namespace DranoNex.ViewModels
         /// </summary>
         public virtual List<RoomsUiEvent> getCurrentEvents(UiEventType eventType)
         {
-            var __target = m_source.getCurrentEvents(eventType);
+            var result = m_source.getCurrentEvents(eventType);
             
             GC.KeepAlive(this);
-            return (__target);
+            return (result);
         }
 
         /// <summary>
@@ -260,9 +260,9 @@ namespace DranoNex.ViewModels
         private IBannerViewModel CreateTargetInstance()
         {
             
-            var __target = global::DranoNex.IBannerViewModel.createInstance();
+            var result = global::DranoNex.IBannerViewModel.createInstance();
             GC.KeepAlive(this);
-            return (__target);
+            return (result);
         }
 
     }

@@ -74,12 +74,12 @@ namespace DranoNex.ViewModels
         /// </summary>
         public ChatViewModel()
         {
-            var __target = global::DranoNex.IChatViewModel.createInstance();
+            var source = global::DranoNex.IChatViewModel.createInstance();
             GC.KeepAlive(this);
-            m_source = __target;
-            var __delegate = new ChatViewModelSink(this);
-            m_delegate = __delegate;
-            m_source.addSink(__delegate);
+            m_source = source;
+            var sink = new ChatViewModelSink(this);
+            m_delegate = sink;
+            m_source.addSink(sink);
             GC.KeepAlive(this);
         }
 
@@ -131,9 +131,9 @@ namespace DranoNex.ViewModels
             if (m_source != null && m_delegate != null)
                 m_source.removeSink(m_delegate);
             m_source = source;
-            var __delegate = new ChatViewModelSink(this);
-            m_delegate = __delegate;
-            m_source.addSink(__delegate);
+            var sink = new ChatViewModelSink(this);
+            m_delegate = sink;
+            m_source.addSink(sink);
             GC.KeepAlive(this);
         }
         private ChatViewModelSink m_delegate;
@@ -173,11 +173,11 @@ namespace DranoNex.ViewModels
             get
             {
                 
-                var __target = getChatMessageList();
-                m_chatMessageList = __target;
+                var result = getChatMessageList();
+                m_chatMessageList = result;
                 
                 
-                return (__target);
+                return (result);
             }
             // Private, so only the sink's callbacks can change the value. Each set raises
             // PropertyChanged even when the value is unchanged.
@@ -222,11 +222,11 @@ namespace DranoNex.ViewModels
             get
             {
                 
-                var __target = getChatType();
-                m_chatType = __target;
+                var result = getChatType();
+                m_chatType = result;
                 
                 
-                return (__target);
+                return (result);
             }
             private set
             {
@@ -267,12 +267,12 @@ namespace DranoNex.ViewModels
                 // Round-trips the bool through a byte holding 1 or 0. The result is the same bool:
                 // true gives 1, which gives true.
                 var __local0 = (byte)(getShowChatOn() ? 1 : 0);
-                var __target = __local0;
-                m_showChatOn = __target != 0;
+                var result = __local0;
+                m_showChatOn = result != 0;
                 
                 // Reading the property never raises PropertyChanged, even if the native value
                 // changed without a callback.
-                return (__target != 0);
+                return (result != 0);
             }
             private set
             {
@@ -335,26 +335,26 @@ namespace DranoNex.ViewModels
 
         public virtual List<HostChatMessage> getChatMessageList()
         {
-            var __target = m_source.getChatMessageList();
+            var result = m_source.getChatMessageList();
             
             GC.KeepAlive(this);
-            return (__target);
+            return (result);
         }
 
         public virtual ChatType getChatType()
         {
-            var __target = m_source.getChatType();
+            var result = m_source.getChatType();
             
             GC.KeepAlive(this);
-            return (__target);
+            return (result);
         }
 
         public virtual bool getShowChatOn()
         {
-            var __target = m_source.getShowChatOn() ? (byte)1 : (byte)0;
+            var result = m_source.getShowChatOn() ? (byte)1 : (byte)0;
             
             GC.KeepAlive(this);
-            return (__target != 0);
+            return (result != 0);
         }
 
         /// <summary>
@@ -378,9 +378,9 @@ namespace DranoNex.ViewModels
         private IChatViewModel CreateTargetInstance()
         {
             
-            var __target = global::DranoNex.IChatViewModel.createInstance();
+            var result = global::DranoNex.IChatViewModel.createInstance();
             GC.KeepAlive(this);
-            return (__target);
+            return (result);
         }
 
     }

@@ -169,12 +169,12 @@ namespace DranoNex.ViewModels
 		/// </summary>
 		public LocalParticipantViewModel()
 		{
-			ILocalParticipantViewModel tmp = ILocalParticipantViewModel.createInstance();
+			ILocalParticipantViewModel source = ILocalParticipantViewModel.createInstance();
 			GC.KeepAlive(this);
-			m_source = tmp;
-			LocalParticipantViewModelSink tmp2 = new LocalParticipantViewModelSink(this);
-			m_delegate = tmp2;
-			m_source.addSink(tmp2);
+			m_source = source;
+			LocalParticipantViewModelSink sink = new LocalParticipantViewModelSink(this);
+			m_delegate = sink;
+			m_source.addSink(sink);
 			GC.KeepAlive(this);
 		}
 
@@ -201,9 +201,9 @@ namespace DranoNex.ViewModels
 				m_source.removeSink(m_delegate);
 			}
 			m_source = source;
-			LocalParticipantViewModelSink tmp = new LocalParticipantViewModelSink(this);
-			m_delegate = tmp;
-			m_source.addSink(tmp);
+			LocalParticipantViewModelSink sink = new LocalParticipantViewModelSink(this);
+			m_delegate = sink;
+			m_source.addSink(sink);
 			GC.KeepAlive(this);
 		}
 
@@ -230,9 +230,9 @@ namespace DranoNex.ViewModels
 		/// </summary>
 		private ILocalParticipantViewModel CreateTargetInstance()
 		{
-			ILocalParticipantViewModel tmp = ILocalParticipantViewModel.createInstance();
+			ILocalParticipantViewModel result = ILocalParticipantViewModel.createInstance();
 			GC.KeepAlive(this);
-			return tmp;
+			return result;
 		}
 
 		/// <summary>

@@ -333,9 +333,9 @@ namespace DranoNex.ViewModels
 				m_source.removeSink(m_delegate);
 			}
 			m_source = source;
-			ParticipantOperationViewModelSink tmp = new ParticipantOperationViewModelSink(this);
-			m_delegate = tmp;
-			m_source.addSink(tmp);
+			ParticipantOperationViewModelSink sink = new ParticipantOperationViewModelSink(this);
+			m_delegate = sink;
+			m_source.addSink(sink);
 			GC.KeepAlive(this);
 		}
 

@@ -246,10 +246,10 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
     /// </summary>
     public RoomApplicationViewModel()
     {
-        var targetCreateInstanceRetVal = global::DranoNex.IRoomApplicationViewModel.createInstance();
+        var source = global::DranoNex.IRoomApplicationViewModel.createInstance();
         // Keeps this wrapper alive across the native factory call.
         global::System.GC.KeepAlive(this);
-        m_source = targetCreateInstanceRetVal;
+        m_source = source;
         var sink = new global::DranoNex.ViewModels.RoomApplicationViewModel.RoomApplicationViewModelSink(this);
         m_delegate = sink;
         m_source.addSink(sink);

@@ -198,13 +198,13 @@ namespace DranoNex.ViewModels
 
 
 
-			RoomHostPairingCodeViewModelSink delegate_ = new RoomHostPairingCodeViewModelSink(this);
+			RoomHostPairingCodeViewModelSink sink = new RoomHostPairingCodeViewModelSink(this);
 
-			m_delegate = delegate_;
+			m_delegate = sink;
 
 			// From this call on, the source may invoke the sink. m_source and m_delegate are
 			// already assigned by then.
-			m_source.addSink(delegate_);
+			m_source.addSink(sink);
 
 			GC.KeepAlive(this);
 
@@ -286,11 +286,11 @@ namespace DranoNex.ViewModels
 
 			m_source = source;
 
-			RoomHostPairingCodeViewModelSink delegate_ = new RoomHostPairingCodeViewModelSink(this);
+			RoomHostPairingCodeViewModelSink sink = new RoomHostPairingCodeViewModelSink(this);
 
-			m_delegate = delegate_;
+			m_delegate = sink;
 
-			m_source.addSink(delegate_);
+			m_source.addSink(sink);
 
 			GC.KeepAlive(this);
 
@@ -666,7 +666,7 @@ m_source.clean();
 
 		{
 
-			string returnValue_ = 
+			string result = 
 
 
 
@@ -676,7 +676,7 @@ m_source.getPACPairingCode()
 
 			GC.KeepAlive(this);
 
-			return returnValue_;
+			return result;
 
 		}
 
@@ -688,7 +688,7 @@ m_source.getPACPairingCode()
 
 		{
 
-			string returnValue_ = 
+			string result = 
 
 
 
@@ -698,7 +698,7 @@ m_source.getAirplayPairingCode()
 
 			GC.KeepAlive(this);
 
-			return returnValue_;
+			return result;
 
 		}
 
@@ -715,7 +715,7 @@ m_source.getAirplayPairingCode()
 
 		{
 
-			bool returnValue_ = 
+			bool result = 
 
 
 
@@ -725,7 +725,7 @@ m_source.enableOutOfMeetingAirplayFC()
 
 			GC.KeepAlive(this);
 
-			return returnValue_;
+			return result;
 
 		}
 
@@ -739,7 +739,7 @@ m_source.enableOutOfMeetingAirplayFC()
 
 		{
 
-			bool returnValue_ = 
+			bool result = 
 
 
 
@@ -749,7 +749,7 @@ m_source.enableAirplayBetaLabelFC()
 
 			GC.KeepAlive(this);
 
-			return returnValue_;
+			return result;
 
 		}
 

@@ -286,12 +286,12 @@ namespace DranoNex.ViewModels
 
 
 
-			RoomSoftphoneViewModelSink delegate_ = new RoomSoftphoneViewModelSink(this);
+			RoomSoftphoneViewModelSink sink = new RoomSoftphoneViewModelSink(this);
 
-			m_delegate = delegate_;
+			m_delegate = sink;
 
 			// The source may invoke the sink from here on. Both fields are already set.
-			m_source.addSink(delegate_);
+			m_source.addSink(sink);
 
 			GC.KeepAlive(this);
 
@@ -372,11 +372,11 @@ namespace DranoNex.ViewModels
 
 			m_source = source;
 
-			RoomSoftphoneViewModelSink delegate_ = new RoomSoftphoneViewModelSink(this);
+			RoomSoftphoneViewModelSink sink = new RoomSoftphoneViewModelSink(this);
 
-			m_delegate = delegate_;
+			m_delegate = sink;
 
-			m_source.addSink(delegate_);
+			m_source.addSink(sink);
 
 			GC.KeepAlive(this);
 
@@ -1152,7 +1152,7 @@ m_source.clean();
 
 		{
 
-			bool returnValue_ = 
+			bool result = 
 
 
 
@@ -1162,7 +1162,7 @@ m_source.getIsIncomingCalling()
 
 			GC.KeepAlive(this);
 
-			return returnValue_;
+			return result;
 
 		}
 
@@ -1176,7 +1176,7 @@ m_source.getIsIncomingCalling()
 
 		{
 
-			bool returnValue_ = 
+			bool result = 
 
 
 
@@ -1186,7 +1186,7 @@ m_source.getIsManagedCalling()
 
 			GC.KeepAlive(this);
 
-			return returnValue_;
+			return result;
 
 		}
 
@@ -1200,7 +1200,7 @@ m_source.getIsManagedCalling()
 
 		{
 
-			bool returnValue_ = 
+			bool result = 
 
 
 
@@ -1210,7 +1210,7 @@ m_source.getIsMute()
 
 			GC.KeepAlive(this);
 
-			return returnValue_;
+			return result;
 
 		}
 
@@ -1226,7 +1226,7 @@ m_source.getIsMute()
 
 		{
 
-			string returnValue_ = 
+			string result = 
 
 
 
@@ -1236,7 +1236,7 @@ m_source.getCalleeName()
 
 			GC.KeepAlive(this);
 
-			return returnValue_;
+			return result;
 
 		}
 
@@ -1248,7 +1248,7 @@ m_source.getCalleeName()
 
 		{
 
-			string returnValue_ = 
+			string result = 
 
 
 
@@ -1258,7 +1258,7 @@ m_source.getPhoneNumber()
 
 			GC.KeepAlive(this);
 
-			return returnValue_;
+			return result;
 
 		}
 
@@ -1270,7 +1270,7 @@ m_source.getPhoneNumber()
 
 		{
 
-			string returnValue_ = 
+			string result = 
 
 
 
@@ -1280,7 +1280,7 @@ m_source.getAvatarUrl()
 
 			GC.KeepAlive(this);
 
-			return returnValue_;
+			return result;
 
 		}
 
@@ -1294,7 +1294,7 @@ m_source.getAvatarUrl()
 
 		{
 
-			bool returnValue_ = 
+			bool result = 
 
 
 
@@ -1304,7 +1304,7 @@ m_source.getIsRoomExtension()
 
 			GC.KeepAlive(this);
 
-			return returnValue_;
+			return result;
 
 		}
 
@@ -1318,7 +1318,7 @@ m_source.getIsRoomExtension()
 
 		{
 
-			bool returnValue_ = 
+			bool result = 
 
 
 
@@ -1328,7 +1328,7 @@ m_source.getIsCallConnected()
 
 			GC.KeepAlive(this);
 
-			return returnValue_;
+			return result;
 
 		}
 

@@ -212,9 +212,9 @@ namespace DranoNex.ViewModels
         /// <returns>true, if is loading webinar panelist</returns>
         public virtual bool isLoadingWebinarPanelist()
         {
-            var __retres = m_source.isLoadingWebinarPanelist();
+            var result = m_source.isLoadingWebinarPanelist();
             System.GC.KeepAlive(this);
-            return __retres;
+            return result;
         }
 
         private DranoNex.IRoomSplashViewModel CreateTargetInstance()

@@ -155,9 +155,9 @@ namespace DranoNex.ViewModels
         /// <returns>the lists of RoomUpcomingInfoSource.</returns>
         public virtual System.Collections.Generic.List<DranoNex.RoomUpcomingInfoSource> getUpcomingInfoList()
         {
-            var __retres = m_source.getUpcomingInfoList();
+            var result = m_source.getUpcomingInfoList();
             System.GC.KeepAlive(this);
-            return __retres;
+            return result;
         }
         
         /// <summary>

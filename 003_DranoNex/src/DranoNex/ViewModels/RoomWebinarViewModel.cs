@@ -140,9 +140,9 @@ namespace DranoNex.ViewModels
         /// <returns>userAgent string</returns>
         public virtual string getUserAgent()
         {
-            var __retres = m_source.getUserAgent();
+            var result = m_source.getUserAgent();
             System.GC.KeepAlive(this);
-            return __retres;
+            return result;
         }
         
         /// <summary>
@@ -151,9 +151,9 @@ namespace DranoNex.ViewModels
         /// <returns>true if the button eligible to display</returns>
         public virtual bool getWebinarTryAgainStatus()
         {
-            var __retres = m_source.getWebinarTryAgainStatus();
+            var result = m_source.getWebinarTryAgainStatus();
             System.GC.KeepAlive(this);
-            return __retres;
+            return result;
         }
         
         /// <summary>
@@ -163,9 +163,9 @@ namespace DranoNex.ViewModels
         /// <returns>webinar url</returns>
         public virtual string getWebinarUrl(bool requestHtml)
         {
-            var __retres = m_source.getWebinarUrl(requestHtml);
+            var result = m_source.getWebinarUrl(requestHtml);
             System.GC.KeepAlive(this);
-            return __retres;
+            return result;
         }
         
         /// <summary>

@@ -378,9 +378,9 @@ private void Dispose_()
         {
             // The returned list comes straight from the source. Callers see whatever the engine
             // holds, including an empty list.
-            global::System.Collections.Generic.List<DranoNex.IJoinNowEvent> __return = m_source.getCardViewEventList();
+            global::System.Collections.Generic.List<DranoNex.IJoinNowEvent> result = m_source.getCardViewEventList();
             global::System.GC.KeepAlive(this);
-            return __return;
+            return result;
         }
 
         /// <summary>
@@ -402,9 +402,9 @@ private void Dispose_()
         {
             // This asks the source which join action applies to the given event. It does not join
             // anything.
-            DranoNex.EJoinAction __return = m_source.getJoinActionByEvent(@event);
+            DranoNex.EJoinAction result = m_source.getJoinActionByEvent(@event);
             global::System.GC.KeepAlive(this);
-            return __return;
+            return result;
         }
 
         /// <summary>
@@ -476,9 +476,9 @@ private void Dispose_()
         [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
         public virtual global::System.Boolean isShowLcoalShareButton()
         {
-            global::System.Boolean __return = m_source.isShowLcoalShareButton();
+            global::System.Boolean result = m_source.isShowLcoalShareButton();
             global::System.GC.KeepAlive(this);
-            return __return;
+            return result;
         }
 
         /// <summary>
@@ -555,9 +555,9 @@ private void Dispose_()
 		/// </summary>
 		private DranoNex.ITsHomeControlPanelViewModel CreateTargetInstance()
 		{
-			DranoNex.ITsHomeControlPanelViewModel __return = DranoNex.ITsHomeControlPanelViewModel.createInstance();
+			DranoNex.ITsHomeControlPanelViewModel result = DranoNex.ITsHomeControlPanelViewModel.createInstance();
 			global::System.GC.KeepAlive(this);
-			return __return;
+			return result;
 		}
 
 		/// <summary>

@@ -326,9 +326,9 @@ namespace DranoNex.ViewModels
     [return: MarshalAs(UnmanagedType.U1)]
     public virtual bool getWelcomePrompt()
     {
-      var __ret = m_source.getWelcomePrompt();
+      var result = m_source.getWelcomePrompt();
       System.GC.KeepAlive(this);
-      return __ret;
+      return result;
     }
 
     /// <summary>Set smart QR join feature on/off</summary>
@@ -342,18 +342,18 @@ namespace DranoNex.ViewModels
     [return: MarshalAs(UnmanagedType.U1)]
     public virtual bool isSmartQrJoinEnabled()
     {
-      var __ret = m_source.isSmartQrJoinEnabled();
+      var result = m_source.isSmartQrJoinEnabled();
       System.GC.KeepAlive(this);
-      return __ret;
+      return result;
     }
 
     /// <summary>Check if it is required to verify passcode</summary>
     [return: MarshalAs(UnmanagedType.U1)]
     public virtual bool isShouldPassCode()
     {
-      var __ret = m_source.isShouldPassCode();
+      var result = m_source.isShouldPassCode();
       System.GC.KeepAlive(this);
-      return __ret;
+      return result;
     }
 
     /// <summary>Verify passcode</summary>
@@ -381,9 +381,9 @@ namespace DranoNex.ViewModels
     [return: MarshalAs(UnmanagedType.U1)]
     public virtual bool getNetworkStatus()
     {
-      var __ret = m_source.getNetworkStatus();
+      var result = m_source.getNetworkStatus();
       System.GC.KeepAlive(this);
-      return __ret;
+      return result;
     }
     #endregion Behavior
     #region Dispose
@@ -410,9 +410,9 @@ namespace DranoNex.ViewModels
     /// </summary>
     private global::DranoNex.ITsHomeSettingViewModel CreateTargetInstance()
     {
-      var __ret = global::DranoNex.ITsHomeSettingViewModel.createInstance();
+      var result = global::DranoNex.ITsHomeSettingViewModel.createInstance();
       System.GC.KeepAlive(this);
-      return __ret;
+      return result;
     }
 
     /// <summary>

@@ -28,11 +28,11 @@ namespace DranoNex.ViewModels
 		{
 			// The instance is created first so that m_source is non-null before addSink runs.
 			// Registering a sink with no source would throw.
-			DranoNex.ITsInMeetingControlPanelViewModel target_instance = DranoNex.ITsInMeetingControlPanelViewModel.createInstance();
+			DranoNex.ITsInMeetingControlPanelViewModel source = DranoNex.ITsInMeetingControlPanelViewModel.createInstance();
 			// Keeps this object reachable across the native factory call, so the managed wrapper
 			// cannot be collected while native code is still running.
 			System.GC.KeepAlive(this);
-			m_source = target_instance;
+			m_source = source;
 			// The sink is stored in m_delegate as well as being handed to the source. Stored that
 			// way, the exact same instance can later be passed to removeSink. A freshly created
 			// sink would not match the registered one and could not be removed.
@@ -111,9 +111,9 @@ namespace DranoNex.ViewModels
 			[return: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 			get
 			{
-				System.Boolean _v = getAudioMuteStatus();
-				m_audioMuteStatus = _v;
-				return (_v);
+				System.Boolean result = getAudioMuteStatus();
+				m_audioMuteStatus = result;
+				return (result);
 			}
 			
 			[param: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -129,9 +129,9 @@ namespace DranoNex.ViewModels
 			[return: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 			get
 			{
-				System.Boolean _v = getVideoMuteStatus();
-				m_videoMuteStatus = _v;
-				return (_v);
+				System.Boolean result = getVideoMuteStatus();
+				m_videoMuteStatus = result;
+				return (result);
 			}
 			
 			[param: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -147,9 +147,9 @@ namespace DranoNex.ViewModels
 			[return: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 			get
 			{
-				System.Boolean _v = getSpeakerDeviceConnectStatus();
-				m_speakerDeviceConnectStatus = _v;
-				return (_v);
+				System.Boolean result = getSpeakerDeviceConnectStatus();
+				m_speakerDeviceConnectStatus = result;
+				return (result);
 			}
 			
 			[param: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -165,9 +165,9 @@ namespace DranoNex.ViewModels
 			[return: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 			get
 			{
-				System.Boolean _v = getVideoDeviceConnectStatus();
-				m_videoDeviceConnectStatus = _v;
-				return (_v);
+				System.Boolean result = getVideoDeviceConnectStatus();
+				m_videoDeviceConnectStatus = result;
+				return (result);
 			}
 			
 			[param: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -183,9 +183,9 @@ namespace DranoNex.ViewModels
 			[return: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 			get
 			{
-				System.Boolean _v = getAudioDisableMuteStatus();
-				m_audioDisableMuteStatus = _v;
-				return (_v);
+				System.Boolean result = getAudioDisableMuteStatus();
+				m_audioDisableMuteStatus = result;
+				return (result);
 			}
 			
 			[param: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -201,9 +201,9 @@ namespace DranoNex.ViewModels
 			[return: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 			get
 			{
-				System.Boolean _v = getVideoDisableMuteStatus();
-				m_videoDisableMuteStatus = _v;
-				return (_v);
+				System.Boolean result = getVideoDisableMuteStatus();
+				m_videoDisableMuteStatus = result;
+				return (result);
 			}
 			
 			[param: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -219,9 +219,9 @@ namespace DranoNex.ViewModels
 			[return: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 			get
 			{
-				System.Boolean _v = getMicDeviceConnectStatus();
-				m_micDeviceConnectStatus = _v;
-				return (_v);
+				System.Boolean result = getMicDeviceConnectStatus();
+				m_micDeviceConnectStatus = result;
+				return (result);
 			}
 			
 			[param: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -240,9 +240,9 @@ namespace DranoNex.ViewModels
 		{
 			get
 			{
-				System.Double _v = getSpeakerVolume();
-				m_speakerVolume = _v;
-				return (_v);
+				System.Double result = getSpeakerVolume();
+				m_speakerVolume = result;
+				return (result);
 			}
 			
 			private set
@@ -259,9 +259,9 @@ namespace DranoNex.ViewModels
 		{
 			get
 			{
-				System.Int32 _v = getParticipantCount();
-				m_participantCount = _v;
-				return (_v);
+				System.Int32 result = getParticipantCount();
+				m_participantCount = result;
+				return (result);
 			}
 			
 			private set
@@ -279,9 +279,9 @@ namespace DranoNex.ViewModels
 		{
 			get
 			{
-				System.String _v = getMeetingId();
-				m_meetingId = _v;
-				return (_v);
+				System.String result = getMeetingId();
+				m_meetingId = result;
+				return (result);
 			}
 			
 			private set
@@ -296,9 +296,9 @@ namespace DranoNex.ViewModels
 			[return: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 			get
 			{
-				System.Boolean _v = getIsBreakoutRoom();
-				m_isBreakoutRoom = _v;
-				return (_v);
+				System.Boolean result = getIsBreakoutRoom();
+				m_isBreakoutRoom = result;
+				return (result);
 			}
 			
 			[param: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -314,9 +314,9 @@ namespace DranoNex.ViewModels
 			[return: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 			get
 			{
-				System.Boolean _v = getIsHostOrModerator();
-				m_isHostOrModerator = _v;
-				return (_v);
+				System.Boolean result = getIsHostOrModerator();
+				m_isHostOrModerator = result;
+				return (result);
 			}
 			
 			[param: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -332,9 +332,9 @@ namespace DranoNex.ViewModels
 			[return: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 			get
 			{
-				System.Boolean _v = getIsShowInvite();
-				m_isShowInvite = _v;
-				return (_v);
+				System.Boolean result = getIsShowInvite();
+				m_isShowInvite = result;
+				return (result);
 			}
 			
 			[param: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -1162,9 +1162,9 @@ namespace DranoNex.ViewModels
 		[return: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public virtual System.Boolean getAudioMuteStatus()
 		{
-			System.Boolean ___r = m_source.getAudioMuteStatus();
+			System.Boolean result = m_source.getAudioMuteStatus();
 			global::System.GC.KeepAlive(this);
-			return (___r);
+			return (result);
 		}
 		/// <summary>
 		/// The new mute state is sent to the source. The AudioMuteStatus property changes only when
@@ -1178,9 +1178,9 @@ namespace DranoNex.ViewModels
 		[return: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public virtual System.Boolean getVideoMuteStatus()
 		{
-			System.Boolean ___r = m_source.getVideoMuteStatus();
+			System.Boolean result = m_source.getVideoMuteStatus();
 			global::System.GC.KeepAlive(this);
-			return (___r);
+			return (result);
 		}
 		public virtual void setVideoMuteStatus([global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean status)
 		{
@@ -1190,43 +1190,43 @@ namespace DranoNex.ViewModels
 		[return: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public virtual System.Boolean getSpeakerDeviceConnectStatus()
 		{
-			System.Boolean ___r = m_source.getSpeakerDeviceConnectStatus();
+			System.Boolean result = m_source.getSpeakerDeviceConnectStatus();
 			global::System.GC.KeepAlive(this);
-			return (___r);
+			return (result);
 		}
 		[return: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public virtual System.Boolean getVideoDeviceConnectStatus()
 		{
-			System.Boolean ___r = m_source.getVideoDeviceConnectStatus();
+			System.Boolean result = m_source.getVideoDeviceConnectStatus();
 			global::System.GC.KeepAlive(this);
-			return (___r);
+			return (result);
 		}
 		[return: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public virtual System.Boolean getAudioDisableMuteStatus()
 		{
-			System.Boolean ___r = m_source.getAudioDisableMuteStatus();
+			System.Boolean result = m_source.getAudioDisableMuteStatus();
 			global::System.GC.KeepAlive(this);
-			return (___r);
+			return (result);
 		}
 		[return: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public virtual System.Boolean getVideoDisableMuteStatus()
 		{
-			System.Boolean ___r = m_source.getVideoDisableMuteStatus();
+			System.Boolean result = m_source.getVideoDisableMuteStatus();
 			global::System.GC.KeepAlive(this);
-			return (___r);
+			return (result);
 		}
 		[return: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public virtual System.Boolean getMicDeviceConnectStatus()
 		{
-			System.Boolean ___r = m_source.getMicDeviceConnectStatus();
+			System.Boolean result = m_source.getMicDeviceConnectStatus();
 			global::System.GC.KeepAlive(this);
-			return (___r);
+			return (result);
 		}
 		public virtual System.Double getSpeakerVolume()
 		{
-			System.Double ___r = m_source.getSpeakerVolume();
+			System.Double result = m_source.getSpeakerVolume();
 			global::System.GC.KeepAlive(this);
-			return (___r);
+			return (result);
 		}
 		/// <summary>
 		/// The value is passed through with no range check. The source decides how out-of-range
@@ -1239,29 +1239,29 @@ namespace DranoNex.ViewModels
 		}
 		public virtual System.Int32 getParticipantCount()
 		{
-			System.Int32 ___r = m_source.getParticipantCount();
+			System.Int32 result = m_source.getParticipantCount();
 			global::System.GC.KeepAlive(this);
-			return (___r);
+			return (result);
 		}
 		public virtual System.String getMeetingId()
 		{
-			System.String ___r = m_source.getMeetingId();
+			System.String result = m_source.getMeetingId();
 			global::System.GC.KeepAlive(this);
-			return (___r);
+			return (result);
 		}
 		[return: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public virtual System.Boolean getIsBreakoutRoom()
 		{
-			System.Boolean ___r = m_source.getIsBreakoutRoom();
+			System.Boolean result = m_source.getIsBreakoutRoom();
 			global::System.GC.KeepAlive(this);
-			return (___r);
+			return (result);
 		}
 		[return: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public virtual System.Boolean getIsHostOrModerator()
 		{
-			System.Boolean ___r = m_source.getIsHostOrModerator();
+			System.Boolean result = m_source.getIsHostOrModerator();
 			global::System.GC.KeepAlive(this);
-			return (___r);
+			return (result);
 		}
 		/// <summary>
 		/// Forwards the request to the source. The core may answer through OnShowLeaveMeetingDialog
@@ -1300,23 +1300,23 @@ namespace DranoNex.ViewModels
 		[return: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public virtual System.Boolean isShowViewLayoutButton()
 		{
-			System.Boolean ___r = m_source.isShowViewLayoutButton();
+			System.Boolean result = m_source.isShowViewLayoutButton();
 			global::System.GC.KeepAlive(this);
-			return (___r);
+			return (result);
 		}
 		[return: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public virtual System.Boolean isShowShareScreenButton()
 		{
-			System.Boolean ___r = m_source.isShowShareScreenButton();
+			System.Boolean result = m_source.isShowShareScreenButton();
 			global::System.GC.KeepAlive(this);
-			return (___r);
+			return (result);
 		}
 		[return: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public virtual System.Boolean isShowStopShareText()
 		{
-			System.Boolean ___r = m_source.isShowStopShareText();
+			System.Boolean result = m_source.isShowStopShareText();
 			global::System.GC.KeepAlive(this);
-			return (___r);
+			return (result);
 		}
 		/// <summary>
 		/// Repeats the last invite email send in the source. The outcome arrives later through
@@ -1330,9 +1330,9 @@ namespace DranoNex.ViewModels
 		[return: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public virtual System.Boolean getIsShowInvite()
 		{
-			System.Boolean ___r = m_source.getIsShowInvite();
+			System.Boolean result = m_source.getIsShowInvite();
 			global::System.GC.KeepAlive(this);
-			return (___r);
+			return (result);
 		}
 		/// <summary>
 		/// The returned boolean is whatever the source reports. The asynchronous outcome arrives
@@ -1341,23 +1341,23 @@ namespace DranoNex.ViewModels
 		[return: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public virtual System.Boolean startWhiteBoard()
 		{
-			System.Boolean ___r = m_source.startWhiteBoard();
+			System.Boolean result = m_source.startWhiteBoard();
 			global::System.GC.KeepAlive(this);
-			return (___r);
+			return (result);
 		}
 		[return: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public virtual System.Boolean stopWhiteBoard()
 		{
-			System.Boolean ___r = m_source.stopWhiteBoard();
+			System.Boolean result = m_source.stopWhiteBoard();
 			global::System.GC.KeepAlive(this);
-			return (___r);
+			return (result);
 		}
 		[return: global::System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public virtual System.Boolean isLDOfWhiteboardEnabled()
 		{
-			System.Boolean ___r = m_source.isLDOfWhiteboardEnabled();
+			System.Boolean result = m_source.isLDOfWhiteboardEnabled();
 			global::System.GC.KeepAlive(this);
-			return (___r);
+			return (result);
 		}
 		/// <summary>
 		/// The name matches the native interface member and must stay spelled this way for the
@@ -1365,9 +1365,9 @@ namespace DranoNex.ViewModels
 		/// </summary>
 		public virtual DranoNex.EWhiteboardSharingResult getWhiteboardSharingResutl()
 		{
-			DranoNex.EWhiteboardSharingResult ___r = m_source.getWhiteboardSharingResutl();
+			DranoNex.EWhiteboardSharingResult result = m_source.getWhiteboardSharingResutl();
 			global::System.GC.KeepAlive(this);
-			return (___r);
+			return (result);
 		}
 		/// <summary>
 		/// This factory wrapper is separate from the parameterless constructor, which calls

@@ -20,18 +20,18 @@ namespace DranoNex.ViewModels
       
       public TsInmeetingProcessViewModel()
       {
-         DranoNex.ITsInmeetingProcessViewModel local = DranoNex.ITsInmeetingProcessViewModel.createInstance();
+         DranoNex.ITsInmeetingProcessViewModel source = DranoNex.ITsInmeetingProcessViewModel.createInstance();
          // Keeps this wrapper reachable until the native instance has been created, so the garbage
          // collector cannot reclaim it mid-call.
          System.GC.KeepAlive(this);
-         this.m_source = local;
+         this.m_source = source;
          // The sink holds a back-reference to this view model, and the source holds the sink.
          // While the sink is registered, this object stays reachable through the source.
-         TsInmeetingProcessViewModelSink local_1 = new TsInmeetingProcessViewModelSink(this);
-         this.m_delegate = local_1;
+         TsInmeetingProcessViewModelSink sink = new TsInmeetingProcessViewModelSink(this);
+         this.m_delegate = sink;
          // The sink is registered before the constructor returns, so a callback can arrive before
          // any handler is attached. If no handler is attached, the callback is dropped.
-         this.m_source.addSink(local_1);
+         this.m_source.addSink(sink);
          System.GC.KeepAlive(this);
       }
       

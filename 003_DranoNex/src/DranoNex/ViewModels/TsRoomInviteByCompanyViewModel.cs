@@ -22,19 +22,19 @@ namespace DranoNex.ViewModels
         public TsRoomInviteByCompanyViewModel()
         {
             // Creates and owns a fresh native source; the steps below match SetViewModelSource.
-            DranoNex.ITsRoomInviteByCompanyViewModel t_source = DranoNex.ITsRoomInviteByCompanyViewModel.createInstance();
+            DranoNex.ITsRoomInviteByCompanyViewModel source = DranoNex.ITsRoomInviteByCompanyViewModel.createInstance();
 
             // Keeps this object reachable until the native call above has returned, so a finalizer
             // cannot run while native code is still in use. The same call ends most members for
             // the same reason.
             System.GC.KeepAlive(this);
 
-            m_source = t_source;
+            m_source = source;
 
-            TsRoomInviteByCompanyViewModelSink t_inner = new TsRoomInviteByCompanyViewModelSink(this);
+            TsRoomInviteByCompanyViewModelSink sink = new TsRoomInviteByCompanyViewModelSink(this);
 
-            m_delegate = t_inner;
-            m_source.addSink(t_inner);
+            m_delegate = sink;
+            m_source.addSink(sink);
 
             System.GC.KeepAlive(this);
         }
@@ -82,10 +82,10 @@ namespace DranoNex.ViewModels
                 m_source.removeSink(m_delegate);
             m_source = source;
 
-            TsRoomInviteByCompanyViewModelSink t_inner = new TsRoomInviteByCompanyViewModelSink(this);
+            TsRoomInviteByCompanyViewModelSink sink = new TsRoomInviteByCompanyViewModelSink(this);
 
-            m_delegate = t_inner;
-            m_source.addSink(t_inner);
+            m_delegate = sink;
+            m_source.addSink(sink);
 
             System.GC.KeepAlive(this);
         }
@@ -113,9 +113,9 @@ namespace DranoNex.ViewModels
         {
             // Copies the handler to a local so a handler removed on another thread between the
             // null check and the call cannot cause a null call.
-            System.ComponentModel.PropertyChangedEventHandler t_Event = this.m_propertyChanged;
-            if (t_Event != null)
-                t_Event(sender, e);
+            System.ComponentModel.PropertyChangedEventHandler handler = this.m_propertyChanged;
+            if (handler != null)
+                handler(sender, e);
         }
 
         /// <summary>
@@ -161,9 +161,9 @@ namespace DranoNex.ViewModels
         [System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnIsAllowInvite([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isAllowInvite)
         {
-            ITsRoomInviteByCompanyViewModel.OnIsAllowInviteDelegate t_Event = this.m_onIsAllowInvite;
-            if (t_Event != null)
-                t_Event(isAllowInvite);
+            ITsRoomInviteByCompanyViewModel.OnIsAllowInviteDelegate handler = this.m_onIsAllowInvite;
+            if (handler != null)
+                handler(isAllowInvite);
         }
 
         /// <summary>
@@ -188,9 +188,9 @@ namespace DranoNex.ViewModels
         [System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnSearchResultReady(int count)
         {
-            ITsRoomInviteByCompanyViewModel.OnSearchResultReadyDelegate t_Event = this.m_onSearchResultReady;
-            if (t_Event != null)
-                t_Event(count);
+            ITsRoomInviteByCompanyViewModel.OnSearchResultReadyDelegate handler = this.m_onSearchResultReady;
+            if (handler != null)
+                handler(count);
         }
 
         /// <summary>
@@ -275,9 +275,9 @@ namespace DranoNex.ViewModels
 
         private DranoNex.ITsRoomInviteByCompanyViewModel CreateTargetInstance()
         {
-            DranoNex.ITsRoomInviteByCompanyViewModel t_result = DranoNex.ITsRoomInviteByCompanyViewModel.createInstance();
+            DranoNex.ITsRoomInviteByCompanyViewModel result = DranoNex.ITsRoomInviteByCompanyViewModel.createInstance();
             System.GC.KeepAlive(this);
-            return t_result;
+            return result;
         }
 
         /// <summary>

@@ -24,16 +24,16 @@ namespace DranoNex.ViewModels
         /// </summary>
         public TsRoomInviteByEmailViewModel()
         {
-            DranoNex.ITsRoomInviteByEmailViewModel t_source = DranoNex.ITsRoomInviteByEmailViewModel.createInstance();
+            DranoNex.ITsRoomInviteByEmailViewModel source = DranoNex.ITsRoomInviteByEmailViewModel.createInstance();
 
             System.GC.KeepAlive(this);
 
-            m_source = t_source;
+            m_source = source;
 
-            TsRoomInviteByEmailViewModelSink t_inner = new TsRoomInviteByEmailViewModelSink(this);
+            TsRoomInviteByEmailViewModelSink sink = new TsRoomInviteByEmailViewModelSink(this);
 
-            m_delegate = t_inner;
-            m_source.addSink(t_inner);
+            m_delegate = sink;
+            m_source.addSink(sink);
 
             System.GC.KeepAlive(this);
         }
@@ -81,10 +81,10 @@ namespace DranoNex.ViewModels
                 m_source.removeSink(m_delegate);
             m_source = source;
 
-            TsRoomInviteByEmailViewModelSink t_inner = new TsRoomInviteByEmailViewModelSink(this);
+            TsRoomInviteByEmailViewModelSink sink = new TsRoomInviteByEmailViewModelSink(this);
 
-            m_delegate = t_inner;
-            m_source.addSink(t_inner);
+            m_delegate = sink;
+            m_source.addSink(sink);
 
             System.GC.KeepAlive(this);
         }
@@ -112,9 +112,9 @@ namespace DranoNex.ViewModels
         {
             // Reads the handler once, so a concurrent unsubscribe cannot null it between the check
             // and the call.
-            System.ComponentModel.PropertyChangedEventHandler t_Event = this.m_propertyChanged;
-            if (t_Event != null)
-                t_Event(sender, e);
+            System.ComponentModel.PropertyChangedEventHandler handler = this.m_propertyChanged;
+            if (handler != null)
+                handler(sender, e);
         }
 
         /// <summary>
@@ -155,9 +155,9 @@ namespace DranoNex.ViewModels
         [System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnSubject(string subject)
         {
-            ITsRoomInviteByEmailViewModel.OnSubjectDelegate t_Event = this.m_onSubject;
-            if (t_Event != null)
-                t_Event(subject);
+            ITsRoomInviteByEmailViewModel.OnSubjectDelegate handler = this.m_onSubject;
+            if (handler != null)
+                handler(subject);
         }
 
         /// <summary>
@@ -197,9 +197,9 @@ namespace DranoNex.ViewModels
         [System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnContent(string content)
         {
-            ITsRoomInviteByEmailViewModel.OnContentDelegate t_Event = this.m_onContent;
-            if (t_Event != null)
-                t_Event(content);
+            ITsRoomInviteByEmailViewModel.OnContentDelegate handler = this.m_onContent;
+            if (handler != null)
+                handler(content);
         }
 
         /// <summary>
@@ -242,9 +242,9 @@ namespace DranoNex.ViewModels
         [System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnIsAllowInvite([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isAllowInvite)
         {
-            ITsRoomInviteByEmailViewModel.OnIsAllowInviteDelegate t_Event = this.m_onIsAllowInvite;
-            if (t_Event != null)
-                t_Event(isAllowInvite);
+            ITsRoomInviteByEmailViewModel.OnIsAllowInviteDelegate handler = this.m_onIsAllowInvite;
+            if (handler != null)
+                handler(isAllowInvite);
         }
 
         /// <summary>
@@ -287,9 +287,9 @@ namespace DranoNex.ViewModels
         [System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnEmailInvitationRenderReady([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool emailInvitationRenderReady)
         {
-            ITsRoomInviteByEmailViewModel.OnEmailInvitationRenderReadyDelegate t_Event = this.m_onEmailInvitationRenderReady;
-            if (t_Event != null)
-                t_Event(emailInvitationRenderReady);
+            ITsRoomInviteByEmailViewModel.OnEmailInvitationRenderReadyDelegate handler = this.m_onEmailInvitationRenderReady;
+            if (handler != null)
+                handler(emailInvitationRenderReady);
         }
 
         /// <summary>
@@ -315,9 +315,9 @@ namespace DranoNex.ViewModels
         [System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnGetEmailInvitationRenderFailed()
         {
-            ITsRoomInviteByEmailViewModel.OnGetEmailInvitationRenderFailedDelegate t_Event = this.m_onGetEmailInvitationRenderFailed;
-            if (t_Event != null)
-                t_Event();
+            ITsRoomInviteByEmailViewModel.OnGetEmailInvitationRenderFailedDelegate handler = this.m_onGetEmailInvitationRenderFailed;
+            if (handler != null)
+                handler();
         }
 
         /// <summary>
@@ -342,9 +342,9 @@ namespace DranoNex.ViewModels
         [System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnSearchResultReady(int count)
         {
-            ITsRoomInviteByEmailViewModel.OnSearchResultReadyDelegate t_Event = this.m_onSearchResultReady;
-            if (t_Event != null)
-                t_Event(count);
+            ITsRoomInviteByEmailViewModel.OnSearchResultReadyDelegate handler = this.m_onSearchResultReady;
+            if (handler != null)
+                handler(count);
         }
 
         /// <summary>
@@ -470,9 +470,9 @@ namespace DranoNex.ViewModels
 
         private DranoNex.ITsRoomInviteByEmailViewModel CreateTargetInstance()
         {
-            DranoNex.ITsRoomInviteByEmailViewModel t_result = DranoNex.ITsRoomInviteByEmailViewModel.createInstance();
+            DranoNex.ITsRoomInviteByEmailViewModel result = DranoNex.ITsRoomInviteByEmailViewModel.createInstance();
             System.GC.KeepAlive(this);
-            return t_result;
+            return result;
         }
 
         /// <summary>

@@ -481,34 +481,34 @@ namespace DranoNex.ViewModels
         {
             // KeepAlive comes after the native call, so the wrapper and its source stay reachable
             // until the result returns.
-            DranoNex.IViewPortViewModel __ret = m_source.getThumbnailViewPort();
+            DranoNex.IViewPortViewModel result = m_source.getThumbnailViewPort();
             GC.KeepAlive(this);
-            return __ret;
+            return result;
         }
 
         ///<summary>Decorate the child TsThumbnailViewModel getPosition method.</summary>
         public virtual DranoNex.EIconPosition getPosition()
         {
-            DranoNex.EIconPosition __ret = m_source.getPosition();
+            DranoNex.EIconPosition result = m_source.getPosition();
             GC.KeepAlive(this);
-            return __ret;
+            return result;
         }
 
         ///<summary>Decorate the child TsThumbnailViewModel getSize method.</summary>
         public virtual DranoNex.EIconSize getSize()
         {
-            DranoNex.EIconSize __ret = m_source.getSize();
+            DranoNex.EIconSize result = m_source.getSize();
             GC.KeepAlive(this);
-            return __ret;
+            return result;
         }
 
         ///<summary>Decorate the child TsThumbnailViewModel getIsVisible method.</summary>
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool getIsVisible()
         {
-            bool __ret = m_source.getIsVisible();
+            bool result = m_source.getIsVisible();
             GC.KeepAlive(this);
-            return __ret;
+            return result;
         }
 
         ///<summary>Decorate the child TsThumbnailViewModel setIsVisible method.</summary>
@@ -541,9 +541,9 @@ namespace DranoNex.ViewModels
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool getEnable()
         {
-            bool __ret = m_source.getEnable();
+            bool result = m_source.getEnable();
             GC.KeepAlive(this);
-            return __ret;
+            return result;
         }
 
         ///<summary>Decorate the child TsThumbnailViewModel setActiveCellSize method.</summary>

@@ -302,16 +302,16 @@ namespace DranoNex.ViewModels
         
         public virtual EHostMeetingLayoutType getCurrentMeetingLayoutType()
         {
-            EHostMeetingLayoutType _retval = this.m_source.getCurrentMeetingLayoutType();
+            EHostMeetingLayoutType result = this.m_source.getCurrentMeetingLayoutType();
             System.GC.KeepAlive(this);
-            return _retval;
+            return result;
         }
         
         public virtual System.Collections.Generic.List<EHostMeetingLayoutType> getMeetingViewLayoutTypeList()
         {
-            System.Collections.Generic.List<EHostMeetingLayoutType> _retval = this.m_source.getMeetingViewLayoutTypeList();
+            System.Collections.Generic.List<EHostMeetingLayoutType> result = this.m_source.getMeetingViewLayoutTypeList();
             System.GC.KeepAlive(this);
-            return _retval;
+            return result;
         }
         
         /// <summary>
@@ -320,9 +320,9 @@ namespace DranoNex.ViewModels
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
         public virtual bool selectMeetingLayout(EHostMeetingLayoutType type)
         {
-            bool _retval = this.m_source.selectMeetingLayout(type);
+            bool result = this.m_source.selectMeetingLayout(type);
             System.GC.KeepAlive(this);
-            return _retval;
+            return result;
         }
         
         public virtual void enterViewMode()
@@ -340,9 +340,9 @@ namespace DranoNex.ViewModels
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
         public virtual bool isShowAllParticipants()
         {
-            bool _retval = this.m_source.isShowAllParticipants();
+            bool result = this.m_source.isShowAllParticipants();
             System.GC.KeepAlive(this);
-            return _retval;
+            return result;
         }
         
         /// <summary>Creates the target instance.</summary>
@@ -350,9 +350,9 @@ namespace DranoNex.ViewModels
         private DranoNex.ITsViewLaoutControlViewModel CreateTargetInstance()
         {
             // Unused here; creating a new instance does not register a sink or assign m_source.
-            DranoNex.ITsViewLaoutControlViewModel _retval = DranoNex.ITsViewLaoutControlViewModel.createInstance();
+            DranoNex.ITsViewLaoutControlViewModel result = DranoNex.ITsViewLaoutControlViewModel.createInstance();
             System.GC.KeepAlive(this);
-            return _retval;
+            return result;
         }
         
         /// <summary>Dispose the object.</summary>

@@ -357,9 +357,9 @@ namespace DranoNex.ViewModels
         private DranoNex.IUpgradeViewModel CreateTargetInstance()
         {
             // Unused here; it neither registers a sink nor replaces m_source.
-            DranoNex.IUpgradeViewModel _retval = DranoNex.IUpgradeViewModel.createInstance();
+            DranoNex.IUpgradeViewModel result = DranoNex.IUpgradeViewModel.createInstance();
             System.GC.KeepAlive(this);
-            return _retval;
+            return result;
         }
         
         /// <summary>Dispose the object.</summary>

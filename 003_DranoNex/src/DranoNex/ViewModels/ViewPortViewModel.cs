@@ -82,9 +82,9 @@ namespace DranoNex.ViewModels
         m_source.removeSink(m_delegate);
       }
       m_source = source;
-      ViewPortViewModelSink lDelegate = new ViewPortViewModelSink(this);
-      m_delegate = lDelegate;
-      m_source.addSink(lDelegate);
+      ViewPortViewModelSink sink = new ViewPortViewModelSink(this);
+      m_delegate = sink;
+      m_source.addSink(sink);
       GC.KeepAlive(this);
     }
 

@@ -46,9 +46,9 @@ namespace DranoNex.ViewModels
       IWhiteboardViewModel source = CreateTargetInstance();
       GC.KeepAlive(this);
       m_source = source;
-      WhiteboardViewModelSink lDelegate = new WhiteboardViewModelSink(this);
-      m_delegate = lDelegate;
-      m_source.addSink(lDelegate);
+      WhiteboardViewModelSink sink = new WhiteboardViewModelSink(this);
+      m_delegate = sink;
+      m_source.addSink(sink);
       GC.KeepAlive(this);
     }
 
@@ -89,9 +89,9 @@ namespace DranoNex.ViewModels
         m_source.removeSink(m_delegate);
       }
       m_source = source;
-      WhiteboardViewModelSink lDelegate = new WhiteboardViewModelSink(this);
-      m_delegate = lDelegate;
-      m_source.addSink(lDelegate);
+      WhiteboardViewModelSink sink = new WhiteboardViewModelSink(this);
+      m_delegate = sink;
+      m_source.addSink(sink);
       GC.KeepAlive(this);
     }
 
