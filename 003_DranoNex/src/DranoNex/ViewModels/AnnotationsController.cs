@@ -181,8 +181,7 @@ namespace DranoNex.ViewModels
             PropertyChangedEventHandler handler;
             // Copying the delegate into a local first means an unsubscribe on another thread
             // between the null check and the call cannot cause a NullReferenceException.
-            var __backup_delegate = m_propertyChanged;
-            handler = __backup_delegate;
+            handler = m_propertyChanged;
             if (handler != null)
                 handler(sender, e);
         }
@@ -206,8 +205,7 @@ namespace DranoNex.ViewModels
         protected virtual void raise_OnAnnotationsReload()
         {
             IAnnotationsController.OnAnnotationsReloadDelegate handler;
-            var __backup_delegate = m_onAnnotationsReload;
-            handler = __backup_delegate;
+            handler = m_onAnnotationsReload;
             if (handler != null)
                 handler();
         }
@@ -231,8 +229,7 @@ namespace DranoNex.ViewModels
         protected virtual void raise_OnAnnotationsNewdata()
         {
             IAnnotationsController.OnAnnotationsNewdataDelegate handler;
-            var __backup_delegate = m_onAnnotationsNewdata;
-            handler = __backup_delegate;
+            handler = m_onAnnotationsNewdata;
             if (handler != null)
                 handler();
         }
@@ -256,8 +253,7 @@ namespace DranoNex.ViewModels
         protected virtual void raise_OnAnnotationsInvalidate(long tag, float animationInterval)
         {
             IAnnotationsController.OnAnnotationsInvalidateDelegate handler;
-            var __backup_delegate = m_onAnnotationsInvalidate;
-            handler = __backup_delegate;
+            handler = m_onAnnotationsInvalidate;
             if (handler != null)
                 handler(tag, animationInterval);
         }
@@ -281,8 +277,7 @@ namespace DranoNex.ViewModels
         protected virtual void raise_OnAnnotationsChange()
         {
             IAnnotationsController.OnAnnotationsChangeDelegate handler;
-            var __backup_delegate = m_onAnnotationsChange;
-            handler = __backup_delegate;
+            handler = m_onAnnotationsChange;
             if (handler != null)
                 handler();
         }

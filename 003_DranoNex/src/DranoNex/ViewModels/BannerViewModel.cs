@@ -150,8 +150,7 @@ namespace DranoNex.ViewModels
         {
             PropertyChangedEventHandler handler;
             // The snapshot of the delegate makes raising safe against a concurrent unsubscribe.
-            var __backup_delegate = m_propertyChanged;
-            handler = __backup_delegate;
+            handler = m_propertyChanged;
             if (handler != null)
                 handler(sender, e);
         }
@@ -175,8 +174,7 @@ namespace DranoNex.ViewModels
         protected virtual void raise_OnRoomsUiEvent(RoomsUiEvent uiEvent, bool isHidden)
         {
             IBannerViewModel.OnRoomsUiEventDelegate handler;
-            var __backup_delegate = m_onRoomsUiEvent;
-            handler = __backup_delegate;
+            handler = m_onRoomsUiEvent;
             if (handler != null)
                 handler(uiEvent, isHidden);
         }
@@ -200,8 +198,7 @@ namespace DranoNex.ViewModels
         protected virtual void raise_OnCustomUiEvent(CustomEventName uiEvent, bool isHidden)
         {
             IBannerViewModel.OnCustomUiEventDelegate handler;
-            var __backup_delegate = m_onCustomUiEvent;
-            handler = __backup_delegate;
+            handler = m_onCustomUiEvent;
             if (handler != null)
                 handler(uiEvent, isHidden);
         }

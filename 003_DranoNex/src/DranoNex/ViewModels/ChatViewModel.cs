@@ -158,8 +158,7 @@ namespace DranoNex.ViewModels
         protected virtual void raise_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             PropertyChangedEventHandler handler;
-            var __backup_delegate = m_propertyChanged;
-            handler = __backup_delegate;
+            handler = m_propertyChanged;
             if (handler != null)
                 handler(sender, e);
         }
@@ -207,8 +206,7 @@ namespace DranoNex.ViewModels
         protected virtual void raise_OnChatMessageList(List<HostChatMessage> chatMessageList)
         {
             IChatViewModel.OnChatMessageListDelegate handler;
-            var __backup_delegate = m_onChatMessageList;
-            handler = __backup_delegate;
+            handler = m_onChatMessageList;
             if (handler != null)
                 handler(chatMessageList);
         }
@@ -254,8 +252,7 @@ namespace DranoNex.ViewModels
         protected virtual void raise_OnChatType(ChatType chatType)
         {
             IChatViewModel.OnChatTypeDelegate handler;
-            var __backup_delegate = m_onChatType;
-            handler = __backup_delegate;
+            handler = m_onChatType;
             if (handler != null)
                 handler(chatType);
         }
@@ -266,8 +263,7 @@ namespace DranoNex.ViewModels
             {
                 // Round-trips the bool through a byte holding 1 or 0. The result is the same bool:
                 // true gives 1, which gives true.
-                var __local0 = (byte)(getShowChatOn() ? 1 : 0);
-                var result = __local0;
+                var result = (byte)(getShowChatOn() ? 1 : 0);
                 m_showChatOn = result != 0;
                 
                 // Reading the property never raises PropertyChanged, even if the native value
@@ -300,8 +296,7 @@ namespace DranoNex.ViewModels
         protected virtual void raise_OnShowChatOn(bool showChatOn)
         {
             IChatViewModel.OnShowChatOnDelegate handler;
-            var __backup_delegate = m_onShowChatOn;
-            handler = __backup_delegate;
+            handler = m_onShowChatOn;
             if (handler != null)
                 handler(showChatOn);
         }
