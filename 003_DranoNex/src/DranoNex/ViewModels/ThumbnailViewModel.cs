@@ -133,11 +133,11 @@ namespace DranoNex.ViewModels
 
 		public virtual event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
-        protected virtual void raise_PropertyChanged(object @this, System.ComponentModel.PropertyChangedEventArgs arg) {
+        protected virtual void raise_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e) {
 			// Copying the delegate first keeps a handler unsubscribed on another thread from
 			// turning the invocation into a null call.
 			var evt = PropertyChanged;
-            if (evt != null) { evt(@this, arg); }
+            if (evt != null) { evt(sender, e); }
         }
 
         public virtual IViewPortViewModel ThumbnailViewPort {
@@ -158,9 +158,9 @@ namespace DranoNex.ViewModels
 
         public virtual event IThumbnailViewModel.OnThumbnailViewPortDelegate OnThumbnailViewPort;
 
-        protected virtual void raise_OnThumbnailViewPort(IViewPortViewModel arg) {
+        protected virtual void raise_OnThumbnailViewPort(IViewPortViewModel thumbnailViewPort) {
 			var evt = OnThumbnailViewPort;
-            if (evt != null) { evt(arg); }
+            if (evt != null) { evt(thumbnailViewPort); }
         }
 
         public virtual EIconSize Size {
@@ -177,9 +177,9 @@ namespace DranoNex.ViewModels
 
         public virtual event IThumbnailViewModel.OnSizeDelegate OnSize;
 
-        protected virtual void raise_OnSize(EIconSize arg) {
+        protected virtual void raise_OnSize(EIconSize size) {
 			var evt = OnSize;
-            if (evt != null) { evt(arg); }
+            if (evt != null) { evt(size); }
         }
 
         public virtual EIconPosition Position {
@@ -196,16 +196,16 @@ namespace DranoNex.ViewModels
 
         public virtual event IThumbnailViewModel.OnPositionDelegate OnPosition;
 
-        protected virtual void raise_OnPosition(EIconPosition arg) {
+        protected virtual void raise_OnPosition(EIconPosition position) {
 			var evt = OnPosition;
-            if (evt != null) { evt(arg); }
+            if (evt != null) { evt(position); }
         }
 
         public virtual event IThumbnailViewModel.OnIsVisibleUpdatedDelegate OnIsVisibleUpdated;
 
-        protected virtual void raise_OnIsVisibleUpdated([MarshalAs(UnmanagedType.U1)] bool arg) {
+        protected virtual void raise_OnIsVisibleUpdated([MarshalAs(UnmanagedType.U1)] bool isVisible) {
 			var evt = OnIsVisibleUpdated;
-            if (evt != null) { evt(arg); }
+            if (evt != null) { evt(isVisible); }
         }
 
         /// <summary>

@@ -110,9 +110,9 @@ namespace DranoNex.ViewModels
 
 		public virtual event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
-        protected virtual void raise_PropertyChanged(object @this, System.ComponentModel.PropertyChangedEventArgs arg) {
+        protected virtual void raise_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e) {
 			var evt = PropertyChanged;
-            if (evt != null) { evt(@this, arg); }
+            if (evt != null) { evt(sender, e); }
         }
 
         public virtual void init() {
