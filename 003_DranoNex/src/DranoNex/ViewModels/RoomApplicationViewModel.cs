@@ -24,7 +24,7 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
         /// <summary>
         /// Drops the back-reference so the sink no longer keeps the view model reachable.
         /// </summary>
-        private void __henceforthCleanUp()
+        private void ReleaseViewModel()
         {
             m_viewModel = default;
         }
@@ -261,7 +261,7 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
     /// model that is being torn down. The core is then cleaned, and the references are dropped
     /// last. m_delegate must still be the registered sink for removeSink to match it.
     /// </summary>
-    private void __henceforthCleanUp()
+    private void CleanUp()
     {
         if (m_source == null)
         {
@@ -1189,7 +1189,7 @@ public class RoomApplicationViewModel : global::System.ComponentModel.INotifyPro
     {
         if (disposing)
         {
-            __henceforthCleanUp();
+            CleanUp();
         }
     }
 

@@ -394,7 +394,7 @@ namespace DranoNex.ViewModels
             }
             
             /// <summary>Removes the view model described by viewModel.</summary>
-            private void @_viewModelremove4()
+            private void ReleaseViewModel()
             {
                 // Breaks the link back to the wrapper; the wrapper's own Dispose never disposes
                 // this sink.
@@ -433,7 +433,7 @@ namespace DranoNex.ViewModels
             {
                 if (disposing)
                 {
-                    this.@_viewModelremove4();
+                    this.ReleaseViewModel();
                 }
             }
             

@@ -399,7 +399,7 @@ namespace DranoNex.ViewModels
             }
             
             /// <summary>Removes the view model described by viewModel.</summary>
-            private void @_viewModelremove5()
+            private void ReleaseViewModel()
             {
                 // Only clears the link; the wrapper never disposes this sink itself.
                 this.m_viewModel = null;
@@ -445,7 +445,7 @@ namespace DranoNex.ViewModels
             {
                 if (disposing)
                 {
-                    this.@_viewModelremove5();
+                    this.ReleaseViewModel();
                 }
             }
             
