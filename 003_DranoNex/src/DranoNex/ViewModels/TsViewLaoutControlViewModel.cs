@@ -46,7 +46,7 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>Removes the sink described by Sink.</summary>
-        private void Sinkremove4()
+        private void CleanUp()
         {
             if (this.m_source == null)
             {
@@ -363,7 +363,7 @@ namespace DranoNex.ViewModels
             // reaches it.
             if (disposing)
             {
-                this.Sinkremove4();
+                this.CleanUp();
             }
         }
         

@@ -44,7 +44,7 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>Removes the sink described by Sink.</summary>
-        private void Sinkremove5()
+        private void CleanUp()
         {
             if (this.m_source == null)
             {
@@ -369,7 +369,7 @@ namespace DranoNex.ViewModels
             // Teardown happens only on an explicit Dispose; there is no finalizer that reaches it.
             if (disposing)
             {
-                this.Sinkremove5();
+                this.CleanUp();
             }
         }
         
