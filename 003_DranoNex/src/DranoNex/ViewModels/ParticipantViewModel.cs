@@ -235,9 +235,9 @@ namespace DranoNex.ViewModels
             if (m_source != null && m_delegate != null)
                 m_source.removeSink(m_delegate);
             m_source = source;
-            var d = new ParticipantViewModelSink(this);
-            m_delegate = d;
-            m_source.addSink(d);
+            var sink = new ParticipantViewModelSink(this);
+            m_delegate = sink;
+            m_source.addSink(sink);
         }
         public virtual void init()
         {

@@ -141,9 +141,9 @@ namespace DranoNex.ViewModels
     [return: MarshalAs(UnmanagedType.U1)]
     public virtual bool hasVideo()
     {
-      bool b = this.m_source.hasVideo();
+      bool result = this.m_source.hasVideo();
       System.GC.KeepAlive(this);
-      return b;
+      return result;
     }
 
     public virtual int getFrameWidth()

@@ -221,9 +221,9 @@ namespace DranoNex.ViewModels
     [return: MarshalAs(UnmanagedType.U1)]
     public virtual bool isWhiteboardLDEnable()
     {
-      bool b = this.m_source.isWhiteboardLDEnable();
+      bool result = this.m_source.isWhiteboardLDEnable();
       System.GC.KeepAlive(this);
-      return b;
+      return result;
     }
 
     public virtual string getWhiteboardUrl(string meetingId, string language)
