@@ -86,14 +86,14 @@ namespace DranoNex.ViewModels
         /// </summary>
         public AnnotationsController()
         {
-            var __target = global::DranoNex.IAnnotationsController.createInstance();
+            var source = global::DranoNex.IAnnotationsController.createInstance();
             // KeepAlive calls after native calls stop the GC from collecting this wrapper while
             // the native call it started is still running.
             GC.KeepAlive(this);
-            m_source = __target;
-            var __delegate = new AnnotationsSink(this);
-            m_delegate = __delegate;
-            m_source.addSink(__delegate);
+            m_source = source;
+            var sink = new AnnotationsSink(this);
+            m_delegate = sink;
+            m_source.addSink(sink);
             GC.KeepAlive(this);
         }
 
@@ -150,9 +150,9 @@ namespace DranoNex.ViewModels
             if (m_source != null && m_delegate != null)
                 m_source.removeSink(m_delegate);
             m_source = source;
-            var __delegate = new AnnotationsSink(this);
-            m_delegate = __delegate;
-            m_source.addSink(__delegate);
+            var sink = new AnnotationsSink(this);
+            m_delegate = sink;
+            m_source.addSink(sink);
             GC.KeepAlive(this);
         }
         private AnnotationsSink m_delegate;
@@ -176,15 +176,14 @@ namespace DranoNex.ViewModels
             }
         }
         [SpecialName]
-        protected virtual void raise_PropertyChanged(object arg0, PropertyChangedEventArgs arg1)
+        protected virtual void raise_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             PropertyChangedEventHandler handler;
             // Copying the delegate into a local first means an unsubscribe on another thread
             // between the null check and the call cannot cause a NullReferenceException.
-            var __backup_delegate = m_propertyChanged;
-            handler = __backup_delegate;
+            handler = m_propertyChanged;
             if (handler != null)
-                handler(arg0, arg1);
+                handler(sender, e);
         }
         private IAnnotationsController.OnAnnotationsReloadDelegate m_onAnnotationsReload;
         public virtual event IAnnotationsController.OnAnnotationsReloadDelegate OnAnnotationsReload
@@ -206,8 +205,7 @@ namespace DranoNex.ViewModels
         protected virtual void raise_OnAnnotationsReload()
         {
             IAnnotationsController.OnAnnotationsReloadDelegate handler;
-            var __backup_delegate = m_onAnnotationsReload;
-            handler = __backup_delegate;
+            handler = m_onAnnotationsReload;
             if (handler != null)
                 handler();
         }
@@ -231,8 +229,7 @@ namespace DranoNex.ViewModels
         protected virtual void raise_OnAnnotationsNewdata()
         {
             IAnnotationsController.OnAnnotationsNewdataDelegate handler;
-            var __backup_delegate = m_onAnnotationsNewdata;
-            handler = __backup_delegate;
+            handler = m_onAnnotationsNewdata;
             if (handler != null)
                 handler();
         }
@@ -253,13 +250,12 @@ namespace DranoNex.ViewModels
             }
         }
         [SpecialName]
-        protected virtual void raise_OnAnnotationsInvalidate(long arg0, float arg1)
+        protected virtual void raise_OnAnnotationsInvalidate(long tag, float animationInterval)
         {
             IAnnotationsController.OnAnnotationsInvalidateDelegate handler;
-            var __backup_delegate = m_onAnnotationsInvalidate;
-            handler = __backup_delegate;
+            handler = m_onAnnotationsInvalidate;
             if (handler != null)
-                handler(arg0, arg1);
+                handler(tag, animationInterval);
         }
         private IAnnotationsController.OnAnnotationsChangeDelegate m_onAnnotationsChange;
         public virtual event IAnnotationsController.OnAnnotationsChangeDelegate OnAnnotationsChange
@@ -281,8 +277,7 @@ namespace DranoNex.ViewModels
         protected virtual void raise_OnAnnotationsChange()
         {
             IAnnotationsController.OnAnnotationsChangeDelegate handler;
-            var __backup_delegate = m_onAnnotationsChange;
-            handler = __backup_delegate;
+            handler = m_onAnnotationsChange;
             if (handler != null)
                 handler();
         }
@@ -316,10 +311,10 @@ namespace DranoNex.ViewModels
 
         public virtual IAnnotationsViewModel getAnnotationsModel()
         {
-            var __target = m_source.getAnnotationsModel();
+            var result = m_source.getAnnotationsModel();
             
             GC.KeepAlive(this);
-            return (__target);
+            return (result);
         }
 
         /// <summary>
@@ -338,9 +333,9 @@ namespace DranoNex.ViewModels
         private IAnnotationsController CreateTargetInstance()
         {
             
-            var __target = global::DranoNex.IAnnotationsController.createInstance();
+            var result = global::DranoNex.IAnnotationsController.createInstance();
             GC.KeepAlive(this);
-            return (__target);
+            return (result);
         }
 
     }

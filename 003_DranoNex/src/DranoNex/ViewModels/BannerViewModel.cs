@@ -65,12 +65,12 @@ namespace DranoNex.ViewModels
         /// </summary>
         public BannerViewModel()
         {
-            var __target = global::DranoNex.IBannerViewModel.createInstance();
+            var source = global::DranoNex.IBannerViewModel.createInstance();
             GC.KeepAlive(this);
-            m_source = __target;
-            var __delegate = new UiEventSink(this);
-            m_delegate = __delegate;
-            m_source.addSink(__delegate);
+            m_source = source;
+            var sink = new UiEventSink(this);
+            m_delegate = sink;
+            m_source.addSink(sink);
             GC.KeepAlive(this);
         }
 
@@ -122,9 +122,9 @@ namespace DranoNex.ViewModels
             if (m_source != null)
                 m_source.removeSink(m_delegate);
             m_source = source;
-            var __delegate = new UiEventSink(this);
-            m_delegate = __delegate;
-            m_source.addSink(__delegate);
+            var sink = new UiEventSink(this);
+            m_delegate = sink;
+            m_source.addSink(sink);
             GC.KeepAlive(this);
         }
         private UiEventSink m_delegate;
@@ -146,14 +146,13 @@ namespace DranoNex.ViewModels
             }
         }
         [SpecialName]
-        protected virtual void raise_PropertyChanged(object arg0, PropertyChangedEventArgs arg1)
+        protected virtual void raise_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             PropertyChangedEventHandler handler;
             // The snapshot of the delegate makes raising safe against a concurrent unsubscribe.
-            var __backup_delegate = m_propertyChanged;
-            handler = __backup_delegate;
+            handler = m_propertyChanged;
             if (handler != null)
-                handler(arg0, arg1);
+                handler(sender, e);
         }
         private IBannerViewModel.OnRoomsUiEventDelegate m_onRoomsUiEvent;
         public virtual event IBannerViewModel.OnRoomsUiEventDelegate OnRoomsUiEvent
@@ -172,13 +171,12 @@ namespace DranoNex.ViewModels
             }
         }
         [SpecialName]
-        protected virtual void raise_OnRoomsUiEvent(RoomsUiEvent arg0, bool arg1)
+        protected virtual void raise_OnRoomsUiEvent(RoomsUiEvent uiEvent, bool isHidden)
         {
             IBannerViewModel.OnRoomsUiEventDelegate handler;
-            var __backup_delegate = m_onRoomsUiEvent;
-            handler = __backup_delegate;
+            handler = m_onRoomsUiEvent;
             if (handler != null)
-                handler(arg0, arg1);
+                handler(uiEvent, isHidden);
         }
         private IBannerViewModel.OnCustomUiEventDelegate m_onCustomUiEvent;
         public virtual event IBannerViewModel.OnCustomUiEventDelegate OnCustomUiEvent
@@ -197,13 +195,12 @@ namespace DranoNex.ViewModels
             }
         }
         [SpecialName]
-        protected virtual void raise_OnCustomUiEvent(CustomEventName arg0, bool arg1)
+        protected virtual void raise_OnCustomUiEvent(CustomEventName uiEvent, bool isHidden)
         {
             IBannerViewModel.OnCustomUiEventDelegate handler;
-            var __backup_delegate = m_onCustomUiEvent;
-            handler = __backup_delegate;
+            handler = m_onCustomUiEvent;
             if (handler != null)
-                handler(arg0, arg1);
+                handler(uiEvent, isHidden);
         }
         public virtual void init()
         {
@@ -235,10 +232,10 @@ namespace DranoNex.ViewModels
         /// </summary>
         public virtual List<RoomsUiEvent> getCurrentEvents(UiEventType eventType)
         {
-            var __target = m_source.getCurrentEvents(eventType);
+            var result = m_source.getCurrentEvents(eventType);
             
             GC.KeepAlive(this);
-            return (__target);
+            return (result);
         }
 
         /// <summary>
@@ -260,9 +257,9 @@ namespace DranoNex.ViewModels
         private IBannerViewModel CreateTargetInstance()
         {
             
-            var __target = global::DranoNex.IBannerViewModel.createInstance();
+            var result = global::DranoNex.IBannerViewModel.createInstance();
             GC.KeepAlive(this);
-            return (__target);
+            return (result);
         }
 
     }

@@ -74,12 +74,12 @@ namespace DranoNex.ViewModels
         /// </summary>
         public ChatViewModel()
         {
-            var __target = global::DranoNex.IChatViewModel.createInstance();
+            var source = global::DranoNex.IChatViewModel.createInstance();
             GC.KeepAlive(this);
-            m_source = __target;
-            var __delegate = new ChatViewModelSink(this);
-            m_delegate = __delegate;
-            m_source.addSink(__delegate);
+            m_source = source;
+            var sink = new ChatViewModelSink(this);
+            m_delegate = sink;
+            m_source.addSink(sink);
             GC.KeepAlive(this);
         }
 
@@ -131,9 +131,9 @@ namespace DranoNex.ViewModels
             if (m_source != null && m_delegate != null)
                 m_source.removeSink(m_delegate);
             m_source = source;
-            var __delegate = new ChatViewModelSink(this);
-            m_delegate = __delegate;
-            m_source.addSink(__delegate);
+            var sink = new ChatViewModelSink(this);
+            m_delegate = sink;
+            m_source.addSink(sink);
             GC.KeepAlive(this);
         }
         private ChatViewModelSink m_delegate;
@@ -155,13 +155,12 @@ namespace DranoNex.ViewModels
             }
         }
         [SpecialName]
-        protected virtual void raise_PropertyChanged(object arg0, PropertyChangedEventArgs arg1)
+        protected virtual void raise_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             PropertyChangedEventHandler handler;
-            var __backup_delegate = m_propertyChanged;
-            handler = __backup_delegate;
+            handler = m_propertyChanged;
             if (handler != null)
-                handler(arg0, arg1);
+                handler(sender, e);
         }
         private List<HostChatMessage> m_chatMessageList;
         /// <summary>
@@ -173,11 +172,11 @@ namespace DranoNex.ViewModels
             get
             {
                 
-                var __target = getChatMessageList();
-                m_chatMessageList = __target;
+                var result = getChatMessageList();
+                m_chatMessageList = result;
                 
                 
-                return (__target);
+                return (result);
             }
             // Private, so only the sink's callbacks can change the value. Each set raises
             // PropertyChanged even when the value is unchanged.
@@ -204,13 +203,12 @@ namespace DranoNex.ViewModels
             }
         }
         [SpecialName]
-        protected virtual void raise_OnChatMessageList(List<HostChatMessage> arg0)
+        protected virtual void raise_OnChatMessageList(List<HostChatMessage> chatMessageList)
         {
             IChatViewModel.OnChatMessageListDelegate handler;
-            var __backup_delegate = m_onChatMessageList;
-            handler = __backup_delegate;
+            handler = m_onChatMessageList;
             if (handler != null)
-                handler(arg0);
+                handler(chatMessageList);
         }
         private ChatType m_chatType;
         /// <summary>
@@ -222,11 +220,11 @@ namespace DranoNex.ViewModels
             get
             {
                 
-                var __target = getChatType();
-                m_chatType = __target;
+                var result = getChatType();
+                m_chatType = result;
                 
                 
-                return (__target);
+                return (result);
             }
             private set
             {
@@ -251,13 +249,12 @@ namespace DranoNex.ViewModels
             }
         }
         [SpecialName]
-        protected virtual void raise_OnChatType(ChatType arg0)
+        protected virtual void raise_OnChatType(ChatType chatType)
         {
             IChatViewModel.OnChatTypeDelegate handler;
-            var __backup_delegate = m_onChatType;
-            handler = __backup_delegate;
+            handler = m_onChatType;
             if (handler != null)
-                handler(arg0);
+                handler(chatType);
         }
         private bool m_showChatOn;
         public virtual bool ShowChatOn
@@ -266,13 +263,12 @@ namespace DranoNex.ViewModels
             {
                 // Round-trips the bool through a byte holding 1 or 0. The result is the same bool:
                 // true gives 1, which gives true.
-                var __local0 = (byte)(getShowChatOn() ? 1 : 0);
-                var __target = __local0;
-                m_showChatOn = __target != 0;
+                var result = (byte)(getShowChatOn() ? 1 : 0);
+                m_showChatOn = result != 0;
                 
                 // Reading the property never raises PropertyChanged, even if the native value
                 // changed without a callback.
-                return (__target != 0);
+                return (result != 0);
             }
             private set
             {
@@ -297,13 +293,12 @@ namespace DranoNex.ViewModels
             }
         }
         [SpecialName]
-        protected virtual void raise_OnShowChatOn(bool arg0)
+        protected virtual void raise_OnShowChatOn(bool showChatOn)
         {
             IChatViewModel.OnShowChatOnDelegate handler;
-            var __backup_delegate = m_onShowChatOn;
-            handler = __backup_delegate;
+            handler = m_onShowChatOn;
             if (handler != null)
-                handler(arg0);
+                handler(showChatOn);
         }
         public virtual void init()
         {
@@ -335,26 +330,26 @@ namespace DranoNex.ViewModels
 
         public virtual List<HostChatMessage> getChatMessageList()
         {
-            var __target = m_source.getChatMessageList();
+            var result = m_source.getChatMessageList();
             
             GC.KeepAlive(this);
-            return (__target);
+            return (result);
         }
 
         public virtual ChatType getChatType()
         {
-            var __target = m_source.getChatType();
+            var result = m_source.getChatType();
             
             GC.KeepAlive(this);
-            return (__target);
+            return (result);
         }
 
         public virtual bool getShowChatOn()
         {
-            var __target = m_source.getShowChatOn() ? (byte)1 : (byte)0;
+            var result = m_source.getShowChatOn() ? (byte)1 : (byte)0;
             
             GC.KeepAlive(this);
-            return (__target != 0);
+            return (result != 0);
         }
 
         /// <summary>
@@ -378,9 +373,9 @@ namespace DranoNex.ViewModels
         private IChatViewModel CreateTargetInstance()
         {
             
-            var __target = global::DranoNex.IChatViewModel.createInstance();
+            var result = global::DranoNex.IChatViewModel.createInstance();
             GC.KeepAlive(this);
-            return (__target);
+            return (result);
         }
 
     }

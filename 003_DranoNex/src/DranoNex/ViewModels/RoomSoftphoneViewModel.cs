@@ -286,12 +286,12 @@ namespace DranoNex.ViewModels
 
 
 
-			RoomSoftphoneViewModelSink delegate_ = new RoomSoftphoneViewModelSink(this);
+			RoomSoftphoneViewModelSink sink = new RoomSoftphoneViewModelSink(this);
 
-			m_delegate = delegate_;
+			m_delegate = sink;
 
 			// The source may invoke the sink from here on. Both fields are already set.
-			m_source.addSink(delegate_);
+			m_source.addSink(sink);
 
 			GC.KeepAlive(this);
 
@@ -372,11 +372,11 @@ namespace DranoNex.ViewModels
 
 			m_source = source;
 
-			RoomSoftphoneViewModelSink delegate_ = new RoomSoftphoneViewModelSink(this);
+			RoomSoftphoneViewModelSink sink = new RoomSoftphoneViewModelSink(this);
 
-			m_delegate = delegate_;
+			m_delegate = sink;
 
-			m_source.addSink(delegate_);
+			m_source.addSink(sink);
 
 			GC.KeepAlive(this);
 
@@ -423,7 +423,7 @@ namespace DranoNex.ViewModels
 
 		[System.Runtime.CompilerServices.SpecialName]
 
-		protected virtual void raise_PropertyChanged(object value0, PropertyChangedEventArgs value1)
+		protected virtual void raise_PropertyChanged(object sender, PropertyChangedEventArgs e)
 
 		{
 
@@ -437,7 +437,7 @@ namespace DranoNex.ViewModels
 
 			{
 
-				eventHandler(value0, value1);
+				eventHandler(sender, e);
 
 			}
 
@@ -491,7 +491,7 @@ namespace DranoNex.ViewModels
 
 		[System.Runtime.CompilerServices.SpecialName]
 
-		protected virtual void raise_OnIncomingCallUpdate([MarshalAs(UnmanagedType.U1)] bool value0)
+		protected virtual void raise_OnIncomingCallUpdate([MarshalAs(UnmanagedType.U1)] bool isIncomingCalling)
 
 		{
 
@@ -505,7 +505,7 @@ namespace DranoNex.ViewModels
 
 			{
 
-				eventHandler(value0);
+				eventHandler(isIncomingCalling);
 
 			}
 
@@ -559,7 +559,7 @@ namespace DranoNex.ViewModels
 
 		[System.Runtime.CompilerServices.SpecialName]
 
-		protected virtual void raise_OnManagedCallUpdate([MarshalAs(UnmanagedType.U1)] bool value0)
+		protected virtual void raise_OnManagedCallUpdate([MarshalAs(UnmanagedType.U1)] bool isManagedCalling)
 
 		{
 
@@ -571,7 +571,7 @@ namespace DranoNex.ViewModels
 
 			{
 
-				eventHandler(value0);
+				eventHandler(isManagedCalling);
 
 			}
 
@@ -625,7 +625,7 @@ namespace DranoNex.ViewModels
 
 		[System.Runtime.CompilerServices.SpecialName]
 
-		protected virtual void raise_OnMuteUpdate([MarshalAs(UnmanagedType.U1)] bool value0)
+		protected virtual void raise_OnMuteUpdate([MarshalAs(UnmanagedType.U1)] bool isMute)
 
 		{
 
@@ -637,7 +637,7 @@ namespace DranoNex.ViewModels
 
 			{
 
-				eventHandler(value0);
+				eventHandler(isMute);
 
 			}
 
@@ -691,7 +691,7 @@ namespace DranoNex.ViewModels
 
 		[System.Runtime.CompilerServices.SpecialName]
 
-		protected virtual void raise_OnCalleeNameUpdate(string value0)
+		protected virtual void raise_OnCalleeNameUpdate(string name)
 
 		{
 
@@ -703,7 +703,7 @@ namespace DranoNex.ViewModels
 
 			{
 
-				eventHandler(value0);
+				eventHandler(name);
 
 			}
 
@@ -757,7 +757,7 @@ namespace DranoNex.ViewModels
 
 		[System.Runtime.CompilerServices.SpecialName]
 
-		protected virtual void raise_OnPhoneNumberUpdate(string value0)
+		protected virtual void raise_OnPhoneNumberUpdate(string phoneNumber)
 
 		{
 
@@ -769,7 +769,7 @@ namespace DranoNex.ViewModels
 
 			{
 
-				eventHandler(value0);
+				eventHandler(phoneNumber);
 
 			}
 
@@ -823,7 +823,7 @@ namespace DranoNex.ViewModels
 
 		[System.Runtime.CompilerServices.SpecialName]
 
-		protected virtual void raise_OnAvatarUrlUpdate(string value0)
+		protected virtual void raise_OnAvatarUrlUpdate(string avatarUrl)
 
 		{
 
@@ -835,7 +835,7 @@ namespace DranoNex.ViewModels
 
 			{
 
-				eventHandler(value0);
+				eventHandler(avatarUrl);
 
 			}
 
@@ -889,7 +889,7 @@ namespace DranoNex.ViewModels
 
 		[System.Runtime.CompilerServices.SpecialName]
 
-		protected virtual void raise_OnRoomExtensionUpdate([MarshalAs(UnmanagedType.U1)] bool value0)
+		protected virtual void raise_OnRoomExtensionUpdate([MarshalAs(UnmanagedType.U1)] bool isRoomExtension)
 
 		{
 
@@ -901,7 +901,7 @@ namespace DranoNex.ViewModels
 
 			{
 
-				eventHandler(value0);
+				eventHandler(isRoomExtension);
 
 			}
 
@@ -955,7 +955,7 @@ namespace DranoNex.ViewModels
 
 		[System.Runtime.CompilerServices.SpecialName]
 
-		protected virtual void raise_OnCallConnectStateUpdate([MarshalAs(UnmanagedType.U1)] bool value0)
+		protected virtual void raise_OnCallConnectStateUpdate([MarshalAs(UnmanagedType.U1)] bool isCallConnected)
 
 		{
 
@@ -967,7 +967,7 @@ namespace DranoNex.ViewModels
 
 			{
 
-				eventHandler(value0);
+				eventHandler(isCallConnected);
 
 			}
 
@@ -1021,7 +1021,7 @@ namespace DranoNex.ViewModels
 
 		[System.Runtime.CompilerServices.SpecialName]
 
-		protected virtual void raise_OnDebugTextUpdate(string value0)
+		protected virtual void raise_OnDebugTextUpdate(string info)
 
 		{
 
@@ -1033,7 +1033,7 @@ namespace DranoNex.ViewModels
 
 			{
 
-				eventHandler(value0);
+				eventHandler(info);
 
 			}
 
@@ -1152,7 +1152,7 @@ m_source.clean();
 
 		{
 
-			bool returnValue_ = 
+			bool result = 
 
 
 
@@ -1162,7 +1162,7 @@ m_source.getIsIncomingCalling()
 
 			GC.KeepAlive(this);
 
-			return returnValue_;
+			return result;
 
 		}
 
@@ -1176,7 +1176,7 @@ m_source.getIsIncomingCalling()
 
 		{
 
-			bool returnValue_ = 
+			bool result = 
 
 
 
@@ -1186,7 +1186,7 @@ m_source.getIsManagedCalling()
 
 			GC.KeepAlive(this);
 
-			return returnValue_;
+			return result;
 
 		}
 
@@ -1200,7 +1200,7 @@ m_source.getIsManagedCalling()
 
 		{
 
-			bool returnValue_ = 
+			bool result = 
 
 
 
@@ -1210,7 +1210,7 @@ m_source.getIsMute()
 
 			GC.KeepAlive(this);
 
-			return returnValue_;
+			return result;
 
 		}
 
@@ -1226,7 +1226,7 @@ m_source.getIsMute()
 
 		{
 
-			string returnValue_ = 
+			string result = 
 
 
 
@@ -1236,7 +1236,7 @@ m_source.getCalleeName()
 
 			GC.KeepAlive(this);
 
-			return returnValue_;
+			return result;
 
 		}
 
@@ -1248,7 +1248,7 @@ m_source.getCalleeName()
 
 		{
 
-			string returnValue_ = 
+			string result = 
 
 
 
@@ -1258,7 +1258,7 @@ m_source.getPhoneNumber()
 
 			GC.KeepAlive(this);
 
-			return returnValue_;
+			return result;
 
 		}
 
@@ -1270,7 +1270,7 @@ m_source.getPhoneNumber()
 
 		{
 
-			string returnValue_ = 
+			string result = 
 
 
 
@@ -1280,7 +1280,7 @@ m_source.getAvatarUrl()
 
 			GC.KeepAlive(this);
 
-			return returnValue_;
+			return result;
 
 		}
 
@@ -1294,7 +1294,7 @@ m_source.getAvatarUrl()
 
 		{
 
-			bool returnValue_ = 
+			bool result = 
 
 
 
@@ -1304,7 +1304,7 @@ m_source.getIsRoomExtension()
 
 			GC.KeepAlive(this);
 
-			return returnValue_;
+			return result;
 
 		}
 
@@ -1318,7 +1318,7 @@ m_source.getIsRoomExtension()
 
 		{
 
-			bool returnValue_ = 
+			bool result = 
 
 
 
@@ -1328,7 +1328,7 @@ m_source.getIsCallConnected()
 
 			GC.KeepAlive(this);
 
-			return returnValue_;
+			return result;
 
 		}
 

@@ -23,12 +23,12 @@ namespace DranoNex.ViewModels
 		{
 			// The parameterless form creates its own source through the interface factory and then
 			// registers the sink the same way SetViewModelSource does.
-			IShareContentViewModel V_0 = IShareContentViewModel.createInstance();
+			IShareContentViewModel source = IShareContentViewModel.createInstance();
 			GC.KeepAlive(this);
-			this.m_source = V_0;
-			ShareContentViewModelSink V_1 = new ShareContentViewModelSink(this);
-			this.m_delegate = V_1;
-			this.m_source.addSink(V_1);
+			this.m_source = source;
+			ShareContentViewModelSink sink = new ShareContentViewModelSink(this);
+			this.m_delegate = sink;
+			this.m_source.addSink(sink);
 			GC.KeepAlive(this);
 		}
 		/// <summary>
@@ -71,12 +71,12 @@ namespace DranoNex.ViewModels
 				this.m_source.removeSink(this.m_delegate);
 			}
 			this.m_source = source;
-			ShareContentViewModelSink V_0 = new ShareContentViewModelSink(this);
-			this.m_delegate = V_0;
-			this.m_source.addSink(V_0);
+			ShareContentViewModelSink sink = new ShareContentViewModelSink(this);
+			this.m_delegate = sink;
+			this.m_source.addSink(sink);
 			GC.KeepAlive(this);
 		}
-		private PropertyChangedEventHandler PropertyChanged__ = null;
+		private PropertyChangedEventHandler m_propertyChanged = null;
 		public virtual event PropertyChangedEventHandler PropertyChanged
 		{
 			// Synchronized add and remove serialise subscription changes on this instance, so
@@ -84,13 +84,13 @@ namespace DranoNex.ViewModels
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
-				PropertyChanged__ = (PropertyChangedEventHandler)Delegate.Combine(PropertyChanged__, value);
+				m_propertyChanged = (PropertyChangedEventHandler)Delegate.Combine(m_propertyChanged, value);
 				GC.KeepAlive(this);
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				PropertyChanged__ = (PropertyChangedEventHandler)Delegate.Remove(PropertyChanged__, value);
+				m_propertyChanged = (PropertyChangedEventHandler)Delegate.Remove(m_propertyChanged, value);
 				GC.KeepAlive(this);
 			}
 		}
@@ -99,7 +99,7 @@ namespace DranoNex.ViewModels
 		{
 			// Copying the field first means a handler removed on another thread during this call
 			// cannot turn the invocation into a null call.
-			PropertyChangedEventHandler handler = PropertyChanged__;
+			PropertyChangedEventHandler handler = m_propertyChanged;
 			if (handler != null)
 			{
 				handler(sender, e);
@@ -114,9 +114,9 @@ namespace DranoNex.ViewModels
 		{
 			get
 			{
-				IViewPortViewModel V_0 = this.getShareViewPort();
-				this.m_shareViewPort = V_0;
-				return V_0;
+				IViewPortViewModel result = this.getShareViewPort();
+				this.m_shareViewPort = result;
+				return result;
 			}
 			// The private setter is only used by the sink, so PropertyChanged fires only for
 			// updates pushed by the source, never for reads.
@@ -126,26 +126,26 @@ namespace DranoNex.ViewModels
 				raise_PropertyChanged(this, new PropertyChangedEventArgs("ShareViewPort"));
 			}
 		}
-		private IShareContentViewModel.OnShareViewPortDelegate OnShareViewPort__ = null;
+		private IShareContentViewModel.OnShareViewPortDelegate m_onShareViewPort = null;
 		public virtual event IShareContentViewModel.OnShareViewPortDelegate OnShareViewPort
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
-				OnShareViewPort__ = (IShareContentViewModel.OnShareViewPortDelegate)Delegate.Combine(OnShareViewPort__, value);
+				m_onShareViewPort = (IShareContentViewModel.OnShareViewPortDelegate)Delegate.Combine(m_onShareViewPort, value);
 				GC.KeepAlive(this);
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				OnShareViewPort__ = (IShareContentViewModel.OnShareViewPortDelegate)Delegate.Remove(OnShareViewPort__, value);
+				m_onShareViewPort = (IShareContentViewModel.OnShareViewPortDelegate)Delegate.Remove(m_onShareViewPort, value);
 				GC.KeepAlive(this);
 			}
 		}
 		[SpecialName]
 		protected virtual void raise_OnShareViewPort( IViewPortViewModel shareViewPort )
 		{
-			IShareContentViewModel.OnShareViewPortDelegate handler = OnShareViewPort__;
+			IShareContentViewModel.OnShareViewPortDelegate handler = m_onShareViewPort;
 			if (handler != null)
 			{
 				handler(shareViewPort);
@@ -160,9 +160,9 @@ namespace DranoNex.ViewModels
 		{
 			get
 			{
-				IParticipantViewModel V_0 = this.getTextualSpeakingIndicator();
-				this.m_textualSpeakingIndicator = V_0;
-				return V_0;
+				IParticipantViewModel result = this.getTextualSpeakingIndicator();
+				this.m_textualSpeakingIndicator = result;
+				return result;
 			}
 			private set
 			{
@@ -170,76 +170,76 @@ namespace DranoNex.ViewModels
 				raise_PropertyChanged(this, new PropertyChangedEventArgs("TextualSpeakingIndicator"));
 			}
 		}
-		private IShareContentViewModel.OnTextualSpeakingIndicatorDelegate OnTextualSpeakingIndicator__ = null;
+		private IShareContentViewModel.OnTextualSpeakingIndicatorDelegate m_onTextualSpeakingIndicator = null;
 		public virtual event IShareContentViewModel.OnTextualSpeakingIndicatorDelegate OnTextualSpeakingIndicator
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
-				OnTextualSpeakingIndicator__ = (IShareContentViewModel.OnTextualSpeakingIndicatorDelegate)Delegate.Combine(OnTextualSpeakingIndicator__, value);
+				m_onTextualSpeakingIndicator = (IShareContentViewModel.OnTextualSpeakingIndicatorDelegate)Delegate.Combine(m_onTextualSpeakingIndicator, value);
 				GC.KeepAlive(this);
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				OnTextualSpeakingIndicator__ = (IShareContentViewModel.OnTextualSpeakingIndicatorDelegate)Delegate.Remove(OnTextualSpeakingIndicator__, value);
+				m_onTextualSpeakingIndicator = (IShareContentViewModel.OnTextualSpeakingIndicatorDelegate)Delegate.Remove(m_onTextualSpeakingIndicator, value);
 				GC.KeepAlive(this);
 			}
 		}
 		[SpecialName]
 		protected virtual void raise_OnTextualSpeakingIndicator( IParticipantViewModel textualSpeakingIndicator )
 		{
-			IShareContentViewModel.OnTextualSpeakingIndicatorDelegate handler = OnTextualSpeakingIndicator__;
+			IShareContentViewModel.OnTextualSpeakingIndicatorDelegate handler = m_onTextualSpeakingIndicator;
 			if (handler != null)
 			{
 				handler(textualSpeakingIndicator);
 			}
 		}
-		private IShareContentViewModel.OnIsContentOnlyChangedDelegate OnIsContentOnlyChanged__ = null;
+		private IShareContentViewModel.OnIsContentOnlyChangedDelegate m_onIsContentOnlyChanged = null;
 		public virtual event IShareContentViewModel.OnIsContentOnlyChangedDelegate OnIsContentOnlyChanged
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
-				OnIsContentOnlyChanged__ = (IShareContentViewModel.OnIsContentOnlyChangedDelegate)Delegate.Combine(OnIsContentOnlyChanged__, value);
+				m_onIsContentOnlyChanged = (IShareContentViewModel.OnIsContentOnlyChangedDelegate)Delegate.Combine(m_onIsContentOnlyChanged, value);
 				GC.KeepAlive(this);
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				OnIsContentOnlyChanged__ = (IShareContentViewModel.OnIsContentOnlyChangedDelegate)Delegate.Remove(OnIsContentOnlyChanged__, value);
+				m_onIsContentOnlyChanged = (IShareContentViewModel.OnIsContentOnlyChangedDelegate)Delegate.Remove(m_onIsContentOnlyChanged, value);
 				GC.KeepAlive(this);
 			}
 		}
 		[SpecialName]
 		protected virtual void raise_OnIsContentOnlyChanged( [MarshalAs(UnmanagedType.U1)] bool isContentOnly )
 		{
-			IShareContentViewModel.OnIsContentOnlyChangedDelegate handler = OnIsContentOnlyChanged__;
+			IShareContentViewModel.OnIsContentOnlyChangedDelegate handler = m_onIsContentOnlyChanged;
 			if (handler != null)
 			{
 				handler(isContentOnly);
 			}
 		}
-		private IShareContentViewModel.OnScreenSharingUpdateDelegate OnScreenSharingUpdate__ = null;
+		private IShareContentViewModel.OnScreenSharingUpdateDelegate m_onScreenSharingUpdate = null;
 		public virtual event IShareContentViewModel.OnScreenSharingUpdateDelegate OnScreenSharingUpdate
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
-				OnScreenSharingUpdate__ = (IShareContentViewModel.OnScreenSharingUpdateDelegate)Delegate.Combine(OnScreenSharingUpdate__, value);
+				m_onScreenSharingUpdate = (IShareContentViewModel.OnScreenSharingUpdateDelegate)Delegate.Combine(m_onScreenSharingUpdate, value);
 				GC.KeepAlive(this);
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				OnScreenSharingUpdate__ = (IShareContentViewModel.OnScreenSharingUpdateDelegate)Delegate.Remove(OnScreenSharingUpdate__, value);
+				m_onScreenSharingUpdate = (IShareContentViewModel.OnScreenSharingUpdateDelegate)Delegate.Remove(m_onScreenSharingUpdate, value);
 				GC.KeepAlive(this);
 			}
 		}
 		[SpecialName]
 		protected virtual void raise_OnScreenSharingUpdate( [MarshalAs(UnmanagedType.U1)] bool isSharingMinimize )
 		{
-			IShareContentViewModel.OnScreenSharingUpdateDelegate handler = OnScreenSharingUpdate__;
+			IShareContentViewModel.OnScreenSharingUpdateDelegate handler = m_onScreenSharingUpdate;
 			if (handler != null)
 			{
 				handler(isSharingMinimize);
@@ -271,28 +271,28 @@ namespace DranoNex.ViewModels
 		}
 		public virtual IViewPortViewModel getShareViewPort()
 		{
-			IViewPortViewModel V_0 = this.m_source.getShareViewPort();
+			IViewPortViewModel result = this.m_source.getShareViewPort();
 			GC.KeepAlive(this);
-			return V_0;
+			return result;
 		}
 		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool getIsContentOnly()
 		{
-			bool V_0 = this.m_source.getIsContentOnly();
+			bool result = this.m_source.getIsContentOnly();
 			GC.KeepAlive(this);
-			return V_0;
+			return result;
 		}
 		public virtual IParticipantViewModel getTextualSpeakingIndicator()
 		{
-			IParticipantViewModel V_0 = this.m_source.getTextualSpeakingIndicator();
+			IParticipantViewModel result = this.m_source.getTextualSpeakingIndicator();
 			GC.KeepAlive(this);
-			return V_0;
+			return result;
 		}
 		public virtual IThumbnailViewModel getThumbnail()
 		{
-			IThumbnailViewModel V_0 = this.m_source.getThumbnail();
+			IThumbnailViewModel result = this.m_source.getThumbnail();
 			GC.KeepAlive(this);
-			return V_0;
+			return result;
 		}
 		/// <summary>
 		/// The id is passed through unchanged; what it must name is decided by the source.
@@ -305,37 +305,37 @@ namespace DranoNex.ViewModels
 		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool isWhiteboardSharing()
 		{
-			bool V_0 = this.m_source.isWhiteboardSharing();
+			bool result = this.m_source.isWhiteboardSharing();
 			GC.KeepAlive(this);
-			return V_0;
+			return result;
 		}
 		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool isPresentationMode()
 		{
-			bool V_0 = this.m_source.isPresentationMode();
+			bool result = this.m_source.isPresentationMode();
 			GC.KeepAlive(this);
-			return V_0;
+			return result;
 		}
 		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool isHDMISharing()
 		{
-			bool V_0 = this.m_source.isHDMISharing();
+			bool result = this.m_source.isHDMISharing();
 			GC.KeepAlive(this);
-			return V_0;
+			return result;
 		}
 		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool isAirplaySharing()
 		{
-			bool V_0 = this.m_source.isAirplaySharing();
+			bool result = this.m_source.isAirplaySharing();
 			GC.KeepAlive(this);
-			return V_0;
+			return result;
 		}
 		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool isCameraSharingOrPreview()
 		{
-			bool V_0 = this.m_source.isCameraSharingOrPreview();
+			bool result = this.m_source.isCameraSharingOrPreview();
 			GC.KeepAlive(this);
-			return V_0;
+			return result;
 		}
 		/// <summary>
 		/// The width and height go to the source as given, with no range check here.
@@ -350,9 +350,9 @@ namespace DranoNex.ViewModels
 		/// </summary>
 		private IShareContentViewModel CreateTargetInstance()
 		{
-			IShareContentViewModel V_0 = IShareContentViewModel.createInstance();
+			IShareContentViewModel result = IShareContentViewModel.createInstance();
 			GC.KeepAlive(this);
-			return V_0;
+			return result;
 		}
 		/// <summary>
 		/// Only the explicit Dispose path releases the source. There is no finalizer, so the false

@@ -21,7 +21,7 @@ namespace DranoNex.ViewModels
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				this.aamt = (global::System.ComponentModel.PropertyChangedEventHandler)global::System.Delegate.Combine(this.aamt, value);
+				this.m_propertyChanged = (global::System.ComponentModel.PropertyChangedEventHandler)global::System.Delegate.Combine(this.m_propertyChanged, value);
 				// Keeps this wrapper reachable until the handler field is written, so it cannot be
 				// finalized partway through the accessor.
 				global::System.GC.KeepAlive(this);
@@ -29,62 +29,62 @@ namespace DranoNex.ViewModels
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				this.aamt = (global::System.ComponentModel.PropertyChangedEventHandler)global::System.Delegate.Remove(this.aamt, value);
+				this.m_propertyChanged = (global::System.ComponentModel.PropertyChangedEventHandler)global::System.Delegate.Remove(this.m_propertyChanged, value);
 				global::System.GC.KeepAlive(this);
 			}
 		}
-		private global::System.ComponentModel.PropertyChangedEventHandler aamt;
-		protected virtual void raise_PropertyChanged(global::System.Object value0, global::System.ComponentModel.PropertyChangedEventArgs value1)
+		private global::System.ComponentModel.PropertyChangedEventHandler m_propertyChanged;
+		protected virtual void raise_PropertyChanged(global::System.Object sender, global::System.ComponentModel.PropertyChangedEventArgs e)
 		{
 			// Copies the field into a local first, so an unsubscribe on another thread between the
 			// null check and the call cannot leave eh null. With no subscribers, the notification
 			// is simply dropped.
-			global::System.ComponentModel.PropertyChangedEventHandler eh = this.aamt;
-			if (eh != null) eh(value0, value1);
+			global::System.ComponentModel.PropertyChangedEventHandler eh = this.m_propertyChanged;
+			if (eh != null) eh(sender, e);
 		}	
 		public virtual event DranoNex.ITsHomeControlPanelViewModel.OnCardViewEventUpdatedDelegate OnCardViewEventUpdated
 		{
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				this.aamu = (DranoNex.ITsHomeControlPanelViewModel.OnCardViewEventUpdatedDelegate)global::System.Delegate.Combine(this.aamu, value);
+				this.m_onCardViewEventUpdated = (DranoNex.ITsHomeControlPanelViewModel.OnCardViewEventUpdatedDelegate)global::System.Delegate.Combine(this.m_onCardViewEventUpdated, value);
 				global::System.GC.KeepAlive(this);
 			}
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				this.aamu = (DranoNex.ITsHomeControlPanelViewModel.OnCardViewEventUpdatedDelegate)global::System.Delegate.Remove(this.aamu, value);
+				this.m_onCardViewEventUpdated = (DranoNex.ITsHomeControlPanelViewModel.OnCardViewEventUpdatedDelegate)global::System.Delegate.Remove(this.m_onCardViewEventUpdated, value);
 				global::System.GC.KeepAlive(this);
 			}
 		}
-		private DranoNex.ITsHomeControlPanelViewModel.OnCardViewEventUpdatedDelegate aamu;
+		private DranoNex.ITsHomeControlPanelViewModel.OnCardViewEventUpdatedDelegate m_onCardViewEventUpdated;
 		/// <summary>
 		/// The list is passed to handlers exactly as the engine supplied it. No copy is made here.
 		/// </summary>
-		protected virtual void raise_OnCardViewEventUpdated(global::System.Collections.Generic.List<DranoNex.IJoinNowEvent> value0)
+		protected virtual void raise_OnCardViewEventUpdated(global::System.Collections.Generic.List<DranoNex.IJoinNowEvent> @event)
 		{
-			DranoNex.ITsHomeControlPanelViewModel.OnCardViewEventUpdatedDelegate eh = this.aamu;
-			if (eh != null) eh(value0);
+			DranoNex.ITsHomeControlPanelViewModel.OnCardViewEventUpdatedDelegate eh = this.m_onCardViewEventUpdated;
+			if (eh != null) eh(@event);
 		}	
 		public virtual event DranoNex.ITsHomeControlPanelViewModel.ShowInvalidMeetingIdDelegate ShowInvalidMeetingId
 		{
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				this.aamv = (DranoNex.ITsHomeControlPanelViewModel.ShowInvalidMeetingIdDelegate)global::System.Delegate.Combine(this.aamv, value);
+				this.m_showInvalidMeetingId = (DranoNex.ITsHomeControlPanelViewModel.ShowInvalidMeetingIdDelegate)global::System.Delegate.Combine(this.m_showInvalidMeetingId, value);
 				global::System.GC.KeepAlive(this);
 			}
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				this.aamv = (DranoNex.ITsHomeControlPanelViewModel.ShowInvalidMeetingIdDelegate)global::System.Delegate.Remove(this.aamv, value);
+				this.m_showInvalidMeetingId = (DranoNex.ITsHomeControlPanelViewModel.ShowInvalidMeetingIdDelegate)global::System.Delegate.Remove(this.m_showInvalidMeetingId, value);
 				global::System.GC.KeepAlive(this);
 			}
 		}
-		private DranoNex.ITsHomeControlPanelViewModel.ShowInvalidMeetingIdDelegate aamv;
+		private DranoNex.ITsHomeControlPanelViewModel.ShowInvalidMeetingIdDelegate m_showInvalidMeetingId;
 		protected virtual void raise_ShowInvalidMeetingId()
 		{
-			DranoNex.ITsHomeControlPanelViewModel.ShowInvalidMeetingIdDelegate eh = this.aamv;
+			DranoNex.ITsHomeControlPanelViewModel.ShowInvalidMeetingIdDelegate eh = this.m_showInvalidMeetingId;
 			if (eh != null) eh();
 		}	
 		public virtual event DranoNex.ITsHomeControlPanelViewModel.ShowValidMeetingIdDelegate ShowValidMeetingId
@@ -92,20 +92,20 @@ namespace DranoNex.ViewModels
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				this.aamw = (DranoNex.ITsHomeControlPanelViewModel.ShowValidMeetingIdDelegate)global::System.Delegate.Combine(this.aamw, value);
+				this.m_showValidMeetingId = (DranoNex.ITsHomeControlPanelViewModel.ShowValidMeetingIdDelegate)global::System.Delegate.Combine(this.m_showValidMeetingId, value);
 				global::System.GC.KeepAlive(this);
 			}
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				this.aamw = (DranoNex.ITsHomeControlPanelViewModel.ShowValidMeetingIdDelegate)global::System.Delegate.Remove(this.aamw, value);
+				this.m_showValidMeetingId = (DranoNex.ITsHomeControlPanelViewModel.ShowValidMeetingIdDelegate)global::System.Delegate.Remove(this.m_showValidMeetingId, value);
 				global::System.GC.KeepAlive(this);
 			}
 		}
-		private DranoNex.ITsHomeControlPanelViewModel.ShowValidMeetingIdDelegate aamw;
+		private DranoNex.ITsHomeControlPanelViewModel.ShowValidMeetingIdDelegate m_showValidMeetingId;
 		protected virtual void raise_ShowValidMeetingId()
 		{
-			DranoNex.ITsHomeControlPanelViewModel.ShowValidMeetingIdDelegate eh = this.aamw;
+			DranoNex.ITsHomeControlPanelViewModel.ShowValidMeetingIdDelegate eh = this.m_showValidMeetingId;
 			if (eh != null) eh();
 		}	
 		public virtual event DranoNex.ITsHomeControlPanelViewModel.ShowMeetingLocakedDelegate ShowMeetingLocaked
@@ -113,20 +113,20 @@ namespace DranoNex.ViewModels
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				this.aamx = (DranoNex.ITsHomeControlPanelViewModel.ShowMeetingLocakedDelegate)global::System.Delegate.Combine(this.aamx, value);
+				this.m_showMeetingLocaked = (DranoNex.ITsHomeControlPanelViewModel.ShowMeetingLocakedDelegate)global::System.Delegate.Combine(this.m_showMeetingLocaked, value);
 				global::System.GC.KeepAlive(this);
 			}
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				this.aamx = (DranoNex.ITsHomeControlPanelViewModel.ShowMeetingLocakedDelegate)global::System.Delegate.Remove(this.aamx, value);
+				this.m_showMeetingLocaked = (DranoNex.ITsHomeControlPanelViewModel.ShowMeetingLocakedDelegate)global::System.Delegate.Remove(this.m_showMeetingLocaked, value);
 				global::System.GC.KeepAlive(this);
 			}
 		}
-		private DranoNex.ITsHomeControlPanelViewModel.ShowMeetingLocakedDelegate aamx;
+		private DranoNex.ITsHomeControlPanelViewModel.ShowMeetingLocakedDelegate m_showMeetingLocaked;
 		protected virtual void raise_ShowMeetingLocaked()
 		{
-			DranoNex.ITsHomeControlPanelViewModel.ShowMeetingLocakedDelegate eh = this.aamx;
+			DranoNex.ITsHomeControlPanelViewModel.ShowMeetingLocakedDelegate eh = this.m_showMeetingLocaked;
 			if (eh != null) eh();
 		}	
 		public virtual event DranoNex.ITsHomeControlPanelViewModel.ShowCannotJoinMeetingDelegate ShowCannotJoinMeeting
@@ -134,20 +134,20 @@ namespace DranoNex.ViewModels
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				this.aamy = (DranoNex.ITsHomeControlPanelViewModel.ShowCannotJoinMeetingDelegate)global::System.Delegate.Combine(this.aamy, value);
+				this.m_showCannotJoinMeeting = (DranoNex.ITsHomeControlPanelViewModel.ShowCannotJoinMeetingDelegate)global::System.Delegate.Combine(this.m_showCannotJoinMeeting, value);
 				global::System.GC.KeepAlive(this);
 			}
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				this.aamy = (DranoNex.ITsHomeControlPanelViewModel.ShowCannotJoinMeetingDelegate)global::System.Delegate.Remove(this.aamy, value);
+				this.m_showCannotJoinMeeting = (DranoNex.ITsHomeControlPanelViewModel.ShowCannotJoinMeetingDelegate)global::System.Delegate.Remove(this.m_showCannotJoinMeeting, value);
 				global::System.GC.KeepAlive(this);
 			}
 		}
-		private DranoNex.ITsHomeControlPanelViewModel.ShowCannotJoinMeetingDelegate aamy;
+		private DranoNex.ITsHomeControlPanelViewModel.ShowCannotJoinMeetingDelegate m_showCannotJoinMeeting;
 		protected virtual void raise_ShowCannotJoinMeeting()
 		{
-			DranoNex.ITsHomeControlPanelViewModel.ShowCannotJoinMeetingDelegate eh = this.aamy;
+			DranoNex.ITsHomeControlPanelViewModel.ShowCannotJoinMeetingDelegate eh = this.m_showCannotJoinMeeting;
 			if (eh != null) eh();
 		}	
 		public virtual event DranoNex.ITsHomeControlPanelViewModel.ShowNoInternetDelegate ShowNoInternet
@@ -155,20 +155,20 @@ namespace DranoNex.ViewModels
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				this.aamz = (DranoNex.ITsHomeControlPanelViewModel.ShowNoInternetDelegate)global::System.Delegate.Combine(this.aamz, value);
+				this.m_showNoInternet = (DranoNex.ITsHomeControlPanelViewModel.ShowNoInternetDelegate)global::System.Delegate.Combine(this.m_showNoInternet, value);
 				global::System.GC.KeepAlive(this);
 			}
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				this.aamz = (DranoNex.ITsHomeControlPanelViewModel.ShowNoInternetDelegate)global::System.Delegate.Remove(this.aamz, value);
+				this.m_showNoInternet = (DranoNex.ITsHomeControlPanelViewModel.ShowNoInternetDelegate)global::System.Delegate.Remove(this.m_showNoInternet, value);
 				global::System.GC.KeepAlive(this);
 			}
 		}
-		private DranoNex.ITsHomeControlPanelViewModel.ShowNoInternetDelegate aamz;
+		private DranoNex.ITsHomeControlPanelViewModel.ShowNoInternetDelegate m_showNoInternet;
 		protected virtual void raise_ShowNoInternet()
 		{
-			DranoNex.ITsHomeControlPanelViewModel.ShowNoInternetDelegate eh = this.aamz;
+			DranoNex.ITsHomeControlPanelViewModel.ShowNoInternetDelegate eh = this.m_showNoInternet;
 			if (eh != null) eh();
 		}	
 		public virtual event DranoNex.ITsHomeControlPanelViewModel.OnLeaveMeetingDelegate OnLeaveMeeting
@@ -176,92 +176,92 @@ namespace DranoNex.ViewModels
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				this.aana = (DranoNex.ITsHomeControlPanelViewModel.OnLeaveMeetingDelegate)global::System.Delegate.Combine(this.aana, value);
+				this.m_onLeaveMeeting = (DranoNex.ITsHomeControlPanelViewModel.OnLeaveMeetingDelegate)global::System.Delegate.Combine(this.m_onLeaveMeeting, value);
 				global::System.GC.KeepAlive(this);
 			}
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				this.aana = (DranoNex.ITsHomeControlPanelViewModel.OnLeaveMeetingDelegate)global::System.Delegate.Remove(this.aana, value);
+				this.m_onLeaveMeeting = (DranoNex.ITsHomeControlPanelViewModel.OnLeaveMeetingDelegate)global::System.Delegate.Remove(this.m_onLeaveMeeting, value);
 				global::System.GC.KeepAlive(this);
 			}
 		}
-		private DranoNex.ITsHomeControlPanelViewModel.OnLeaveMeetingDelegate aana;
+		private DranoNex.ITsHomeControlPanelViewModel.OnLeaveMeetingDelegate m_onLeaveMeeting;
 		/// <summary>
 		/// MarshalAs U1 marshals the Boolean as a single byte when it crosses to native code,
 		/// matching the one-byte bool used on the engine side of the interface.
 		/// </summary>
-		protected virtual void raise_OnLeaveMeeting([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] global::System.Boolean value0)
+		protected virtual void raise_OnLeaveMeeting([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] global::System.Boolean leavedByTouch)
 		{
-			DranoNex.ITsHomeControlPanelViewModel.OnLeaveMeetingDelegate eh = this.aana;
-			if (eh != null) eh(value0);
+			DranoNex.ITsHomeControlPanelViewModel.OnLeaveMeetingDelegate eh = this.m_onLeaveMeeting;
+			if (eh != null) eh(leavedByTouch);
 		}	
 		public virtual event DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareAlertStatusDelegate OnUpdateLocalShareAlertStatus
 		{
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				this.aanb = (DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareAlertStatusDelegate)global::System.Delegate.Combine(this.aanb, value);
+				this.m_onUpdateLocalShareAlertStatus = (DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareAlertStatusDelegate)global::System.Delegate.Combine(this.m_onUpdateLocalShareAlertStatus, value);
 				global::System.GC.KeepAlive(this);
 			}
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				this.aanb = (DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareAlertStatusDelegate)global::System.Delegate.Remove(this.aanb, value);
+				this.m_onUpdateLocalShareAlertStatus = (DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareAlertStatusDelegate)global::System.Delegate.Remove(this.m_onUpdateLocalShareAlertStatus, value);
 				global::System.GC.KeepAlive(this);
 			}
 		}
-		private DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareAlertStatusDelegate aanb;
-		protected virtual void raise_OnUpdateLocalShareAlertStatus([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] global::System.Boolean value0)
+		private DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareAlertStatusDelegate m_onUpdateLocalShareAlertStatus;
+		protected virtual void raise_OnUpdateLocalShareAlertStatus([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] global::System.Boolean isShow)
 		{
-			DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareAlertStatusDelegate eh = this.aanb;
-			if (eh != null) eh(value0);
+			DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareAlertStatusDelegate eh = this.m_onUpdateLocalShareAlertStatus;
+			if (eh != null) eh(isShow);
 		}	
 		public virtual event DranoNex.ITsHomeControlPanelViewModel.OnShowStartPresentationErrorDelegate OnShowStartPresentationError
 		{
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				this.aanc = (DranoNex.ITsHomeControlPanelViewModel.OnShowStartPresentationErrorDelegate)global::System.Delegate.Combine(this.aanc, value);
+				this.m_onShowStartPresentationError = (DranoNex.ITsHomeControlPanelViewModel.OnShowStartPresentationErrorDelegate)global::System.Delegate.Combine(this.m_onShowStartPresentationError, value);
 				global::System.GC.KeepAlive(this);
 			}
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				this.aanc = (DranoNex.ITsHomeControlPanelViewModel.OnShowStartPresentationErrorDelegate)global::System.Delegate.Remove(this.aanc, value);
+				this.m_onShowStartPresentationError = (DranoNex.ITsHomeControlPanelViewModel.OnShowStartPresentationErrorDelegate)global::System.Delegate.Remove(this.m_onShowStartPresentationError, value);
 				global::System.GC.KeepAlive(this);
 			}
 		}
-		private DranoNex.ITsHomeControlPanelViewModel.OnShowStartPresentationErrorDelegate aanc;
+		private DranoNex.ITsHomeControlPanelViewModel.OnShowStartPresentationErrorDelegate m_onShowStartPresentationError;
 		/// <summary>
-		/// value0 and value1 map to the sink's timeout and isMeetingIdEmpty flags, and value2 maps
+		/// timeout and isMeetingIdEmpty map to the sink's timeout and isMeetingIdEmpty flags, and meetingErrorStatus maps
 		/// to meetingErrorStatus, in that order.
 		/// </summary>
-		protected virtual void raise_OnShowStartPresentationError([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] global::System.Boolean value0, [global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] global::System.Boolean value1, DranoNex.EMeetingErrorStatus value2)
+		protected virtual void raise_OnShowStartPresentationError([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] global::System.Boolean timeout, [global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] global::System.Boolean isMeetingIdEmpty, DranoNex.EMeetingErrorStatus meetingErrorStatus)
 		{
-			DranoNex.ITsHomeControlPanelViewModel.OnShowStartPresentationErrorDelegate eh = this.aanc;
-			if (eh != null) eh(value0, value1, value2);
+			DranoNex.ITsHomeControlPanelViewModel.OnShowStartPresentationErrorDelegate eh = this.m_onShowStartPresentationError;
+			if (eh != null) eh(timeout, isMeetingIdEmpty, meetingErrorStatus);
 		}	
 		public virtual event DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareButtonStatusDelegate OnUpdateLocalShareButtonStatus
 		{
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				this.aand = (DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareButtonStatusDelegate)global::System.Delegate.Combine(this.aand, value);
+				this.m_onUpdateLocalShareButtonStatus = (DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareButtonStatusDelegate)global::System.Delegate.Combine(this.m_onUpdateLocalShareButtonStatus, value);
 				global::System.GC.KeepAlive(this);
 			}
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				this.aand = (DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareButtonStatusDelegate)global::System.Delegate.Remove(this.aand, value);
+				this.m_onUpdateLocalShareButtonStatus = (DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareButtonStatusDelegate)global::System.Delegate.Remove(this.m_onUpdateLocalShareButtonStatus, value);
 				global::System.GC.KeepAlive(this);
 			}
 		}
-		private DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareButtonStatusDelegate aand;
-		protected virtual void raise_OnUpdateLocalShareButtonStatus([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] global::System.Boolean value0)
+		private DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareButtonStatusDelegate m_onUpdateLocalShareButtonStatus;
+		protected virtual void raise_OnUpdateLocalShareButtonStatus([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] global::System.Boolean isShow)
 		{
-			DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareButtonStatusDelegate eh = this.aand;
-			if (eh != null) eh(value0);
+			DranoNex.ITsHomeControlPanelViewModel.OnUpdateLocalShareButtonStatusDelegate eh = this.m_onUpdateLocalShareButtonStatus;
+			if (eh != null) eh(isShow);
 		}	
 		/// <summary>
 		/// Adopts a source that already exists instead of creating one. The sink is attached inside
@@ -378,9 +378,9 @@ private void Dispose_()
         {
             // The returned list comes straight from the source. Callers see whatever the engine
             // holds, including an empty list.
-            global::System.Collections.Generic.List<DranoNex.IJoinNowEvent> __return = m_source.getCardViewEventList();
+            global::System.Collections.Generic.List<DranoNex.IJoinNowEvent> result = m_source.getCardViewEventList();
             global::System.GC.KeepAlive(this);
-            return __return;
+            return result;
         }
 
         /// <summary>
@@ -402,9 +402,9 @@ private void Dispose_()
         {
             // This asks the source which join action applies to the given event. It does not join
             // anything.
-            DranoNex.EJoinAction __return = m_source.getJoinActionByEvent(@event);
+            DranoNex.EJoinAction result = m_source.getJoinActionByEvent(@event);
             global::System.GC.KeepAlive(this);
-            return __return;
+            return result;
         }
 
         /// <summary>
@@ -476,9 +476,9 @@ private void Dispose_()
         [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
         public virtual global::System.Boolean isShowLcoalShareButton()
         {
-            global::System.Boolean __return = m_source.isShowLcoalShareButton();
+            global::System.Boolean result = m_source.isShowLcoalShareButton();
             global::System.GC.KeepAlive(this);
-            return __return;
+            return result;
         }
 
         /// <summary>
@@ -555,9 +555,9 @@ private void Dispose_()
 		/// </summary>
 		private DranoNex.ITsHomeControlPanelViewModel CreateTargetInstance()
 		{
-			DranoNex.ITsHomeControlPanelViewModel __return = DranoNex.ITsHomeControlPanelViewModel.createInstance();
+			DranoNex.ITsHomeControlPanelViewModel result = DranoNex.ITsHomeControlPanelViewModel.createInstance();
 			global::System.GC.KeepAlive(this);
-			return __return;
+			return result;
 		}
 
 		/// <summary>

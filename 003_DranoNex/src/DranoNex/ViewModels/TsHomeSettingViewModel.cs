@@ -28,12 +28,12 @@ namespace DranoNex.ViewModels
       var source = global::DranoNex.ITsHomeSettingViewModel.createInstance();
       System.GC.KeepAlive(this);
       m_source = source;
-      var tmpsink = new TsHomeSettingViewModelSink(this);
-      m_delegate = tmpsink;
+      var sink = new TsHomeSettingViewModelSink(this);
+      m_delegate = sink;
       // The sink is registered before the constructor returns, so the source can raise events
       // while the caller has not yet subscribed. Those early callbacks find null handlers and are
       // dropped.
-      m_source.addSink(tmpsink);
+      m_source.addSink(sink);
       System.GC.KeepAlive(this);
     }
 
@@ -76,11 +76,11 @@ namespace DranoNex.ViewModels
       if (m_source != null && m_delegate != null)
         m_source.removeSink(m_delegate);
       m_source = source;
-      var tmpsink = new TsHomeSettingViewModelSink(this);
-      m_delegate = tmpsink;
+      var sink = new TsHomeSettingViewModelSink(this);
+      m_delegate = sink;
       // A new sink is made on every call, so m_delegate always matches the sink last added to
       // m_source.
-      m_source.addSink(tmpsink);
+      m_source.addSink(sink);
       System.GC.KeepAlive(this);
     }
 
@@ -109,13 +109,13 @@ namespace DranoNex.ViewModels
     }
 
     /// <summary>Raise method for property changed event.</summary>
-    protected virtual void raise_PropertyChanged(object value0, global::System.ComponentModel.PropertyChangedEventArgs value1)
+    protected virtual void raise_PropertyChanged(object sender, global::System.ComponentModel.PropertyChangedEventArgs e)
     {
       // The field is read once into a local so that a handler removed on another thread between
       // the null check and the call cannot cause a NullReferenceException.
       PropertyChangedEventHandler handler = PropertyChangedEvent;
       if (handler != null)
-        handler(value0, value1);
+        handler(sender, e);
     }
 
     private ITsHomeSettingViewModel.OnVerifyPasscodeResultDelegate OnVerifyPasscodeResultEvent;
@@ -138,11 +138,11 @@ namespace DranoNex.ViewModels
     }
 
     /// <summary>Raise method for event OnVerifyPasscodeResult.</summary>
-    protected virtual void raise_OnVerifyPasscodeResult([MarshalAs(UnmanagedType.U1)] bool value0, string value1)
+    protected virtual void raise_OnVerifyPasscodeResult([MarshalAs(UnmanagedType.U1)] bool isSuccess, string token)
     {
       ITsHomeSettingViewModel.OnVerifyPasscodeResultDelegate handler = OnVerifyPasscodeResultEvent;
       if (handler != null)
-        handler(value0, value1);
+        handler(isSuccess, token);
     }
 
     private ITsHomeSettingViewModel.OnShowLockAlertDelegate OnShowLockAlertEvent;
@@ -219,11 +219,11 @@ namespace DranoNex.ViewModels
     }
 
     /// <summary>Raise method for event OnUpdateWelcomePrompt.</summary>
-    protected virtual void raise_OnUpdateWelcomePrompt([MarshalAs(UnmanagedType.U1)] bool value0)
+    protected virtual void raise_OnUpdateWelcomePrompt([MarshalAs(UnmanagedType.U1)] bool isOn)
     {
       ITsHomeSettingViewModel.OnUpdateWelcomePromptDelegate handler = OnUpdateWelcomePromptEvent;
       if (handler != null)
-        handler(value0);
+        handler(isOn);
     }
 
     private ITsHomeSettingViewModel.OnUpdateSmartQrJoinDelegate OnUpdateSmartQrJoinEvent;
@@ -246,11 +246,11 @@ namespace DranoNex.ViewModels
     }
 
     /// <summary>Raise method for event OnUpdateSmartQrJoin.</summary>
-    protected virtual void raise_OnUpdateSmartQrJoin([MarshalAs(UnmanagedType.U1)] bool value0)
+    protected virtual void raise_OnUpdateSmartQrJoin([MarshalAs(UnmanagedType.U1)] bool isOn)
     {
       ITsHomeSettingViewModel.OnUpdateSmartQrJoinDelegate handler = OnUpdateSmartQrJoinEvent;
       if (handler != null)
-        handler(value0);
+        handler(isOn);
     }
 
     private ITsHomeSettingViewModel.OnNetworkUpdateDelegate OnNetworkUpdateEvent;
@@ -273,11 +273,11 @@ namespace DranoNex.ViewModels
     }
 
     /// <summary>Raise method for event OnNetworkUpdate.</summary>
-    protected virtual void raise_OnNetworkUpdate([MarshalAs(UnmanagedType.U1)] bool value0)
+    protected virtual void raise_OnNetworkUpdate([MarshalAs(UnmanagedType.U1)] bool isAvaiable)
     {
       ITsHomeSettingViewModel.OnNetworkUpdateDelegate handler = OnNetworkUpdateEvent;
       if (handler != null)
-        handler(value0);
+        handler(isAvaiable);
     }
 
     /// <summary>Initializes this instance.</summary>
@@ -326,9 +326,9 @@ namespace DranoNex.ViewModels
     [return: MarshalAs(UnmanagedType.U1)]
     public virtual bool getWelcomePrompt()
     {
-      var __ret = m_source.getWelcomePrompt();
+      var result = m_source.getWelcomePrompt();
       System.GC.KeepAlive(this);
-      return __ret;
+      return result;
     }
 
     /// <summary>Set smart QR join feature on/off</summary>
@@ -342,18 +342,18 @@ namespace DranoNex.ViewModels
     [return: MarshalAs(UnmanagedType.U1)]
     public virtual bool isSmartQrJoinEnabled()
     {
-      var __ret = m_source.isSmartQrJoinEnabled();
+      var result = m_source.isSmartQrJoinEnabled();
       System.GC.KeepAlive(this);
-      return __ret;
+      return result;
     }
 
     /// <summary>Check if it is required to verify passcode</summary>
     [return: MarshalAs(UnmanagedType.U1)]
     public virtual bool isShouldPassCode()
     {
-      var __ret = m_source.isShouldPassCode();
+      var result = m_source.isShouldPassCode();
       System.GC.KeepAlive(this);
-      return __ret;
+      return result;
     }
 
     /// <summary>Verify passcode</summary>
@@ -381,19 +381,19 @@ namespace DranoNex.ViewModels
     [return: MarshalAs(UnmanagedType.U1)]
     public virtual bool getNetworkStatus()
     {
-      var __ret = m_source.getNetworkStatus();
+      var result = m_source.getNetworkStatus();
       System.GC.KeepAlive(this);
-      return __ret;
+      return result;
     }
     #endregion Behavior
     #region Dispose
     /// <summary>
-    /// With A_0 false nothing is released. There is no finalizer, so cleanup happens only through
+    /// With disposing false nothing is released. There is no finalizer, so cleanup happens only through
     /// Dispose().
     /// </summary>
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-      if (A_0) DisposeTsHomeSettingViewModel();
+      if (disposing) DisposeTsHomeSettingViewModel();
     }
 
     public void Dispose()
@@ -410,9 +410,9 @@ namespace DranoNex.ViewModels
     /// </summary>
     private global::DranoNex.ITsHomeSettingViewModel CreateTargetInstance()
     {
-      var __ret = global::DranoNex.ITsHomeSettingViewModel.createInstance();
+      var result = global::DranoNex.ITsHomeSettingViewModel.createInstance();
       System.GC.KeepAlive(this);
-      return __ret;
+      return result;
     }
 
     /// <summary>
@@ -483,9 +483,9 @@ namespace DranoNex.ViewModels
       #endregion Behavior
       #endregion Interface
       #region Dispose
-      protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+      protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
       {
-        if (A_0) DisposeTsHomeSettingViewModelSink();
+        if (disposing) DisposeTsHomeSettingViewModelSink();
       }
 
       public void Dispose()

@@ -20,22 +20,22 @@ namespace DranoNex.ViewModels
       
       public TsInmeetingProcessViewModel()
       {
-         DranoNex.ITsInmeetingProcessViewModel local = DranoNex.ITsInmeetingProcessViewModel.createInstance();
+         DranoNex.ITsInmeetingProcessViewModel source = DranoNex.ITsInmeetingProcessViewModel.createInstance();
          // Keeps this wrapper reachable until the native instance has been created, so the garbage
          // collector cannot reclaim it mid-call.
          System.GC.KeepAlive(this);
-         this.m_source = local;
+         this.m_source = source;
          // The sink holds a back-reference to this view model, and the source holds the sink.
          // While the sink is registered, this object stays reachable through the source.
-         TsInmeetingProcessViewModelSink local_1 = new TsInmeetingProcessViewModelSink(this);
-         this.m_delegate = local_1;
+         TsInmeetingProcessViewModelSink sink = new TsInmeetingProcessViewModelSink(this);
+         this.m_delegate = sink;
          // The sink is registered before the constructor returns, so a callback can arrive before
          // any handler is attached. If no handler is attached, the callback is dropped.
-         this.m_source.addSink(local_1);
+         this.m_source.addSink(sink);
          System.GC.KeepAlive(this);
       }
       
-      private System.ComponentModel.PropertyChangedEventHandler PropertyChangedDelegate;
+      private System.ComponentModel.PropertyChangedEventHandler m_propertyChanged;
 
       /// <summary>
       /// Detaches the sink before cleaning the source so that no callback arrives through a sink
@@ -92,43 +92,43 @@ namespace DranoNex.ViewModels
          [MethodImpl(MethodImplOptions.Synchronized)]
          add
          {
-            this.PropertyChangedDelegate = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Combine(PropertyChangedDelegate, value)));
+            this.m_propertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Combine(m_propertyChanged, value)));
             System.GC.KeepAlive(this);
          }
          [MethodImpl(MethodImplOptions.Synchronized)]
          remove
          {
-            this.PropertyChangedDelegate = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Remove(PropertyChangedDelegate, value)));
+            this.m_propertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Remove(m_propertyChanged, value)));
             System.GC.KeepAlive(this);
          }
       }
       
       [SpecialName]
-      protected virtual void raise_PropertyChanged(object value0, System.ComponentModel.PropertyChangedEventArgs value1)
+      protected virtual void raise_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
       {
          // Reads the delegate into a local first. A handler removed on another thread between the
          // null check and the call then cannot cause a null invocation.
-         PropertyChangedEventHandler delegateCopy = this.PropertyChangedDelegate;
+         PropertyChangedEventHandler delegateCopy = this.m_propertyChanged;
          if ((delegateCopy != null))
          {
-            delegateCopy(value0, value1);
+            delegateCopy(sender, e);
          }
       }
       
-      private DranoNex.ITsInmeetingProcessViewModel.OnMeetingRequirePasswordDelegate OnMeetingRequirePasswordDelegate;
+      private DranoNex.ITsInmeetingProcessViewModel.OnMeetingRequirePasswordDelegate m_onMeetingRequirePassword;
       
       public virtual event DranoNex.ITsInmeetingProcessViewModel.OnMeetingRequirePasswordDelegate OnMeetingRequirePassword
       {
          [MethodImpl(MethodImplOptions.Synchronized)]
          add
          {
-            this.OnMeetingRequirePasswordDelegate = ((DranoNex.ITsInmeetingProcessViewModel.OnMeetingRequirePasswordDelegate)(System.Delegate.Combine(OnMeetingRequirePasswordDelegate, value)));
+            this.m_onMeetingRequirePassword = ((DranoNex.ITsInmeetingProcessViewModel.OnMeetingRequirePasswordDelegate)(System.Delegate.Combine(m_onMeetingRequirePassword, value)));
             System.GC.KeepAlive(this);
          }
          [MethodImpl(MethodImplOptions.Synchronized)]
          remove
          {
-            this.OnMeetingRequirePasswordDelegate = ((DranoNex.ITsInmeetingProcessViewModel.OnMeetingRequirePasswordDelegate)(System.Delegate.Remove(OnMeetingRequirePasswordDelegate, value)));
+            this.m_onMeetingRequirePassword = ((DranoNex.ITsInmeetingProcessViewModel.OnMeetingRequirePasswordDelegate)(System.Delegate.Remove(m_onMeetingRequirePassword, value)));
             System.GC.KeepAlive(this);
          }
       }
@@ -138,40 +138,40 @@ namespace DranoNex.ViewModels
       /// and the second says the one given was wrong.
       /// </summary>
       [SpecialName]
-      protected virtual void raise_OnMeetingRequirePassword([MarshalAs(UnmanagedType.U1)] bool value0, [MarshalAs(UnmanagedType.U1)] bool value1)
+      protected virtual void raise_OnMeetingRequirePassword([MarshalAs(UnmanagedType.U1)] bool needPassword, [MarshalAs(UnmanagedType.U1)] bool invalidePassword)
       {
-         DranoNex.ITsInmeetingProcessViewModel.OnMeetingRequirePasswordDelegate delegateCopy = this.OnMeetingRequirePasswordDelegate;
+         DranoNex.ITsInmeetingProcessViewModel.OnMeetingRequirePasswordDelegate delegateCopy = this.m_onMeetingRequirePassword;
          if ((delegateCopy != null))
          {
-            delegateCopy(value0, value1);
+            delegateCopy(needPassword, invalidePassword);
          }
       }
       
-      private DranoNex.ITsInmeetingProcessViewModel.OnUpdateCurMeetingErrorTypeDelegate OnUpdateCurMeetingErrorTypeDelegate;
+      private DranoNex.ITsInmeetingProcessViewModel.OnUpdateCurMeetingErrorTypeDelegate m_onUpdateCurMeetingErrorType;
       
       public virtual event DranoNex.ITsInmeetingProcessViewModel.OnUpdateCurMeetingErrorTypeDelegate OnUpdateCurMeetingErrorType
       {
          [MethodImpl(MethodImplOptions.Synchronized)]
          add
          {
-            this.OnUpdateCurMeetingErrorTypeDelegate = ((DranoNex.ITsInmeetingProcessViewModel.OnUpdateCurMeetingErrorTypeDelegate)(System.Delegate.Combine(OnUpdateCurMeetingErrorTypeDelegate, value)));
+            this.m_onUpdateCurMeetingErrorType = ((DranoNex.ITsInmeetingProcessViewModel.OnUpdateCurMeetingErrorTypeDelegate)(System.Delegate.Combine(m_onUpdateCurMeetingErrorType, value)));
             System.GC.KeepAlive(this);
          }
          [MethodImpl(MethodImplOptions.Synchronized)]
          remove
          {
-            this.OnUpdateCurMeetingErrorTypeDelegate = ((DranoNex.ITsInmeetingProcessViewModel.OnUpdateCurMeetingErrorTypeDelegate)(System.Delegate.Remove(OnUpdateCurMeetingErrorTypeDelegate, value)));
+            this.m_onUpdateCurMeetingErrorType = ((DranoNex.ITsInmeetingProcessViewModel.OnUpdateCurMeetingErrorTypeDelegate)(System.Delegate.Remove(m_onUpdateCurMeetingErrorType, value)));
             System.GC.KeepAlive(this);
          }
       }
       
       [SpecialName]
-      protected virtual void raise_OnUpdateCurMeetingErrorType(DranoNex.EInMeetingProcessType value0)
+      protected virtual void raise_OnUpdateCurMeetingErrorType(DranoNex.EInMeetingProcessType curMeetingErrorType)
       {
-         DranoNex.ITsInmeetingProcessViewModel.OnUpdateCurMeetingErrorTypeDelegate delegateCopy = this.OnUpdateCurMeetingErrorTypeDelegate;
+         DranoNex.ITsInmeetingProcessViewModel.OnUpdateCurMeetingErrorTypeDelegate delegateCopy = this.m_onUpdateCurMeetingErrorType;
          if ((delegateCopy != null))
          {
-            delegateCopy(value0);
+            delegateCopy(curMeetingErrorType);
          }
       }
       
@@ -257,11 +257,11 @@ namespace DranoNex.ViewModels
          return ret;
       }
       
-      protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+      protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
       {
          // Cleanup runs only on an explicit Dispose. A false flag does nothing, so no native calls
          // are made from a finalizer thread.
-         if (A_0)
+         if (disposing)
          {
             this.destructor();
          }
@@ -308,9 +308,9 @@ namespace DranoNex.ViewModels
             System.GC.KeepAlive(this);
          }
          
-         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
          {
-            if (A_0)
+            if (disposing)
             {
                this.m_viewModel = null;
             }

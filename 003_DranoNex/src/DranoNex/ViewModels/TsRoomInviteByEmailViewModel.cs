@@ -24,16 +24,16 @@ namespace DranoNex.ViewModels
         /// </summary>
         public TsRoomInviteByEmailViewModel()
         {
-            DranoNex.ITsRoomInviteByEmailViewModel t_source = DranoNex.ITsRoomInviteByEmailViewModel.createInstance();
+            DranoNex.ITsRoomInviteByEmailViewModel source = DranoNex.ITsRoomInviteByEmailViewModel.createInstance();
 
             System.GC.KeepAlive(this);
 
-            m_source = t_source;
+            m_source = source;
 
-            TsRoomInviteByEmailViewModelSink t_inner = new TsRoomInviteByEmailViewModelSink(this);
+            TsRoomInviteByEmailViewModelSink sink = new TsRoomInviteByEmailViewModelSink(this);
 
-            m_delegate = t_inner;
-            m_source.addSink(t_inner);
+            m_delegate = sink;
+            m_source.addSink(sink);
 
             System.GC.KeepAlive(this);
         }
@@ -81,10 +81,10 @@ namespace DranoNex.ViewModels
                 m_source.removeSink(m_delegate);
             m_source = source;
 
-            TsRoomInviteByEmailViewModelSink t_inner = new TsRoomInviteByEmailViewModelSink(this);
+            TsRoomInviteByEmailViewModelSink sink = new TsRoomInviteByEmailViewModelSink(this);
 
-            m_delegate = t_inner;
-            m_source.addSink(t_inner);
+            m_delegate = sink;
+            m_source.addSink(sink);
 
             System.GC.KeepAlive(this);
         }
@@ -108,13 +108,13 @@ namespace DranoNex.ViewModels
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_PropertyChanged(object value0, System.ComponentModel.PropertyChangedEventArgs value1)
+        protected virtual void raise_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             // Reads the handler once, so a concurrent unsubscribe cannot null it between the check
             // and the call.
-            System.ComponentModel.PropertyChangedEventHandler t_Event = this.m_propertyChanged;
-            if (t_Event != null)
-                t_Event(value0, value1);
+            System.ComponentModel.PropertyChangedEventHandler handler = this.m_propertyChanged;
+            if (handler != null)
+                handler(sender, e);
         }
 
         /// <summary>
@@ -153,11 +153,11 @@ namespace DranoNex.ViewModels
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_OnSubject(string value0)
+        protected virtual void raise_OnSubject(string subject)
         {
-            ITsRoomInviteByEmailViewModel.OnSubjectDelegate t_Event = this.m_onSubject;
-            if (t_Event != null)
-                t_Event(value0);
+            ITsRoomInviteByEmailViewModel.OnSubjectDelegate handler = this.m_onSubject;
+            if (handler != null)
+                handler(subject);
         }
 
         /// <summary>
@@ -195,11 +195,11 @@ namespace DranoNex.ViewModels
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_OnContent(string value0)
+        protected virtual void raise_OnContent(string content)
         {
-            ITsRoomInviteByEmailViewModel.OnContentDelegate t_Event = this.m_onContent;
-            if (t_Event != null)
-                t_Event(value0);
+            ITsRoomInviteByEmailViewModel.OnContentDelegate handler = this.m_onContent;
+            if (handler != null)
+                handler(content);
         }
 
         /// <summary>
@@ -240,11 +240,11 @@ namespace DranoNex.ViewModels
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_OnIsAllowInvite([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnIsAllowInvite([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isAllowInvite)
         {
-            ITsRoomInviteByEmailViewModel.OnIsAllowInviteDelegate t_Event = this.m_onIsAllowInvite;
-            if (t_Event != null)
-                t_Event(value0);
+            ITsRoomInviteByEmailViewModel.OnIsAllowInviteDelegate handler = this.m_onIsAllowInvite;
+            if (handler != null)
+                handler(isAllowInvite);
         }
 
         /// <summary>
@@ -285,11 +285,11 @@ namespace DranoNex.ViewModels
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_OnEmailInvitationRenderReady([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnEmailInvitationRenderReady([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool emailInvitationRenderReady)
         {
-            ITsRoomInviteByEmailViewModel.OnEmailInvitationRenderReadyDelegate t_Event = this.m_onEmailInvitationRenderReady;
-            if (t_Event != null)
-                t_Event(value0);
+            ITsRoomInviteByEmailViewModel.OnEmailInvitationRenderReadyDelegate handler = this.m_onEmailInvitationRenderReady;
+            if (handler != null)
+                handler(emailInvitationRenderReady);
         }
 
         /// <summary>
@@ -315,9 +315,9 @@ namespace DranoNex.ViewModels
         [System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnGetEmailInvitationRenderFailed()
         {
-            ITsRoomInviteByEmailViewModel.OnGetEmailInvitationRenderFailedDelegate t_Event = this.m_onGetEmailInvitationRenderFailed;
-            if (t_Event != null)
-                t_Event();
+            ITsRoomInviteByEmailViewModel.OnGetEmailInvitationRenderFailedDelegate handler = this.m_onGetEmailInvitationRenderFailed;
+            if (handler != null)
+                handler();
         }
 
         /// <summary>
@@ -340,11 +340,11 @@ namespace DranoNex.ViewModels
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_OnSearchResultReady(int value0)
+        protected virtual void raise_OnSearchResultReady(int count)
         {
-            ITsRoomInviteByEmailViewModel.OnSearchResultReadyDelegate t_Event = this.m_onSearchResultReady;
-            if (t_Event != null)
-                t_Event(value0);
+            ITsRoomInviteByEmailViewModel.OnSearchResultReadyDelegate handler = this.m_onSearchResultReady;
+            if (handler != null)
+                handler(count);
         }
 
         /// <summary>
@@ -470,9 +470,9 @@ namespace DranoNex.ViewModels
 
         private DranoNex.ITsRoomInviteByEmailViewModel CreateTargetInstance()
         {
-            DranoNex.ITsRoomInviteByEmailViewModel t_result = DranoNex.ITsRoomInviteByEmailViewModel.createInstance();
+            DranoNex.ITsRoomInviteByEmailViewModel result = DranoNex.ITsRoomInviteByEmailViewModel.createInstance();
             System.GC.KeepAlive(this);
-            return t_result;
+            return result;
         }
 
         /// <summary>

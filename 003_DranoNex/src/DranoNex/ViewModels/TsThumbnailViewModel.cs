@@ -225,14 +225,14 @@ namespace DranoNex.ViewModels
 
 
         ///<summary>Decorate the child TsThumbnailViewModel PropertyChanged method.</summary>
-        protected virtual void raise_PropertyChanged(object value0, PropertyChangedEventArgs value1)
+        protected virtual void raise_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             // The handler is copied to a local before the null check, so that another thread
             // removing the last handler cannot cause a null invocation.
             PropertyChangedEventHandler evt = m_propertyChanged;
             if(evt != null)
             {
-                evt(value0, value1);
+                evt(sender, e);
             }
         }
 
@@ -256,14 +256,14 @@ namespace DranoNex.ViewModels
 
 
         ///<summary>Decorate the child TsThumbnailViewModel OnThumbnailViewPort method.</summary>
-        protected virtual void raise_OnThumbnailViewPort(DranoNex.IViewPortViewModel value0)
+        protected virtual void raise_OnThumbnailViewPort(DranoNex.IViewPortViewModel thumbnailViewPort)
         {
             // The delegate is snapshotted so the invocation list cannot change between the check
             // and the call.
             ITsThumbnailViewModel.OnThumbnailViewPortDelegate evt = m_onThumbnailViewPort;
             if(evt != null)
             {
-                evt(value0);
+                evt(thumbnailViewPort);
             }
         }
 
@@ -287,12 +287,12 @@ namespace DranoNex.ViewModels
 
 
         ///<summary>Decorate the child TsThumbnailViewModel OnPosition method.</summary>
-        protected virtual void raise_OnPosition(DranoNex.EIconPosition value0)
+        protected virtual void raise_OnPosition(DranoNex.EIconPosition position)
         {
             ITsThumbnailViewModel.OnPositionDelegate evt = m_onPosition;
             if(evt != null)
             {
-                evt(value0);
+                evt(position);
             }
         }
 
@@ -316,12 +316,12 @@ namespace DranoNex.ViewModels
 
 
         ///<summary>Decorate the child TsThumbnailViewModel OnSize method.</summary>
-        protected virtual void raise_OnSize(DranoNex.EIconSize value0)
+        protected virtual void raise_OnSize(DranoNex.EIconSize size)
         {
             ITsThumbnailViewModel.OnSizeDelegate evt = m_onSize;
             if(evt != null)
             {
-                evt(value0);
+                evt(size);
             }
         }
 
@@ -345,12 +345,12 @@ namespace DranoNex.ViewModels
 
 
         ///<summary>Decorate the child TsThumbnailViewModel OnIsVisible method.</summary>
-        protected virtual void raise_OnIsVisible([MarshalAs(UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnIsVisible([MarshalAs(UnmanagedType.U1)] bool isVisible)
         {
             ITsThumbnailViewModel.OnIsVisibleDelegate evt = m_onIsVisible;
             if(evt != null)
             {
-                evt(value0);
+                evt(isVisible);
             }
         }
 
@@ -374,12 +374,12 @@ namespace DranoNex.ViewModels
 
 
         ///<summary>Decorate the child TsThumbnailViewModel OnEnable method.</summary>
-        protected virtual void raise_OnEnable([MarshalAs(UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnEnable([MarshalAs(UnmanagedType.U1)] bool enable)
         {
             ITsThumbnailViewModel.OnEnableDelegate evt = m_onEnable;
             if(evt != null)
             {
-                evt(value0);
+                evt(enable);
             }
         }
 
@@ -481,34 +481,34 @@ namespace DranoNex.ViewModels
         {
             // KeepAlive comes after the native call, so the wrapper and its source stay reachable
             // until the result returns.
-            DranoNex.IViewPortViewModel __ret = m_source.getThumbnailViewPort();
+            DranoNex.IViewPortViewModel result = m_source.getThumbnailViewPort();
             GC.KeepAlive(this);
-            return __ret;
+            return result;
         }
 
         ///<summary>Decorate the child TsThumbnailViewModel getPosition method.</summary>
         public virtual DranoNex.EIconPosition getPosition()
         {
-            DranoNex.EIconPosition __ret = m_source.getPosition();
+            DranoNex.EIconPosition result = m_source.getPosition();
             GC.KeepAlive(this);
-            return __ret;
+            return result;
         }
 
         ///<summary>Decorate the child TsThumbnailViewModel getSize method.</summary>
         public virtual DranoNex.EIconSize getSize()
         {
-            DranoNex.EIconSize __ret = m_source.getSize();
+            DranoNex.EIconSize result = m_source.getSize();
             GC.KeepAlive(this);
-            return __ret;
+            return result;
         }
 
         ///<summary>Decorate the child TsThumbnailViewModel getIsVisible method.</summary>
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool getIsVisible()
         {
-            bool __ret = m_source.getIsVisible();
+            bool result = m_source.getIsVisible();
             GC.KeepAlive(this);
-            return __ret;
+            return result;
         }
 
         ///<summary>Decorate the child TsThumbnailViewModel setIsVisible method.</summary>
@@ -541,9 +541,9 @@ namespace DranoNex.ViewModels
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool getEnable()
         {
-            bool __ret = m_source.getEnable();
+            bool result = m_source.getEnable();
             GC.KeepAlive(this);
-            return __ret;
+            return result;
         }
 
         ///<summary>Decorate the child TsThumbnailViewModel setActiveCellSize method.</summary>

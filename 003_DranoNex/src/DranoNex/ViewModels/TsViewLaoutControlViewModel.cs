@@ -46,7 +46,7 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>Removes the sink described by Sink.</summary>
-        private void Sinkremove4()
+        private void CleanUp()
         {
             if (this.m_source == null)
             {
@@ -96,7 +96,7 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>Event queue for <c>PropertyChanged</c> event.</summary>
-        private System.ComponentModel.PropertyChangedEventHandler eventq0;
+        private System.ComponentModel.PropertyChangedEventHandler m_propertyChanged;
         
         /// <summary>Occurs when Property Changed.</summary>
         public virtual event System.ComponentModel.PropertyChangedEventHandler PropertyChanged
@@ -106,34 +106,34 @@ namespace DranoNex.ViewModels
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                this.eventq0 = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Combine(this.eventq0, value)));
+                this.m_propertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Combine(this.m_propertyChanged, value)));
                 System.GC.KeepAlive(this);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                this.eventq0 = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Remove(this.eventq0, value)));
+                this.m_propertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Remove(this.m_propertyChanged, value)));
                 System.GC.KeepAlive(this);
             }
         }
         
         /// <summary>Raises the property changed event.</summary>
-        /// <param name="value0">The first value.</param>
-        /// <param name="value1">The second value.</param>
+        /// <param name="sender">The first value.</param>
+        /// <param name="e">The second value.</param>
         [System.Runtime.CompilerServices.SpecialName()]
-        protected virtual void raise_PropertyChanged(object value0, System.ComponentModel.PropertyChangedEventArgs value1)
+        protected virtual void raise_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             // The handler is copied into a local first, so an unsubscribe on another thread
             // between the null check and Invoke cannot cause a null call.
-            System.ComponentModel.PropertyChangedEventHandler handler = this.eventq0;
+            System.ComponentModel.PropertyChangedEventHandler handler = this.m_propertyChanged;
             if ((handler != null))
             {
-                handler.Invoke(value0, value1);
+                handler.Invoke(sender, e);
             }
         }
         
         /// <summary>Event queue for <c>OnMeetingLayoutModeChanged</c> event.</summary>
-        private ITsViewLaoutControlViewModel.OnMeetingLayoutModeChangedDelegate eventq1;
+        private ITsViewLaoutControlViewModel.OnMeetingLayoutModeChangedDelegate m_onMeetingLayoutModeChanged;
         
         /// <summary>
         /// Raised when the native layer reports a layout mode change; handlers run on whichever
@@ -144,31 +144,31 @@ namespace DranoNex.ViewModels
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                this.eventq1 = ((ITsViewLaoutControlViewModel.OnMeetingLayoutModeChangedDelegate)(System.Delegate.Combine(this.eventq1, value)));
+                this.m_onMeetingLayoutModeChanged = ((ITsViewLaoutControlViewModel.OnMeetingLayoutModeChangedDelegate)(System.Delegate.Combine(this.m_onMeetingLayoutModeChanged, value)));
                 System.GC.KeepAlive(this);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                this.eventq1 = ((ITsViewLaoutControlViewModel.OnMeetingLayoutModeChangedDelegate)(System.Delegate.Remove(this.eventq1, value)));
+                this.m_onMeetingLayoutModeChanged = ((ITsViewLaoutControlViewModel.OnMeetingLayoutModeChangedDelegate)(System.Delegate.Remove(this.m_onMeetingLayoutModeChanged, value)));
                 System.GC.KeepAlive(this);
             }
         }
         
         /// <summary>Raises the on meeting layout mode changed event.</summary>
-        /// <param name="value0">A value0 to process.</param>
+        /// <param name="env">A env to process.</param>
         [System.Runtime.CompilerServices.SpecialName()]
-        protected virtual void raise_OnMeetingLayoutModeChanged(EHostMeetingLayoutType value0)
+        protected virtual void raise_OnMeetingLayoutModeChanged(EHostMeetingLayoutType env)
         {
-            ITsViewLaoutControlViewModel.OnMeetingLayoutModeChangedDelegate handler = this.eventq1;
+            ITsViewLaoutControlViewModel.OnMeetingLayoutModeChangedDelegate handler = this.m_onMeetingLayoutModeChanged;
             if ((handler != null))
             {
-                handler.Invoke(value0);
+                handler.Invoke(env);
             }
         }
         
         /// <summary>Event queue for <c>OnViewLayoutTypeListUpdated</c> event.</summary>
-        private ITsViewLaoutControlViewModel.OnViewLayoutTypeListUpdatedDelegate eventq2;
+        private ITsViewLaoutControlViewModel.OnViewLayoutTypeListUpdatedDelegate m_onViewLayoutTypeListUpdated;
         
         /// <summary>
         /// Carries no data; handlers should call getMeetingViewLayoutTypeList to read the new list.
@@ -178,13 +178,13 @@ namespace DranoNex.ViewModels
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                this.eventq2 = ((ITsViewLaoutControlViewModel.OnViewLayoutTypeListUpdatedDelegate)(System.Delegate.Combine(this.eventq2, value)));
+                this.m_onViewLayoutTypeListUpdated = ((ITsViewLaoutControlViewModel.OnViewLayoutTypeListUpdatedDelegate)(System.Delegate.Combine(this.m_onViewLayoutTypeListUpdated, value)));
                 System.GC.KeepAlive(this);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                this.eventq2 = ((ITsViewLaoutControlViewModel.OnViewLayoutTypeListUpdatedDelegate)(System.Delegate.Remove(this.eventq2, value)));
+                this.m_onViewLayoutTypeListUpdated = ((ITsViewLaoutControlViewModel.OnViewLayoutTypeListUpdatedDelegate)(System.Delegate.Remove(this.m_onViewLayoutTypeListUpdated, value)));
                 System.GC.KeepAlive(this);
             }
         }
@@ -193,7 +193,7 @@ namespace DranoNex.ViewModels
         [System.Runtime.CompilerServices.SpecialName()]
         protected virtual void raise_OnViewLayoutTypeListUpdated()
         {
-            ITsViewLaoutControlViewModel.OnViewLayoutTypeListUpdatedDelegate handler = this.eventq2;
+            ITsViewLaoutControlViewModel.OnViewLayoutTypeListUpdatedDelegate handler = this.m_onViewLayoutTypeListUpdated;
             if ((handler != null))
             {
                 handler.Invoke();
@@ -201,7 +201,7 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>Event queue for <c>OnSelectMeetingLayoutError</c> event.</summary>
-        private ITsViewLaoutControlViewModel.OnSelectMeetingLayoutErrorDelegate eventq3;
+        private ITsViewLaoutControlViewModel.OnSelectMeetingLayoutErrorDelegate m_onSelectMeetingLayoutError;
         
         /// <summary>
         /// Raised through the sink when the native side reports that a layout selection failed.
@@ -212,13 +212,13 @@ namespace DranoNex.ViewModels
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                this.eventq3 = ((ITsViewLaoutControlViewModel.OnSelectMeetingLayoutErrorDelegate)(System.Delegate.Combine(this.eventq3, value)));
+                this.m_onSelectMeetingLayoutError = ((ITsViewLaoutControlViewModel.OnSelectMeetingLayoutErrorDelegate)(System.Delegate.Combine(this.m_onSelectMeetingLayoutError, value)));
                 System.GC.KeepAlive(this);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                this.eventq3 = ((ITsViewLaoutControlViewModel.OnSelectMeetingLayoutErrorDelegate)(System.Delegate.Remove(this.eventq3, value)));
+                this.m_onSelectMeetingLayoutError = ((ITsViewLaoutControlViewModel.OnSelectMeetingLayoutErrorDelegate)(System.Delegate.Remove(this.m_onSelectMeetingLayoutError, value)));
                 System.GC.KeepAlive(this);
             }
         }
@@ -227,7 +227,7 @@ namespace DranoNex.ViewModels
         [System.Runtime.CompilerServices.SpecialName()]
         protected virtual void raise_OnSelectMeetingLayoutError()
         {
-            ITsViewLaoutControlViewModel.OnSelectMeetingLayoutErrorDelegate handler = this.eventq3;
+            ITsViewLaoutControlViewModel.OnSelectMeetingLayoutErrorDelegate handler = this.m_onSelectMeetingLayoutError;
             if ((handler != null))
             {
                 handler.Invoke();
@@ -235,7 +235,7 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>Event queue for <c>OnNetworkConnectedStatusUpdated</c> event.</summary>
-        private ITsViewLaoutControlViewModel.OnNetworkConnectedStatusUpdatedDelegate eventq4;
+        private ITsViewLaoutControlViewModel.OnNetworkConnectedStatusUpdatedDelegate m_onNetworkConnectedStatusUpdated;
         
         /// <summary>
         /// Carries the connected state, which is marshalled as a one-byte bool.
@@ -245,26 +245,26 @@ namespace DranoNex.ViewModels
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                this.eventq4 = ((ITsViewLaoutControlViewModel.OnNetworkConnectedStatusUpdatedDelegate)(System.Delegate.Combine(this.eventq4, value)));
+                this.m_onNetworkConnectedStatusUpdated = ((ITsViewLaoutControlViewModel.OnNetworkConnectedStatusUpdatedDelegate)(System.Delegate.Combine(this.m_onNetworkConnectedStatusUpdated, value)));
                 System.GC.KeepAlive(this);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                this.eventq4 = ((ITsViewLaoutControlViewModel.OnNetworkConnectedStatusUpdatedDelegate)(System.Delegate.Remove(this.eventq4, value)));
+                this.m_onNetworkConnectedStatusUpdated = ((ITsViewLaoutControlViewModel.OnNetworkConnectedStatusUpdatedDelegate)(System.Delegate.Remove(this.m_onNetworkConnectedStatusUpdated, value)));
                 System.GC.KeepAlive(this);
             }
         }
         
         /// <summary>Raises the on network connected status updated event.</summary>
-        /// <param name="value0">A value0 to process.</param>
+        /// <param name="status">A status to process.</param>
         [System.Runtime.CompilerServices.SpecialName()]
-        protected virtual void raise_OnNetworkConnectedStatusUpdated([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnNetworkConnectedStatusUpdated([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool status)
         {
-            ITsViewLaoutControlViewModel.OnNetworkConnectedStatusUpdatedDelegate handler = this.eventq4;
+            ITsViewLaoutControlViewModel.OnNetworkConnectedStatusUpdatedDelegate handler = this.m_onNetworkConnectedStatusUpdated;
             if ((handler != null))
             {
-                handler.Invoke(value0);
+                handler.Invoke(status);
             }
         }
         
@@ -302,16 +302,16 @@ namespace DranoNex.ViewModels
         
         public virtual EHostMeetingLayoutType getCurrentMeetingLayoutType()
         {
-            EHostMeetingLayoutType _retval = this.m_source.getCurrentMeetingLayoutType();
+            EHostMeetingLayoutType result = this.m_source.getCurrentMeetingLayoutType();
             System.GC.KeepAlive(this);
-            return _retval;
+            return result;
         }
         
         public virtual System.Collections.Generic.List<EHostMeetingLayoutType> getMeetingViewLayoutTypeList()
         {
-            System.Collections.Generic.List<EHostMeetingLayoutType> _retval = this.m_source.getMeetingViewLayoutTypeList();
+            System.Collections.Generic.List<EHostMeetingLayoutType> result = this.m_source.getMeetingViewLayoutTypeList();
             System.GC.KeepAlive(this);
-            return _retval;
+            return result;
         }
         
         /// <summary>
@@ -320,9 +320,9 @@ namespace DranoNex.ViewModels
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
         public virtual bool selectMeetingLayout(EHostMeetingLayoutType type)
         {
-            bool _retval = this.m_source.selectMeetingLayout(type);
+            bool result = this.m_source.selectMeetingLayout(type);
             System.GC.KeepAlive(this);
-            return _retval;
+            return result;
         }
         
         public virtual void enterViewMode()
@@ -340,9 +340,9 @@ namespace DranoNex.ViewModels
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
         public virtual bool isShowAllParticipants()
         {
-            bool _retval = this.m_source.isShowAllParticipants();
+            bool result = this.m_source.isShowAllParticipants();
             System.GC.KeepAlive(this);
-            return _retval;
+            return result;
         }
         
         /// <summary>Creates the target instance.</summary>
@@ -350,20 +350,20 @@ namespace DranoNex.ViewModels
         private DranoNex.ITsViewLaoutControlViewModel CreateTargetInstance()
         {
             // Unused here; creating a new instance does not register a sink or assign m_source.
-            DranoNex.ITsViewLaoutControlViewModel _retval = DranoNex.ITsViewLaoutControlViewModel.createInstance();
+            DranoNex.ITsViewLaoutControlViewModel result = DranoNex.ITsViewLaoutControlViewModel.createInstance();
             System.GC.KeepAlive(this);
-            return _retval;
+            return result;
         }
         
         /// <summary>Dispose the object.</summary>
-        /// <param name="A_0">The first value.</param>
-        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+        /// <param name="disposing">The first value.</param>
+        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
             // Native teardown runs only on explicit disposal; there is no finalizer path that
             // reaches it.
-            if (A_0)
+            if (disposing)
             {
-                this.Sinkremove4();
+                this.CleanUp();
             }
         }
         
@@ -394,7 +394,7 @@ namespace DranoNex.ViewModels
             }
             
             /// <summary>Removes the view model described by viewModel.</summary>
-            private void @_viewModelremove4()
+            private void ReleaseViewModel()
             {
                 // Breaks the link back to the wrapper; the wrapper's own Dispose never disposes
                 // this sink.
@@ -428,12 +428,12 @@ namespace DranoNex.ViewModels
             }
             
             /// <summary>Dispose the object.</summary>
-            /// <param name="A_0">The first value.</param>
-            protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+            /// <param name="disposing">The first value.</param>
+            protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
             {
-                if (A_0)
+                if (disposing)
                 {
-                    this.@_viewModelremove4();
+                    this.ReleaseViewModel();
                 }
             }
             

@@ -44,7 +44,7 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>Removes the sink described by Sink.</summary>
-        private void Sinkremove5()
+        private void CleanUp()
         {
             if (this.m_source == null)
             {
@@ -89,7 +89,7 @@ namespace DranoNex.ViewModels
         }
         
         /// <summary>Event queue for <c>PropertyChanged</c> event.</summary>
-        private System.ComponentModel.PropertyChangedEventHandler eventq0;
+        private System.ComponentModel.PropertyChangedEventHandler m_propertyChanged;
         
         /// <summary>Occurs when Property Changed.</summary>
         public virtual event System.ComponentModel.PropertyChangedEventHandler PropertyChanged
@@ -99,34 +99,34 @@ namespace DranoNex.ViewModels
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                this.eventq0 = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Combine(this.eventq0, value)));
+                this.m_propertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Combine(this.m_propertyChanged, value)));
                 System.GC.KeepAlive(this);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                this.eventq0 = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Remove(this.eventq0, value)));
+                this.m_propertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Remove(this.m_propertyChanged, value)));
                 System.GC.KeepAlive(this);
             }
         }
         
         /// <summary>Raises the property changed event.</summary>
-        /// <param name="value0">The first value.</param>
-        /// <param name="value1">The second value.</param>
+        /// <param name="sender">The first value.</param>
+        /// <param name="e">The second value.</param>
         [System.Runtime.CompilerServices.SpecialName()]
-        protected virtual void raise_PropertyChanged(object value0, System.ComponentModel.PropertyChangedEventArgs value1)
+        protected virtual void raise_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             // The local copy prevents a race with an unsubscribe on another thread between the
             // null check and Invoke.
-            System.ComponentModel.PropertyChangedEventHandler handler = this.eventq0;
+            System.ComponentModel.PropertyChangedEventHandler handler = this.m_propertyChanged;
             if ((handler != null))
             {
-                handler.Invoke(value0, value1);
+                handler.Invoke(sender, e);
             }
         }
         
         /// <summary>Event queue for <c>OnVerifyUpgradeInfo</c> event.</summary>
-        private IUpgradeViewModel.OnVerifyUpgradeInfoDelegate eventq1;
+        private IUpgradeViewModel.OnVerifyUpgradeInfoDelegate m_onVerifyUpgradeInfo;
         
         /// <summary>
         /// Delivers two verification results, the first for the controller and the second for the
@@ -137,96 +137,96 @@ namespace DranoNex.ViewModels
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                this.eventq1 = ((IUpgradeViewModel.OnVerifyUpgradeInfoDelegate)(System.Delegate.Combine(this.eventq1, value)));
+                this.m_onVerifyUpgradeInfo = ((IUpgradeViewModel.OnVerifyUpgradeInfoDelegate)(System.Delegate.Combine(this.m_onVerifyUpgradeInfo, value)));
                 System.GC.KeepAlive(this);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                this.eventq1 = ((IUpgradeViewModel.OnVerifyUpgradeInfoDelegate)(System.Delegate.Remove(this.eventq1, value)));
+                this.m_onVerifyUpgradeInfo = ((IUpgradeViewModel.OnVerifyUpgradeInfoDelegate)(System.Delegate.Remove(this.m_onVerifyUpgradeInfo, value)));
                 System.GC.KeepAlive(this);
             }
         }
         
         /// <summary>Raises the on verify upgrade information event.</summary>
-        /// <param name="value0">A value0 to process.</param>
-        /// <param name="value1">A value1 to process.</param>
-        /// <param name="value2">A value2 to process.</param>
+        /// <param name="controllerStatus">A controllerStatus to process.</param>
+        /// <param name="hostStatus">A hostStatus to process.</param>
+        /// <param name="hostReason">A hostReason to process.</param>
         [System.Runtime.CompilerServices.SpecialName()]
-        protected virtual void raise_OnVerifyUpgradeInfo(EVerifyUpgradeResult value0, EVerifyUpgradeResult value1, EForceUpgradeReason value2)
+        protected virtual void raise_OnVerifyUpgradeInfo(EVerifyUpgradeResult controllerStatus, EVerifyUpgradeResult hostStatus, EForceUpgradeReason hostReason)
         {
             // Argument order follows the sink: controllerStatus, hostStatus, hostReason.
-            IUpgradeViewModel.OnVerifyUpgradeInfoDelegate handler = this.eventq1;
+            IUpgradeViewModel.OnVerifyUpgradeInfoDelegate handler = this.m_onVerifyUpgradeInfo;
             if ((handler != null))
             {
-                handler.Invoke(value0, value1, value2);
+                handler.Invoke(controllerStatus, hostStatus, hostReason);
             }
         }
         
         /// <summary>Event queue for <c>OnSyncUpgradingStatus</c> event.</summary>
-        private IUpgradeViewModel.OnSyncUpgradingStatusDelegate eventq2;
+        private IUpgradeViewModel.OnSyncUpgradingStatusDelegate m_onSyncUpgradingStatus;
         
         public virtual event IUpgradeViewModel.OnSyncUpgradingStatusDelegate OnSyncUpgradingStatus
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                this.eventq2 = ((IUpgradeViewModel.OnSyncUpgradingStatusDelegate)(System.Delegate.Combine(this.eventq2, value)));
+                this.m_onSyncUpgradingStatus = ((IUpgradeViewModel.OnSyncUpgradingStatusDelegate)(System.Delegate.Combine(this.m_onSyncUpgradingStatus, value)));
                 System.GC.KeepAlive(this);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                this.eventq2 = ((IUpgradeViewModel.OnSyncUpgradingStatusDelegate)(System.Delegate.Remove(this.eventq2, value)));
+                this.m_onSyncUpgradingStatus = ((IUpgradeViewModel.OnSyncUpgradingStatusDelegate)(System.Delegate.Remove(this.m_onSyncUpgradingStatus, value)));
                 System.GC.KeepAlive(this);
             }
         }
         
         /// <summary>Raises the on synchronise upgrading status event.</summary>
-        /// <param name="value0">A value0 to process.</param>
+        /// <param name="status">A status to process.</param>
         [System.Runtime.CompilerServices.SpecialName()]
-        protected virtual void raise_OnSyncUpgradingStatus(EUpgradingStatus value0)
+        protected virtual void raise_OnSyncUpgradingStatus(EUpgradingStatus status)
         {
-            IUpgradeViewModel.OnSyncUpgradingStatusDelegate handler = this.eventq2;
+            IUpgradeViewModel.OnSyncUpgradingStatusDelegate handler = this.m_onSyncUpgradingStatus;
             if ((handler != null))
             {
-                handler.Invoke(value0);
+                handler.Invoke(status);
             }
         }
         
         /// <summary>Event queue for <c>OnSyncUpgradingResult</c> event.</summary>
-        private IUpgradeViewModel.OnSyncUpgradingResultDelegate eventq3;
+        private IUpgradeViewModel.OnSyncUpgradingResultDelegate m_onSyncUpgradingResult;
         
         public virtual event IUpgradeViewModel.OnSyncUpgradingResultDelegate OnSyncUpgradingResult
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                this.eventq3 = ((IUpgradeViewModel.OnSyncUpgradingResultDelegate)(System.Delegate.Combine(this.eventq3, value)));
+                this.m_onSyncUpgradingResult = ((IUpgradeViewModel.OnSyncUpgradingResultDelegate)(System.Delegate.Combine(this.m_onSyncUpgradingResult, value)));
                 System.GC.KeepAlive(this);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                this.eventq3 = ((IUpgradeViewModel.OnSyncUpgradingResultDelegate)(System.Delegate.Remove(this.eventq3, value)));
+                this.m_onSyncUpgradingResult = ((IUpgradeViewModel.OnSyncUpgradingResultDelegate)(System.Delegate.Remove(this.m_onSyncUpgradingResult, value)));
                 System.GC.KeepAlive(this);
             }
         }
         
         /// <summary>Raises the on synchronise upgrading result event.</summary>
-        /// <param name="value0">A value0 to process.</param>
+        /// <param name="status">A status to process.</param>
         [System.Runtime.CompilerServices.SpecialName()]
-        protected virtual void raise_OnSyncUpgradingResult(EUpgradingResult value0)
+        protected virtual void raise_OnSyncUpgradingResult(EUpgradingResult status)
         {
-            IUpgradeViewModel.OnSyncUpgradingResultDelegate handler = this.eventq3;
+            IUpgradeViewModel.OnSyncUpgradingResultDelegate handler = this.m_onSyncUpgradingResult;
             if ((handler != null))
             {
-                handler.Invoke(value0);
+                handler.Invoke(status);
             }
         }
         
         /// <summary>Event queue for <c>OnSyncUpgradingProcess</c> event.</summary>
-        private IUpgradeViewModel.OnSyncUpgradingProcessDelegate eventq4;
+        private IUpgradeViewModel.OnSyncUpgradingProcessDelegate m_onSyncUpgradingProcess;
         
         /// <summary>
         /// Progress is reported as two strings, received size and total size. They are passed
@@ -237,32 +237,32 @@ namespace DranoNex.ViewModels
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                this.eventq4 = ((IUpgradeViewModel.OnSyncUpgradingProcessDelegate)(System.Delegate.Combine(this.eventq4, value)));
+                this.m_onSyncUpgradingProcess = ((IUpgradeViewModel.OnSyncUpgradingProcessDelegate)(System.Delegate.Combine(this.m_onSyncUpgradingProcess, value)));
                 System.GC.KeepAlive(this);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                this.eventq4 = ((IUpgradeViewModel.OnSyncUpgradingProcessDelegate)(System.Delegate.Remove(this.eventq4, value)));
+                this.m_onSyncUpgradingProcess = ((IUpgradeViewModel.OnSyncUpgradingProcessDelegate)(System.Delegate.Remove(this.m_onSyncUpgradingProcess, value)));
                 System.GC.KeepAlive(this);
             }
         }
         
         /// <summary>Raises the on synchronise upgrading process event.</summary>
-        /// <param name="value0">A value0 to process.</param>
-        /// <param name="value1">A value1 to process.</param>
+        /// <param name="recvSize">A recvSize to process.</param>
+        /// <param name="totalSize">A totalSize to process.</param>
         [System.Runtime.CompilerServices.SpecialName()]
-        protected virtual void raise_OnSyncUpgradingProcess(string value0, string value1)
+        protected virtual void raise_OnSyncUpgradingProcess(string recvSize, string totalSize)
         {
-            IUpgradeViewModel.OnSyncUpgradingProcessDelegate handler = this.eventq4;
+            IUpgradeViewModel.OnSyncUpgradingProcessDelegate handler = this.m_onSyncUpgradingProcess;
             if ((handler != null))
             {
-                handler.Invoke(value0, value1);
+                handler.Invoke(recvSize, totalSize);
             }
         }
         
         /// <summary>Event queue for <c>OnUpdateFinalUpgradeResult</c> event.</summary>
-        private IUpgradeViewModel.OnUpdateFinalUpgradeResultDelegate eventq5;
+        private IUpgradeViewModel.OnUpdateFinalUpgradeResultDelegate m_onUpdateFinalUpgradeResult;
         
         /// <summary>
         /// Raised once the native side reports the final remote upgrade status and failure reason.
@@ -272,27 +272,27 @@ namespace DranoNex.ViewModels
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                this.eventq5 = ((IUpgradeViewModel.OnUpdateFinalUpgradeResultDelegate)(System.Delegate.Combine(this.eventq5, value)));
+                this.m_onUpdateFinalUpgradeResult = ((IUpgradeViewModel.OnUpdateFinalUpgradeResultDelegate)(System.Delegate.Combine(this.m_onUpdateFinalUpgradeResult, value)));
                 System.GC.KeepAlive(this);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                this.eventq5 = ((IUpgradeViewModel.OnUpdateFinalUpgradeResultDelegate)(System.Delegate.Remove(this.eventq5, value)));
+                this.m_onUpdateFinalUpgradeResult = ((IUpgradeViewModel.OnUpdateFinalUpgradeResultDelegate)(System.Delegate.Remove(this.m_onUpdateFinalUpgradeResult, value)));
                 System.GC.KeepAlive(this);
             }
         }
         
         /// <summary>Raises the on update final upgrade result event.</summary>
-        /// <param name="value0">A value0 to process.</param>
-        /// <param name="value1">A value1 to process.</param>
+        /// <param name="status">A status to process.</param>
+        /// <param name="reason">A reason to process.</param>
         [System.Runtime.CompilerServices.SpecialName()]
-        protected virtual void raise_OnUpdateFinalUpgradeResult(ERemoteUpgradeStatus value0, ERemoteUpgradeFailedReason value1)
+        protected virtual void raise_OnUpdateFinalUpgradeResult(ERemoteUpgradeStatus status, ERemoteUpgradeFailedReason reason)
         {
-            IUpgradeViewModel.OnUpdateFinalUpgradeResultDelegate handler = this.eventq5;
+            IUpgradeViewModel.OnUpdateFinalUpgradeResultDelegate handler = this.m_onUpdateFinalUpgradeResult;
             if ((handler != null))
             {
-                handler.Invoke(value0, value1);
+                handler.Invoke(status, reason);
             }
         }
         
@@ -357,19 +357,19 @@ namespace DranoNex.ViewModels
         private DranoNex.IUpgradeViewModel CreateTargetInstance()
         {
             // Unused here; it neither registers a sink nor replaces m_source.
-            DranoNex.IUpgradeViewModel _retval = DranoNex.IUpgradeViewModel.createInstance();
+            DranoNex.IUpgradeViewModel result = DranoNex.IUpgradeViewModel.createInstance();
             System.GC.KeepAlive(this);
-            return _retval;
+            return result;
         }
         
         /// <summary>Dispose the object.</summary>
-        /// <param name="A_0">The first value.</param>
-        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+        /// <param name="disposing">The first value.</param>
+        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
             // Teardown happens only on an explicit Dispose; there is no finalizer that reaches it.
-            if (A_0)
+            if (disposing)
             {
-                this.Sinkremove5();
+                this.CleanUp();
             }
         }
         
@@ -399,7 +399,7 @@ namespace DranoNex.ViewModels
             }
             
             /// <summary>Removes the view model described by viewModel.</summary>
-            private void @_viewModelremove5()
+            private void ReleaseViewModel()
             {
                 // Only clears the link; the wrapper never disposes this sink itself.
                 this.m_viewModel = null;
@@ -440,12 +440,12 @@ namespace DranoNex.ViewModels
             }
             
             /// <summary>Dispose the object.</summary>
-            /// <param name="A_0">The first value.</param>
-            protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+            /// <param name="disposing">The first value.</param>
+            protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
             {
-                if (A_0)
+                if (disposing)
                 {
-                    this.@_viewModelremove5();
+                    this.ReleaseViewModel();
                 }
             }
             

@@ -82,41 +82,41 @@ namespace DranoNex.ViewModels
         m_source.removeSink(m_delegate);
       }
       m_source = source;
-      ViewPortViewModelSink lDelegate = new ViewPortViewModelSink(this);
-      m_delegate = lDelegate;
-      m_source.addSink(lDelegate);
+      ViewPortViewModelSink sink = new ViewPortViewModelSink(this);
+      m_delegate = sink;
+      m_source.addSink(sink);
       GC.KeepAlive(this);
     }
 
-    protected virtual void raise_PropertyChanged(object value0, System.ComponentModel.PropertyChangedEventArgs value1)
+    protected virtual void raise_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
     {
       // Copies the delegate first so a listener removed on another thread between the null check
       // and the call cannot cause a null call.
       System.ComponentModel.PropertyChangedEventHandler handler = PropertyChanged;
       if (handler != null)
       {
-        handler(value0, value1);
+        handler(sender, e);
       }
     }
 
     /// <summary>
     /// U1 marshals the bool as one byte, matching the native side's bool.
     /// </summary>
-    protected virtual void raise_OnVideoStateUpdated([MarshalAs(UnmanagedType.U1)] bool value0)
+    protected virtual void raise_OnVideoStateUpdated([MarshalAs(UnmanagedType.U1)] bool isVideoOn)
     {
       IViewPortViewModel.OnVideoStateUpdatedDelegate handler = OnVideoStateUpdated;
       if (handler != null)
       {
-        handler(value0);
+        handler(isVideoOn);
       }
     }
 
-    protected virtual void raise_OnVideoUpdated([MarshalAs(UnmanagedType.U1)] bool value0)
+    protected virtual void raise_OnVideoUpdated([MarshalAs(UnmanagedType.U1)] bool hasVideo)
     {
       IViewPortViewModel.OnVideoUpdatedDelegate handler = OnVideoUpdated;
       if (handler != null)
       {
-        handler(value0);
+        handler(hasVideo);
       }
     }
 
@@ -129,21 +129,21 @@ namespace DranoNex.ViewModels
       }
     }
 
-    protected virtual void raise_OnFrameSizeChanged(int value0, int value1)
+    protected virtual void raise_OnFrameSizeChanged(int width, int height)
     {
       IViewPortViewModel.OnFrameSizeChangedDelegate handler = OnFrameSizeChanged;
       if (handler != null)
       {
-        handler(value0, value1);
+        handler(width, height);
       }
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     public virtual bool hasVideo()
     {
-      bool b = this.m_source.hasVideo();
+      bool result = this.m_source.hasVideo();
       System.GC.KeepAlive(this);
-      return b;
+      return result;
     }
 
     public virtual int getFrameWidth()
@@ -256,9 +256,9 @@ namespace DranoNex.ViewModels
     /// Only the explicit Dispose path tears down; with false nothing is released, because no
     /// finalizer is declared here.
     /// </summary>
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-      if (A_0)
+      if (disposing)
       {
         this.Dispose_();
       }
@@ -317,9 +317,9 @@ namespace DranoNex.ViewModels
         GC.KeepAlive(this);
       }
 
-      protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+      protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
       {
-        if (A_0)
+        if (disposing)
         {
           Dispose_();
         }

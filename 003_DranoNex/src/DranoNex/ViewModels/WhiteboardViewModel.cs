@@ -46,9 +46,9 @@ namespace DranoNex.ViewModels
       IWhiteboardViewModel source = CreateTargetInstance();
       GC.KeepAlive(this);
       m_source = source;
-      WhiteboardViewModelSink lDelegate = new WhiteboardViewModelSink(this);
-      m_delegate = lDelegate;
-      m_source.addSink(lDelegate);
+      WhiteboardViewModelSink sink = new WhiteboardViewModelSink(this);
+      m_delegate = sink;
+      m_source.addSink(sink);
       GC.KeepAlive(this);
     }
 
@@ -89,18 +89,18 @@ namespace DranoNex.ViewModels
         m_source.removeSink(m_delegate);
       }
       m_source = source;
-      WhiteboardViewModelSink lDelegate = new WhiteboardViewModelSink(this);
-      m_delegate = lDelegate;
-      m_source.addSink(lDelegate);
+      WhiteboardViewModelSink sink = new WhiteboardViewModelSink(this);
+      m_delegate = sink;
+      m_source.addSink(sink);
       GC.KeepAlive(this);
     }
 
-    protected virtual void raise_PropertyChanged(object value0, System.ComponentModel.PropertyChangedEventArgs value1)
+    protected virtual void raise_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
     {
       System.ComponentModel.PropertyChangedEventHandler handler = this.PropertyChanged;
       if (handler != null)
       {
-        handler(value0, value1);
+        handler(sender, e);
       }
     }
 
@@ -108,13 +108,13 @@ namespace DranoNex.ViewModels
     /// Returns the listener's int result to the source. With no listener it returns 0. With several
     /// listeners only the last one's result is kept.
     /// </summary>
-    protected virtual int raise_OnOpenWhiteboard(string value0)
+    protected virtual int raise_OnOpenWhiteboard(string meetingId)
     {
       IWhiteboardViewModel.OnOpenWhiteboardDelegate handler = OnOpenWhiteboard;
       if (handler != null)
       {
         // KeepAlive after the handler keeps this wrapper alive until the result is in hand.
-        int res = handler(value0);
+        int res = handler(meetingId);
         GC.KeepAlive(this);
         return res;
       }
@@ -143,12 +143,12 @@ namespace DranoNex.ViewModels
     /// <summary>
     /// The one-byte U1 layout must match the native bool of the sink callback.
     /// </summary>
-    protected virtual void raise_OnWhiteboardLDChanged([MarshalAs(UnmanagedType.U1)] bool value0)
+    protected virtual void raise_OnWhiteboardLDChanged([MarshalAs(UnmanagedType.U1)] bool isEnbale)
     {
       IWhiteboardViewModel.OnWhiteboardLDChangedDelegate handler = OnWhiteboardLDChanged;
       if (handler != null)
       {
-        handler(value0);
+        handler(isEnbale);
       }
     }
 
@@ -221,9 +221,9 @@ namespace DranoNex.ViewModels
     [return: MarshalAs(UnmanagedType.U1)]
     public virtual bool isWhiteboardLDEnable()
     {
-      bool b = this.m_source.isWhiteboardLDEnable();
+      bool result = this.m_source.isWhiteboardLDEnable();
       System.GC.KeepAlive(this);
-      return b;
+      return result;
     }
 
     public virtual string getWhiteboardUrl(string meetingId, string language)
@@ -303,9 +303,9 @@ namespace DranoNex.ViewModels
     /// <summary>
     /// Teardown happens only when called with true; false does nothing.
     /// </summary>
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-      if (A_0)
+      if (disposing)
       {
         Dispose_();
       }
@@ -375,9 +375,9 @@ namespace DranoNex.ViewModels
         GC.KeepAlive(this);
       }
 
-      protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+      protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
       {
-        if (A_0)
+        if (disposing)
         {
           Dispose_();
         }
