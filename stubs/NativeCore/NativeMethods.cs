@@ -10,14 +10,14 @@ using NativeLayouts;
 internal static unsafe class NativeMethods
 {
     // Voice input devices: the block points back (weakly) to its VoiceInputDeviceManager.
-    internal static OakBlock* CreateDevicesDelegate(VoiceInputDeviceManager manager) => (OakBlock*)Core.Block(manager, weak: true);
+    internal static NativeVoiceInputDevicesDelegate* CreateDevicesDelegate(VoiceInputDeviceManager manager) => (NativeVoiceInputDevicesDelegate*)Core.Block(manager, weak: true);
 
-    internal static void ReleaseDevicesDelegate(OakBlock* devicesDelegate) => Core.Free(devicesDelegate);
+    internal static void ReleaseDevicesDelegate(NativeVoiceInputDevicesDelegate* devicesDelegate) => Core.Free(devicesDelegate);
 
-    internal static bool InitializeDevicesDelegate(OakBlock* devicesDelegate)
+    internal static bool InitializeDevicesDelegate(NativeVoiceInputDevicesDelegate* devicesDelegate)
         => Core.Instance<INativeVoiceInputDevices>().initializeDevicesDelegate(Core.Target<VoiceInputDeviceManager>(devicesDelegate));
 
-    internal static void CleanDevicesDelegate(OakBlock* devicesDelegate)
+    internal static void CleanDevicesDelegate(NativeVoiceInputDevicesDelegate* devicesDelegate)
         => Core.Instance<INativeVoiceInputDevices>().cleanDevicesDelegate(Core.Target<VoiceInputDeviceManager>(devicesDelegate));
 
     internal static bool IsActiveMicrophoneAvailable() => Core.Instance<INativeVoiceInputDevices>().isActiveMicrophoneAvailable();
@@ -27,44 +27,44 @@ internal static unsafe class NativeMethods
     internal static string GetActiveMicrophoneName() => Core.Instance<INativeVoiceInputDevices>().getActiveMicrophoneName();
 
     // Wireless sharing: the block holds the native controller.
-    internal static JadeRow* CreateWirelessSharingController() => (JadeRow*)Core.Block(Core.Create<INativeWirelessSharing>());
+    internal static NativeWirelessSharingController* CreateWirelessSharingController() => (NativeWirelessSharingController*)Core.Block(Core.Create<INativeWirelessSharing>());
 
-    internal static void ReleaseWirelessSharingController(JadeRow* controller) => Core.Free(controller);
+    internal static void ReleaseWirelessSharingController(NativeWirelessSharingController* controller) => Core.Free(controller);
 
-    internal static void WirelessSharingInitialize(JadeRow* controller) => Core.Target<INativeWirelessSharing>(controller)?.initialize();
+    internal static void WirelessSharingInitialize(NativeWirelessSharingController* controller) => Core.Target<INativeWirelessSharing>(controller)?.initialize();
 
-    internal static void WirelessSharingClean(JadeRow* controller) => Core.Target<INativeWirelessSharing>(controller)?.clean();
+    internal static void WirelessSharingClean(NativeWirelessSharingController* controller) => Core.Target<INativeWirelessSharing>(controller)?.clean();
 
-    internal static bool WirelessSharingStartServer(JadeRow* controller, WirelessSharingType type, bool support4K)
+    internal static bool WirelessSharingStartServer(NativeWirelessSharingController* controller, WirelessSharingType type, bool support4K)
         => Core.Target<INativeWirelessSharing>(controller)?.startServer(type, support4K) ?? false;
 
-    internal static bool WirelessSharingStopServer(JadeRow* controller, WirelessSharingType type)
+    internal static bool WirelessSharingStopServer(NativeWirelessSharingController* controller, WirelessSharingType type)
         => Core.Target<INativeWirelessSharing>(controller)?.stopServer(type) ?? false;
 
-    internal static void WirelessSharingSet4KSupport(JadeRow* controller, bool support4K)
+    internal static void WirelessSharingSet4KSupport(NativeWirelessSharingController* controller, bool support4K)
         => Core.Target<INativeWirelessSharing>(controller)?.set4KSupport(support4K);
 
     // Diagnosis: the connector block holds the native connector, the delegate block points back
     // (weakly) to the DiagnosisIssueConnector that receives progress, completion and errors.
-    internal static WedgeBlock* CreateDiagnosisConnector() => (WedgeBlock*)Core.Block(Core.Create<INativeDiagnosisConnector>());
+    internal static NativeDiagnosisConnector* CreateDiagnosisConnector() => (NativeDiagnosisConnector*)Core.Block(Core.Create<INativeDiagnosisConnector>());
 
-    internal static YarnSlot* CreateDiagnosisDelegate(DiagnosisIssueConnector connector) => (YarnSlot*)Core.Block(connector, weak: true);
+    internal static NativeDiagnosisDelegate* CreateDiagnosisDelegate(DiagnosisIssueConnector connector) => (NativeDiagnosisDelegate*)Core.Block(connector, weak: true);
 
-    internal static void ReleaseDiagnosisConnector(WedgeBlock* connector) => Core.Free(connector);
+    internal static void ReleaseDiagnosisConnector(NativeDiagnosisConnector* connector) => Core.Free(connector);
 
-    internal static void ReleaseDiagnosisDelegate(YarnSlot* connectorDelegate) => Core.Free(connectorDelegate);
+    internal static void ReleaseDiagnosisDelegate(NativeDiagnosisDelegate* connectorDelegate) => Core.Free(connectorDelegate);
 
-    internal static void DiagnosisInitialize(WedgeBlock* connector, YarnSlot* connectorDelegate)
+    internal static void DiagnosisInitialize(NativeDiagnosisConnector* connector, NativeDiagnosisDelegate* connectorDelegate)
         => Core.Target<INativeDiagnosisConnector>(connector)?.initialize(Core.Target<DiagnosisIssueConnector>(connectorDelegate));
 
-    internal static void DiagnosisClean(WedgeBlock* connector) => Core.Target<INativeDiagnosisConnector>(connector)?.clean();
+    internal static void DiagnosisClean(NativeDiagnosisConnector* connector) => Core.Target<INativeDiagnosisConnector>(connector)?.clean();
 
-    internal static string DiagnosisStart(WedgeBlock* connector, DiagnosisType type, bool executeOnRemote)
+    internal static string DiagnosisStart(NativeDiagnosisConnector* connector, DiagnosisType type, bool executeOnRemote)
         => Core.Target<INativeDiagnosisConnector>(connector)?.startDiagnosis(type, executeOnRemote);
 
-    internal static bool DiagnosisIsRunning(WedgeBlock* connector) => Core.Target<INativeDiagnosisConnector>(connector)?.isDiagnosisRunning() ?? false;
+    internal static bool DiagnosisIsRunning(NativeDiagnosisConnector* connector) => Core.Target<INativeDiagnosisConnector>(connector)?.isDiagnosisRunning() ?? false;
 
-    internal static void DiagnosisCancel(WedgeBlock* connector) => Core.Target<INativeDiagnosisConnector>(connector)?.cancelDiagnosis();
+    internal static void DiagnosisCancel(NativeDiagnosisConnector* connector) => Core.Target<INativeDiagnosisConnector>(connector)?.cancelDiagnosis();
 
     // A native wide string keeps up to 7 characters in its own buffer, longer ones behind a pointer.
     internal static char* GetStringBuffer(WideStringStorage* storage)

@@ -64,8 +64,8 @@ namespace Ixvalin.Controllers
 
 		private unsafe void ReleaseNativeResources()
 		{
-			WedgeBlock* nativeConnector = m_nativeConnector;
-			YarnSlot* nativeDelegate = m_nativeDelegate;
+			NativeDiagnosisConnector* nativeConnector = m_nativeConnector;
+			NativeDiagnosisDelegate* nativeDelegate = m_nativeDelegate;
 			m_nativeConnector = null;
 			m_nativeDelegate = null;
 			if (nativeConnector != null)

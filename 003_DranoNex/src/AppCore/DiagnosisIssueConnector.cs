@@ -163,9 +163,9 @@ namespace Ixvalin.Controllers
 
 		public EventHandler<DiagnosisErrorEventArgs> DiagnosisError;
 
-		private unsafe WedgeBlock* m_nativeConnector;
+		private unsafe NativeDiagnosisConnector* m_nativeConnector;
 
-		private unsafe YarnSlot* m_nativeDelegate;
+		private unsafe NativeDiagnosisDelegate* m_nativeDelegate;
 
 		private void Release()
 		{

@@ -9,28 +9,28 @@ namespace NativeLayouts
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
 	[NativeCppClass]
-	internal struct JadeRow
+	internal struct NativeWirelessSharingController
 	{
 		private long _native;
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
 	[NativeCppClass]
-	internal struct OakBlock
+	internal struct NativeVoiceInputDevicesDelegate
 	{
 		private long _native;
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
 	[NativeCppClass]
-	internal struct WedgeBlock
+	internal struct NativeDiagnosisConnector
 	{
 		private long _native;
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
 	[NativeCppClass]
-	internal struct YarnSlot
+	internal struct NativeDiagnosisDelegate
 	{
 		private long _native;
 	}

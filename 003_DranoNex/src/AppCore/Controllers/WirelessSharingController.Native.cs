@@ -61,7 +61,7 @@ namespace Ixvalin.Controllers
 
 		private unsafe void ReleaseNativeResources()
 		{
-			JadeRow* nativeController = m_nativeController;
+			NativeWirelessSharingController* nativeController = m_nativeController;
 			m_nativeController = null;
 			if (nativeController != null)
 			{

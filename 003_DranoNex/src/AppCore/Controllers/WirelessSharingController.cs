@@ -6,7 +6,7 @@ namespace Ixvalin.Controllers
 {
 	public partial class WirelessSharingController : IModel, IDisposable
 	{
-		private unsafe JadeRow* m_nativeController;
+		private unsafe NativeWirelessSharingController* m_nativeController;
 
 		private void Release()
 		{

@@ -32,7 +32,7 @@ namespace Ixvalin.Windows
 		private unsafe void ReleaseNativeResources()
 		{
 			Clean();
-			OakBlock* devicesDelegate = m_devicesDelegate;
+			NativeVoiceInputDevicesDelegate* devicesDelegate = m_devicesDelegate;
 			m_devicesDelegate = null;
 			if (devicesDelegate != null)
 			{

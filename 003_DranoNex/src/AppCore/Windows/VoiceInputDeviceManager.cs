@@ -8,7 +8,7 @@ namespace Ixvalin.Windows
 	{
 		public EventHandler MicrophoneConfigurationChanged;
 
-		private unsafe OakBlock* m_devicesDelegate;
+		private unsafe NativeVoiceInputDevicesDelegate* m_devicesDelegate;
 
 		private bool m_initialized;
 
@@ -21,7 +21,7 @@ namespace Ixvalin.Windows
 		{
 			if (!m_initialized)
 			{
-				OakBlock* devicesDelegate = m_devicesDelegate;
+				NativeVoiceInputDevicesDelegate* devicesDelegate = m_devicesDelegate;
 				// Initialization is attempted only when the block exists and its first 8 bytes are
 				// non-zero.
 				if (devicesDelegate != null && *(long*)devicesDelegate != 0L)
@@ -42,7 +42,7 @@ namespace Ixvalin.Windows
 		{
 			if (m_initialized)
 			{
-				OakBlock* devicesDelegate = m_devicesDelegate;
+				NativeVoiceInputDevicesDelegate* devicesDelegate = m_devicesDelegate;
 				if (devicesDelegate != null && *(long*)devicesDelegate != 0L)
 				{
 					NativeMethods.CleanDevicesDelegate(devicesDelegate);
