@@ -26,7 +26,7 @@ namespace DranoNex
      /// Weak references let a wrapper be collected while the map still tracks its native address.
      /// </summary>
      static internal System.Collections.Generic.Dictionary<long, System.WeakReference> s_dict = new System.Collections.Generic.Dictionary<long, System.WeakReference>();
-     public unsafe NativeHandle55* m_ptr;
+     public unsafe NativeVideoRenderEngine* m_ptr;
 
   }
 }

@@ -22,7 +22,7 @@ namespace DranoNex
      /// </summary>
      static internal object s_lock = new object();
      static internal System.Collections.Generic.Dictionary<long, System.WeakReference> s_dict = new System.Collections.Generic.Dictionary<long, System.WeakReference>();
-     public unsafe NativeHandle56* m_ptr;
+     public unsafe NativeViewPortViewModel* m_ptr;
 
   }
 }

@@ -9,7 +9,7 @@ namespace DranoNex
   {
     private const string P = "IWhiteboardViewModel_";
 
-    internal IWhiteboardViewModelCsCppImpl(NativeHandle57* ptr)
+    internal IWhiteboardViewModelCsCppImpl(NativeWhiteboardViewModel* ptr)
     {
       m_ptr = ptr;
       lock (s_lock) s_dict[(long)ptr] = new WeakReference(this);
@@ -27,40 +27,40 @@ namespace DranoNex
       m_ptr = null;
     }
 
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "release")] private static extern void release(NativeHandle57* self);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "release")] private static extern void release(NativeWhiteboardViewModel* self);
     public void init() => init(m_ptr);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "init")] private static extern void init(NativeHandle57* self);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "init")] private static extern void init(NativeWhiteboardViewModel* self);
     public void clean() => clean(m_ptr);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "clean")] private static extern void clean(NativeHandle57* self);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "clean")] private static extern void clean(NativeWhiteboardViewModel* self);
     public IViewPortViewModel getSharingViewPort() => getSharingViewPort(m_ptr);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "getSharingViewPort")] private static extern IViewPortViewModel getSharingViewPort(NativeHandle57* self);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "getSharingViewPort")] private static extern IViewPortViewModel getSharingViewPort(NativeWhiteboardViewModel* self);
     public int openWhiteboard() => openWhiteboard(m_ptr);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "openWhiteboard")] private static extern int openWhiteboard(NativeHandle57* self);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "openWhiteboard")] private static extern int openWhiteboard(NativeWhiteboardViewModel* self);
     public void closeWhiteboard() => closeWhiteboard(m_ptr);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "closeWhiteboard")] private static extern void closeWhiteboard(NativeHandle57* self);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "closeWhiteboard")] private static extern void closeWhiteboard(NativeWhiteboardViewModel* self);
     public void addSink(IWhiteboardViewModelSink sink) => addSink(m_ptr, sink);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "addSink")] private static extern void addSink(NativeHandle57* self, IWhiteboardViewModelSink sink);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "addSink")] private static extern void addSink(NativeWhiteboardViewModel* self, IWhiteboardViewModelSink sink);
     public void removeSink(IWhiteboardViewModelSink sink) => removeSink(m_ptr, sink);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "removeSink")] private static extern void removeSink(NativeHandle57* self, IWhiteboardViewModelSink sink);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "removeSink")] private static extern void removeSink(NativeWhiteboardViewModel* self, IWhiteboardViewModelSink sink);
     [return: MarshalAs(UnmanagedType.U1)] public bool isWhiteboardLDEnable() => isWhiteboardLDEnable(m_ptr);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "isWhiteboardLDEnable")] [return: MarshalAs(UnmanagedType.U1)] private static extern bool isWhiteboardLDEnable(NativeHandle57* self);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "isWhiteboardLDEnable")] [return: MarshalAs(UnmanagedType.U1)] private static extern bool isWhiteboardLDEnable(NativeWhiteboardViewModel* self);
     public string getWhiteboardUrl(string meetingId, string language) => getWhiteboardUrl(m_ptr, meetingId, language);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "getWhiteboardUrl")] private static extern string getWhiteboardUrl(NativeHandle57* self, string meetingId, string language);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "getWhiteboardUrl")] private static extern string getWhiteboardUrl(NativeWhiteboardViewModel* self, string meetingId, string language);
     public string getParticipantListObjectForWb() => getParticipantListObjectForWb(m_ptr);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "getParticipantListObjectForWb")] private static extern string getParticipantListObjectForWb(NativeHandle57* self);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "getParticipantListObjectForWb")] private static extern string getParticipantListObjectForWb(NativeWhiteboardViewModel* self);
     public string getLocalParticipantObjectForWb() => getLocalParticipantObjectForWb(m_ptr);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "getLocalParticipantObjectForWb")] private static extern string getLocalParticipantObjectForWb(NativeHandle57* self);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "getLocalParticipantObjectForWb")] private static extern string getLocalParticipantObjectForWb(NativeWhiteboardViewModel* self);
     public string getViewStatusObjectForWb([MarshalAs(UnmanagedType.U1)] bool isViewOnly) => getViewStatusObjectForWb(m_ptr, isViewOnly);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "getViewStatusObjectForWb")] private static extern string getViewStatusObjectForWb(NativeHandle57* self, [MarshalAs(UnmanagedType.U1)] bool isViewOnly);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "getViewStatusObjectForWb")] private static extern string getViewStatusObjectForWb(NativeWhiteboardViewModel* self, [MarshalAs(UnmanagedType.U1)] bool isViewOnly);
     public string getUrlObjectForWb() => getUrlObjectForWb(m_ptr);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "getUrlObjectForWb")] private static extern string getUrlObjectForWb(NativeHandle57* self);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "getUrlObjectForWb")] private static extern string getUrlObjectForWb(NativeWhiteboardViewModel* self);
     public string getTokenObjectForWb() => getTokenObjectForWb(m_ptr);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "getTokenObjectForWb")] private static extern string getTokenObjectForWb(NativeHandle57* self);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "getTokenObjectForWb")] private static extern string getTokenObjectForWb(NativeWhiteboardViewModel* self);
     public void onLoaded() => onLoaded(m_ptr);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "onLoaded")] private static extern void onLoaded(NativeHandle57* self);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "onLoaded")] private static extern void onLoaded(NativeWhiteboardViewModel* self);
     public void onError(long errorCode) => onError(m_ptr, errorCode);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "onError")] private static extern void onError(NativeHandle57* self, long errorCode);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "onError")] private static extern void onError(NativeWhiteboardViewModel* self, long errorCode);
     public void onMessage(string message) => onMessage(m_ptr, message);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "onMessage")] private static extern void onMessage(NativeHandle57* self, string message);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "onMessage")] private static extern void onMessage(NativeWhiteboardViewModel* self, string message);
   }
 }

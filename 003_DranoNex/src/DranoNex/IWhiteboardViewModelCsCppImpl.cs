@@ -22,7 +22,7 @@ namespace DranoNex
      /// </summary>
      static internal object s_lock = new object();
      static internal System.Collections.Generic.Dictionary<long, System.WeakReference> s_dict = new System.Collections.Generic.Dictionary<long, System.WeakReference>();
-     public unsafe NativeHandle57* m_ptr;
+     public unsafe NativeWhiteboardViewModel* m_ptr;
 
   }
 }

@@ -9,7 +9,7 @@ namespace Ixvalin
   {
     private const string P = "IAnalyticsController_";
 
-    internal IAnalyticsControllerCsCppImpl(NativeHandle02* ptr)
+    internal IAnalyticsControllerCsCppImpl(NativeAnalyticsController* ptr)
     {
       m_ptr = ptr;
       lock (s_lock) s_dict[(long)ptr] = new WeakReference(this);
@@ -27,20 +27,20 @@ namespace Ixvalin
       m_ptr = null;
     }
 
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "release")] private static extern void release(NativeHandle02* self);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "release")] private static extern void release(NativeAnalyticsController* self);
     public void initialize() => initialize(m_ptr);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "initialize")] private static extern void initialize(NativeHandle02* self);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "initialize")] private static extern void initialize(NativeAnalyticsController* self);
     public void clean() => clean(m_ptr);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "clean")] private static extern void clean(NativeHandle02* self);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "clean")] private static extern void clean(NativeAnalyticsController* self);
     public void setDelegate(IAnalyticsControllerDelegate @delegate) => setDelegate(m_ptr, @delegate);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "setDelegate")] private static extern void setDelegate(NativeHandle02* self, IAnalyticsControllerDelegate @delegate);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "setDelegate")] private static extern void setDelegate(NativeAnalyticsController* self, IAnalyticsControllerDelegate @delegate);
     public void track(string name, System.Collections.Generic.Dictionary<string, string> properties) => track(m_ptr, name, properties);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "track")] private static extern void track(NativeHandle02* self, string name, System.Collections.Generic.Dictionary<string, string> properties);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "track")] private static extern void track(NativeAnalyticsController* self, string name, System.Collections.Generic.Dictionary<string, string> properties);
     public void screen(string name, System.Collections.Generic.Dictionary<string, string> properties) => screen(m_ptr, name, properties);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "screen")] private static extern void screen(NativeHandle02* self, string name, System.Collections.Generic.Dictionary<string, string> properties);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "screen")] private static extern void screen(NativeAnalyticsController* self, string name, System.Collections.Generic.Dictionary<string, string> properties);
     public void flush() => flush(m_ptr);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "flush")] private static extern void flush(NativeHandle02* self);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "flush")] private static extern void flush(NativeAnalyticsController* self);
     public void reset() => reset(m_ptr);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "reset")] private static extern void reset(NativeHandle02* self);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "reset")] private static extern void reset(NativeAnalyticsController* self);
   }
 }

@@ -12,7 +12,7 @@ namespace Ixvalin
       this.ReleaseNativePtr();
     }
 
-    public unsafe NativeHandle02* m_ptr;
+    public unsafe NativeAnalyticsController* m_ptr;
     internal static object s_lock = new object();
     /// <summary>
     /// Static map guarded by s_lock; weak values do not keep wrappers alive.

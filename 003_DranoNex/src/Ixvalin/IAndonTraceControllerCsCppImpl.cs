@@ -11,7 +11,7 @@ namespace Ixvalin
       if (!A_0)
         ReleaseNativePtr();
     }
-    public unsafe NativeHandle03* m_ptr;
+    public unsafe NativeAndonTraceController* m_ptr;
     internal static object s_lock = new object();
     /// <summary>
     /// Shared by all instances and guarded by s_lock; WeakReference values let mapped wrappers

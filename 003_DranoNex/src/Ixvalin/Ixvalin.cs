@@ -40,7 +40,7 @@ namespace Ixvalin {
 /// <summary>
 /// Opaque 16-byte native handles. Size = 16 reserves the full native footprint even though only one
 /// 8-byte long is declared. Changing Size would desynchronise the layout shared with native code.
-/// The same rule holds for every NativeHandleNN below.
+/// The same rule holds for every handle struct below.
 /// </summary>
 [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 16)]
 [System.Runtime.CompilerServices.NativeCppClass]
@@ -49,12 +49,12 @@ internal struct NativeHandle01 {
 }
 [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 16)]
 [System.Runtime.CompilerServices.NativeCppClass]
-internal struct NativeHandle02 {
+internal struct NativeAnalyticsController {
     private long handle;
 }
 [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 16)]
 [System.Runtime.CompilerServices.NativeCppClass]
-internal struct NativeHandle03 {
+internal struct NativeAndonTraceController {
     private long handle;
 }
 [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 16)]

@@ -8,7 +8,7 @@ namespace Ixvalin
   // each member forwards to the native core through m_ptr.
   internal unsafe class IMeetingReactionModelCsCppImpl : IMeetingReactionModel
   {
-    public NativeHandle52* m_ptr;
+    public NativeMeetingReactionModel* m_ptr;
     internal static object s_lock = new object();
     internal static Dictionary<long, WeakReference> s_dict = new Dictionary<long, WeakReference>();
     private const string P = "IMeetingReactionModel_";
@@ -17,7 +17,7 @@ namespace Ixvalin
     {
       if (!disposing) ReleaseNativePtr();
     }
-    internal IMeetingReactionModelCsCppImpl(NativeHandle52* ptr)
+    internal IMeetingReactionModelCsCppImpl(NativeMeetingReactionModel* ptr)
     {
       m_ptr = ptr;
       lock (s_lock) s_dict[(long)ptr] = new WeakReference(this);
@@ -35,18 +35,18 @@ namespace Ixvalin
       m_ptr = null;
     }
 
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "release")] private static extern void release(NativeHandle52* self);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "release")] private static extern void release(NativeMeetingReactionModel* self);
     public int getReactionCountByAction(EReactionAction action, [MarshalAs(UnmanagedType.U1)] bool includeMyself) => getReactionCountByAction(m_ptr, action, includeMyself);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "getReactionCountByAction")] private static extern int getReactionCountByAction(NativeHandle52* self, EReactionAction action, [MarshalAs(UnmanagedType.U1)] bool includeMyself);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "getReactionCountByAction")] private static extern int getReactionCountByAction(NativeMeetingReactionModel* self, EReactionAction action, [MarshalAs(UnmanagedType.U1)] bool includeMyself);
     public Dictionary<EReactionAction, int> getAllReactionsCount() => getAllReactionsCount(m_ptr);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "getAllReactionsCount")] private static extern Dictionary<EReactionAction, int> getAllReactionsCount(NativeHandle52* self);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "getAllReactionsCount")] private static extern Dictionary<EReactionAction, int> getAllReactionsCount(NativeMeetingReactionModel* self);
     public Dictionary<string, int> getAggregatedReactions() => getAggregatedReactions(m_ptr);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "getAggregatedReactions")] private static extern Dictionary<string, int> getAggregatedReactions(NativeHandle52* self);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "getAggregatedReactions")] private static extern Dictionary<string, int> getAggregatedReactions(NativeMeetingReactionModel* self);
   }
 
   internal unsafe class IPlatformCommunicationProviderCsCppImpl : IPlatformCommunicationProvider
   {
-    public NativeHandle53* m_ptr;
+    public NativePlatformCommunicationProvider* m_ptr;
     internal static object s_lock = new object();
     internal static Dictionary<long, WeakReference> s_dict = new Dictionary<long, WeakReference>();
     private const string P = "IPlatformCommunicationProvider_";
@@ -55,7 +55,7 @@ namespace Ixvalin
     {
       if (!disposing) ReleaseNativePtr();
     }
-    internal IPlatformCommunicationProviderCsCppImpl(NativeHandle53* ptr)
+    internal IPlatformCommunicationProviderCsCppImpl(NativePlatformCommunicationProvider* ptr)
     {
       m_ptr = ptr;
       lock (s_lock) s_dict[(long)ptr] = new WeakReference(this);
@@ -73,20 +73,20 @@ namespace Ixvalin
       m_ptr = null;
     }
 
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "release")] private static extern void release(NativeHandle53* self);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "release")] private static extern void release(NativePlatformCommunicationProvider* self);
     public void addDelegate(IPlatformCommunicationProviderDelegate @delegate) => addDelegate(m_ptr, @delegate);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "addDelegate")] private static extern void addDelegate(NativeHandle53* self, IPlatformCommunicationProviderDelegate @delegate);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "addDelegate")] private static extern void addDelegate(NativePlatformCommunicationProvider* self, IPlatformCommunicationProviderDelegate @delegate);
     public void removeDelegate(IPlatformCommunicationProviderDelegate @delegate) => removeDelegate(m_ptr, @delegate);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "removeDelegate")] private static extern void removeDelegate(NativeHandle53* self, IPlatformCommunicationProviderDelegate @delegate);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "removeDelegate")] private static extern void removeDelegate(NativePlatformCommunicationProvider* self, IPlatformCommunicationProviderDelegate @delegate);
     [return: MarshalAs(UnmanagedType.U1)] public bool isConnected() => isConnected(m_ptr);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "isConnected")] [return: MarshalAs(UnmanagedType.U1)] private static extern bool isConnected(NativeHandle53* self);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "isConnected")] [return: MarshalAs(UnmanagedType.U1)] private static extern bool isConnected(NativePlatformCommunicationProvider* self);
     public void sendPlatformMessage(String key, String message) => sendPlatformMessage(m_ptr, key, message);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "sendPlatformMessage")] private static extern void sendPlatformMessage(NativeHandle53* self, String key, String message);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "sendPlatformMessage")] private static extern void sendPlatformMessage(NativePlatformCommunicationProvider* self, String key, String message);
   }
 
   internal unsafe class IPlatformCommunicationProviderDelegateCsCppImpl : IPlatformCommunicationProviderDelegate
   {
-    public NativeHandle54* m_ptr;
+    public NativePlatformCommunicationProviderDelegate* m_ptr;
     internal static object s_lock = new object();
     internal static Dictionary<long, WeakReference> s_dict = new Dictionary<long, WeakReference>();
     private const string P = "IPlatformCommunicationProviderDelegate_";
@@ -95,7 +95,7 @@ namespace Ixvalin
     {
       if (!disposing) ReleaseNativePtr();
     }
-    internal IPlatformCommunicationProviderDelegateCsCppImpl(NativeHandle54* ptr)
+    internal IPlatformCommunicationProviderDelegateCsCppImpl(NativePlatformCommunicationProviderDelegate* ptr)
     {
       m_ptr = ptr;
       lock (s_lock) s_dict[(long)ptr] = new WeakReference(this);
@@ -113,10 +113,10 @@ namespace Ixvalin
       m_ptr = null;
     }
 
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "release")] private static extern void release(NativeHandle54* self);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "release")] private static extern void release(NativePlatformCommunicationProviderDelegate* self);
     public void onReceivePlatformMessage(String key, String message) => onReceivePlatformMessage(m_ptr, key, message);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "onReceivePlatformMessage")] private static extern void onReceivePlatformMessage(NativeHandle54* self, String key, String message);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "onReceivePlatformMessage")] private static extern void onReceivePlatformMessage(NativePlatformCommunicationProviderDelegate* self, String key, String message);
     public void onPlatformConnectionStatusChanged( [MarshalAs(UnmanagedType.U1)] bool connected) => onPlatformConnectionStatusChanged(m_ptr, connected);
-    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "onPlatformConnectionStatusChanged")] private static extern void onPlatformConnectionStatusChanged(NativeHandle54* self,  [MarshalAs(UnmanagedType.U1)] bool connected);
+    [DllImport(Module1.NativeCore, CharSet = CharSet.Unicode, EntryPoint = P + "onPlatformConnectionStatusChanged")] private static extern void onPlatformConnectionStatusChanged(NativePlatformCommunicationProviderDelegate* self,  [MarshalAs(UnmanagedType.U1)] bool connected);
   }
 }
