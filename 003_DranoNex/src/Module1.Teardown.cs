@@ -137,7 +137,7 @@ internal partial class Module1
     /// Allocates raw storage for _Count participant records of 160 bytes each and returns it
     /// uninitialised. Counts past the cap throw before any memory is requested.
     /// </summary>
-    internal static unsafe ixvalin.StatisticsParticipantData* AllocateStatisticsParticipantData(NativeLayouts.StatisticsParticipantAllocator* _Al, ulong* _Count)
+    internal static unsafe NativeLayouts.NativeStatisticsParticipantData* AllocateStatisticsParticipantData(NativeLayouts.StatisticsParticipantAllocator* _Al, ulong* _Count)
     {
         ulong count = (ulong)(*(long*)_Count);
         // 115292150460684697 is the largest count whose size at 160 bytes per element still fits
@@ -149,7 +149,7 @@ internal partial class Module1
         }
         // This cannot overflow, because count was capped above. For example, 3 participants
         // request 480 bytes.
-        return (ixvalin.StatisticsParticipantData*)AllocateBytes(count * 160);
+        return (NativeLayouts.NativeStatisticsParticipantData*)AllocateBytes(count * 160);
     }
 
     /// <summary>

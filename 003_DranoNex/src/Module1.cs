@@ -1229,7 +1229,7 @@ internal partial class Module1
     /// 480 bytes. The count must match what the buffer was allocated with. A count of zero passes a
     /// size of zero.
     /// </summary>
-    internal unsafe static void DeallocateStatisticsParticipants(StatisticsParticipantAllocator* allocator, ixvalin.StatisticsParticipantData* _Ptr, ulong _Count)
+    internal unsafe static void DeallocateStatisticsParticipants(StatisticsParticipantAllocator* allocator, NativeStatisticsParticipantData* _Ptr, ulong _Count)
     {
         // The product is not checked for overflow in this method.
         jiw((void*)_Ptr, _Count * 160uL);

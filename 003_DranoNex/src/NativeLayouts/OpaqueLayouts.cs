@@ -199,6 +199,7 @@ namespace NativeLayouts
     [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct PlatformCommunicationProviderPointer { private long alignment; }
     [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct PlatformCommunicationProviderDelegatePointer { private long alignment; }
     [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct StatisticsParticipantAllocator { private long alignment; }
+    [StructLayout(LayoutKind.Sequential, Size = 160), NativeCppClass] internal struct NativeStatisticsParticipantData { private long alignment; }
     [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct NativeGuardOwner35 { private long alignment; [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct _Clear_guard { private long pending; } }
     [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct NativeGuardOwner36 { private long alignment; [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct _Clear_guard { private long pending; } }
     [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct NativeGuardOwner37 { private long alignment; [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct _Clear_guard { private long pending; } }
@@ -219,9 +220,4 @@ namespace NativeLayouts
     [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct RoomsDeleteOwner { private long alignment; [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct _Clear_guard { private long pending; } }
     [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct RoomsExistOwner { private long alignment; [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct _Clear_guard { private long pending; } }
     [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct NodeSetOwner { private long alignment; [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] internal struct _Clear_guard { private long pending; } }
-}
-
-namespace ixvalin
-{
-    [StructLayout(LayoutKind.Sequential, Size = 160), NativeCppClass] internal struct StatisticsParticipantData { private long alignment; }
 }
