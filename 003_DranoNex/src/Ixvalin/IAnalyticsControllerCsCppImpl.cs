@@ -5,9 +5,9 @@ namespace Ixvalin
     /// <summary>
     /// Returns at once when called with true, so only the false path calls ReleaseNativePtr.
     /// </summary>
-    protected virtual void Dispose([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
     {
-      if (A_0)
+      if (disposing)
         return;
       this.ReleaseNativePtr();
     }

@@ -6,9 +6,9 @@ namespace Ixvalin
     /// Releases the native pointer only on the false path; an explicit Dispose(true) leaves m_ptr
     /// in place.
     /// </summary>
-    protected virtual void Dispose([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
     {
-      if (!A_0)
+      if (!disposing)
         ReleaseNativePtr();
     }
     public unsafe NativeAndonTraceController* m_ptr;

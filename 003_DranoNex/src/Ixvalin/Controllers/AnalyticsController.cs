@@ -159,9 +159,9 @@ namespace Ixvalin.Controllers
         /// <summary>
         /// Only an explicit Dispose cleans up the controller, because the class has no finalizer.
         /// </summary>
-        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean A_0)
+        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 clean_lambda();
             }
@@ -187,9 +187,9 @@ namespace Ixvalin.Controllers
                 m_controller = controller;
             }
 
-            protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean A_0)
+            protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean disposing)
             {
-                if (A_0)
+                if (disposing)
                 {
                     m_controller = null;
                 }

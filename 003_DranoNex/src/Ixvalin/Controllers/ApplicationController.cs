@@ -464,9 +464,9 @@ namespace Ixvalin.Controllers
         /// <summary>
         /// Only the disposing path calls clean_lambda, because there is no finalizer.
         /// </summary>
-        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean A_0)
+        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 clean_lambda();
             }
@@ -544,9 +544,9 @@ namespace Ixvalin.Controllers
                 }
             }
 
-            protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean A_0)
+            protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean disposing)
             {
-                if (A_0)
+                if (disposing)
                 {
                     // After this, callbacks are ignored. The owner's teardown never calls this
                     // Dispose.

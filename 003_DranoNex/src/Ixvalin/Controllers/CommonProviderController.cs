@@ -22,8 +22,8 @@ public class CommonProviderController : ICommonProviderController, IDisposable {
 			m_controller = controller;
 		}
 
-		protected virtual void Dispose(bool A_0) {
-			if (A_0) {
+		protected virtual void Dispose(bool disposing) {
+			if (disposing) {
 				m_controller = null;
 			}
 		}
@@ -174,8 +174,8 @@ public class CommonProviderController : ICommonProviderController, IDisposable {
 	/// Only explicit Dispose triggers ReleaseSource. Repeat calls are harmless because m_source is
 	/// nulled.
 	/// </summary>
-	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0) {
-		if (A_0) {
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
+		if (disposing) {
 			ReleaseSource();
 		}
 	}

@@ -123,9 +123,9 @@ namespace Ixvalin.Controllers
             return hostPacController;
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 ReleaseSource();
             }
@@ -150,9 +150,9 @@ namespace Ixvalin.Controllers
                 m_controller = controller;
             }
 
-            protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+            protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
             {
-                if (A_0)
+                if (disposing)
                 {
                     m_controller = null;
                 }

@@ -502,9 +502,9 @@ namespace Ixvalin.Controllers
         /// Only the explicit Dispose path releases the native object. No finalizer is declared
         /// here, so an undisposed wrapper never cleans its source.
         /// </summary>
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 ReleaseSource();
             }
@@ -616,9 +616,9 @@ namespace Ixvalin.Controllers
             /// Clearing m_controller cuts the link to the controller, so later native callbacks are
             /// dropped instead of firing events.
             /// </summary>
-            protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+            protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
             {
-                if (A_0)
+                if (disposing)
                 {
                     m_controller = null;
                 }

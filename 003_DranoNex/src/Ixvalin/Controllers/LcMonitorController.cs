@@ -163,9 +163,9 @@ namespace Ixvalin.Controllers
         /// <summary>
         /// Releases the native monitor only when called through Dispose.
         /// </summary>
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 ReleaseSource();
             }
@@ -201,9 +201,9 @@ namespace Ixvalin.Controllers
                 GC.KeepAlive(this);
             }
 
-            protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+            protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
             {
-                if (A_0)
+                if (disposing)
                 {
                     m_controller = null;
                 }

@@ -372,11 +372,11 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
     }
   }
   /// <summary>
-  /// A_0 is true only when called from Dispose(). No finalizer is shown, so the false path releases
+  /// disposing is true only when called from Dispose(). No finalizer is shown, so the false path releases
   /// nothing.
   /// </summary>
-  protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0) {
-    if (A_0) {
+  protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
+    if (disposing) {
       ReleaseSource();
     }
   }
@@ -445,8 +445,8 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
     /// <summary>
     /// Clearing the back-reference cuts every later callback off from the wrapper's subscribers.
     /// </summary>
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0) {
-      if (A_0) {
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
+      if (disposing) {
         m_controller = null;
       }
     }

@@ -48,8 +48,8 @@ public class VoiceInputController : IVoiceInputController, IDisposable {
 		/// Only clears the back-reference. After disposal, callbacks still arrive but raise
 		/// nothing.
 		/// </summary>
-		protected virtual void Dispose(bool A_0) {
-			if (A_0) {
+		protected virtual void Dispose(bool disposing) {
+			if (disposing) {
 				m_controller = null;
 			}
 		}
@@ -223,8 +223,8 @@ public class VoiceInputController : IVoiceInputController, IDisposable {
 	/// <summary>
 	/// Native resources are released only on explicit Dispose. There is no finalizer path here.
 	/// </summary>
-	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0) {
-		if (A_0) {
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
+		if (disposing) {
 			ReleaseSource();
 		}
 	}

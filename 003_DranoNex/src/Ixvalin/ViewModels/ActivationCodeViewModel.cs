@@ -352,9 +352,9 @@ namespace Ixvalin.ViewModels
         /// Only the disposing path cleans up. The class has no finalizer, so if Dispose is never
         /// called the controller is never cleaned.
         /// </summary>
-        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean A_0)
+        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 clean_lambda();
             }
@@ -441,9 +441,9 @@ namespace Ixvalin.ViewModels
                 }
             }
 
-            protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean A_0)
+            protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean disposing)
             {
-                if (A_0)
+                if (disposing)
                 {
                     // Clearing the owner turns later callbacks into no-ops. The owner's teardown
                     // never disposes this object, though, so callbacks keep reaching the owner

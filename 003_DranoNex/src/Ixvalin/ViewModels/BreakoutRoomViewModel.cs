@@ -35,8 +35,8 @@ public class BreakoutRoomViewModel : INotifyPropertyChanged, IBreakoutRoomViewMo
 			GC.KeepAlive(this);
 		}
 
-		protected virtual void Dispose(bool A_0) {
-			if (A_0) {
+		protected virtual void Dispose(bool disposing) {
+			if (disposing) {
 				// Clearing the back-reference stops native updates from reaching a disposed view
 				// model.
 				m_viewModel = null;
@@ -233,8 +233,8 @@ public class BreakoutRoomViewModel : INotifyPropertyChanged, IBreakoutRoomViewMo
 	/// <summary>
 	/// Native cleanup happens only when disposing explicitly. There is no finalizer path.
 	/// </summary>
-	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0) {
-		if (A_0) {
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
+		if (disposing) {
 			ReleaseSource();
 		}
 	}
