@@ -10,12 +10,12 @@ namespace NativeLayouts
     private long m_data;
 
     [global::System.Runtime.CompilerServices.SpecialName]
-    public static unsafe void Assign(NativeSlot16* A_0, NativeSlot16* A_1)
+    public static unsafe void Assign(NativeSlot16* target, NativeSlot16* source)
     {
       // No-op for a null destination; the source pointer is passed on unchecked.
-      if (A_0 != null)
+      if (target != null)
       {
-        NativeModule.AssignSlot16(A_0, A_1);
+        NativeModule.AssignSlot16(target, source);
       }
     }
   }

@@ -11,12 +11,12 @@ namespace NativeLayouts
     private long m_data;
 
     [global::System.Runtime.CompilerServices.SpecialName]
-    public static unsafe void Assign(NativeValue16* A_0, NativeValue16* A_1)
+    public static unsafe void Assign(NativeValue16* target, NativeValue16* source)
     {
       // A null destination is skipped silently; the source pointer is not checked here.
-      if (A_0 != null)
+      if (target != null)
       {
-        NativeModule.AssignValue16(A_0, A_1);
+        NativeModule.AssignValue16(target, source);
       }
     }
   }
