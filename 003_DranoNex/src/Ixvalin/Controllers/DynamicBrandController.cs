@@ -8,7 +8,7 @@ namespace Ixvalin.Controllers{public class DynamicBrandController:IDynamicBrandC
 /// falls back to null or false. ReleaseSource drops the delegate reference before calling clean on
 /// the source and then nulls m_source, so later calls take the fallback path.
 /// </summary>
-public DynamicBrandController(Ixvalin.IDynamicBrandController source){m_source=source;Ixvalin.IDynamicBrandController localM_source;var localM_delegate=new DynamicBrandControllerDelegate(this);m_delegate=localM_delegate;localM_source=m_source;if(localM_source!=null)localM_source.setDelegate(localM_delegate);GC.KeepAlive(this);}public DynamicBrandController(){m_source=CreateTargetInstance();Ixvalin.IDynamicBrandController localM_source;var localM_delegate=new DynamicBrandControllerDelegate(this);m_delegate=localM_delegate;localM_source=m_source;if(localM_source!=null)localM_source.setDelegate(localM_delegate);GC.KeepAlive(this);}private void ReleaseSource(){m_delegate=null;Ixvalin.IDynamicBrandController localM_source=m_source;if(localM_source!=null){localM_source.clean();m_source=null;}}
+public DynamicBrandController(Ixvalin.IDynamicBrandController source){m_source=source;Ixvalin.IDynamicBrandController dynamicBrandController;var dynamicBrandControllerDelegate=new DynamicBrandControllerDelegate(this);m_delegate=dynamicBrandControllerDelegate;dynamicBrandController=m_source;if(dynamicBrandController!=null)dynamicBrandController.setDelegate(dynamicBrandControllerDelegate);GC.KeepAlive(this);}public DynamicBrandController(){m_source=CreateTargetInstance();Ixvalin.IDynamicBrandController dynamicBrandController;var dynamicBrandControllerDelegate=new DynamicBrandControllerDelegate(this);m_delegate=dynamicBrandControllerDelegate;dynamicBrandController=m_source;if(dynamicBrandController!=null)dynamicBrandController.setDelegate(dynamicBrandControllerDelegate);GC.KeepAlive(this);}private void ReleaseSource(){m_delegate=null;Ixvalin.IDynamicBrandController source=m_source;if(source!=null){source.clean();m_source=null;}}
 /// <summary>
 /// Handlers are combined under a lock on this instance, so adds and removes from different threads
 /// cannot lose each other's updates.
@@ -19,41 +19,41 @@ public virtual event IDynamicBrandController.OnBrandUiResourcePathChangeDelegate
 /// The field is copied to a local first, so a handler removed on another thread between the null
 /// check and the call cannot cause a null invocation.
 /// </summary>
-[SpecialName]protected virtual void raise_OnBrandUiResourcePathChange(){IDynamicBrandController.OnBrandUiResourcePathChangeDelegate localOnBrandUiResourcePathChange;localOnBrandUiResourcePathChange=m_onBrandUiResourcePathChange;if(localOnBrandUiResourcePathChange!=null)localOnBrandUiResourcePathChange();}
+[SpecialName]protected virtual void raise_OnBrandUiResourcePathChange(){IDynamicBrandController.OnBrandUiResourcePathChangeDelegate handler;handler=m_onBrandUiResourcePathChange;if(handler!=null)handler();}
 /// <summary>
 /// Every getter reads m_source into a local once, so a concurrent release between the check and the
 /// call cannot null it mid-call. Once the source is gone, every string getter returns null.
 /// </summary>
-public virtual string getDebrandResourcePath(){string localRetVal_getDebrandResourcePath;Ixvalin.IDynamicBrandController localM_source=m_source;if(localM_source!=null){localRetVal_getDebrandResourcePath=localM_source.getDebrandResourcePath();GC.KeepAlive(this);return localRetVal_getDebrandResourcePath;}GC.KeepAlive(this);return null;}
-public virtual string getBrandUiResourcePath(){string localRetVal_getBrandUiResourcePath;Ixvalin.IDynamicBrandController localM_source=m_source;if(localM_source!=null){localRetVal_getBrandUiResourcePath=localM_source.getBrandUiResourcePath();GC.KeepAlive(this);return localRetVal_getBrandUiResourcePath;}GC.KeepAlive(this);return null;}
-public virtual string getMeetingName(string localCode){string localRetVal_getMeetingName;Ixvalin.IDynamicBrandController localM_source=m_source;if(localM_source!=null){localRetVal_getMeetingName=localM_source.getMeetingName(localCode);GC.KeepAlive(this);return localRetVal_getMeetingName;}GC.KeepAlive(this);return null;}
-public virtual string getBrandName(string localCode){string localRetVal_getBrandName;Ixvalin.IDynamicBrandController localM_source=m_source;if(localM_source!=null){localRetVal_getBrandName=localM_source.getBrandName(localCode);GC.KeepAlive(this);return localRetVal_getBrandName;}GC.KeepAlive(this);return null;}
-public virtual string getPrivacyNoticeLink(){string localRetVal_getPrivacyNoticeLink;Ixvalin.IDynamicBrandController localM_source=m_source;if(localM_source!=null){localRetVal_getPrivacyNoticeLink=localM_source.getPrivacyNoticeLink();GC.KeepAlive(this);return localRetVal_getPrivacyNoticeLink;}GC.KeepAlive(this);return null;}
-public virtual string getTermOfServiceLink(string localCode){string localRetVal_getTermOfServiceLink;Ixvalin.IDynamicBrandController localM_source=m_source;if(localM_source!=null){localRetVal_getTermOfServiceLink=localM_source.getTermOfServiceLink(localCode);GC.KeepAlive(this);return localRetVal_getTermOfServiceLink;}GC.KeepAlive(this);return null;}
-public virtual string getMeetingBrandId(){string localRetVal_getMeetingBrandId;Ixvalin.IDynamicBrandController localM_source=m_source;if(localM_source!=null){localRetVal_getMeetingBrandId=localM_source.getMeetingBrandId();GC.KeepAlive(this);return localRetVal_getMeetingBrandId;}GC.KeepAlive(this);return null;}
-public virtual string getAccountBrandId(){string localRetVal_getAccountBrandId;Ixvalin.IDynamicBrandController localM_source=m_source;if(localM_source!=null){localRetVal_getAccountBrandId=localM_source.getAccountBrandId();GC.KeepAlive(this);return localRetVal_getAccountBrandId;}GC.KeepAlive(this);return null;}
+public virtual string getDebrandResourcePath(){string result;Ixvalin.IDynamicBrandController source=m_source;if(source!=null){result=source.getDebrandResourcePath();GC.KeepAlive(this);return result;}GC.KeepAlive(this);return null;}
+public virtual string getBrandUiResourcePath(){string result;Ixvalin.IDynamicBrandController source=m_source;if(source!=null){result=source.getBrandUiResourcePath();GC.KeepAlive(this);return result;}GC.KeepAlive(this);return null;}
+public virtual string getMeetingName(string localCode){string result;Ixvalin.IDynamicBrandController source=m_source;if(source!=null){result=source.getMeetingName(localCode);GC.KeepAlive(this);return result;}GC.KeepAlive(this);return null;}
+public virtual string getBrandName(string localCode){string result;Ixvalin.IDynamicBrandController source=m_source;if(source!=null){result=source.getBrandName(localCode);GC.KeepAlive(this);return result;}GC.KeepAlive(this);return null;}
+public virtual string getPrivacyNoticeLink(){string result;Ixvalin.IDynamicBrandController source=m_source;if(source!=null){result=source.getPrivacyNoticeLink();GC.KeepAlive(this);return result;}GC.KeepAlive(this);return null;}
+public virtual string getTermOfServiceLink(string localCode){string result;Ixvalin.IDynamicBrandController source=m_source;if(source!=null){result=source.getTermOfServiceLink(localCode);GC.KeepAlive(this);return result;}GC.KeepAlive(this);return null;}
+public virtual string getMeetingBrandId(){string result;Ixvalin.IDynamicBrandController source=m_source;if(source!=null){result=source.getMeetingBrandId();GC.KeepAlive(this);return result;}GC.KeepAlive(this);return null;}
+public virtual string getAccountBrandId(){string result;Ixvalin.IDynamicBrandController source=m_source;if(source!=null){result=source.getAccountBrandId();GC.KeepAlive(this);return result;}GC.KeepAlive(this);return null;}
 /// <summary>
 /// The boolean getters are marshalled as one byte and return false when no source is present, which
 /// callers cannot tell apart from a real false answer.
 /// </summary>
-[return:MarshalAs(UnmanagedType.U1)]public virtual bool isRcBrand(string brandId){bool localRetVal_isRcBrand;Ixvalin.IDynamicBrandController localM_source=m_source;if(localM_source!=null){localRetVal_isRcBrand=localM_source.isRcBrand(brandId);GC.KeepAlive(this);return localRetVal_isRcBrand;}GC.KeepAlive(this);return false;}
-[return:MarshalAs(UnmanagedType.U1)]public virtual bool isSupportFeedback(){bool localRetVal_isSupportFeedback;Ixvalin.IDynamicBrandController localM_source=m_source;if(localM_source!=null){localRetVal_isSupportFeedback=localM_source.isSupportFeedback();GC.KeepAlive(this);return localRetVal_isSupportFeedback;}GC.KeepAlive(this);return false;}
-[return:MarshalAs(UnmanagedType.U1)]public virtual bool isBizAccount(){bool localRetVal_isBizAccount;Ixvalin.IDynamicBrandController localM_source=m_source;if(localM_source!=null){localRetVal_isBizAccount=localM_source.isBizAccount();GC.KeepAlive(this);return localRetVal_isBizAccount;}GC.KeepAlive(this);return false;}
-public virtual void initialize(){Ixvalin.IDynamicBrandController localM_source=m_source;if(localM_source!=null)localM_source.initialize();GC.KeepAlive(this);}
+[return:MarshalAs(UnmanagedType.U1)]public virtual bool isRcBrand(string brandId){bool result;Ixvalin.IDynamicBrandController source=m_source;if(source!=null){result=source.isRcBrand(brandId);GC.KeepAlive(this);return result;}GC.KeepAlive(this);return false;}
+[return:MarshalAs(UnmanagedType.U1)]public virtual bool isSupportFeedback(){bool result;Ixvalin.IDynamicBrandController source=m_source;if(source!=null){result=source.isSupportFeedback();GC.KeepAlive(this);return result;}GC.KeepAlive(this);return false;}
+[return:MarshalAs(UnmanagedType.U1)]public virtual bool isBizAccount(){bool result;Ixvalin.IDynamicBrandController source=m_source;if(source!=null){result=source.isBizAccount();GC.KeepAlive(this);return result;}GC.KeepAlive(this);return false;}
+public virtual void initialize(){Ixvalin.IDynamicBrandController source=m_source;if(source!=null)source.initialize();GC.KeepAlive(this);}
 /// <summary>
 /// This forwards clean without dropping the source; only Dispose releases it, and after Dispose
 /// this call does nothing.
 /// </summary>
-public virtual void clean(){Ixvalin.IDynamicBrandController localM_source=m_source;if(localM_source!=null)localM_source.clean();GC.KeepAlive(this);}
+public virtual void clean(){Ixvalin.IDynamicBrandController source=m_source;if(source!=null)source.clean();GC.KeepAlive(this);}
 /// <summary>
 /// This replaces whatever delegate the source holds, including the one registered by the
 /// constructor, so brand path change events stop reaching OnBrandUiResourcePathChange unless the
 /// caller forwards them. The parameterless constructor obtains its source from the shared
 /// controller factory. Dispose(false) does nothing.
 /// </summary>
-public virtual void setDelegate(IDynamicBrandControllerDelegate @delegate){Ixvalin.IDynamicBrandController localM_source=m_source;if(localM_source!=null)localM_source.setDelegate(@delegate);GC.KeepAlive(this);}private Ixvalin.IDynamicBrandController CreateTargetInstance(){Ixvalin.IDynamicBrandController localRetVal_CreateTargetInstance;localRetVal_CreateTargetInstance=IControllerFactory.getInstance().createDynamicBrandController();GC.KeepAlive(this);return localRetVal_CreateTargetInstance;}protected virtual void Dispose([MarshalAs(UnmanagedType.U1)]bool disposing){if(disposing)ReleaseSource();}
+public virtual void setDelegate(IDynamicBrandControllerDelegate @delegate){Ixvalin.IDynamicBrandController source=m_source;if(source!=null)source.setDelegate(@delegate);GC.KeepAlive(this);}private Ixvalin.IDynamicBrandController CreateTargetInstance(){Ixvalin.IDynamicBrandController dynamicBrandController;dynamicBrandController=IControllerFactory.getInstance().createDynamicBrandController();GC.KeepAlive(this);return dynamicBrandController;}protected virtual void Dispose([MarshalAs(UnmanagedType.U1)]bool disposing){if(disposing)ReleaseSource();}
 public void Dispose(){Dispose(true);GC.SuppressFinalize(this);GC.KeepAlive(this);}private class DynamicBrandControllerDelegate:IDynamicBrandControllerDelegate,IDisposable{private DynamicBrandController m_controller;public DynamicBrandControllerDelegate(DynamicBrandController controller){m_controller=controller;}protected virtual void Dispose([MarshalAs(UnmanagedType.U1)]bool disposing){if(disposing){m_controller=null;}}
 /// <summary>
 /// After the delegate is disposed, m_controller is null and source callbacks are silently ignored.
 /// </summary>
-public void Dispose(){Dispose(true);GC.SuppressFinalize(this);GC.KeepAlive(this);}public virtual void onBrandUiResourcePathChange(){DynamicBrandController localM_controller=m_controller;if(localM_controller!=null)localM_controller.raise_OnBrandUiResourcePathChange();GC.KeepAlive(this);}}}}
+public void Dispose(){Dispose(true);GC.SuppressFinalize(this);GC.KeepAlive(this);}public virtual void onBrandUiResourcePathChange(){DynamicBrandController controller=m_controller;if(controller!=null)controller.raise_OnBrandUiResourcePathChange();GC.KeepAlive(this);}}}}
