@@ -55,7 +55,7 @@ namespace Ixvalin.ViewModels
             {
                 controller.setDelegate(viewModelDelegate);
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         /// <summary>
@@ -72,7 +72,7 @@ namespace Ixvalin.ViewModels
             {
                 controller.setDelegate(viewModelDelegate);
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         /// <summary>
@@ -105,13 +105,13 @@ namespace Ixvalin.ViewModels
                 // Delegate.Combine accepts a null first argument, so the first subscriber needs no
                 // special case.
                 this.m_propertyChanged = global::System.Delegate.Combine(this.m_propertyChanged, value) as System.ComponentModel.PropertyChangedEventHandler;
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
                 this.m_propertyChanged = global::System.Delegate.Remove(this.m_propertyChanged, value) as System.ComponentModel.PropertyChangedEventHandler;
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
         }
         [SpecialName]
@@ -165,13 +165,13 @@ namespace Ixvalin.ViewModels
             add
             {
                 this.m_onSensitiveLogEnabled = global::System.Delegate.Combine(this.m_onSensitiveLogEnabled, value) as IDebugSettingViewModel.OnSensitiveLogEnabledDelegate;
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
                 this.m_onSensitiveLogEnabled = global::System.Delegate.Remove(this.m_onSensitiveLogEnabled, value) as IDebugSettingViewModel.OnSensitiveLogEnabledDelegate;
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
         }
         [SpecialName]
@@ -211,13 +211,13 @@ namespace Ixvalin.ViewModels
             add
             {
                 this.m_onSensitiveLogActiveInterval = global::System.Delegate.Combine(this.m_onSensitiveLogActiveInterval, value) as IDebugSettingViewModel.OnSensitiveLogActiveIntervalDelegate;
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
                 this.m_onSensitiveLogActiveInterval = global::System.Delegate.Remove(this.m_onSensitiveLogActiveInterval, value) as IDebugSettingViewModel.OnSensitiveLogActiveIntervalDelegate;
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
         }
         [SpecialName]
@@ -255,13 +255,13 @@ namespace Ixvalin.ViewModels
             add
             {
                 this.m_onCustomFeedbackIntervalEnable = global::System.Delegate.Combine(this.m_onCustomFeedbackIntervalEnable, value) as IDebugSettingViewModel.OnCustomFeedbackIntervalEnableDelegate;
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
                 this.m_onCustomFeedbackIntervalEnable = global::System.Delegate.Remove(this.m_onCustomFeedbackIntervalEnable, value) as IDebugSettingViewModel.OnCustomFeedbackIntervalEnableDelegate;
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
         }
         [SpecialName]
@@ -297,13 +297,13 @@ namespace Ixvalin.ViewModels
             add
             {
                 this.m_onCustomFeedbackInterval = global::System.Delegate.Combine(this.m_onCustomFeedbackInterval, value) as IDebugSettingViewModel.OnCustomFeedbackIntervalDelegate;
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
                 this.m_onCustomFeedbackInterval = global::System.Delegate.Remove(this.m_onCustomFeedbackInterval, value) as IDebugSettingViewModel.OnCustomFeedbackIntervalDelegate;
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
         }
         [SpecialName]
@@ -343,13 +343,13 @@ namespace Ixvalin.ViewModels
             add
             {
                 this.m_onMockIssueReportCount = global::System.Delegate.Combine(this.m_onMockIssueReportCount, value) as IDebugSettingViewModel.OnMockIssueReportCountDelegate;
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
                 this.m_onMockIssueReportCount = global::System.Delegate.Remove(this.m_onMockIssueReportCount, value) as IDebugSettingViewModel.OnMockIssueReportCountDelegate;
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
         }
         [SpecialName]
@@ -385,13 +385,13 @@ namespace Ixvalin.ViewModels
             add
             {
                 this.m_onWebinarQualityBannerInterval = global::System.Delegate.Combine(this.m_onWebinarQualityBannerInterval, value) as IDebugSettingViewModel.OnWebinarQualityBannerIntervalDelegate;
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
                 this.m_onWebinarQualityBannerInterval = global::System.Delegate.Remove(this.m_onWebinarQualityBannerInterval, value) as IDebugSettingViewModel.OnWebinarQualityBannerIntervalDelegate;
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
         }
         [SpecialName]
@@ -431,13 +431,13 @@ namespace Ixvalin.ViewModels
             add
             {
                 this.m_onCustomLcCheckInterval = global::System.Delegate.Combine(this.m_onCustomLcCheckInterval, value) as IDebugSettingViewModel.OnCustomLcCheckIntervalDelegate;
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
                 this.m_onCustomLcCheckInterval = global::System.Delegate.Remove(this.m_onCustomLcCheckInterval, value) as IDebugSettingViewModel.OnCustomLcCheckIntervalDelegate;
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
         }
         [SpecialName]
@@ -461,7 +461,7 @@ namespace Ixvalin.ViewModels
             {
                 controller.initialize();
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         /// <summary>
@@ -475,7 +475,7 @@ namespace Ixvalin.ViewModels
             {
                 controller.clean();
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         /// <summary>
@@ -490,7 +490,7 @@ namespace Ixvalin.ViewModels
             {
                 controller.setDelegate(@delegate);
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -502,10 +502,10 @@ namespace Ixvalin.ViewModels
                 // The result is held in a local so that GC.KeepAlive runs after the controller
                 // call returns, keeping this instance reachable for the whole call.
                 bool result = controller.getSensitiveLogEnabled();
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
                 return result;
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
             // Default when detached. The other getters likewise return false, 0 or 0L.
             return false;
         }
@@ -517,7 +517,7 @@ namespace Ixvalin.ViewModels
             {
                 controller.setSensitiveLogEnabled(enable);
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         public virtual long getSensitiveLogActiveInterval()
@@ -526,10 +526,10 @@ namespace Ixvalin.ViewModels
             if (controller != null)
             {
                 long result = controller.getSensitiveLogActiveInterval();
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
                 return result;
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
             return 0L;
         }
 
@@ -540,7 +540,7 @@ namespace Ixvalin.ViewModels
             {
                 controller.setSensitiveLogActiveInterval(interval);
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -550,10 +550,10 @@ namespace Ixvalin.ViewModels
             if (controller != null)
             {
                 bool result = controller.getCustomFeedbackIntervalEnable();
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
                 return result;
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
             return false;
         }
 
@@ -564,7 +564,7 @@ namespace Ixvalin.ViewModels
             {
                 controller.setCustomFeedbackIntervalEnable(enable);
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         public virtual long getCustomFeedbackInterval()
@@ -573,10 +573,10 @@ namespace Ixvalin.ViewModels
             if (controller != null)
             {
                 long result = controller.getCustomFeedbackInterval();
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
                 return result;
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
             return 0L;
         }
 
@@ -587,7 +587,7 @@ namespace Ixvalin.ViewModels
             {
                 controller.setCustomFeedbackInterval(interval);
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         /// <summary>
@@ -601,10 +601,10 @@ namespace Ixvalin.ViewModels
             if (controller != null)
             {
                 int result = controller.getScheduleUpgradeInterval();
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
                 return result;
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
             return 0;
         }
 
@@ -615,7 +615,7 @@ namespace Ixvalin.ViewModels
             {
                 controller.setScheduleUpgradeInterval(interval);
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         public virtual int getScheduleRebootInterval()
@@ -624,10 +624,10 @@ namespace Ixvalin.ViewModels
             if (controller != null)
             {
                 int result = controller.getScheduleRebootInterval();
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
                 return result;
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
             return 0;
         }
 
@@ -638,7 +638,7 @@ namespace Ixvalin.ViewModels
             {
                 controller.setScheduleRebootInterval(interval);
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         public virtual int getMockIssueReportCount()
@@ -647,10 +647,10 @@ namespace Ixvalin.ViewModels
             if (controller != null)
             {
                 int result = controller.getMockIssueReportCount();
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
                 return result;
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
             return 0;
         }
 
@@ -661,7 +661,7 @@ namespace Ixvalin.ViewModels
             {
                 controller.setMockIssueReportCount(count);
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         public virtual long getWebinarQualityBannerInterval()
@@ -670,10 +670,10 @@ namespace Ixvalin.ViewModels
             if (controller != null)
             {
                 long result = controller.getWebinarQualityBannerInterval();
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
                 return result;
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
             return 0L;
         }
 
@@ -684,7 +684,7 @@ namespace Ixvalin.ViewModels
             {
                 controller.setWebinarQualityBannerInterval(interval);
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         public virtual int getCustomLcCheckInterval()
@@ -693,10 +693,10 @@ namespace Ixvalin.ViewModels
             if (controller != null)
             {
                 int result = controller.getCustomLcCheckInterval();
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
                 return result;
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
             return 0;
         }
 
@@ -707,7 +707,7 @@ namespace Ixvalin.ViewModels
             {
                 controller.setCustomLcCheckInterval(interval);
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -717,10 +717,10 @@ namespace Ixvalin.ViewModels
             if (controller != null)
             {
                 bool result = controller.getSuperResolutionDebugMode();
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
                 return result;
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
             return false;
         }
 
@@ -731,7 +731,7 @@ namespace Ixvalin.ViewModels
             {
                 controller.setSuperResolutionDebugMode(enable);
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         /// <summary>
@@ -741,7 +741,7 @@ namespace Ixvalin.ViewModels
         private IDebugSettingViewModelController CreateTargetInstance()
         {
             IDebugSettingViewModelController controller = IViewModelControllerFactory.getInstance().createDebugSettingViewModelController();
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
             return controller;
         }
 
@@ -762,7 +762,7 @@ namespace Ixvalin.ViewModels
             this.Dispose(true);
             // Finalization is suppressed, so cleanup depends on Dispose being called explicitly.
             GC.SuppressFinalize((object)this);
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         /// <summary>
@@ -807,7 +807,7 @@ namespace Ixvalin.ViewModels
                     // one running before the other depend on this order.
                     viewModel.raise_OnSensitiveLogEnabled(sensitiveLogEnabled);
                 }
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
 
             public virtual void onSensitiveLogActiveIntervalUpdated(long sensitiveLogActiveInterval)
@@ -820,7 +820,7 @@ namespace Ixvalin.ViewModels
                         new System.ComponentModel.PropertyChangedEventArgs("SensitiveLogActiveInterval"));
                     viewModel.raise_OnSensitiveLogActiveInterval(sensitiveLogActiveInterval);
                 }
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
 
             public virtual void onCustomFeedbackIntervalEnableUpdated(
@@ -834,7 +834,7 @@ namespace Ixvalin.ViewModels
                         new System.ComponentModel.PropertyChangedEventArgs("CustomFeedbackIntervalEnable"));
                     viewModel.raise_OnCustomFeedbackIntervalEnable(customFeedbackIntervalEnable);
                 }
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
 
             public virtual void onCustomFeedbackIntervalUpdated(long customFeedbackInterval)
@@ -847,7 +847,7 @@ namespace Ixvalin.ViewModels
                         new System.ComponentModel.PropertyChangedEventArgs("CustomFeedbackInterval"));
                     viewModel.raise_OnCustomFeedbackInterval(customFeedbackInterval);
                 }
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
 
             public virtual void onMockIssueReportCountUpdated(int mockIssueReportCount)
@@ -860,7 +860,7 @@ namespace Ixvalin.ViewModels
                         new System.ComponentModel.PropertyChangedEventArgs("MockIssueReportCount"));
                     viewModel.raise_OnMockIssueReportCount(mockIssueReportCount);
                 }
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
 
             public virtual void onWebinarQualityBannerIntervalUpdated(long webinarQualityBannerInterval)
@@ -873,7 +873,7 @@ namespace Ixvalin.ViewModels
                         new System.ComponentModel.PropertyChangedEventArgs("WebinarQualityBannerInterval"));
                     viewModel.raise_OnWebinarQualityBannerInterval(webinarQualityBannerInterval);
                 }
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
 
             public virtual void onCustomLcCheckIntervalUpdated(int customLcCheckInterval)
@@ -886,7 +886,7 @@ namespace Ixvalin.ViewModels
                         new System.ComponentModel.PropertyChangedEventArgs("CustomLcCheckInterval"));
                     viewModel.raise_OnCustomLcCheckInterval(customLcCheckInterval);
                 }
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
 
             /// <summary>
@@ -905,7 +905,7 @@ namespace Ixvalin.ViewModels
             {
                 this.Dispose(true);
                 GC.SuppressFinalize((object)this);
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
         }
     }
