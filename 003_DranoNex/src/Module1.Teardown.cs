@@ -16,7 +16,7 @@ internal partial class Module1
     {
         // A handle to null still takes a handle-table entry. It stays alive until the matching
         // Free, so every Alloc must be paired with exactly one Free.
-        global::System.IntPtr allocated = (global::System.IntPtr)global::System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+        global::System.IntPtr allocated = (global::System.IntPtr)global::System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(long*)handle = (long)allocated.ToPointer();
         return handle;
     }
@@ -169,11 +169,10 @@ internal partial class Module1
     [SecuritySafeCritical()]
     internal static unsafe Ixvalin.IKibanaReportControllerDelegate GetKibanaReportControllerDelegate(KibanaReportHandle* handle)
     {
-        global::System.IntPtr intPtr = new global::System.IntPtr(*(long*)handle);
-        global::System.Runtime.InteropServices.GCHandle gCHandle = (global::System.Runtime.InteropServices.GCHandle)intPtr;
+        global::System.Runtime.InteropServices.GCHandle gcHandle = (global::System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)handle);
         // The cast throws InvalidCastException if a different object type was stored through the
         // handle.
-        return (Ixvalin.IKibanaReportControllerDelegate)gCHandle.Target;
+        return (Ixvalin.IKibanaReportControllerDelegate)gcHandle.Target;
     }
 
     /// <summary>
@@ -184,11 +183,10 @@ internal partial class Module1
     [DebuggerStepThrough()]
     internal static unsafe KibanaReportHandle* SetKibanaReportControllerDelegate(KibanaReportHandle* handle, Ixvalin.IKibanaReportControllerDelegate value)
     {
-        global::System.IntPtr intPtr = new global::System.IntPtr(*(long*)handle);
-        global::System.Runtime.InteropServices.GCHandle gCHandle = (global::System.Runtime.InteropServices.GCHandle)intPtr;
+        global::System.Runtime.InteropServices.GCHandle gcHandle = (global::System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)handle);
         // Setting Target on a handle that has been freed throws InvalidOperationException. The
         // slot must still hold a live handle.
-        gCHandle.Target = value;
+        gcHandle.Target = value;
         return handle;
     }
 
@@ -200,11 +198,10 @@ internal partial class Module1
     [DebuggerStepThrough()]
     internal static unsafe void FreeKibanaReportControllerHandle(KibanaReportHandle* handle)
     {
-        global::System.IntPtr intPtr = new global::System.IntPtr(*(long*)handle);
-        global::System.Runtime.InteropServices.GCHandle gCHandle = (global::System.Runtime.InteropServices.GCHandle)intPtr;
+        global::System.Runtime.InteropServices.GCHandle gcHandle = (global::System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)handle);
         // Free must run before the slot is cleared. If the order were reversed, the handle value
         // would be lost and its table entry would never be returned.
-        gCHandle.Free();
+        gcHandle.Free();
         *(long*)handle = 0L;
     }
 
@@ -216,7 +213,7 @@ internal partial class Module1
     [SecuritySafeCritical()]
     internal static unsafe KibanaReportHandle* AllocKibanaReportControllerHandle(KibanaReportHandle* handle)
     {
-        global::System.IntPtr allocated = (global::System.IntPtr)global::System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+        global::System.IntPtr allocated = (global::System.IntPtr)global::System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(long*)handle = (long)allocated.ToPointer();
         return handle;
     }
@@ -332,9 +329,8 @@ internal partial class Module1
     [SecuritySafeCritical()]
     internal static unsafe Ixvalin.ILayoutModeSettingConnectorDelegate GetLayoutModeSettingConnectorDelegate(LayoutConnectorHandle* handle)
     {
-        global::System.IntPtr intPtr = new global::System.IntPtr(*(long*)handle);
-        global::System.Runtime.InteropServices.GCHandle gCHandle = (global::System.Runtime.InteropServices.GCHandle)intPtr;
-        return (Ixvalin.ILayoutModeSettingConnectorDelegate)gCHandle.Target;
+        global::System.Runtime.InteropServices.GCHandle gcHandle = (global::System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)handle);
+        return (Ixvalin.ILayoutModeSettingConnectorDelegate)gcHandle.Target;
     }
 
     /// <summary>
@@ -344,9 +340,8 @@ internal partial class Module1
     [DebuggerStepThrough()]
     internal static unsafe LayoutConnectorHandle* SetLayoutModeSettingConnectorDelegate(LayoutConnectorHandle* handle, Ixvalin.ILayoutModeSettingConnectorDelegate value)
     {
-        global::System.IntPtr intPtr = new global::System.IntPtr(*(long*)handle);
-        global::System.Runtime.InteropServices.GCHandle gCHandle = (global::System.Runtime.InteropServices.GCHandle)intPtr;
-        gCHandle.Target = value;
+        global::System.Runtime.InteropServices.GCHandle gcHandle = (global::System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)handle);
+        gcHandle.Target = value;
         return handle;
     }
 
@@ -358,9 +353,8 @@ internal partial class Module1
     [SecurityCritical()]
     internal static unsafe void FreeLayoutModeSettingConnectorHandle(LayoutConnectorHandle* handle)
     {
-        global::System.IntPtr intPtr = new global::System.IntPtr(*(long*)handle);
-        global::System.Runtime.InteropServices.GCHandle gCHandle = (global::System.Runtime.InteropServices.GCHandle)intPtr;
-        gCHandle.Free();
+        global::System.Runtime.InteropServices.GCHandle gcHandle = (global::System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)handle);
+        gcHandle.Free();
         *(long*)handle = 0L;
     }
 
@@ -371,7 +365,7 @@ internal partial class Module1
     [SecuritySafeCritical()]
     internal static unsafe LayoutConnectorHandle* AllocLayoutModeSettingConnectorHandle(LayoutConnectorHandle* handle)
     {
-        global::System.IntPtr allocated = (global::System.IntPtr)global::System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+        global::System.IntPtr allocated = (global::System.IntPtr)global::System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(long*)handle = (long)allocated.ToPointer();
         return handle;
     }
@@ -473,9 +467,8 @@ internal partial class Module1
     [SecuritySafeCritical()]
     internal static unsafe Ixvalin.ILayoutModeSettingControllerDelegate GetLayoutModeSettingControllerDelegate(LayoutControllerHandle* handle)
     {
-        global::System.IntPtr intPtr = new global::System.IntPtr(*(long*)handle);
-        global::System.Runtime.InteropServices.GCHandle gCHandle = (global::System.Runtime.InteropServices.GCHandle)intPtr;
-        return (Ixvalin.ILayoutModeSettingControllerDelegate)gCHandle.Target;
+        global::System.Runtime.InteropServices.GCHandle gcHandle = (global::System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)handle);
+        return (Ixvalin.ILayoutModeSettingControllerDelegate)gcHandle.Target;
     }
 
     /// <summary>
@@ -485,9 +478,8 @@ internal partial class Module1
     [DebuggerStepThrough()]
     internal static unsafe LayoutControllerHandle* SetLayoutModeSettingControllerDelegate(LayoutControllerHandle* handle, Ixvalin.ILayoutModeSettingControllerDelegate value)
     {
-        global::System.IntPtr intPtr = new global::System.IntPtr(*(long*)handle);
-        global::System.Runtime.InteropServices.GCHandle gCHandle = (global::System.Runtime.InteropServices.GCHandle)intPtr;
-        gCHandle.Target = value;
+        global::System.Runtime.InteropServices.GCHandle gcHandle = (global::System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)handle);
+        gcHandle.Target = value;
         return handle;
     }
 
@@ -498,9 +490,8 @@ internal partial class Module1
     [SecurityCritical()]
     internal static unsafe void FreeLayoutModeSettingControllerHandle(LayoutControllerHandle* handle)
     {
-        global::System.IntPtr intPtr = new global::System.IntPtr(*(long*)handle);
-        global::System.Runtime.InteropServices.GCHandle gCHandle = (global::System.Runtime.InteropServices.GCHandle)intPtr;
-        gCHandle.Free();
+        global::System.Runtime.InteropServices.GCHandle gcHandle = (global::System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)handle);
+        gcHandle.Free();
         *(long*)handle = 0L;
     }
 
@@ -511,7 +502,7 @@ internal partial class Module1
     [SecuritySafeCritical()]
     internal static unsafe LayoutControllerHandle* AllocLayoutModeSettingControllerHandle(LayoutControllerHandle* handle)
     {
-        global::System.IntPtr allocated = (global::System.IntPtr)global::System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+        global::System.IntPtr allocated = (global::System.IntPtr)global::System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(long*)handle = (long)allocated.ToPointer();
         return handle;
     }
@@ -620,9 +611,8 @@ internal partial class Module1
     [SecuritySafeCritical()]
     internal static unsafe Ixvalin.ILcMonitorControllerDelegate GetLcMonitorControllerDelegate(LcMonitorHandle* handle)
     {
-        global::System.IntPtr intPtr = new global::System.IntPtr(*(long*)handle);
-        global::System.Runtime.InteropServices.GCHandle gCHandle = (global::System.Runtime.InteropServices.GCHandle)intPtr;
-        return (Ixvalin.ILcMonitorControllerDelegate)gCHandle.Target;
+        global::System.Runtime.InteropServices.GCHandle gcHandle = (global::System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)handle);
+        return (Ixvalin.ILcMonitorControllerDelegate)gcHandle.Target;
     }
 
     /// <summary>
@@ -632,9 +622,8 @@ internal partial class Module1
     [DebuggerStepThrough()]
     internal static unsafe LcMonitorHandle* SetLcMonitorControllerDelegate(LcMonitorHandle* handle, Ixvalin.ILcMonitorControllerDelegate value)
     {
-        global::System.IntPtr intPtr = new global::System.IntPtr(*(long*)handle);
-        global::System.Runtime.InteropServices.GCHandle gCHandle = (global::System.Runtime.InteropServices.GCHandle)intPtr;
-        gCHandle.Target = value;
+        global::System.Runtime.InteropServices.GCHandle gcHandle = (global::System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)handle);
+        gcHandle.Target = value;
         return handle;
     }
 
@@ -645,9 +634,8 @@ internal partial class Module1
     [SecurityCritical()]
     internal static unsafe void FreeLcMonitorControllerHandle(LcMonitorHandle* handle)
     {
-        global::System.IntPtr intPtr = new global::System.IntPtr(*(long*)handle);
-        global::System.Runtime.InteropServices.GCHandle gCHandle = (global::System.Runtime.InteropServices.GCHandle)intPtr;
-        gCHandle.Free();
+        global::System.Runtime.InteropServices.GCHandle gcHandle = (global::System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)handle);
+        gcHandle.Free();
         *(long*)handle = 0L;
     }
 
@@ -658,7 +646,7 @@ internal partial class Module1
     [SecuritySafeCritical()]
     internal static unsafe LcMonitorHandle* AllocLcMonitorControllerHandle(LcMonitorHandle* handle)
     {
-        global::System.IntPtr allocated = (global::System.IntPtr)global::System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+        global::System.IntPtr allocated = (global::System.IntPtr)global::System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(long*)handle = (long)allocated.ToPointer();
         return handle;
     }
@@ -808,9 +796,8 @@ internal partial class Module1
     [SecuritySafeCritical()]
     internal static unsafe Ixvalin.IHostPacControllerDelegate GetHostPacControllerDelegate(HostPacHandle* handle)
     {
-        global::System.IntPtr intPtr = new global::System.IntPtr(*(long*)handle);
-        global::System.Runtime.InteropServices.GCHandle gCHandle = (global::System.Runtime.InteropServices.GCHandle)intPtr;
-        return (Ixvalin.IHostPacControllerDelegate)gCHandle.Target;
+        global::System.Runtime.InteropServices.GCHandle gcHandle = (global::System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)handle);
+        return (Ixvalin.IHostPacControllerDelegate)gcHandle.Target;
     }
 
     /// <summary>
@@ -820,9 +807,8 @@ internal partial class Module1
     [DebuggerStepThrough()]
     internal static unsafe HostPacHandle* SetHostPacControllerDelegate(HostPacHandle* handle, Ixvalin.IHostPacControllerDelegate value)
     {
-        global::System.IntPtr intPtr = new global::System.IntPtr(*(long*)handle);
-        global::System.Runtime.InteropServices.GCHandle gCHandle = (global::System.Runtime.InteropServices.GCHandle)intPtr;
-        gCHandle.Target = value;
+        global::System.Runtime.InteropServices.GCHandle gcHandle = (global::System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)handle);
+        gcHandle.Target = value;
         return handle;
     }
 
@@ -833,9 +819,8 @@ internal partial class Module1
     [SecurityCritical()]
     internal static unsafe void FreeHostPacControllerHandle(HostPacHandle* handle)
     {
-        global::System.IntPtr intPtr = new global::System.IntPtr(*(long*)handle);
-        global::System.Runtime.InteropServices.GCHandle gCHandle = (global::System.Runtime.InteropServices.GCHandle)intPtr;
-        gCHandle.Free();
+        global::System.Runtime.InteropServices.GCHandle gcHandle = (global::System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)handle);
+        gcHandle.Free();
         *(long*)handle = 0L;
     }
 
@@ -846,7 +831,7 @@ internal partial class Module1
     [SecuritySafeCritical()]
     internal static unsafe HostPacHandle* AllocHostPacControllerHandle(HostPacHandle* handle)
     {
-        global::System.IntPtr allocated = (global::System.IntPtr)global::System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+        global::System.IntPtr allocated = (global::System.IntPtr)global::System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(long*)handle = (long)allocated.ToPointer();
         return handle;
     }
@@ -970,9 +955,8 @@ internal partial class Module1
     [SecuritySafeCritical()]
     internal static unsafe Ixvalin.IRebootConnectorDelegate GetRebootConnectorDelegate(RebootConnectorHandle* handle)
     {
-        global::System.IntPtr intPtr = new global::System.IntPtr(*(long*)handle);
-        global::System.Runtime.InteropServices.GCHandle gCHandle = (global::System.Runtime.InteropServices.GCHandle)intPtr;
-        return (Ixvalin.IRebootConnectorDelegate)gCHandle.Target;
+        global::System.Runtime.InteropServices.GCHandle gcHandle = (global::System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)handle);
+        return (Ixvalin.IRebootConnectorDelegate)gcHandle.Target;
     }
 
     /// <summary>
@@ -982,9 +966,8 @@ internal partial class Module1
     [DebuggerStepThrough()]
     internal static unsafe RebootConnectorHandle* SetRebootConnectorDelegate(RebootConnectorHandle* handle, Ixvalin.IRebootConnectorDelegate value)
     {
-        global::System.IntPtr intPtr = new global::System.IntPtr(*(long*)handle);
-        global::System.Runtime.InteropServices.GCHandle gCHandle = (global::System.Runtime.InteropServices.GCHandle)intPtr;
-        gCHandle.Target = value;
+        global::System.Runtime.InteropServices.GCHandle gcHandle = (global::System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)handle);
+        gcHandle.Target = value;
         return handle;
     }
 
@@ -995,9 +978,8 @@ internal partial class Module1
     [SecurityCritical()]
     internal static unsafe void FreeRebootConnectorHandle(RebootConnectorHandle* handle)
     {
-        global::System.IntPtr intPtr = new global::System.IntPtr(*(long*)handle);
-        global::System.Runtime.InteropServices.GCHandle gCHandle = (global::System.Runtime.InteropServices.GCHandle)intPtr;
-        gCHandle.Free();
+        global::System.Runtime.InteropServices.GCHandle gcHandle = (global::System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)handle);
+        gcHandle.Free();
         *(long*)handle = 0L;
     }
 
@@ -1008,7 +990,7 @@ internal partial class Module1
     [SecuritySafeCritical()]
     internal static unsafe RebootConnectorHandle* AllocRebootConnectorHandle(RebootConnectorHandle* handle)
     {
-        global::System.IntPtr allocated = (global::System.IntPtr)global::System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+        global::System.IntPtr allocated = (global::System.IntPtr)global::System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(long*)handle = (long)allocated.ToPointer();
         return handle;
     }
@@ -1109,9 +1091,8 @@ internal partial class Module1
     [SecuritySafeCritical()]
     internal static unsafe Ixvalin.IRingtoneProvider GetRingtoneProvider(RingtoneProviderHandle* handle)
     {
-        global::System.IntPtr intPtr = new global::System.IntPtr(*(long*)handle);
-        global::System.Runtime.InteropServices.GCHandle gCHandle = (global::System.Runtime.InteropServices.GCHandle)intPtr;
-        return (Ixvalin.IRingtoneProvider)gCHandle.Target;
+        global::System.Runtime.InteropServices.GCHandle gcHandle = (global::System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)handle);
+        return (Ixvalin.IRingtoneProvider)gcHandle.Target;
     }
 
     /// <summary>
@@ -1121,9 +1102,8 @@ internal partial class Module1
     [DebuggerStepThrough()]
     internal static unsafe RingtoneProviderHandle* SetRingtoneProvider(RingtoneProviderHandle* handle, Ixvalin.IRingtoneProvider value)
     {
-        global::System.IntPtr intPtr = new global::System.IntPtr(*(long*)handle);
-        global::System.Runtime.InteropServices.GCHandle gCHandle = (global::System.Runtime.InteropServices.GCHandle)intPtr;
-        gCHandle.Target = value;
+        global::System.Runtime.InteropServices.GCHandle gcHandle = (global::System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)handle);
+        gcHandle.Target = value;
         return handle;
     }
 
@@ -1134,9 +1114,8 @@ internal partial class Module1
     [DebuggerStepThrough()]
     internal static unsafe void FreeRingtoneProviderHandle(RingtoneProviderHandle* handle)
     {
-        global::System.IntPtr intPtr = new global::System.IntPtr(*(long*)handle);
-        global::System.Runtime.InteropServices.GCHandle gCHandle = (global::System.Runtime.InteropServices.GCHandle)intPtr;
-        gCHandle.Free();
+        global::System.Runtime.InteropServices.GCHandle gcHandle = (global::System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)handle);
+        gcHandle.Free();
         *(long*)handle = 0L;
     }
 
@@ -1147,7 +1126,7 @@ internal partial class Module1
     [SecuritySafeCritical()]
     internal static unsafe RingtoneProviderHandle* AllocRingtoneProviderHandle(RingtoneProviderHandle* handle)
     {
-        global::System.IntPtr allocated = (global::System.IntPtr)global::System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+        global::System.IntPtr allocated = (global::System.IntPtr)global::System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(long*)handle = (long)allocated.ToPointer();
         return handle;
     }
@@ -1248,9 +1227,8 @@ internal partial class Module1
     [SecuritySafeCritical()]
     internal static unsafe Ixvalin.IRoomsDeleteCallback GetRoomsDeleteCallback(RoomsDeleteCallbackHandle* handle)
     {
-        global::System.IntPtr intPtr = new global::System.IntPtr(*(long*)handle);
-        global::System.Runtime.InteropServices.GCHandle gCHandle = (global::System.Runtime.InteropServices.GCHandle)intPtr;
-        return (Ixvalin.IRoomsDeleteCallback)gCHandle.Target;
+        global::System.Runtime.InteropServices.GCHandle gcHandle = (global::System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)handle);
+        return (Ixvalin.IRoomsDeleteCallback)gcHandle.Target;
     }
 
     /// <summary>
@@ -1260,9 +1238,8 @@ internal partial class Module1
     [DebuggerStepThrough()]
     internal static unsafe RoomsDeleteCallbackHandle* SetRoomsDeleteCallback(RoomsDeleteCallbackHandle* handle, Ixvalin.IRoomsDeleteCallback value)
     {
-        global::System.IntPtr intPtr = new global::System.IntPtr(*(long*)handle);
-        global::System.Runtime.InteropServices.GCHandle gCHandle = (global::System.Runtime.InteropServices.GCHandle)intPtr;
-        gCHandle.Target = value;
+        global::System.Runtime.InteropServices.GCHandle gcHandle = (global::System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)handle);
+        gcHandle.Target = value;
         return handle;
     }
 
@@ -1273,9 +1250,8 @@ internal partial class Module1
     [SecurityCritical()]
     internal static unsafe void FreeRoomsDeleteCallbackHandle(RoomsDeleteCallbackHandle* handle)
     {
-        global::System.IntPtr intPtr = new global::System.IntPtr(*(long*)handle);
-        global::System.Runtime.InteropServices.GCHandle gCHandle = (global::System.Runtime.InteropServices.GCHandle)intPtr;
-        gCHandle.Free();
+        global::System.Runtime.InteropServices.GCHandle gcHandle = (global::System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)handle);
+        gcHandle.Free();
         *(long*)handle = 0L;
     }
 
@@ -1286,7 +1262,7 @@ internal partial class Module1
     [SecuritySafeCritical()]
     internal static unsafe RoomsDeleteCallbackHandle* AllocRoomsDeleteCallbackHandle(RoomsDeleteCallbackHandle* handle)
     {
-        global::System.IntPtr allocated = (global::System.IntPtr)global::System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+        global::System.IntPtr allocated = (global::System.IntPtr)global::System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(long*)handle = (long)allocated.ToPointer();
         return handle;
     }
@@ -1387,9 +1363,8 @@ internal partial class Module1
     [SecuritySafeCritical()]
     internal static unsafe Ixvalin.IRoomsExistCheckCallback GetRoomsExistCheckCallback(RoomsExistCheckHandle* handle)
     {
-        global::System.IntPtr intPtr = new global::System.IntPtr(*(long*)handle);
-        global::System.Runtime.InteropServices.GCHandle gCHandle = (global::System.Runtime.InteropServices.GCHandle)intPtr;
-        return (Ixvalin.IRoomsExistCheckCallback)gCHandle.Target;
+        global::System.Runtime.InteropServices.GCHandle gcHandle = (global::System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)handle);
+        return (Ixvalin.IRoomsExistCheckCallback)gcHandle.Target;
     }
 
     /// <summary>
@@ -1399,9 +1374,8 @@ internal partial class Module1
     [DebuggerStepThrough()]
     internal static unsafe RoomsExistCheckHandle* SetRoomsExistCheckCallback(RoomsExistCheckHandle* handle, Ixvalin.IRoomsExistCheckCallback value)
     {
-        global::System.IntPtr intPtr = new global::System.IntPtr(*(long*)handle);
-        global::System.Runtime.InteropServices.GCHandle gCHandle = (global::System.Runtime.InteropServices.GCHandle)intPtr;
-        gCHandle.Target = value;
+        global::System.Runtime.InteropServices.GCHandle gcHandle = (global::System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)handle);
+        gcHandle.Target = value;
         return handle;
     }
 
@@ -1412,9 +1386,8 @@ internal partial class Module1
     [SecurityCritical()]
     internal static unsafe void FreeRoomsExistCheckHandle(RoomsExistCheckHandle* handle)
     {
-        global::System.IntPtr intPtr = new global::System.IntPtr(*(long*)handle);
-        global::System.Runtime.InteropServices.GCHandle gCHandle = (global::System.Runtime.InteropServices.GCHandle)intPtr;
-        gCHandle.Free();
+        global::System.Runtime.InteropServices.GCHandle gcHandle = (global::System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)handle);
+        gcHandle.Free();
         *(long*)handle = 0L;
     }
 
@@ -1425,7 +1398,7 @@ internal partial class Module1
     [SecuritySafeCritical()]
     internal static unsafe RoomsExistCheckHandle* AllocRoomsExistCheckHandle(RoomsExistCheckHandle* handle)
     {
-        global::System.IntPtr allocated = (global::System.IntPtr)global::System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+        global::System.IntPtr allocated = (global::System.IntPtr)global::System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(long*)handle = (long)allocated.ToPointer();
         return handle;
     }
@@ -1526,8 +1499,7 @@ internal partial class Module1
     [SecuritySafeCritical()]
     internal static unsafe Ixvalin.IRoomsFeatureFlagControllerDelegate GetRoomsFeatureFlagControllerDelegate(FeatureFlagDelegateHandle* handle)
     {
-        global::System.IntPtr intPtr = new global::System.IntPtr(*(long*)handle);
-        global::System.Runtime.InteropServices.GCHandle gCHandle = (global::System.Runtime.InteropServices.GCHandle)intPtr;
-        return (Ixvalin.IRoomsFeatureFlagControllerDelegate)gCHandle.Target;
+        global::System.Runtime.InteropServices.GCHandle gcHandle = (global::System.Runtime.InteropServices.GCHandle)new global::System.IntPtr(*(long*)handle);
+        return (Ixvalin.IRoomsFeatureFlagControllerDelegate)gcHandle.Target;
     }
 }

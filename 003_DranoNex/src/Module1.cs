@@ -18,10 +18,10 @@ internal partial class Module1
         // The slot holds a raw 64-bit GCHandle value. Converting a zero value back to a GCHandle
         // throws InvalidOperationException, so this must not run on a slot that was never
         // allocated or was already released.
-        GCHandle gCHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
+        GCHandle gcHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
         // Freeing releases the runtime's reference to the target. After this the handle value must
         // not be used again.
-        gCHandle.Free();
+        gcHandle.Free();
         *(ulong*)slot = 0uL;
     }
 
@@ -35,8 +35,8 @@ internal partial class Module1
     {
         // Allocating with a null target creates a normal (strong) handle that keeps nothing alive
         // yet. The delegate is attached later through the matching setter.
-        IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-        *(ulong*)slot = (ulong)intPtr.ToPointer();
+        IntPtr allocated = (IntPtr)GCHandle.Alloc(null);
+        *(ulong*)slot = (ulong)allocated.ToPointer();
         // The caller gets back the slot it passed in, now holding a non-zero handle.
         return slot;
     }
@@ -172,11 +172,10 @@ internal partial class Module1
     internal unsafe static IVoiceInputControllerDelegate GetVoiceInputControllerDelegate(VoiceInputControllerHandle* slot)
     {
         // Reads the raw handle value from the slot. A zero slot makes the cast below throw.
-        IntPtr intPtr = new IntPtr((long)(*(ulong*)slot));
-        GCHandle gCHandle = (GCHandle)intPtr;
+        GCHandle gcHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
         // Returns null while no target has been set since allocation. The cast throws
         // InvalidCastException if the target is some other type.
-        return (IVoiceInputControllerDelegate)gCHandle.Target;
+        return (IVoiceInputControllerDelegate)gcHandle.Target;
     }
 
     /// <summary>
@@ -187,12 +186,11 @@ internal partial class Module1
     [SecurityCritical]
     internal unsafe static VoiceInputControllerHandle* SetVoiceInputControllerDelegate(VoiceInputControllerHandle* slot, IVoiceInputControllerDelegate target)
     {
-        IntPtr intPtr = new IntPtr((long)(*(ulong*)slot));
-        GCHandle gCHandle = (GCHandle)intPtr;
+        GCHandle gcHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
         // Replaces the target in place, so the handle value stored in the slot stays the same.
         // Native code holding the slot needs no update, and the previous target is no longer kept
         // alive by this handle.
-        gCHandle.Target = target;
+        gcHandle.Target = target;
         return slot;
     }
 
@@ -203,9 +201,8 @@ internal partial class Module1
     [SecurityCritical]
     internal unsafe static void FreeVoiceInputControllerHandle(VoiceInputControllerHandle* slot)
     {
-        IntPtr intPtr = new IntPtr((long)(*(ulong*)slot));
-        GCHandle gCHandle = (GCHandle)intPtr;
-        gCHandle.Free();
+        GCHandle gcHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
+        gcHandle.Free();
         *(ulong*)slot = 0uL;
     }
 
@@ -217,8 +214,8 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal unsafe static VoiceInputControllerHandle* AllocVoiceInputControllerHandle(VoiceInputControllerHandle* slot)
     {
-        IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-        *(ulong*)slot = (ulong)intPtr.ToPointer();
+        IntPtr allocated = (IntPtr)GCHandle.Alloc(null);
+        *(ulong*)slot = (ulong)allocated.ToPointer();
         return slot;
     }
 
@@ -303,20 +300,18 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal unsafe static IBreakoutRoomViewModelControllerDelegate GetBreakoutRoomDelegate(BreakoutRoomDelegateHandle* slot)
     {
-        IntPtr intPtr = new IntPtr((long)(*(ulong*)slot));
-        GCHandle gCHandle = (GCHandle)intPtr;
-        return (IBreakoutRoomViewModelControllerDelegate)gCHandle.Target;
+        GCHandle gcHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
+        return (IBreakoutRoomViewModelControllerDelegate)gcHandle.Target;
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
     internal unsafe static BreakoutRoomDelegateHandle* SetBreakoutRoomDelegate(BreakoutRoomDelegateHandle* slot, IBreakoutRoomViewModelControllerDelegate target)
     {
-        IntPtr intPtr = new IntPtr((long)(*(ulong*)slot));
-        GCHandle gCHandle = (GCHandle)intPtr;
+        GCHandle gcHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
         // The handle value stays unchanged, so native holders of the slot see the new target at
         // once.
-        gCHandle.Target = target;
+        gcHandle.Target = target;
         return slot;
     }
 
@@ -328,9 +323,8 @@ internal partial class Module1
     [SecurityCritical]
     internal unsafe static void FreeBreakoutRoomHandle(BreakoutRoomDelegateHandle* slot)
     {
-        IntPtr intPtr = new IntPtr((long)(*(ulong*)slot));
-        GCHandle gCHandle = (GCHandle)intPtr;
-        gCHandle.Free();
+        GCHandle gcHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
+        gcHandle.Free();
         *(ulong*)slot = 0uL;
     }
 
@@ -342,8 +336,8 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static BreakoutRoomDelegateHandle* AllocBreakoutRoomHandle(BreakoutRoomDelegateHandle* slot)
     {
-        IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-        *(ulong*)slot = (ulong)intPtr.ToPointer();
+        IntPtr allocated = (IntPtr)GCHandle.Alloc(null);
+        *(ulong*)slot = (ulong)allocated.ToPointer();
         return slot;
     }
 
@@ -426,18 +420,16 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal unsafe static ICommonProviderControllerDelegate GetCommonProviderDelegate(CommonProviderDelegateHandle* slot)
     {
-        IntPtr intPtr = new IntPtr((long)(*(ulong*)slot));
-        GCHandle gCHandle = (GCHandle)intPtr;
-        return (ICommonProviderControllerDelegate)gCHandle.Target;
+        GCHandle gcHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
+        return (ICommonProviderControllerDelegate)gcHandle.Target;
     }
 
     [DebuggerStepThrough]
     [SecurityCritical]
     internal unsafe static CommonProviderDelegateHandle* SetCommonProviderDelegate(CommonProviderDelegateHandle* slot, ICommonProviderControllerDelegate target)
     {
-        IntPtr intPtr = new IntPtr((long)(*(ulong*)slot));
-        GCHandle gCHandle = (GCHandle)intPtr;
-        gCHandle.Target = target;
+        GCHandle gcHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
+        gcHandle.Target = target;
         return slot;
     }
 
@@ -449,9 +441,8 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static void FreeCommonProviderHandle(CommonProviderDelegateHandle* slot)
     {
-        IntPtr intPtr = new IntPtr((long)(*(ulong*)slot));
-        GCHandle gCHandle = (GCHandle)intPtr;
-        gCHandle.Free();
+        GCHandle gcHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
+        gcHandle.Free();
         *(ulong*)slot = 0uL;
     }
 
@@ -459,8 +450,8 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal unsafe static CommonProviderDelegateHandle* AllocCommonProviderHandle(CommonProviderDelegateHandle* slot)
     {
-        IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-        *(ulong*)slot = (ulong)intPtr.ToPointer();
+        IntPtr allocated = (IntPtr)GCHandle.Alloc(null);
+        *(ulong*)slot = (ulong)allocated.ToPointer();
         return slot;
     }
 
@@ -540,18 +531,16 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal unsafe static IConnectorPaircodeViewModelControllerDelegate GetConnectorPaircodeDelegate(ConnectorPaircodeDelegateHandle* slot)
     {
-        IntPtr intPtr = new IntPtr((long)(*(ulong*)slot));
-        GCHandle gCHandle = (GCHandle)intPtr;
-        return (IConnectorPaircodeViewModelControllerDelegate)gCHandle.Target;
+        GCHandle gcHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
+        return (IConnectorPaircodeViewModelControllerDelegate)gcHandle.Target;
     }
 
     [DebuggerStepThrough]
     [SecurityCritical]
     internal unsafe static ConnectorPaircodeDelegateHandle* SetConnectorPaircodeDelegate(ConnectorPaircodeDelegateHandle* slot, IConnectorPaircodeViewModelControllerDelegate target)
     {
-        IntPtr intPtr = new IntPtr((long)(*(ulong*)slot));
-        GCHandle gCHandle = (GCHandle)intPtr;
-        gCHandle.Target = target;
+        GCHandle gcHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
+        gcHandle.Target = target;
         return slot;
     }
 
@@ -562,9 +551,8 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static void FreeConnectorPaircodeHandle(ConnectorPaircodeDelegateHandle* slot)
     {
-        IntPtr intPtr = new IntPtr((long)(*(ulong*)slot));
-        GCHandle gCHandle = (GCHandle)intPtr;
-        gCHandle.Free();
+        GCHandle gcHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
+        gcHandle.Free();
         *(ulong*)slot = 0uL;
     }
 
@@ -572,8 +560,8 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static ConnectorPaircodeDelegateHandle* AllocConnectorPaircodeHandle(ConnectorPaircodeDelegateHandle* slot)
     {
-        IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-        *(ulong*)slot = (ulong)intPtr.ToPointer();
+        IntPtr allocated = (IntPtr)GCHandle.Alloc(null);
+        *(ulong*)slot = (ulong)allocated.ToPointer();
         return slot;
     }
 
@@ -653,18 +641,16 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal unsafe static IConnectorStatisticsControllerDelegate GetConnectorStatisticsDelegate(ConnectorStatisticsDelegateHandle* slot)
     {
-        IntPtr intPtr = new IntPtr((long)(*(ulong*)slot));
-        GCHandle gCHandle = (GCHandle)intPtr;
-        return (IConnectorStatisticsControllerDelegate)gCHandle.Target;
+        GCHandle gcHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
+        return (IConnectorStatisticsControllerDelegate)gcHandle.Target;
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
     internal unsafe static ConnectorStatisticsDelegateHandle* SetConnectorStatisticsDelegate(ConnectorStatisticsDelegateHandle* slot, IConnectorStatisticsControllerDelegate target)
     {
-        IntPtr intPtr = new IntPtr((long)(*(ulong*)slot));
-        GCHandle gCHandle = (GCHandle)intPtr;
-        gCHandle.Target = target;
+        GCHandle gcHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
+        gcHandle.Target = target;
         return slot;
     }
 
@@ -676,9 +662,8 @@ internal partial class Module1
     [SecurityCritical]
     internal unsafe static void FreeConnectorStatisticsHandle(ConnectorStatisticsDelegateHandle* slot)
     {
-        IntPtr intPtr = new IntPtr((long)(*(ulong*)slot));
-        GCHandle gCHandle = (GCHandle)intPtr;
-        gCHandle.Free();
+        GCHandle gcHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
+        gcHandle.Free();
         *(ulong*)slot = 0uL;
     }
 
@@ -686,8 +671,8 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal unsafe static ConnectorStatisticsDelegateHandle* AllocConnectorStatisticsHandle(ConnectorStatisticsDelegateHandle* slot)
     {
-        IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-        *(ulong*)slot = (ulong)intPtr.ToPointer();
+        IntPtr allocated = (IntPtr)GCHandle.Alloc(null);
+        *(ulong*)slot = (ulong)allocated.ToPointer();
         return slot;
     }
 
@@ -767,18 +752,16 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal unsafe static IEmojiPickerViewModelControllerDelegate GetEmojiPickerDelegate(EmojiPickerDelegateHandle* slot)
     {
-        IntPtr intPtr = new IntPtr((long)(*(ulong*)slot));
-        GCHandle gCHandle = (GCHandle)intPtr;
-        return (IEmojiPickerViewModelControllerDelegate)gCHandle.Target;
+        GCHandle gcHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
+        return (IEmojiPickerViewModelControllerDelegate)gcHandle.Target;
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
     internal unsafe static EmojiPickerDelegateHandle* SetEmojiPickerDelegate(EmojiPickerDelegateHandle* slot, IEmojiPickerViewModelControllerDelegate target)
     {
-        IntPtr intPtr = new IntPtr((long)(*(ulong*)slot));
-        GCHandle gCHandle = (GCHandle)intPtr;
-        gCHandle.Target = target;
+        GCHandle gcHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
+        gcHandle.Target = target;
         return slot;
     }
 
@@ -789,9 +772,8 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static void FreeEmojiPickerHandle(EmojiPickerDelegateHandle* slot)
     {
-        IntPtr intPtr = new IntPtr((long)(*(ulong*)slot));
-        GCHandle gCHandle = (GCHandle)intPtr;
-        gCHandle.Free();
+        GCHandle gcHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
+        gcHandle.Free();
         *(ulong*)slot = 0uL;
     }
 
@@ -799,8 +781,8 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal unsafe static EmojiPickerDelegateHandle* AllocEmojiPickerHandle(EmojiPickerDelegateHandle* slot)
     {
-        IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-        *(ulong*)slot = (ulong)intPtr.ToPointer();
+        IntPtr allocated = (IntPtr)GCHandle.Alloc(null);
+        *(ulong*)slot = (ulong)allocated.ToPointer();
         return slot;
     }
 
@@ -888,18 +870,16 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal unsafe static IDebugSettingViewModelControllerDelegate GetDebugSettingDelegate(DebugSettingDelegateHandle* slot)
     {
-        IntPtr intPtr = new IntPtr((long)(*(ulong*)slot));
-        GCHandle gCHandle = (GCHandle)intPtr;
-        return (IDebugSettingViewModelControllerDelegate)gCHandle.Target;
+        GCHandle gcHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
+        return (IDebugSettingViewModelControllerDelegate)gcHandle.Target;
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
     internal unsafe static DebugSettingDelegateHandle* SetDebugSettingDelegate(DebugSettingDelegateHandle* slot, IDebugSettingViewModelControllerDelegate target)
     {
-        IntPtr intPtr = new IntPtr((long)(*(ulong*)slot));
-        GCHandle gCHandle = (GCHandle)intPtr;
-        gCHandle.Target = target;
+        GCHandle gcHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
+        gcHandle.Target = target;
         return slot;
     }
 
@@ -910,9 +890,8 @@ internal partial class Module1
     [SecurityCritical]
     internal unsafe static void FreeDebugSettingHandle(DebugSettingDelegateHandle* slot)
     {
-        IntPtr intPtr = new IntPtr((long)(*(ulong*)slot));
-        GCHandle gCHandle = (GCHandle)intPtr;
-        gCHandle.Free();
+        GCHandle gcHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
+        gcHandle.Free();
         *(ulong*)slot = 0uL;
     }
 
@@ -920,8 +899,8 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal unsafe static DebugSettingDelegateHandle* AllocDebugSettingHandle(DebugSettingDelegateHandle* slot)
     {
-        IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-        *(ulong*)slot = (ulong)intPtr.ToPointer();
+        IntPtr allocated = (IntPtr)GCHandle.Alloc(null);
+        *(ulong*)slot = (ulong)allocated.ToPointer();
         return slot;
     }
 
@@ -1001,18 +980,16 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal unsafe static IDynamicBrandControllerDelegate GetDynamicBrandDelegate(DynamicBrandDelegateHandle* slot)
     {
-        IntPtr intPtr = new IntPtr((long)(*(ulong*)slot));
-        GCHandle gCHandle = (GCHandle)intPtr;
-        return (IDynamicBrandControllerDelegate)gCHandle.Target;
+        GCHandle gcHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
+        return (IDynamicBrandControllerDelegate)gcHandle.Target;
     }
 
     [DebuggerStepThrough]
     [SecurityCritical]
     internal unsafe static DynamicBrandDelegateHandle* SetDynamicBrandDelegate(DynamicBrandDelegateHandle* slot, IDynamicBrandControllerDelegate target)
     {
-        IntPtr intPtr = new IntPtr((long)(*(ulong*)slot));
-        GCHandle gCHandle = (GCHandle)intPtr;
-        gCHandle.Target = target;
+        GCHandle gcHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
+        gcHandle.Target = target;
         return slot;
     }
 
@@ -1023,9 +1000,8 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static void FreeDynamicBrandHandle(DynamicBrandDelegateHandle* slot)
     {
-        IntPtr intPtr = new IntPtr((long)(*(ulong*)slot));
-        GCHandle gCHandle = (GCHandle)intPtr;
-        gCHandle.Free();
+        GCHandle gcHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
+        gcHandle.Free();
         *(ulong*)slot = 0uL;
     }
 
@@ -1033,8 +1009,8 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static DynamicBrandDelegateHandle* AllocDynamicBrandHandle(DynamicBrandDelegateHandle* slot)
     {
-        IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-        *(ulong*)slot = (ulong)intPtr.ToPointer();
+        IntPtr allocated = (IntPtr)GCHandle.Alloc(null);
+        *(ulong*)slot = (ulong)allocated.ToPointer();
         return slot;
     }
 
@@ -1114,18 +1090,16 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal unsafe static IHostPaircodeViewModelControllerDelegate GetHostPaircodeDelegate(HostPaircodeDelegateHandle* slot)
     {
-        IntPtr intPtr = new IntPtr((long)(*(ulong*)slot));
-        GCHandle gCHandle = (GCHandle)intPtr;
-        return (IHostPaircodeViewModelControllerDelegate)gCHandle.Target;
+        GCHandle gcHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
+        return (IHostPaircodeViewModelControllerDelegate)gcHandle.Target;
     }
 
     [DebuggerStepThrough]
     [SecurityCritical]
     internal unsafe static HostPaircodeDelegateHandle* SetHostPaircodeDelegate(HostPaircodeDelegateHandle* slot, IHostPaircodeViewModelControllerDelegate target)
     {
-        IntPtr intPtr = new IntPtr((long)(*(ulong*)slot));
-        GCHandle gCHandle = (GCHandle)intPtr;
-        gCHandle.Target = target;
+        GCHandle gcHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
+        gcHandle.Target = target;
         return slot;
     }
 
@@ -1136,9 +1110,8 @@ internal partial class Module1
     [SecurityCritical]
     internal unsafe static void FreeHostPaircodeHandle(HostPaircodeDelegateHandle* slot)
     {
-        IntPtr intPtr = new IntPtr((long)(*(ulong*)slot));
-        GCHandle gCHandle = (GCHandle)intPtr;
-        gCHandle.Free();
+        GCHandle gcHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
+        gcHandle.Free();
         *(ulong*)slot = 0uL;
     }
 
@@ -1146,8 +1119,8 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static HostPaircodeDelegateHandle* AllocHostPaircodeHandle(HostPaircodeDelegateHandle* slot)
     {
-        IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-        *(ulong*)slot = (ulong)intPtr.ToPointer();
+        IntPtr allocated = (IntPtr)GCHandle.Alloc(null);
+        *(ulong*)slot = (ulong)allocated.ToPointer();
         return slot;
     }
 
@@ -1247,18 +1220,16 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal unsafe static IHostStatisticsControllerDelegate GetHostStatisticsDelegate(EmptyHandleSlot* slot)
     {
-        IntPtr intPtr = new IntPtr((long)(*(ulong*)slot));
-        GCHandle gCHandle = (GCHandle)intPtr;
-        return (IHostStatisticsControllerDelegate)gCHandle.Target;
+        GCHandle gcHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
+        return (IHostStatisticsControllerDelegate)gcHandle.Target;
     }
 
     [DebuggerStepThrough]
     [SecurityCritical]
     internal unsafe static EmptyHandleSlot* SetHostStatisticsDelegate(EmptyHandleSlot* slot, IHostStatisticsControllerDelegate target)
     {
-        IntPtr intPtr = new IntPtr((long)(*(ulong*)slot));
-        GCHandle gCHandle = (GCHandle)intPtr;
-        gCHandle.Target = target;
+        GCHandle gcHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
+        gcHandle.Target = target;
         return slot;
     }
 
@@ -1270,9 +1241,8 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static void FreeHostStatisticsHandle(EmptyHandleSlot* slot)
     {
-        IntPtr intPtr = new IntPtr((long)(*(ulong*)slot));
-        GCHandle gCHandle = (GCHandle)intPtr;
-        gCHandle.Free();
+        GCHandle gcHandle = (GCHandle)new IntPtr((long)(*(ulong*)slot));
+        gcHandle.Free();
         *(ulong*)slot = 0uL;
     }
 }
