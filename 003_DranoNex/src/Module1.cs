@@ -120,7 +120,7 @@ internal partial class Module1
     internal unsafe static void ReleaseBmaGuard(NativeGuardOwner72._Clear_guard* guard)
     {
         // The owned value is read once before the test, and the same value is passed on.
-        ulong owned = (ulong)(*(ulong*)guard);
+        ulong owned = *(ulong*)guard;
         if (owned != 0uL)
         {
             // Runs only for a non-zero value, so rqg never receives zero from this method.
@@ -263,7 +263,7 @@ internal partial class Module1
     internal unsafe static void ReleaseBmzGuard(NativeGuardOwner73._Clear_guard* guard)
     {
         // Zero means the guard owns nothing, and then rtp is skipped.
-        ulong owned = (ulong)(*(ulong*)guard);
+        ulong owned = *(ulong*)guard;
         if (owned != 0uL)
         {
             rtp(owned);
@@ -384,7 +384,7 @@ internal partial class Module1
     internal unsafe static void ReleaseBobGuard(NativeGuardOwner35._Clear_guard* guard)
     {
         // A zero guard value means nothing is owned, and rxa is skipped.
-        ulong owned = (ulong)(*(ulong*)guard);
+        ulong owned = *(ulong*)guard;
         if (owned != 0uL)
         {
             rxa(owned);
@@ -498,7 +498,7 @@ internal partial class Module1
     internal unsafe static void ReleaseBpeGuard(NativeGuardOwner36._Clear_guard* guard)
     {
         // Zero means no owned object, so sak is skipped.
-        ulong owned = (ulong)(*(ulong*)guard);
+        ulong owned = *(ulong*)guard;
         if (owned != 0uL)
         {
             sak(owned);
@@ -608,7 +608,7 @@ internal partial class Module1
     internal unsafe static void ReleaseBqiGuard(NativeGuardOwner37._Clear_guard* guard)
     {
         // A zero guard value skips sdy.
-        ulong owned = (ulong)(*(ulong*)guard);
+        ulong owned = *(ulong*)guard;
         if (owned != 0uL)
         {
             sdy(owned);
@@ -719,7 +719,7 @@ internal partial class Module1
     internal unsafe static void ReleaseBriGuard(NativeGuardOwner38._Clear_guard* guard)
     {
         // Zero means nothing is owned, and she is skipped.
-        ulong owned = (ulong)(*(ulong*)guard);
+        ulong owned = *(ulong*)guard;
         if (owned != 0uL)
         {
             she(owned);
@@ -829,7 +829,7 @@ internal partial class Module1
     internal unsafe static void ReleaseBtxGuard(NativeGuardOwner41._Clear_guard* guard)
     {
         // Zero skips smw, so only a non-zero owned value is released.
-        ulong owned = (ulong)(*(ulong*)guard);
+        ulong owned = *(ulong*)guard;
         if (owned != 0uL)
         {
             smw(owned);
@@ -947,7 +947,7 @@ internal partial class Module1
     internal unsafe static void ReleaseBvcGuard(NativeGuardOwner39._Clear_guard* guard)
     {
         // A zero guard value means sqr is not called.
-        ulong owned = (ulong)(*(ulong*)guard);
+        ulong owned = *(ulong*)guard;
         if (owned != 0uL)
         {
             sqr(owned);
@@ -1057,7 +1057,7 @@ internal partial class Module1
     internal unsafe static void ReleaseBvzGuard(NativeGuardOwner40._Clear_guard* guard)
     {
         // Zero skips stw.
-        ulong owned = (ulong)(*(ulong*)guard);
+        ulong owned = *(ulong*)guard;
         if (owned != 0uL)
         {
             stw(owned);
@@ -1167,7 +1167,7 @@ internal partial class Module1
     internal unsafe static void ReleaseBwyGuard(NativeGuardOwner43._Clear_guard* guard)
     {
         // A zero guard value means sxl is skipped.
-        ulong owned = (ulong)(*(ulong*)guard);
+        ulong owned = *(ulong*)guard;
         if (owned != 0uL)
         {
             sxl(owned);
