@@ -18,10 +18,10 @@ namespace Ixvalin.Controllers
                 // A delegate is registered even though it exposes no callbacks here, so the
                 // controller always has a non-null delegate to call.
                 m_delegate = new AnalyticsControllerDelegate(this);
-                Ixvalin.IAnalyticsController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IAnalyticsController analyticsController = m_source;
+                if (analyticsController != null)
                 {
-                    __target_inner__.setDelegate(m_delegate);
+                    analyticsController.setDelegate(m_delegate);
                 }
                 System.GC.KeepAlive(this);
             }
@@ -33,10 +33,10 @@ namespace Ixvalin.Controllers
             m_source = CreateTargetInstance();
             {
                 m_delegate = new AnalyticsControllerDelegate(this);
-                Ixvalin.IAnalyticsController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IAnalyticsController analyticsController = m_source;
+                if (analyticsController != null)
                 {
-                    __target_inner__.setDelegate(m_delegate);
+                    analyticsController.setDelegate(m_delegate);
                 }
                 System.GC.KeepAlive(this);
             }
@@ -49,10 +49,10 @@ namespace Ixvalin.Controllers
         private void clean_lambda()
         {
             m_delegate = null;
-            Ixvalin.IAnalyticsController __target_inner__ = m_source;
-            if (__target_inner__ != null)
+            Ixvalin.IAnalyticsController source = m_source;
+            if (source != null)
             {
-                __target_inner__.clean();
+                source.clean();
                 m_source = null;
             }
         }
@@ -60,10 +60,10 @@ namespace Ixvalin.Controllers
         public virtual void initialize()
         {
             {
-                Ixvalin.IAnalyticsController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IAnalyticsController source = m_source;
+                if (source != null)
                 {
-                    __target_inner__.initialize();
+                    source.initialize();
                 }
                 System.GC.KeepAlive(this);
             }
@@ -72,10 +72,10 @@ namespace Ixvalin.Controllers
         public virtual void clean()
         {
             {
-                Ixvalin.IAnalyticsController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IAnalyticsController source = m_source;
+                if (source != null)
                 {
-                    __target_inner__.clean();
+                    source.clean();
                 }
                 System.GC.KeepAlive(this);
             }
@@ -84,10 +84,10 @@ namespace Ixvalin.Controllers
         public virtual void setDelegate(Ixvalin.IAnalyticsControllerDelegate @delegate)
         {
             {
-                Ixvalin.IAnalyticsController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IAnalyticsController source = m_source;
+                if (source != null)
                 {
-                    __target_inner__.setDelegate(@delegate);
+                    source.setDelegate(@delegate);
                 }
                 System.GC.KeepAlive(this);
             }
@@ -100,10 +100,10 @@ namespace Ixvalin.Controllers
         public virtual void track(System.String name, System.Collections.Generic.Dictionary<System.String, System.String> properties)
         {
             {
-                Ixvalin.IAnalyticsController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IAnalyticsController source = m_source;
+                if (source != null)
                 {
-                    __target_inner__.track(name, properties);
+                    source.track(name, properties);
                 }
                 System.GC.KeepAlive(this);
             }
@@ -112,10 +112,10 @@ namespace Ixvalin.Controllers
         public virtual void screen(System.String name, System.Collections.Generic.Dictionary<System.String, System.String> properties)
         {
             {
-                Ixvalin.IAnalyticsController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IAnalyticsController source = m_source;
+                if (source != null)
                 {
-                    __target_inner__.screen(name, properties);
+                    source.screen(name, properties);
                 }
                 System.GC.KeepAlive(this);
             }
@@ -128,10 +128,10 @@ namespace Ixvalin.Controllers
         public virtual void flush()
         {
             {
-                Ixvalin.IAnalyticsController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IAnalyticsController source = m_source;
+                if (source != null)
                 {
-                    __target_inner__.flush();
+                    source.flush();
                 }
                 System.GC.KeepAlive(this);
             }
@@ -140,10 +140,10 @@ namespace Ixvalin.Controllers
         public virtual void reset()
         {
             {
-                Ixvalin.IAnalyticsController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IAnalyticsController source = m_source;
+                if (source != null)
                 {
-                    __target_inner__.reset();
+                    source.reset();
                 }
                 System.GC.KeepAlive(this);
             }
@@ -151,9 +151,9 @@ namespace Ixvalin.Controllers
 
         private Ixvalin.IAnalyticsController CreateTargetInstance()
         {
-            Ixvalin.IAnalyticsController __result__ = Ixvalin.IControllerFactory.getInstance().createAnalyticsController();
+            Ixvalin.IAnalyticsController result = Ixvalin.IControllerFactory.getInstance().createAnalyticsController();
             System.GC.KeepAlive(this);
-            return __result__;
+            return result;
         }
 
         /// <summary>

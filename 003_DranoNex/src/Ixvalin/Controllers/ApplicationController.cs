@@ -22,10 +22,10 @@ namespace Ixvalin.Controllers
                 // The delegate is created before setDelegate, so callbacks made during
                 // registration already have a target.
                 m_delegate = new ApplicationControllerDelegate(this);
-                Ixvalin.IApplicationController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IApplicationController applicationController = m_source;
+                if (applicationController != null)
                 {
-                    __target_inner__.setDelegate(m_delegate);
+                    applicationController.setDelegate(m_delegate);
                 }
                 System.GC.KeepAlive(this);
             }
@@ -37,10 +37,10 @@ namespace Ixvalin.Controllers
             m_source = CreateTargetInstance();
             {
                 m_delegate = new ApplicationControllerDelegate(this);
-                Ixvalin.IApplicationController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IApplicationController applicationController = m_source;
+                if (applicationController != null)
                 {
-                    __target_inner__.setDelegate(m_delegate);
+                    applicationController.setDelegate(m_delegate);
                 }
                 System.GC.KeepAlive(this);
             }
@@ -53,10 +53,10 @@ namespace Ixvalin.Controllers
         private void clean_lambda()
         {
             m_delegate = null;
-            Ixvalin.IApplicationController __target_inner__ = m_source;
-            if (__target_inner__ != null)
+            Ixvalin.IApplicationController source = m_source;
+            if (source != null)
             {
-                __target_inner__.clean();
+                source.clean();
                 m_source = null;
             }
         }
@@ -84,10 +84,10 @@ namespace Ixvalin.Controllers
         {
             // Copying the handler to a local guards against a concurrent unsubscribe. Handlers run
             // on the thread the controller used for the callback.
-            Ixvalin.Controllers.IApplicationController.OnATDataUpdatedDelegate __handler_local__ = m_OnATDataUpdated;
-            if (__handler_local__ != null)
+            Ixvalin.Controllers.IApplicationController.OnATDataUpdatedDelegate handler = m_OnATDataUpdated;
+            if (handler != null)
             {
-                __handler_local__(value0, value1);
+                handler(value0, value1);
             }
         }
 
@@ -114,10 +114,10 @@ namespace Ixvalin.Controllers
         [System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnConnectionChanged([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0, System.String value1)
         {
-            Ixvalin.Controllers.IApplicationController.OnConnectionChangedDelegate __handler_local__ = m_OnConnectionChanged;
-            if (__handler_local__ != null)
+            Ixvalin.Controllers.IApplicationController.OnConnectionChangedDelegate handler = m_OnConnectionChanged;
+            if (handler != null)
             {
-                __handler_local__(value0, value1);
+                handler(value0, value1);
             }
         }
 
@@ -140,10 +140,10 @@ namespace Ixvalin.Controllers
         [System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnAppVersionUpdated()
         {
-            Ixvalin.Controllers.IApplicationController.OnAppVersionUpdatedDelegate __handler_local__ = m_OnAppVersionUpdated;
-            if (__handler_local__ != null)
+            Ixvalin.Controllers.IApplicationController.OnAppVersionUpdatedDelegate handler = m_OnAppVersionUpdated;
+            if (handler != null)
             {
-                __handler_local__();
+                handler();
             }
         }
 
@@ -166,20 +166,20 @@ namespace Ixvalin.Controllers
         [System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnPartnerConnectStatusUpdated([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
         {
-            Ixvalin.Controllers.IApplicationController.OnPartnerConnectStatusUpdatedDelegate __handler_local__ = m_OnPartnerConnectStatusUpdated;
-            if (__handler_local__ != null)
+            Ixvalin.Controllers.IApplicationController.OnPartnerConnectStatusUpdatedDelegate handler = m_OnPartnerConnectStatusUpdated;
+            if (handler != null)
             {
-                __handler_local__(value0);
+                handler(value0);
             }
         }
 
         public virtual void initialize()
         {
             {
-                Ixvalin.IApplicationController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IApplicationController source = m_source;
+                if (source != null)
                 {
-                    __target_inner__.initialize();
+                    source.initialize();
                 }
                 System.GC.KeepAlive(this);
             }
@@ -188,10 +188,10 @@ namespace Ixvalin.Controllers
         public virtual void clean()
         {
             {
-                Ixvalin.IApplicationController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IApplicationController source = m_source;
+                if (source != null)
                 {
-                    __target_inner__.clean();
+                    source.clean();
                 }
                 System.GC.KeepAlive(this);
             }
@@ -204,12 +204,12 @@ namespace Ixvalin.Controllers
         public virtual System.String getRedirectUri()
         {
             {
-                Ixvalin.IApplicationController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IApplicationController source = m_source;
+                if (source != null)
                 {
-                    System.String __result__ = __target_inner__.getRedirectUri();
+                    System.String result = source.getRedirectUri();
                     System.GC.KeepAlive(this);
-                    return __result__;
+                    return result;
                 }
                 System.GC.KeepAlive(this);
             }
@@ -219,10 +219,10 @@ namespace Ixvalin.Controllers
         public virtual void setDelegate(Ixvalin.IApplicationControllerDelegate @delegate)
         {
             {
-                Ixvalin.IApplicationController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IApplicationController source = m_source;
+                if (source != null)
                 {
-                    __target_inner__.setDelegate(@delegate);
+                    source.setDelegate(@delegate);
                 }
                 System.GC.KeepAlive(this);
             }
@@ -231,12 +231,12 @@ namespace Ixvalin.Controllers
         public virtual System.String handleATEventRequest(System.String uri)
         {
             {
-                Ixvalin.IApplicationController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IApplicationController source = m_source;
+                if (source != null)
                 {
-                    System.String __result__ = __target_inner__.handleATEventRequest(uri);
+                    System.String result = source.handleATEventRequest(uri);
                     System.GC.KeepAlive(this);
-                    return __result__;
+                    return result;
                 }
                 System.GC.KeepAlive(this);
             }
@@ -250,12 +250,12 @@ namespace Ixvalin.Controllers
         public virtual System.String getATMockDataByKey(System.String key, System.String defaultValue)
         {
             {
-                Ixvalin.IApplicationController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IApplicationController source = m_source;
+                if (source != null)
                 {
-                    System.String __result__ = __target_inner__.getATMockDataByKey(key, defaultValue);
+                    System.String result = source.getATMockDataByKey(key, defaultValue);
                     System.GC.KeepAlive(this);
-                    return __result__;
+                    return result;
                 }
                 System.GC.KeepAlive(this);
             }
@@ -270,12 +270,12 @@ namespace Ixvalin.Controllers
         public virtual System.Boolean getBoolATMockDataByKey(System.String key, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean defaultValue)
         {
             {
-                Ixvalin.IApplicationController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IApplicationController source = m_source;
+                if (source != null)
                 {
-                    System.Boolean __result__ = __target_inner__.getBoolATMockDataByKey(key, defaultValue);
+                    System.Boolean result = source.getBoolATMockDataByKey(key, defaultValue);
                     System.GC.KeepAlive(this);
-                    return __result__;
+                    return result;
                 }
                 System.GC.KeepAlive(this);
             }
@@ -289,12 +289,12 @@ namespace Ixvalin.Controllers
         public virtual System.Int32 getIntATMockDataByKey(System.String key, System.Int32 defaultValue)
         {
             {
-                Ixvalin.IApplicationController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IApplicationController source = m_source;
+                if (source != null)
                 {
-                    System.Int32 __result__ = __target_inner__.getIntATMockDataByKey(key, defaultValue);
+                    System.Int32 result = source.getIntATMockDataByKey(key, defaultValue);
                     System.GC.KeepAlive(this);
-                    return __result__;
+                    return result;
                 }
                 System.GC.KeepAlive(this);
             }
@@ -307,10 +307,10 @@ namespace Ixvalin.Controllers
         public virtual void setHttpServerProvider(Ixvalin.IAtHttpServerProvider provider)
         {
             {
-                Ixvalin.IApplicationController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IApplicationController source = m_source;
+                if (source != null)
                 {
-                    __target_inner__.setHttpServerProvider(provider);
+                    source.setHttpServerProvider(provider);
                 }
                 System.GC.KeepAlive(this);
             }
@@ -319,10 +319,10 @@ namespace Ixvalin.Controllers
         public virtual void pushATMockEvent(System.Collections.Generic.Dictionary<System.String, System.String> @params)
         {
             {
-                Ixvalin.IApplicationController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IApplicationController source = m_source;
+                if (source != null)
                 {
-                    __target_inner__.pushATMockEvent(@params);
+                    source.pushATMockEvent(@params);
                 }
                 System.GC.KeepAlive(this);
             }
@@ -331,10 +331,10 @@ namespace Ixvalin.Controllers
         public virtual void replyATMockRequest(System.Collections.Generic.Dictionary<System.String, System.String> @params)
         {
             {
-                Ixvalin.IApplicationController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IApplicationController source = m_source;
+                if (source != null)
                 {
-                    __target_inner__.replyATMockRequest(@params);
+                    source.replyATMockRequest(@params);
                 }
                 System.GC.KeepAlive(this);
             }
@@ -347,12 +347,12 @@ namespace Ixvalin.Controllers
         public virtual System.Boolean getConnectionStatus()
         {
             {
-                Ixvalin.IApplicationController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IApplicationController source = m_source;
+                if (source != null)
                 {
-                    System.Boolean __result__ = __target_inner__.getConnectionStatus();
+                    System.Boolean result = source.getConnectionStatus();
                     System.GC.KeepAlive(this);
-                    return __result__;
+                    return result;
                 }
                 System.GC.KeepAlive(this);
             }
@@ -362,12 +362,12 @@ namespace Ixvalin.Controllers
         public virtual System.String getIPAddress()
         {
             {
-                Ixvalin.IApplicationController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IApplicationController source = m_source;
+                if (source != null)
                 {
-                    System.String __result__ = __target_inner__.getIPAddress();
+                    System.String result = source.getIPAddress();
                     System.GC.KeepAlive(this);
-                    return __result__;
+                    return result;
                 }
                 System.GC.KeepAlive(this);
             }
@@ -377,12 +377,12 @@ namespace Ixvalin.Controllers
         public virtual System.String getUserAgent()
         {
             {
-                Ixvalin.IApplicationController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IApplicationController source = m_source;
+                if (source != null)
                 {
-                    System.String __result__ = __target_inner__.getUserAgent();
+                    System.String result = source.getUserAgent();
                     System.GC.KeepAlive(this);
-                    return __result__;
+                    return result;
                 }
                 System.GC.KeepAlive(this);
             }
@@ -392,12 +392,12 @@ namespace Ixvalin.Controllers
         public virtual System.String getHostAppVersion()
         {
             {
-                Ixvalin.IApplicationController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IApplicationController source = m_source;
+                if (source != null)
                 {
-                    System.String __result__ = __target_inner__.getHostAppVersion();
+                    System.String result = source.getHostAppVersion();
                     System.GC.KeepAlive(this);
-                    return __result__;
+                    return result;
                 }
                 System.GC.KeepAlive(this);
             }
@@ -407,12 +407,12 @@ namespace Ixvalin.Controllers
         public virtual System.String getControllerAppVersion()
         {
             {
-                Ixvalin.IApplicationController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IApplicationController source = m_source;
+                if (source != null)
                 {
-                    System.String __result__ = __target_inner__.getControllerAppVersion();
+                    System.String result = source.getControllerAppVersion();
                     System.GC.KeepAlive(this);
-                    return __result__;
+                    return result;
                 }
                 System.GC.KeepAlive(this);
             }
@@ -423,12 +423,12 @@ namespace Ixvalin.Controllers
         public virtual System.Boolean getPartnerConnectStatus()
         {
             {
-                Ixvalin.IApplicationController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IApplicationController source = m_source;
+                if (source != null)
                 {
-                    System.Boolean __result__ = __target_inner__.getPartnerConnectStatus();
+                    System.Boolean result = source.getPartnerConnectStatus();
                     System.GC.KeepAlive(this);
-                    return __result__;
+                    return result;
                 }
                 System.GC.KeepAlive(this);
             }
@@ -439,12 +439,12 @@ namespace Ixvalin.Controllers
         public virtual System.Boolean getNetworkStatus()
         {
             {
-                Ixvalin.IApplicationController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IApplicationController source = m_source;
+                if (source != null)
                 {
-                    System.Boolean __result__ = __target_inner__.getNetworkStatus();
+                    System.Boolean result = source.getNetworkStatus();
                     System.GC.KeepAlive(this);
-                    return __result__;
+                    return result;
                 }
                 System.GC.KeepAlive(this);
             }
@@ -456,9 +456,9 @@ namespace Ixvalin.Controllers
         /// </summary>
         private Ixvalin.IApplicationController CreateTargetInstance()
         {
-            Ixvalin.IApplicationController __result__ = Ixvalin.IControllerFactory.getInstance().createApplicationController();
+            Ixvalin.IApplicationController result = Ixvalin.IControllerFactory.getInstance().createApplicationController();
             System.GC.KeepAlive(this);
-            return __result__;
+            return result;
         }
 
         /// <summary>
@@ -495,10 +495,10 @@ namespace Ixvalin.Controllers
             public virtual void onATDataUpdated(System.String host, System.Collections.Generic.Dictionary<System.String, System.String> @params)
             {
                 {
-                    Controllers.ApplicationController __target_inner__ = m_controller;
-                    if (__target_inner__ != null)
+                    Controllers.ApplicationController controller = m_controller;
+                    if (controller != null)
                     {
-                        __target_inner__.raise_OnATDataUpdated(host, @params);
+                        controller.raise_OnATDataUpdated(host, @params);
                     }
                     System.GC.KeepAlive(this);
                 }
@@ -511,10 +511,10 @@ namespace Ixvalin.Controllers
             public virtual void onConnectionChanged([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean connected, System.String ipAddress)
             {
                 {
-                    Controllers.ApplicationController __target_inner__ = m_controller;
-                    if (__target_inner__ != null)
+                    Controllers.ApplicationController controller = m_controller;
+                    if (controller != null)
                     {
-                        __target_inner__.raise_OnConnectionChanged(connected, ipAddress);
+                        controller.raise_OnConnectionChanged(connected, ipAddress);
                     }
                     System.GC.KeepAlive(this);
                 }
@@ -523,10 +523,10 @@ namespace Ixvalin.Controllers
             public virtual void onAppVersionUpdated()
             {
                 {
-                    Controllers.ApplicationController __target_inner__ = m_controller;
-                    if (__target_inner__ != null)
+                    Controllers.ApplicationController controller = m_controller;
+                    if (controller != null)
                     {
-                        __target_inner__.raise_OnAppVersionUpdated();
+                        controller.raise_OnAppVersionUpdated();
                     }
                     System.GC.KeepAlive(this);
                 }
@@ -535,10 +535,10 @@ namespace Ixvalin.Controllers
             public virtual void onPartnerConnectStatusUpdated([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean connected)
             {
                 {
-                    Controllers.ApplicationController __target_inner__ = m_controller;
-                    if (__target_inner__ != null)
+                    Controllers.ApplicationController controller = m_controller;
+                    if (controller != null)
                     {
-                        __target_inner__.raise_OnPartnerConnectStatusUpdated(connected);
+                        controller.raise_OnPartnerConnectStatusUpdated(connected);
                     }
                     System.GC.KeepAlive(this);
                 }

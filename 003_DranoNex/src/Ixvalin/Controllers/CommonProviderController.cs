@@ -44,9 +44,9 @@ public class CommonProviderController : ICommonProviderController, IDisposable {
 		// The delegate is kept in m_delegate so it stays reachable while the wrapper lives.
 		CommonProviderControllerDelegate @delegate = new CommonProviderControllerDelegate(this);
 		m_delegate = @delegate;
-		Ixvalin.ICommonProviderController tmp0 = m_source;
-		if (tmp0 != null) {
-			tmp0.setDelegate(@delegate);
+		Ixvalin.ICommonProviderController commonProviderController = m_source;
+		if (commonProviderController != null) {
+			commonProviderController.setDelegate(@delegate);
 		}
 		GC.KeepAlive(this);
 	}
@@ -57,9 +57,9 @@ public class CommonProviderController : ICommonProviderController, IDisposable {
 		m_source = CreateTargetInstance();
 		CommonProviderControllerDelegate @delegate = new CommonProviderControllerDelegate(this);
 		m_delegate = @delegate;
-		Ixvalin.ICommonProviderController tmp0 = m_source;
-		if (tmp0 != null) {
-			tmp0.setDelegate(@delegate);
+		Ixvalin.ICommonProviderController commonProviderController = m_source;
+		if (commonProviderController != null) {
+			commonProviderController.setDelegate(@delegate);
 		}
 		GC.KeepAlive(this);
 	}
@@ -69,33 +69,33 @@ public class CommonProviderController : ICommonProviderController, IDisposable {
 	/// </summary>
 	private void ReleaseSource() {
 		m_delegate = null;
-		Ixvalin.ICommonProviderController tmp0 = m_source;
-		if (tmp0 != null) {
-			tmp0.clean();
+		Ixvalin.ICommonProviderController source = m_source;
+		if (source != null) {
+			source.clean();
 			m_source = null;
 		}
 	}
 
 	public virtual void initialize() {
-		Ixvalin.ICommonProviderController tmp0 = m_source;
-		if (tmp0 != null) {
-			tmp0.initialize();
+		Ixvalin.ICommonProviderController source = m_source;
+		if (source != null) {
+			source.initialize();
 		}
 		GC.KeepAlive(this);
 	}
 
 	public virtual void clean() {
-		Ixvalin.ICommonProviderController tmp0 = m_source;
-		if (tmp0 != null) {
-			tmp0.clean();
+		Ixvalin.ICommonProviderController source = m_source;
+		if (source != null) {
+			source.clean();
 		}
 		GC.KeepAlive(this);
 	}
 
 	public virtual void setDelegate(ICommonProviderControllerDelegate @delegate) {
-		Ixvalin.ICommonProviderController tmp0 = m_source;
-		if (tmp0 != null) {
-			tmp0.setDelegate(@delegate);
+		Ixvalin.ICommonProviderController source = m_source;
+		if (source != null) {
+			source.setDelegate(@delegate);
 		}
 		GC.KeepAlive(this);
 	}
@@ -105,9 +105,9 @@ public class CommonProviderController : ICommonProviderController, IDisposable {
 	/// the managed side.
 	/// </summary>
 	public virtual void setUpcomingProvider(IUpcomingLocalizationProvider provider) {
-		Ixvalin.ICommonProviderController tmp0 = m_source;
-		if (tmp0 != null) {
-			tmp0.setUpcomingProvider(provider);
+		Ixvalin.ICommonProviderController source = m_source;
+		if (source != null) {
+			source.setUpcomingProvider(provider);
 		}
 		GC.KeepAlive(this);
 	}
@@ -116,30 +116,30 @@ public class CommonProviderController : ICommonProviderController, IDisposable {
 	/// Returns null without a source, even if a provider was set earlier through this wrapper.
 	/// </summary>
 	public virtual IUpcomingLocalizationProvider getUpcomingProvider() {
-		Ixvalin.ICommonProviderController tmp0 = m_source;
-		if (tmp0 != null) {
-			IUpcomingLocalizationProvider tmp1 = tmp0.getUpcomingProvider();
+		Ixvalin.ICommonProviderController source = m_source;
+		if (source != null) {
+			IUpcomingLocalizationProvider result = source.getUpcomingProvider();
 			GC.KeepAlive(this);
-			return tmp1;
+			return result;
 		}
 		GC.KeepAlive(this);
 		return default(IUpcomingLocalizationProvider);
 	}
 
 	public virtual void setPlatformCommunicationProvider(IPlatformCommunicationProvider provider) {
-		Ixvalin.ICommonProviderController tmp0 = m_source;
-		if (tmp0 != null) {
-			tmp0.setPlatformCommunicationProvider(provider);
+		Ixvalin.ICommonProviderController source = m_source;
+		if (source != null) {
+			source.setPlatformCommunicationProvider(provider);
 		}
 		GC.KeepAlive(this);
 	}
 
 	public virtual IPlatformCommunicationProvider getPlatformCommunicationProvider() {
-		Ixvalin.ICommonProviderController tmp0 = m_source;
-		if (tmp0 != null) {
-			IPlatformCommunicationProvider tmp1 = tmp0.getPlatformCommunicationProvider();
+		Ixvalin.ICommonProviderController source = m_source;
+		if (source != null) {
+			IPlatformCommunicationProvider result = source.getPlatformCommunicationProvider();
 			GC.KeepAlive(this);
-			return tmp1;
+			return result;
 		}
 		GC.KeepAlive(this);
 		return default(IPlatformCommunicationProvider);
@@ -149,25 +149,25 @@ public class CommonProviderController : ICommonProviderController, IDisposable {
 	/// The analytics setters have no matching getters on this wrapper.
 	/// </summary>
 	public virtual void setAnalyticsProvider(IAnalyticsProvider provider) {
-		Ixvalin.ICommonProviderController tmp0 = m_source;
-		if (tmp0 != null) {
-			tmp0.setAnalyticsProvider(provider);
+		Ixvalin.ICommonProviderController source = m_source;
+		if (source != null) {
+			source.setAnalyticsProvider(provider);
 		}
 		GC.KeepAlive(this);
 	}
 
 	public virtual void setAnalyticsDataProvider(IAnalyticsDataProvider provider) {
-		Ixvalin.ICommonProviderController tmp0 = m_source;
-		if (tmp0 != null) {
-			tmp0.setAnalyticsDataProvider(provider);
+		Ixvalin.ICommonProviderController source = m_source;
+		if (source != null) {
+			source.setAnalyticsDataProvider(provider);
 		}
 		GC.KeepAlive(this);
 	}
 
 	private Ixvalin.ICommonProviderController CreateTargetInstance() {
-		Ixvalin.ICommonProviderController tmp0 = IControllerFactory.getInstance().getCommonProviderController();
+		Ixvalin.ICommonProviderController result = IControllerFactory.getInstance().getCommonProviderController();
 		GC.KeepAlive(this);
-		return tmp0;
+		return result;
 	}
 
 	/// <summary>

@@ -251,17 +251,17 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
   }
   public virtual Ixvalin.IBeldavoMeetingModel getMeetingModel() {
     {
-      var __ret = m_source?.getMeetingModel();
+      var result = m_source?.getMeetingModel();
       GC.KeepAlive(this);
-      return __ret;
+      return result;
     }
   }
   public virtual Ixvalin.ERoomParticipantRole getCurrentUserRole() {
     {
       // Without a source this reports NORMAL rather than signalling that there is no controller.
-      var __ret = m_source != null ? m_source.getCurrentUserRole() : ERoomParticipantRole.NORMAL;
+      var result = m_source != null ? m_source.getCurrentUserRole() : ERoomParticipantRole.NORMAL;
       GC.KeepAlive(this);
-      return __ret;
+      return result;
     }
   }
   /// <summary>
@@ -272,9 +272,9 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
     {
       // Without a source this returns false, which looks the same as the source refusing the
       // request.
-      var __ret = m_source != null ? m_source.recoverMeeting() : false;
+      var result = m_source != null ? m_source.recoverMeeting() : false;
       GC.KeepAlive(this);
-      return __ret;
+      return result;
     }
   }
   [return: MarshalAs(UnmanagedType.U1)]
@@ -282,25 +282,25 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
     {
       // The meeting id is passed through unchecked. A null or empty id is left to the source to
       // handle.
-      var __ret = m_source != null ? m_source.joinMeeting(meetingId) : false;
+      var result = m_source != null ? m_source.joinMeeting(meetingId) : false;
       GC.KeepAlive(this);
-      return __ret;
+      return result;
     }
   }
   [return: MarshalAs(UnmanagedType.U1)]
   public virtual bool joinMeetingWithPwd(string meetingId, string password) {
     {
-      var __ret = m_source != null ? m_source.joinMeetingWithPwd(meetingId, password) : false;
+      var result = m_source != null ? m_source.joinMeetingWithPwd(meetingId, password) : false;
       GC.KeepAlive(this);
-      return __ret;
+      return result;
     }
   }
   [return: MarshalAs(UnmanagedType.U1)]
   public virtual bool leaveMeeting(Ixvalin.ELeaveMeetingReason reason) {
     {
-      var __ret = m_source != null ? m_source.leaveMeeting(reason) : false;
+      var result = m_source != null ? m_source.leaveMeeting(reason) : false;
       GC.KeepAlive(this);
-      return __ret;
+      return result;
     }
   }
   public virtual void createMeeting() {
@@ -310,9 +310,9 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
   public virtual Ixvalin.EMeetingLayoutType getPreloadLayoutType(Ixvalin.EMeetingLayoutType type) {
     {
       // Returns NONE when no source is present.
-      var __ret = m_source != null ? m_source.getPreloadLayoutType(type) : EMeetingLayoutType.NONE;
+      var result = m_source != null ? m_source.getPreloadLayoutType(type) : EMeetingLayoutType.NONE;
       GC.KeepAlive(this);
-      return __ret;
+      return result;
     }
   }
   public virtual void endMeeting(Ixvalin.ELeaveMeetingReason reason) {
@@ -342,9 +342,9 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
   public virtual Ixvalin.ESuperResolutionStatus getSuperResolutionStatus() {
     {
       // Returns K_NOT_AVAILABLE when no source is present.
-      var __ret = m_source != null ? m_source.getSuperResolutionStatus() : ESuperResolutionStatus.K_NOT_AVAILABLE;
+      var result = m_source != null ? m_source.getSuperResolutionStatus() : ESuperResolutionStatus.K_NOT_AVAILABLE;
       GC.KeepAlive(this);
-      return __ret;
+      return result;
     }
   }
   public virtual void pushBulletReaction(string callerSource, System.Collections.Generic.List<Ixvalin.BulletReaction> reactions) {
@@ -359,16 +359,16 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
     {
       // Returns K_CONNECTED when no source is present, so callers cannot tell a released wrapper
       // from a live connection.
-      var __ret = m_source != null ? m_source.getRoomConnectionStatus() : ERoomConnectionStatus.K_CONNECTED;
+      var result = m_source != null ? m_source.getRoomConnectionStatus() : ERoomConnectionStatus.K_CONNECTED;
       GC.KeepAlive(this);
-      return __ret;
+      return result;
     }
   }
   private Ixvalin.IRoomsBeldavoMeetingController CreateTargetInstance() {
     {
-      var __ret = IControllerFactory.getInstance().createRoomsBeldavoMeetingController();
+      var result = IControllerFactory.getInstance().createRoomsBeldavoMeetingController();
       GC.KeepAlive(this);
-      return __ret;
+      return result;
     }
   }
   /// <summary>

@@ -32,18 +32,18 @@ namespace Ixvalin.Controllers
             // getGuides and getLocalizationString return null, and isUserGuideEnabled returns
             // false.
             m_source = source;
-            global::Ixvalin.IRoomsUserGuideController obj;
+            global::Ixvalin.IRoomsUserGuideController roomsUserGuideController;
             // The relay is created before it is registered, so a notification can only reach this
             // controller through the relay's back reference. Events are raised only for handlers
             // attached by that time.
-            var asLocal = new RoomsUserGuideControllerDelegate(this);
-            m_delegate = asLocal;
-            obj = m_source;
-            if (obj != null) {
+            var roomsUserGuideControllerDelegate = new RoomsUserGuideControllerDelegate(this);
+            m_delegate = roomsUserGuideControllerDelegate;
+            roomsUserGuideController = m_source;
+            if (roomsUserGuideController != null) {
                 // This registers the internal relay as the source's delegate. A later public
                 // setDelegate call replaces it, and after that none of this controller's events
                 // fire.
-                obj.setDelegate(asLocal);
+                roomsUserGuideController.setDelegate(roomsUserGuideControllerDelegate);
             }
             // Keeps the controller reachable until construction has finished.
             GC.KeepAlive(this);
@@ -56,12 +56,12 @@ namespace Ixvalin.Controllers
             // The factory singleton supplies the source. If it returns null, the controller
             // behaves the same as when constructed with a null source.
             m_source = CreateTargetInstance();
-            global::Ixvalin.IRoomsUserGuideController obj;
-            var asLocal = new RoomsUserGuideControllerDelegate(this);
-            m_delegate = asLocal;
-            obj = m_source;
-            if (obj != null) {
-                obj.setDelegate(asLocal);
+            global::Ixvalin.IRoomsUserGuideController roomsUserGuideController;
+            var roomsUserGuideControllerDelegate = new RoomsUserGuideControllerDelegate(this);
+            m_delegate = roomsUserGuideControllerDelegate;
+            roomsUserGuideController = m_source;
+            if (roomsUserGuideController != null) {
+                roomsUserGuideController.setDelegate(roomsUserGuideControllerDelegate);
             }
             GC.KeepAlive(this);
         }
@@ -74,12 +74,12 @@ namespace Ixvalin.Controllers
 			// The relay reference is dropped without calling the relay's Dispose, so its back
 			// pointer to this controller stays set.
 			m_delegate = null;
-			global::Ixvalin.IRoomsUserGuideController obj = m_source;
-			if (obj != null)
+			global::Ixvalin.IRoomsUserGuideController source = m_source;
+			if (source != null)
 			{
 				// The source is cleaned exactly once per Dispose, because the null assignment that
 				// follows makes any repeated Dispose skip this branch.
-				obj.clean();
+				source.clean();
 				m_source = null;
 			}
 		}
@@ -160,9 +160,9 @@ namespace Ixvalin.Controllers
         {
 			// Each forwarding method copies m_source once, so a Dispose that runs concurrently
 			// cannot null it out between the check and the call.
-			global::Ixvalin.IRoomsUserGuideController obj = m_source;
-            if (obj != null){
-                obj.initialize();
+			global::Ixvalin.IRoomsUserGuideController source = m_source;
+            if (source != null){
+                source.initialize();
             }
             GC.KeepAlive(this);
         }
@@ -172,9 +172,9 @@ namespace Ixvalin.Controllers
         /// <returns>void</returns>
         public virtual void clean()
         {
-			global::Ixvalin.IRoomsUserGuideController obj = m_source;
-            if (obj != null){
-                obj.clean();
+			global::Ixvalin.IRoomsUserGuideController source = m_source;
+            if (source != null){
+                source.clean();
             }
             GC.KeepAlive(this);
         }
@@ -185,9 +185,9 @@ namespace Ixvalin.Controllers
         /// <param name="delegate">IRoomsUserGuideControllerDelegate</param>
         public virtual void setDelegate(IRoomsUserGuideControllerDelegate @delegate)
         {
-			global::Ixvalin.IRoomsUserGuideController obj = m_source;
-            if (obj != null){
-                obj.setDelegate(@delegate);
+			global::Ixvalin.IRoomsUserGuideController source = m_source;
+            if (source != null){
+                source.setDelegate(@delegate);
             }
             GC.KeepAlive(this);
         }
@@ -197,11 +197,11 @@ namespace Ixvalin.Controllers
         /// <returns>System.Collections.Generic.List<Ixvalin.UserGuide></returns>
         public virtual global::System.Collections.Generic.List<global::Ixvalin.UserGuide> getGuides()
         {
-			global::Ixvalin.IRoomsUserGuideController obj = m_source;
-            if (obj != null){
-                var __ret = obj.getGuides();
+			global::Ixvalin.IRoomsUserGuideController source = m_source;
+            if (source != null){
+                var result = source.getGuides();
                 GC.KeepAlive(this);
-                return __ret;
+                return result;
             }
             else{
                 GC.KeepAlive(this);
@@ -216,9 +216,9 @@ namespace Ixvalin.Controllers
         /// <param name="id">string</param>
         public virtual void exposureGuide(string id)
         {
-			global::Ixvalin.IRoomsUserGuideController obj = m_source;
-            if (obj != null){
-                obj.exposureGuide(id);
+			global::Ixvalin.IRoomsUserGuideController source = m_source;
+            if (source != null){
+                source.exposureGuide(id);
             }
             GC.KeepAlive(this);
         }
@@ -228,9 +228,9 @@ namespace Ixvalin.Controllers
         /// <returns>void</returns>
         public virtual void clearExposure()
         {
-			global::Ixvalin.IRoomsUserGuideController obj = m_source;
-            if (obj != null){
-                obj.clearExposure();
+			global::Ixvalin.IRoomsUserGuideController source = m_source;
+            if (source != null){
+                source.clearExposure();
             }
             GC.KeepAlive(this);
         }
@@ -241,9 +241,9 @@ namespace Ixvalin.Controllers
         /// <param name="isEnable">bool</param>
         public virtual void setUserGuideEnabled(bool isEnable)
         {
-			global::Ixvalin.IRoomsUserGuideController obj = m_source;
-            if (obj != null){
-                obj.setUserGuideEnabled(isEnable);
+			global::Ixvalin.IRoomsUserGuideController source = m_source;
+            if (source != null){
+                source.setUserGuideEnabled(isEnable);
             }
             GC.KeepAlive(this);
         }
@@ -253,11 +253,11 @@ namespace Ixvalin.Controllers
         /// <returns>bool</returns>
         public virtual bool isUserGuideEnabled()
         {
-			global::Ixvalin.IRoomsUserGuideController obj = m_source;
-            if (obj != null){
-                var __ret = obj.isUserGuideEnabled();
+			global::Ixvalin.IRoomsUserGuideController source = m_source;
+            if (source != null){
+                var result = source.isUserGuideEnabled();
                 GC.KeepAlive(this);
-                return __ret;
+                return result;
             }
             else{
                 GC.KeepAlive(this);
@@ -274,11 +274,11 @@ namespace Ixvalin.Controllers
         /// <param name="loc">string</param>
         public virtual string getLocalizationString(string key, string loc)
         {
-			global::Ixvalin.IRoomsUserGuideController obj = m_source;
-            if (obj != null){
-                var __ret = obj.getLocalizationString(key, loc);
+			global::Ixvalin.IRoomsUserGuideController source = m_source;
+            if (source != null){
+                var result = source.getLocalizationString(key, loc);
                 GC.KeepAlive(this);
-                return __ret;
+                return result;
             }
             else{
                 GC.KeepAlive(this);
@@ -294,9 +294,9 @@ namespace Ixvalin.Controllers
         /// <param name="type">Ixvalin.EGuideDismissType</param>
         public virtual void reportGuideItemDismiss(string itemName, global::Ixvalin.EGuideDismissType type)
         {
-			global::Ixvalin.IRoomsUserGuideController obj = m_source;
-            if (obj != null){
-                obj.reportGuideItemDismiss(itemName, type);
+			global::Ixvalin.IRoomsUserGuideController source = m_source;
+            if (source != null){
+                source.reportGuideItemDismiss(itemName, type);
             }
             GC.KeepAlive(this);
         }
@@ -306,9 +306,9 @@ namespace Ixvalin.Controllers
         private global::Ixvalin.IRoomsUserGuideController CreateTargetInstance()
         {
             // The factory singleton must be available before the parameterless constructor runs.
-            var __ret = global::Ixvalin.IControllerFactory.getInstance().createRoomsUserGuideController();
+            var result = global::Ixvalin.IControllerFactory.getInstance().createRoomsUserGuideController();
             GC.KeepAlive(this);
-            return __ret;
+            return result;
         }
         /// <summary>
         /// Relays callbacks from the source into this controller's protected raise methods. Once

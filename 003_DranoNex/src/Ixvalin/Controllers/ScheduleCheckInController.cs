@@ -23,16 +23,16 @@ namespace Ixvalin.Controllers
             // A null source is allowed. Every method then does nothing, and the getters return
             // false, 0 or null.
             m_source = source;
-            global::Ixvalin.IScheduleCheckInController obj;
+            global::Ixvalin.IScheduleCheckInController scheduleCheckInController;
             // The relay must exist before setDelegate, because the source may start delivering
             // callbacks as soon as it is registered.
-            var asLocal = new ScheduleCheckInControllerDelegate(this);
-            m_delegate = asLocal;
-            obj = m_source;
-            if (obj != null) {
+            var scheduleCheckInControllerDelegate = new ScheduleCheckInControllerDelegate(this);
+            m_delegate = scheduleCheckInControllerDelegate;
+            scheduleCheckInController = m_source;
+            if (scheduleCheckInController != null) {
                 // Registers the internal relay. A later public setDelegate call would replace it
                 // and silence every event on this controller.
-                obj.setDelegate(asLocal);
+                scheduleCheckInController.setDelegate(scheduleCheckInControllerDelegate);
             }
             GC.KeepAlive(this);
         }
@@ -41,12 +41,12 @@ namespace Ixvalin.Controllers
             // The source comes from the factory singleton. A null result leaves the controller
             // inert, just like the other constructor given null.
             m_source = CreateTargetInstance();
-            global::Ixvalin.IScheduleCheckInController obj;
-            var asLocal = new ScheduleCheckInControllerDelegate(this);
-            m_delegate = asLocal;
-            obj = m_source;
-            if (obj != null) {
-                obj.setDelegate(asLocal);
+            global::Ixvalin.IScheduleCheckInController scheduleCheckInController;
+            var scheduleCheckInControllerDelegate = new ScheduleCheckInControllerDelegate(this);
+            m_delegate = scheduleCheckInControllerDelegate;
+            scheduleCheckInController = m_source;
+            if (scheduleCheckInController != null) {
+                scheduleCheckInController.setDelegate(scheduleCheckInControllerDelegate);
             }
             GC.KeepAlive(this);
         }
@@ -54,12 +54,12 @@ namespace Ixvalin.Controllers
 		private void __Dispose()
 		{
 			m_delegate = null;
-			global::Ixvalin.IScheduleCheckInController obj = m_source;
-			if (obj != null)
+			global::Ixvalin.IScheduleCheckInController source = m_source;
+			if (source != null)
 			{
 				// clean runs at most once per instance, because m_source is set to null right
 				// after it and a second Dispose finds nothing to do.
-				obj.clean();
+				source.clean();
 				m_source = null;
 			}
 		}
@@ -352,9 +352,9 @@ namespace Ixvalin.Controllers
         /// <returns>void</returns>
         public virtual void initialize()
         {
-			global::Ixvalin.IScheduleCheckInController obj = m_source;
-            if (obj != null){
-                obj.initialize();
+			global::Ixvalin.IScheduleCheckInController source = m_source;
+            if (source != null){
+                source.initialize();
             }
             GC.KeepAlive(this);
         }
@@ -364,9 +364,9 @@ namespace Ixvalin.Controllers
         /// <returns>void</returns>
         public virtual void clean()
         {
-			global::Ixvalin.IScheduleCheckInController obj = m_source;
-            if (obj != null){
-                obj.clean();
+			global::Ixvalin.IScheduleCheckInController source = m_source;
+            if (source != null){
+                source.clean();
             }
             GC.KeepAlive(this);
         }
@@ -377,9 +377,9 @@ namespace Ixvalin.Controllers
         /// <param name="delegate">IScheduleCheckInControllerDelegate</param>
         public virtual void setDelegate(IScheduleCheckInControllerDelegate @delegate)
         {
-			global::Ixvalin.IScheduleCheckInController obj = m_source;
-            if (obj != null){
-                obj.setDelegate(@delegate);
+			global::Ixvalin.IScheduleCheckInController source = m_source;
+            if (source != null){
+                source.setDelegate(@delegate);
             }
             GC.KeepAlive(this);
         }
@@ -395,11 +395,11 @@ namespace Ixvalin.Controllers
         /// <returns>void</returns>
         public virtual void checkIn(string eventId, bool isAuto)
         {
-			global::Ixvalin.IScheduleCheckInController obj = m_source;
-            if (obj != null){
+			global::Ixvalin.IScheduleCheckInController source = m_source;
+            if (source != null){
                 // The call only forwards. The result arrives later through OnCheckInResult, not as
                 // a return value.
-                obj.checkIn(eventId, isAuto);
+                source.checkIn(eventId, isAuto);
             }
             GC.KeepAlive(this);
         }
@@ -412,9 +412,9 @@ namespace Ixvalin.Controllers
         /// <returns>void</returns>
         public virtual void checkInWithMeetingLink(string meetingLink)
         {
-			global::Ixvalin.IScheduleCheckInController obj = m_source;
-            if (obj != null){
-                obj.checkInWithMeetingLink(meetingLink);
+			global::Ixvalin.IScheduleCheckInController source = m_source;
+            if (source != null){
+                source.checkInWithMeetingLink(meetingLink);
             }
             GC.KeepAlive(this);
         }
@@ -427,9 +427,9 @@ namespace Ixvalin.Controllers
         /// <returns>void</returns>
         public virtual void checkOut(string eventId)
         {
-			global::Ixvalin.IScheduleCheckInController obj = m_source;
-            if (obj != null){
-                obj.checkOut(eventId);
+			global::Ixvalin.IScheduleCheckInController source = m_source;
+            if (source != null){
+                source.checkOut(eventId);
             }
             GC.KeepAlive(this);
         }
@@ -442,11 +442,11 @@ namespace Ixvalin.Controllers
         /// <returns>void</returns>
         public virtual void checkOutWithMeetingLink(string meetingLink)
         {
-			global::Ixvalin.IScheduleCheckInController obj = m_source;
-            if (obj != null){
+			global::Ixvalin.IScheduleCheckInController source = m_source;
+            if (source != null){
                 // The outcome is reported asynchronously through OnCheckOutResult. Nothing is
                 // returned here.
-                obj.checkOutWithMeetingLink(meetingLink);
+                source.checkOutWithMeetingLink(meetingLink);
             }
             GC.KeepAlive(this);
         }
@@ -456,11 +456,11 @@ namespace Ixvalin.Controllers
         /// <returns>bool</returns>
         public virtual bool getCheckInFeatureEnabled()
         {
-			global::Ixvalin.IScheduleCheckInController obj = m_source;
-            if (obj != null){
-                var __ret = obj.getCheckInFeatureEnabled();
+			global::Ixvalin.IScheduleCheckInController source = m_source;
+            if (source != null){
+                var result = source.getCheckInFeatureEnabled();
                 GC.KeepAlive(this);
-                return __ret;
+                return result;
             }
             else{
                 GC.KeepAlive(this);
@@ -478,11 +478,11 @@ namespace Ixvalin.Controllers
         /// <returns>void</returns>
         public virtual void setCheckinAdvanceTime(int durationInMin)
         {
-			global::Ixvalin.IScheduleCheckInController obj = m_source;
-            if (obj != null){
+			global::Ixvalin.IScheduleCheckInController source = m_source;
+            if (source != null){
                 // The value is forwarded as is, in minutes, with no range check. Validation, if
                 // any, is left to the source.
-                obj.setCheckinAdvanceTime(durationInMin);
+                source.setCheckinAdvanceTime(durationInMin);
             }
             GC.KeepAlive(this);
         }
@@ -495,9 +495,9 @@ namespace Ixvalin.Controllers
         /// <returns>void</returns>
         public virtual void setCheckinTimeout(int durationInMin)
         {
-			global::Ixvalin.IScheduleCheckInController obj = m_source;
-            if (obj != null){
-                obj.setCheckinTimeout(durationInMin);
+			global::Ixvalin.IScheduleCheckInController source = m_source;
+            if (source != null){
+                source.setCheckinTimeout(durationInMin);
             }
             GC.KeepAlive(this);
         }
@@ -507,11 +507,11 @@ namespace Ixvalin.Controllers
         /// <returns>int</returns>
         public virtual int getCheckinAdvanceTime()
         {
-			global::Ixvalin.IScheduleCheckInController obj = m_source;
-            if (obj != null){
-                var __ret = obj.getCheckinAdvanceTime();
+			global::Ixvalin.IScheduleCheckInController source = m_source;
+            if (source != null){
+                var result = source.getCheckinAdvanceTime();
                 GC.KeepAlive(this);
-                return __ret;
+                return result;
             }
             else{
                 GC.KeepAlive(this);
@@ -526,11 +526,11 @@ namespace Ixvalin.Controllers
         /// <returns>int</returns>
         public virtual int getCheckinTimeout()
         {
-			global::Ixvalin.IScheduleCheckInController obj = m_source;
-            if (obj != null){
-                var __ret = obj.getCheckinTimeout();
+			global::Ixvalin.IScheduleCheckInController source = m_source;
+            if (source != null){
+                var result = source.getCheckinTimeout();
                 GC.KeepAlive(this);
-                return __ret;
+                return result;
             }
             else{
                 GC.KeepAlive(this);
@@ -543,11 +543,11 @@ namespace Ixvalin.Controllers
         /// <returns>System.Collections.Generic.List<Ixvalin.CheckInEventInfo></returns>
         public virtual global::System.Collections.Generic.List<global::Ixvalin.CheckInEventInfo> getCheckInStatus()
         {
-			global::Ixvalin.IScheduleCheckInController obj = m_source;
-            if (obj != null){
-                var __ret = obj.getCheckInStatus();
+			global::Ixvalin.IScheduleCheckInController source = m_source;
+            if (source != null){
+                var result = source.getCheckInStatus();
                 GC.KeepAlive(this);
-                return __ret;
+                return result;
             }
             else{
                 GC.KeepAlive(this);
@@ -562,11 +562,11 @@ namespace Ixvalin.Controllers
         /// <returns>int</returns>
         public virtual int getAutoReleaseCountDown()
         {
-			global::Ixvalin.IScheduleCheckInController obj = m_source;
-            if (obj != null){
-                var __ret = obj.getAutoReleaseCountDown();
+			global::Ixvalin.IScheduleCheckInController source = m_source;
+            if (source != null){
+                var result = source.getAutoReleaseCountDown();
                 GC.KeepAlive(this);
-                return __ret;
+                return result;
             }
             else{
                 GC.KeepAlive(this);
@@ -580,9 +580,9 @@ namespace Ixvalin.Controllers
         private global::Ixvalin.IScheduleCheckInController CreateTargetInstance()
         {
             // The factory singleton must be available before the parameterless constructor runs.
-            var __ret = global::Ixvalin.IControllerFactory.getInstance().createScheduleCheckInController();
+            var result = global::Ixvalin.IControllerFactory.getInstance().createScheduleCheckInController();
             GC.KeepAlive(this);
-            return __ret;
+            return result;
         }
         /// <summary>
         /// Receives callbacks from the source and forwards them to the controller's protected raise

@@ -15,22 +15,22 @@ namespace Ixvalin.Controllers {
         /// </summary>
         public ShareActionUiController(global::Ixvalin.IShareActionUiController source) {
             m_source = source;
-            ShareActionUiControllerDelegate __dg__ = new ShareActionUiControllerDelegate(this);
-            m_delegate = __dg__;
-            var __tg__ = m_source;
-            if (__tg__ != null) {
-                __tg__.setDelegate(__dg__);
+            ShareActionUiControllerDelegate shareActionUiControllerDelegate = new ShareActionUiControllerDelegate(this);
+            m_delegate = shareActionUiControllerDelegate;
+            var shareActionUiController = m_source;
+            if (shareActionUiController != null) {
+                shareActionUiController.setDelegate(shareActionUiControllerDelegate);
             }
             GC.KeepAlive(this);
         }
 
         public ShareActionUiController() {
             m_source = CreateTargetInstance();
-            ShareActionUiControllerDelegate __dg__ = new ShareActionUiControllerDelegate(this);
-            m_delegate = __dg__;
-            var __tg__ = m_source;
-            if (__tg__ != null) {
-                __tg__.setDelegate(__dg__);
+            ShareActionUiControllerDelegate shareActionUiControllerDelegate = new ShareActionUiControllerDelegate(this);
+            m_delegate = shareActionUiControllerDelegate;
+            var shareActionUiController = m_source;
+            if (shareActionUiController != null) {
+                shareActionUiController.setDelegate(shareActionUiControllerDelegate);
             }
             GC.KeepAlive(this);
         }
@@ -41,33 +41,33 @@ namespace Ixvalin.Controllers {
         /// </summary>
         private void ClearHandlers() {
             m_delegate = null;
-            var __tg__ = m_source;
-            if (__tg__ != null) {
-                __tg__.clean();
+            var source = m_source;
+            if (source != null) {
+                source.clean();
                 m_source = null;
             }
         }
 
         public virtual void initialize() {
-            var __tg__ = m_source;
-            if (__tg__ != null) {
-                __tg__.initialize();
+            var source = m_source;
+            if (source != null) {
+                source.initialize();
             }
             GC.KeepAlive(this);
         }
 
         public virtual void clean() {
-            var __tg__ = m_source;
-            if (__tg__ != null) {
-                __tg__.clean();
+            var source = m_source;
+            if (source != null) {
+                source.clean();
             }
             GC.KeepAlive(this);
         }
 
         public virtual void setDelegate(IShareActionUiControllerDelegate @delegate) {
-            var __tg__ = m_source;
-            if (__tg__ != null) {
-                __tg__.setDelegate(@delegate);
+            var source = m_source;
+            if (source != null) {
+                source.setDelegate(@delegate);
             }
             GC.KeepAlive(this);
         }
@@ -76,17 +76,17 @@ namespace Ixvalin.Controllers {
         /// The tab is passed through unchecked. Any validation is left to the source.
         /// </summary>
         public virtual void showShareGuide(EShareGuideTab tab) {
-            var __tg__ = m_source;
-            if (__tg__ != null) {
-                __tg__.showShareGuide(tab);
+            var source = m_source;
+            if (source != null) {
+                source.showShareGuide(tab);
             }
             GC.KeepAlive(this);
         }
 
         public virtual void closeShareGuide() {
-            var __tg__ = m_source;
-            if (__tg__ != null) {
-                __tg__.closeShareGuide();
+            var source = m_source;
+            if (source != null) {
+                source.closeShareGuide();
             }
             GC.KeepAlive(this);
         }
@@ -95,9 +95,9 @@ namespace Ixvalin.Controllers {
         /// Uses IControllerFactory, not the view-model factory used for room selection.
         /// </summary>
         private global::Ixvalin.IShareActionUiController CreateTargetInstance() {
-            global::Ixvalin.IShareActionUiController ret_ = IControllerFactory.getInstance().createShareActionUiController();
+            global::Ixvalin.IShareActionUiController result = IControllerFactory.getInstance().createShareActionUiController();
             GC.KeepAlive(this);
-            return ret_;
+            return result;
         }
 
         /// <summary>

@@ -22,12 +22,12 @@ namespace Ixvalin.Controllers
         {
             m_source = source;
 
-            SpringThemeControllerDelegate __dg__ = new SpringThemeControllerDelegate(this);
-            m_delegate = __dg__;
-            global::Ixvalin.ISpringThemeController __tg__ = m_source;
-            if (__tg__ != null)
+            SpringThemeControllerDelegate springThemeControllerDelegate = new SpringThemeControllerDelegate(this);
+            m_delegate = springThemeControllerDelegate;
+            global::Ixvalin.ISpringThemeController springThemeController = m_source;
+            if (springThemeController != null)
             {
-                __tg__.setDelegate(__dg__);
+                springThemeController.setDelegate(springThemeControllerDelegate);
             }
             GC.KeepAlive(this);
         }
@@ -37,12 +37,12 @@ namespace Ixvalin.Controllers
         {
             m_source = CreateTargetInstance();
 
-            SpringThemeControllerDelegate __dg__ = new SpringThemeControllerDelegate(this);
-            m_delegate = __dg__;
-            global::Ixvalin.ISpringThemeController __tg__ = m_source;
-            if (__tg__ != null)
+            SpringThemeControllerDelegate springThemeControllerDelegate = new SpringThemeControllerDelegate(this);
+            m_delegate = springThemeControllerDelegate;
+            global::Ixvalin.ISpringThemeController springThemeController = m_source;
+            if (springThemeController != null)
             {
-                __tg__.setDelegate(__dg__);
+                springThemeController.setDelegate(springThemeControllerDelegate);
             }
             GC.KeepAlive(this);
         }
@@ -55,10 +55,10 @@ namespace Ixvalin.Controllers
         private void ClearHandlers()
         {
             m_delegate = null;
-            global::Ixvalin.ISpringThemeController __tg__ = m_source;
-            if (__tg__ != null)
+            global::Ixvalin.ISpringThemeController source = m_source;
+            if (source != null)
             {
-                __tg__.clean();
+                source.clean();
                 m_source = null;
             }
         }
@@ -72,39 +72,39 @@ namespace Ixvalin.Controllers
         [SpecialName]
         protected virtual void raise_OnColorsLoaded(RSpringColorLoadResult value0)
         {
-            ISpringThemeController.OnColorsLoadedDelegate __rtDelegate__ = OnColorsLoaded;
-            if ((__rtDelegate__ != null))
+            ISpringThemeController.OnColorsLoadedDelegate handler = OnColorsLoaded;
+            if ((handler != null))
             {
-                __rtDelegate__(value0);
+                handler(value0);
             }
         }
 
         public virtual void initialize()
         {
-            global::Ixvalin.ISpringThemeController __tg__ = m_source;
-            if (__tg__ != null)
+            global::Ixvalin.ISpringThemeController source = m_source;
+            if (source != null)
             {
-                __tg__.initialize();
+                source.initialize();
             }
             GC.KeepAlive(this);
         }
 
         public virtual void clean()
         {
-            global::Ixvalin.ISpringThemeController __tg__ = m_source;
-            if (__tg__ != null)
+            global::Ixvalin.ISpringThemeController source = m_source;
+            if (source != null)
             {
-                __tg__.clean();
+                source.clean();
             }
             GC.KeepAlive(this);
         }
 
         public virtual void setDelegate(ISpringThemeControllerDelegate @delegate)
         {
-            global::Ixvalin.ISpringThemeController __tg__ = m_source;
-            if (__tg__ != null)
+            global::Ixvalin.ISpringThemeController source = m_source;
+            if (source != null)
             {
-                __tg__.setDelegate(@delegate);
+                source.setDelegate(@delegate);
             }
             GC.KeepAlive(this);
         }
@@ -115,12 +115,12 @@ namespace Ixvalin.Controllers
         /// </summary>
         public virtual ESpringThemeMode getCurrentThemeMode()
         {
-            global::Ixvalin.ISpringThemeController __tg__ = m_source;
-            if (__tg__ != null)
+            global::Ixvalin.ISpringThemeController source = m_source;
+            if (source != null)
             {
-                ESpringThemeMode ret_ = __tg__.getCurrentThemeMode();
+                ESpringThemeMode result = source.getCurrentThemeMode();
                 GC.KeepAlive(this);
-                return ret_;
+                return result;
             }
             GC.KeepAlive(this);
             return ESpringThemeMode.LIGHT;
@@ -128,10 +128,10 @@ namespace Ixvalin.Controllers
 
         public virtual void switchTheme(ESpringThemeMode mode)
         {
-            global::Ixvalin.ISpringThemeController __tg__ = m_source;
-            if (__tg__ != null)
+            global::Ixvalin.ISpringThemeController source = m_source;
+            if (source != null)
             {
-                __tg__.switchTheme(mode);
+                source.switchTheme(mode);
             }
             GC.KeepAlive(this);
         }
@@ -142,12 +142,12 @@ namespace Ixvalin.Controllers
         /// </summary>
         public virtual RSpringColor getColor(ESpringColorKey key)
         {
-            global::Ixvalin.ISpringThemeController __tg__ = m_source;
-            if (__tg__ != null)
+            global::Ixvalin.ISpringThemeController source = m_source;
+            if (source != null)
             {
-                RSpringColor ret_ = __tg__.getColor(key);
+                RSpringColor result = source.getColor(key);
                 GC.KeepAlive(this);
-                return ret_;
+                return result;
             }
             GC.KeepAlive(this);
             return default(RSpringColor);
@@ -159,12 +159,12 @@ namespace Ixvalin.Controllers
         /// </summary>
         public virtual Dictionary<ESpringColorKey, RSpringColor> getAllColors()
         {
-            global::Ixvalin.ISpringThemeController __tg__ = m_source;
-            if (__tg__ != null)
+            global::Ixvalin.ISpringThemeController source = m_source;
+            if (source != null)
             {
-                Dictionary<ESpringColorKey, RSpringColor> ret_ = __tg__.getAllColors();
+                Dictionary<ESpringColorKey, RSpringColor> result = source.getAllColors();
                 GC.KeepAlive(this);
-                return ret_;
+                return result;
             }
             GC.KeepAlive(this);
             return default(Dictionary<ESpringColorKey, RSpringColor>);
@@ -176,12 +176,12 @@ namespace Ixvalin.Controllers
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isLoadFinish()
         {
-            global::Ixvalin.ISpringThemeController __tg__ = m_source;
-            if (__tg__ != null)
+            global::Ixvalin.ISpringThemeController source = m_source;
+            if (source != null)
             {
-                bool ret_ = __tg__.isLoadFinish();
+                bool result = source.isLoadFinish();
                 GC.KeepAlive(this);
-                return ret_;
+                return result;
             }
             GC.KeepAlive(this);
             return default(bool);
@@ -189,9 +189,9 @@ namespace Ixvalin.Controllers
 
         private global::Ixvalin.ISpringThemeController CreateTargetInstance()
         {
-            global::Ixvalin.ISpringThemeController ret_ = IControllerFactory.getInstance().createSpringThemeController();
+            global::Ixvalin.ISpringThemeController result = IControllerFactory.getInstance().createSpringThemeController();
             GC.KeepAlive(this);
-            return ret_;
+            return result;
         }
 
         /// <summary>
@@ -209,10 +209,10 @@ namespace Ixvalin.Controllers
 
             public virtual void onColorsLoaded(RSpringColorLoadResult result)
             {
-                SpringThemeController __tg__ = m_controller;
-                if (__tg__ != null)
+                SpringThemeController controller = m_controller;
+                if (controller != null)
                 {
-                    __tg__.raise_OnColorsLoaded(result);
+                    controller.raise_OnColorsLoaded(result);
                 }
                 GC.KeepAlive(this);
             }

@@ -74,9 +74,9 @@ public class VoiceInputController : IVoiceInputController, IDisposable {
 		VoiceInputControllerDelegate @delegate = new VoiceInputControllerDelegate(this);
 		m_delegate = @delegate;
 		// A null source is tolerated. The wrapper then stays inert and every call returns default.
-		Ixvalin.IVoiceInputController tmp0 = m_source;
-		if (tmp0 != null) {
-			tmp0.setDelegate(@delegate);
+		Ixvalin.IVoiceInputController voiceInputController = m_source;
+		if (voiceInputController != null) {
+			voiceInputController.setDelegate(@delegate);
 		}
 		GC.KeepAlive(this);
 	}
@@ -87,9 +87,9 @@ public class VoiceInputController : IVoiceInputController, IDisposable {
 		m_source = CreateTargetInstance();
 		VoiceInputControllerDelegate @delegate = new VoiceInputControllerDelegate(this);
 		m_delegate = @delegate;
-		Ixvalin.IVoiceInputController tmp0 = m_source;
-		if (tmp0 != null) {
-			tmp0.setDelegate(@delegate);
+		Ixvalin.IVoiceInputController voiceInputController = m_source;
+		if (voiceInputController != null) {
+			voiceInputController.setDelegate(@delegate);
 		}
 		GC.KeepAlive(this);
 	}
@@ -100,9 +100,9 @@ public class VoiceInputController : IVoiceInputController, IDisposable {
 	/// </summary>
 	private void ReleaseSource() {
 		m_delegate = null;
-		Ixvalin.IVoiceInputController tmp0 = m_source;
-		if (tmp0 != null) {
-			tmp0.clean();
+		Ixvalin.IVoiceInputController source = m_source;
+		if (source != null) {
+			source.clean();
 			m_source = null;
 		}
 	}
@@ -125,9 +125,9 @@ public class VoiceInputController : IVoiceInputController, IDisposable {
 	[SpecialName]
 	protected virtual void raise_OnVoiceRecordingRequested(int value0, String value1) {
 		// Snapshots the handler list so an unsubscribe during invocation cannot null it mid-call.
-		IVoiceInputController.OnVoiceRecordingRequestedDelegate tmp0 = m_onVoiceRecordingRequested;
-		if (tmp0 != null) {
-			tmp0.Invoke(value0, value1);
+		IVoiceInputController.OnVoiceRecordingRequestedDelegate handler = m_onVoiceRecordingRequested;
+		if (handler != null) {
+			handler.Invoke(value0, value1);
 		}
 	}
 
@@ -146,56 +146,56 @@ public class VoiceInputController : IVoiceInputController, IDisposable {
 
 	[SpecialName]
 	protected virtual void raise_OnVoiceRecordingStopRequested() {
-		IVoiceInputController.OnVoiceRecordingStopRequestedDelegate tmp0 = m_onVoiceRecordingStopRequested;
-		if (tmp0 != null) {
-			tmp0.Invoke();
+		IVoiceInputController.OnVoiceRecordingStopRequestedDelegate handler = m_onVoiceRecordingStopRequested;
+		if (handler != null) {
+			handler.Invoke();
 		}
 	}
 
 	public virtual void initialize() {
-		Ixvalin.IVoiceInputController tmp0 = m_source;
-		if (tmp0 != null) {
-			tmp0.initialize();
+		Ixvalin.IVoiceInputController source = m_source;
+		if (source != null) {
+			source.initialize();
 		}
 		GC.KeepAlive(this);
 	}
 
 	public virtual void clean() {
-		Ixvalin.IVoiceInputController tmp0 = m_source;
-		if (tmp0 != null) {
-			tmp0.clean();
+		Ixvalin.IVoiceInputController source = m_source;
+		if (source != null) {
+			source.clean();
 		}
 		GC.KeepAlive(this);
 	}
 
 	public virtual void setDelegate(IVoiceInputControllerDelegate @delegate) {
-		Ixvalin.IVoiceInputController tmp0 = m_source;
-		if (tmp0 != null) {
-			tmp0.setDelegate(@delegate);
+		Ixvalin.IVoiceInputController source = m_source;
+		if (source != null) {
+			source.setDelegate(@delegate);
 		}
 		GC.KeepAlive(this);
 	}
 
 	public virtual void notifyRecordingState([MarshalAs(UnmanagedType.U1)] bool recording) {
-		Ixvalin.IVoiceInputController tmp0 = m_source;
-		if (tmp0 != null) {
-			tmp0.notifyRecordingState(recording);
+		Ixvalin.IVoiceInputController source = m_source;
+		if (source != null) {
+			source.notifyRecordingState(recording);
 		}
 		GC.KeepAlive(this);
 	}
 
 	public virtual void notifyTranscriptionUpdate(String text, [MarshalAs(UnmanagedType.U1)] bool isFinal, float confidence) {
-		Ixvalin.IVoiceInputController tmp0 = m_source;
-		if (tmp0 != null) {
-			tmp0.notifyTranscriptionUpdate(text, isFinal, confidence);
+		Ixvalin.IVoiceInputController source = m_source;
+		if (source != null) {
+			source.notifyTranscriptionUpdate(text, isFinal, confidence);
 		}
 		GC.KeepAlive(this);
 	}
 
 	public virtual void notifyError(EVoiceInputError error, String message) {
-		Ixvalin.IVoiceInputController tmp0 = m_source;
-		if (tmp0 != null) {
-			tmp0.notifyError(error, message);
+		Ixvalin.IVoiceInputController source = m_source;
+		if (source != null) {
+			source.notifyError(error, message);
 		}
 		GC.KeepAlive(this);
 	}
@@ -204,20 +204,20 @@ public class VoiceInputController : IVoiceInputController, IDisposable {
 	/// Returns null when there is no source.
 	/// </summary>
 	public virtual String getApiKey() {
-		Ixvalin.IVoiceInputController tmp0 = m_source;
-		if (tmp0 != null) {
-			String tmp1 = tmp0.getApiKey();
+		Ixvalin.IVoiceInputController source = m_source;
+		if (source != null) {
+			String result = source.getApiKey();
 			GC.KeepAlive(this);
-			return tmp1;
+			return result;
 		}
 		GC.KeepAlive(this);
 		return default(String);
 	}
 
 	private Ixvalin.IVoiceInputController CreateTargetInstance() {
-		Ixvalin.IVoiceInputController tmp0 = IControllerFactory.getInstance().createVoiceInputController();
+		Ixvalin.IVoiceInputController result = IControllerFactory.getInstance().createVoiceInputController();
 		GC.KeepAlive(this);
-		return tmp0;
+		return result;
 	}
 
 	/// <summary>

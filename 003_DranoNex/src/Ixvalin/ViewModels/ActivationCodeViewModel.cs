@@ -30,10 +30,10 @@ namespace Ixvalin.ViewModels
                 // The delegate is created before it is registered, so a callback arriving during
                 // setDelegate finds a delegate already in place.
                 m_delegate = new ActivationCodeViewModelDelegate(this);
-                Ixvalin.IActivationCodeViewModelController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IActivationCodeViewModelController activationCodeViewModelController = m_source;
+                if (activationCodeViewModelController != null)
                 {
-                    __target_inner__.setDelegate(m_delegate);
+                    activationCodeViewModelController.setDelegate(m_delegate);
                 }
                 // KeepAlive holds this object reachable until the native call has returned, so the
                 // GC cannot collect it while the native side may still be calling back into it.
@@ -50,10 +50,10 @@ namespace Ixvalin.ViewModels
             m_source = CreateTargetInstance();
             {
                 m_delegate = new ActivationCodeViewModelDelegate(this);
-                Ixvalin.IActivationCodeViewModelController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IActivationCodeViewModelController activationCodeViewModelController = m_source;
+                if (activationCodeViewModelController != null)
                 {
-                    __target_inner__.setDelegate(m_delegate);
+                    activationCodeViewModelController.setDelegate(m_delegate);
                 }
                 System.GC.KeepAlive(this);
             }
@@ -67,12 +67,12 @@ namespace Ixvalin.ViewModels
         private void clean_lambda()
         {
             m_delegate = null;
-            Ixvalin.IActivationCodeViewModelController __target_inner__ = m_source;
-            if (__target_inner__ != null)
+            Ixvalin.IActivationCodeViewModelController source = m_source;
+            if (source != null)
             {
                 // m_source is cleared only after clean() returns. If clean() throws, the reference
                 // stays and the next Dispose calls clean() again.
-                __target_inner__.clean();
+                source.clean();
                 m_source = null;
             }
         }
@@ -101,10 +101,10 @@ namespace Ixvalin.ViewModels
             // The handler is copied to a local first, so an unsubscribe on another thread between
             // the null check and the call cannot cause a NullReferenceException. Handlers run on
             // whichever thread the native side used for the callback.
-            System.ComponentModel.PropertyChangedEventHandler __handler_local__ = m_PropertyChanged;
-            if (__handler_local__ != null)
+            System.ComponentModel.PropertyChangedEventHandler handler = m_PropertyChanged;
+            if (handler != null)
             {
-                __handler_local__(value0, value1);
+                handler(value0, value1);
             }
         }
 
@@ -127,10 +127,10 @@ namespace Ixvalin.ViewModels
         [System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnSigninProcess()
         {
-            Ixvalin.ViewModels.IActivationCodeViewModel.OnSigninProcessDelegate __handler_local__ = m_OnSigninProcess;
-            if (__handler_local__ != null)
+            Ixvalin.ViewModels.IActivationCodeViewModel.OnSigninProcessDelegate handler = m_OnSigninProcess;
+            if (handler != null)
             {
-                __handler_local__();
+                handler();
             }
         }
 
@@ -153,10 +153,10 @@ namespace Ixvalin.ViewModels
         [System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnSigninSuccess()
         {
-            Ixvalin.ViewModels.IActivationCodeViewModel.OnSigninSuccessDelegate __handler_local__ = m_OnSigninSuccess;
-            if (__handler_local__ != null)
+            Ixvalin.ViewModels.IActivationCodeViewModel.OnSigninSuccessDelegate handler = m_OnSigninSuccess;
+            if (handler != null)
             {
-                __handler_local__();
+                handler();
             }
         }
 
@@ -183,10 +183,10 @@ namespace Ixvalin.ViewModels
         [System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnSigninError(Ixvalin.ESignInoutErrorCode value0)
         {
-            Ixvalin.ViewModels.IActivationCodeViewModel.OnSigninErrorDelegate __handler_local__ = m_OnSigninError;
-            if (__handler_local__ != null)
+            Ixvalin.ViewModels.IActivationCodeViewModel.OnSigninErrorDelegate handler = m_OnSigninError;
+            if (handler != null)
             {
-                __handler_local__(value0);
+                handler(value0);
             }
         }
 
@@ -212,10 +212,10 @@ namespace Ixvalin.ViewModels
         [System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnActiveCodeUrlUpdate(System.String value0)
         {
-            Ixvalin.ViewModels.IActivationCodeViewModel.OnActiveCodeUrlUpdateDelegate __handler_local__ = m_OnActiveCodeUrlUpdate;
-            if (__handler_local__ != null)
+            Ixvalin.ViewModels.IActivationCodeViewModel.OnActiveCodeUrlUpdateDelegate handler = m_OnActiveCodeUrlUpdate;
+            if (handler != null)
             {
-                __handler_local__(value0);
+                handler(value0);
             }
         }
 
@@ -238,20 +238,20 @@ namespace Ixvalin.ViewModels
         [System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnShowExistRoomsAlert(Ixvalin.EShowExistRoomsAlertType value0)
         {
-            Ixvalin.ViewModels.IActivationCodeViewModel.OnShowExistRoomsAlertDelegate __handler_local__ = m_OnShowExistRoomsAlert;
-            if (__handler_local__ != null)
+            Ixvalin.ViewModels.IActivationCodeViewModel.OnShowExistRoomsAlertDelegate handler = m_OnShowExistRoomsAlert;
+            if (handler != null)
             {
-                __handler_local__(value0);
+                handler(value0);
             }
         }
 
         public virtual void initialize()
         {
             {
-                Ixvalin.IActivationCodeViewModelController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IActivationCodeViewModelController source = m_source;
+                if (source != null)
                 {
-                    __target_inner__.initialize();
+                    source.initialize();
                 }
                 System.GC.KeepAlive(this);
             }
@@ -264,10 +264,10 @@ namespace Ixvalin.ViewModels
         public virtual void clean()
         {
             {
-                Ixvalin.IActivationCodeViewModelController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IActivationCodeViewModelController source = m_source;
+                if (source != null)
                 {
-                    __target_inner__.clean();
+                    source.clean();
                 }
                 System.GC.KeepAlive(this);
             }
@@ -280,10 +280,10 @@ namespace Ixvalin.ViewModels
         public virtual void setDelegate(Ixvalin.IActivationCodeViewModelControllerDelegate @delegate)
         {
             {
-                Ixvalin.IActivationCodeViewModelController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IActivationCodeViewModelController source = m_source;
+                if (source != null)
                 {
-                    __target_inner__.setDelegate(@delegate);
+                    source.setDelegate(@delegate);
                 }
                 System.GC.KeepAlive(this);
             }
@@ -292,10 +292,10 @@ namespace Ixvalin.ViewModels
         public virtual void requestSigninUrl()
         {
             {
-                Ixvalin.IActivationCodeViewModelController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IActivationCodeViewModelController source = m_source;
+                if (source != null)
                 {
-                    __target_inner__.requestSigninUrl();
+                    source.requestSigninUrl();
                 }
                 System.GC.KeepAlive(this);
             }
@@ -308,10 +308,10 @@ namespace Ixvalin.ViewModels
         public virtual void loginViaAuthcode(System.String code, System.String externDiscoveryUri, System.String tokenUri)
         {
             {
-                Ixvalin.IActivationCodeViewModelController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IActivationCodeViewModelController source = m_source;
+                if (source != null)
                 {
-                    __target_inner__.loginViaAuthcode(code, externDiscoveryUri, tokenUri);
+                    source.loginViaAuthcode(code, externDiscoveryUri, tokenUri);
                 }
                 System.GC.KeepAlive(this);
             }
@@ -320,10 +320,10 @@ namespace Ixvalin.ViewModels
         public virtual void continueToSignIn()
         {
             {
-                Ixvalin.IActivationCodeViewModelController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IActivationCodeViewModelController source = m_source;
+                if (source != null)
                 {
-                    __target_inner__.continueToSignIn();
+                    source.continueToSignIn();
                 }
                 System.GC.KeepAlive(this);
             }
@@ -332,10 +332,10 @@ namespace Ixvalin.ViewModels
         public virtual void cancelToSignIn()
         {
             {
-                Ixvalin.IActivationCodeViewModelController __target_inner__ = m_source;
-                if (__target_inner__ != null)
+                Ixvalin.IActivationCodeViewModelController source = m_source;
+                if (source != null)
                 {
-                    __target_inner__.cancelToSignIn();
+                    source.cancelToSignIn();
                 }
                 System.GC.KeepAlive(this);
             }
@@ -343,9 +343,9 @@ namespace Ixvalin.ViewModels
 
         private Ixvalin.IActivationCodeViewModelController CreateTargetInstance()
         {
-            Ixvalin.IActivationCodeViewModelController __result__ = Ixvalin.IViewModelControllerFactory.getInstance().createActivationCodeViewModelController();
+            Ixvalin.IActivationCodeViewModelController result = Ixvalin.IViewModelControllerFactory.getInstance().createActivationCodeViewModelController();
             System.GC.KeepAlive(this);
-            return __result__;
+            return result;
         }
 
         /// <summary>
@@ -384,10 +384,10 @@ namespace Ixvalin.ViewModels
             public virtual void onSigninProcess()
             {
                 {
-                    ViewModels.ActivationCodeViewModel __target_inner__ = m_viewModel;
-                    if (__target_inner__ != null)
+                    ViewModels.ActivationCodeViewModel viewModel = m_viewModel;
+                    if (viewModel != null)
                     {
-                        __target_inner__.raise_OnSigninProcess();
+                        viewModel.raise_OnSigninProcess();
                     }
                     System.GC.KeepAlive(this);
                 }
@@ -396,10 +396,10 @@ namespace Ixvalin.ViewModels
             public virtual void onSigninSuccess()
             {
                 {
-                    ViewModels.ActivationCodeViewModel __target_inner__ = m_viewModel;
-                    if (__target_inner__ != null)
+                    ViewModels.ActivationCodeViewModel viewModel = m_viewModel;
+                    if (viewModel != null)
                     {
-                        __target_inner__.raise_OnSigninSuccess();
+                        viewModel.raise_OnSigninSuccess();
                     }
                     System.GC.KeepAlive(this);
                 }
@@ -408,10 +408,10 @@ namespace Ixvalin.ViewModels
             public virtual void onSigninError(Ixvalin.ESignInoutErrorCode errorcode)
             {
                 {
-                    ViewModels.ActivationCodeViewModel __target_inner__ = m_viewModel;
-                    if (__target_inner__ != null)
+                    ViewModels.ActivationCodeViewModel viewModel = m_viewModel;
+                    if (viewModel != null)
                     {
-                        __target_inner__.raise_OnSigninError(errorcode);
+                        viewModel.raise_OnSigninError(errorcode);
                     }
                     System.GC.KeepAlive(this);
                 }
@@ -420,10 +420,10 @@ namespace Ixvalin.ViewModels
             public virtual void onActiveCodeUrlUpdate(System.String url)
             {
                 {
-                    ViewModels.ActivationCodeViewModel __target_inner__ = m_viewModel;
-                    if (__target_inner__ != null)
+                    ViewModels.ActivationCodeViewModel viewModel = m_viewModel;
+                    if (viewModel != null)
                     {
-                        __target_inner__.raise_OnActiveCodeUrlUpdate(url);
+                        viewModel.raise_OnActiveCodeUrlUpdate(url);
                     }
                     System.GC.KeepAlive(this);
                 }
@@ -432,10 +432,10 @@ namespace Ixvalin.ViewModels
             public virtual void onShowExistRoomsAlert(Ixvalin.EShowExistRoomsAlertType alertType)
             {
                 {
-                    ViewModels.ActivationCodeViewModel __target_inner__ = m_viewModel;
-                    if (__target_inner__ != null)
+                    ViewModels.ActivationCodeViewModel viewModel = m_viewModel;
+                    if (viewModel != null)
                     {
-                        __target_inner__.raise_OnShowExistRoomsAlert(alertType);
+                        viewModel.raise_OnShowExistRoomsAlert(alertType);
                     }
                     System.GC.KeepAlive(this);
                 }

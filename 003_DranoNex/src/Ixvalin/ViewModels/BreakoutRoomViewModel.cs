@@ -64,9 +64,9 @@ public class BreakoutRoomViewModel : INotifyPropertyChanged, IBreakoutRoomViewMo
 		m_delegate = @delegate;
 		// With a null source the view model never receives updates, and its getters return
 		// defaults.
-		IBreakoutRoomViewModelController tmp0 = m_source;
-		if (tmp0 != null) {
-			tmp0.setDelegate(@delegate);
+		IBreakoutRoomViewModelController breakoutRoomViewModelController = m_source;
+		if (breakoutRoomViewModelController != null) {
+			breakoutRoomViewModelController.setDelegate(@delegate);
 		}
 		GC.KeepAlive(this);
 	}
@@ -75,9 +75,9 @@ public class BreakoutRoomViewModel : INotifyPropertyChanged, IBreakoutRoomViewMo
 		m_source = CreateTargetInstance();
 		BreakoutRoomViewModelDelegate @delegate = new BreakoutRoomViewModelDelegate(this);
 		m_delegate = @delegate;
-		IBreakoutRoomViewModelController tmp0 = m_source;
-		if (tmp0 != null) {
-			tmp0.setDelegate(@delegate);
+		IBreakoutRoomViewModelController breakoutRoomViewModelController = m_source;
+		if (breakoutRoomViewModelController != null) {
+			breakoutRoomViewModelController.setDelegate(@delegate);
 		}
 		GC.KeepAlive(this);
 	}
@@ -86,9 +86,9 @@ public class BreakoutRoomViewModel : INotifyPropertyChanged, IBreakoutRoomViewMo
 		// Clears the delegate, cleans the native side, then nulls m_source so repeated Dispose
 		// calls are harmless.
 		m_delegate = null;
-		IBreakoutRoomViewModelController tmp0 = m_source;
-		if (tmp0 != null) {
-			tmp0.clean();
+		IBreakoutRoomViewModelController source = m_source;
+		if (source != null) {
+			source.clean();
 			m_source = null;
 		}
 	}
@@ -109,9 +109,9 @@ public class BreakoutRoomViewModel : INotifyPropertyChanged, IBreakoutRoomViewMo
 	[SpecialName]
 	protected virtual void raise_PropertyChanged(Object value0, PropertyChangedEventArgs value1) {
 		// Local copy guards against a concurrent removal between the null check and the invoke.
-		PropertyChangedEventHandler tmp0 = m_propertyChanged;
-		if (tmp0 != null) {
-			tmp0.Invoke(value0, value1);
+		PropertyChangedEventHandler handler = m_propertyChanged;
+		if (handler != null) {
+			handler.Invoke(value0, value1);
 		}
 	}
 
@@ -123,9 +123,9 @@ public class BreakoutRoomViewModel : INotifyPropertyChanged, IBreakoutRoomViewMo
 		get {
 			// Without a source this yields default(AutoCloseDataOfBR), and that value replaces the
 			// cached one.
-			AutoCloseDataOfBR tmp0 = getBRAutoCloseData();
-			m_BRAutoCloseData = tmp0;
-			return tmp0;
+			AutoCloseDataOfBR result = getBRAutoCloseData();
+			m_BRAutoCloseData = result;
+			return result;
 		}
 		// Private: only the native callback path updates the value and notifies listeners.
 		private set {
@@ -149,32 +149,32 @@ public class BreakoutRoomViewModel : INotifyPropertyChanged, IBreakoutRoomViewMo
 
 	[SpecialName]
 	protected virtual void raise_OnBRAutoCloseData(AutoCloseDataOfBR value0) {
-		IBreakoutRoomViewModel.OnBRAutoCloseDataDelegate tmp0 = m_onBRAutoCloseData;
-		if (tmp0 != null) {
-			tmp0.Invoke(value0);
+		IBreakoutRoomViewModel.OnBRAutoCloseDataDelegate handler = m_onBRAutoCloseData;
+		if (handler != null) {
+			handler.Invoke(value0);
 		}
 	}
 
 	public virtual void initialize() {
-		IBreakoutRoomViewModelController tmp0 = m_source;
-		if (tmp0 != null) {
-			tmp0.initialize();
+		IBreakoutRoomViewModelController source = m_source;
+		if (source != null) {
+			source.initialize();
 		}
 		GC.KeepAlive(this);
 	}
 
 	public virtual void clean() {
-		IBreakoutRoomViewModelController tmp0 = m_source;
-		if (tmp0 != null) {
-			tmp0.clean();
+		IBreakoutRoomViewModelController source = m_source;
+		if (source != null) {
+			source.clean();
 		}
 		GC.KeepAlive(this);
 	}
 
 	public virtual void setDelegate(IBreakoutRoomViewModelControllerDelegate @delegate) {
-		IBreakoutRoomViewModelController tmp0 = m_source;
-		if (tmp0 != null) {
-			tmp0.setDelegate(@delegate);
+		IBreakoutRoomViewModelController source = m_source;
+		if (source != null) {
+			source.setDelegate(@delegate);
 		}
 		GC.KeepAlive(this);
 	}
@@ -184,11 +184,11 @@ public class BreakoutRoomViewModel : INotifyPropertyChanged, IBreakoutRoomViewMo
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
 	public virtual bool enableBRAutoClose() {
-		IBreakoutRoomViewModelController tmp0 = m_source;
-		if (tmp0 != null) {
-			bool tmp1 = tmp0.enableBRAutoClose();
+		IBreakoutRoomViewModelController source = m_source;
+		if (source != null) {
+			bool result = source.enableBRAutoClose();
 			GC.KeepAlive(this);
-			return tmp1;
+			return result;
 		}
 		GC.KeepAlive(this);
 		return default(bool);
@@ -199,22 +199,22 @@ public class BreakoutRoomViewModel : INotifyPropertyChanged, IBreakoutRoomViewMo
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
 	public virtual bool enableBRCountDown() {
-		IBreakoutRoomViewModelController tmp0 = m_source;
-		if (tmp0 != null) {
-			bool tmp1 = tmp0.enableBRCountDown();
+		IBreakoutRoomViewModelController source = m_source;
+		if (source != null) {
+			bool result = source.enableBRCountDown();
 			GC.KeepAlive(this);
-			return tmp1;
+			return result;
 		}
 		GC.KeepAlive(this);
 		return default(bool);
 	}
 
 	public virtual AutoCloseDataOfBR getBRAutoCloseData() {
-		IBreakoutRoomViewModelController tmp0 = m_source;
-		if (tmp0 != null) {
-			AutoCloseDataOfBR tmp1 = tmp0.getBRAutoCloseData();
+		IBreakoutRoomViewModelController source = m_source;
+		if (source != null) {
+			AutoCloseDataOfBR result = source.getBRAutoCloseData();
 			GC.KeepAlive(this);
-			return tmp1;
+			return result;
 		}
 		GC.KeepAlive(this);
 		return default(AutoCloseDataOfBR);
@@ -225,9 +225,9 @@ public class BreakoutRoomViewModel : INotifyPropertyChanged, IBreakoutRoomViewMo
 	/// elsewhere.
 	/// </summary>
 	private IBreakoutRoomViewModelController CreateTargetInstance() {
-		IBreakoutRoomViewModelController tmp0 = IViewModelControllerFactory.getInstance().createBreakoutRoomViewModelController();
+		IBreakoutRoomViewModelController result = IViewModelControllerFactory.getInstance().createBreakoutRoomViewModelController();
 		GC.KeepAlive(this);
-		return tmp0;
+		return result;
 	}
 
 	/// <summary>

@@ -21,11 +21,11 @@ namespace Ixvalin.ViewModels {
             m_source = source;
             // The delegate is kept in m_delegate as well as given to the source, so this object
             // holds its own reference to it for as long as it lives.
-            SelectRoomViewModelDelegate __dg__ = new SelectRoomViewModelDelegate(this);
-            m_delegate = __dg__;
-            var __tg__ = m_source;
-            if (__tg__ != null) {
-                __tg__.setDelegate(__dg__);
+            SelectRoomViewModelDelegate selectRoomViewModelDelegate = new SelectRoomViewModelDelegate(this);
+            m_delegate = selectRoomViewModelDelegate;
+            var selectRoomViewModelController = m_source;
+            if (selectRoomViewModelController != null) {
+                selectRoomViewModelController.setDelegate(selectRoomViewModelDelegate);
             }
             // Keeps this object reachable until the constructor returns, so it cannot be collected
             // while the source is still being wired to it.
@@ -38,11 +38,11 @@ namespace Ixvalin.ViewModels {
         /// </summary>
         public SelectRoomViewModel() {
             m_source = CreateTargetInstance();
-            SelectRoomViewModelDelegate __dg__ = new SelectRoomViewModelDelegate(this);
-            m_delegate = __dg__;
-            var __tg__ = m_source;
-            if (__tg__ != null) {
-                __tg__.setDelegate(__dg__);
+            SelectRoomViewModelDelegate selectRoomViewModelDelegate = new SelectRoomViewModelDelegate(this);
+            m_delegate = selectRoomViewModelDelegate;
+            var selectRoomViewModelController = m_source;
+            if (selectRoomViewModelController != null) {
+                selectRoomViewModelController.setDelegate(selectRoomViewModelDelegate);
             }
             GC.KeepAlive(this);
         }
@@ -55,9 +55,9 @@ namespace Ixvalin.ViewModels {
             m_delegate = null;
             // The field is copied to a local first, so the null check and the call both act on the
             // same reference.
-            var __tg__ = m_source;
-            if (__tg__ != null) {
-                __tg__.clean();
+            var source = m_source;
+            if (source != null) {
+                source.clean();
                 m_source = null;
             }
         }
@@ -65,9 +65,9 @@ namespace Ixvalin.ViewModels {
         public virtual event PropertyChangedEventHandler PropertyChanged;
         [SpecialName]
         protected virtual void raise_PropertyChanged(object value0, PropertyChangedEventArgs value1) {
-            PropertyChangedEventHandler __rtDelegate__ = PropertyChanged;
-            if ((__rtDelegate__ != null)) {
-                __rtDelegate__(value0, value1);
+            PropertyChangedEventHandler handler = PropertyChanged;
+            if ((handler != null)) {
+                handler(value0, value1);
             }
         }
 
@@ -78,81 +78,81 @@ namespace Ixvalin.ViewModels {
         public virtual event ISelectRoomViewModel.OnRoomListUpdatedDelegate OnRoomListUpdated;
         [SpecialName]
         protected virtual void raise_OnRoomListUpdated(List<RoomInfo> value0) {
-            ISelectRoomViewModel.OnRoomListUpdatedDelegate __rtDelegate__ = OnRoomListUpdated;
-            if ((__rtDelegate__ != null)) {
-                __rtDelegate__(value0);
+            ISelectRoomViewModel.OnRoomListUpdatedDelegate handler = OnRoomListUpdated;
+            if ((handler != null)) {
+                handler(value0);
             }
         }
 
         public virtual event ISelectRoomViewModel.OnSigninProcessDelegate OnSigninProcess;
         [SpecialName]
         protected virtual void raise_OnSigninProcess() {
-            ISelectRoomViewModel.OnSigninProcessDelegate __rtDelegate__ = OnSigninProcess;
-            if ((__rtDelegate__ != null)) {
-                __rtDelegate__();
+            ISelectRoomViewModel.OnSigninProcessDelegate handler = OnSigninProcess;
+            if ((handler != null)) {
+                handler();
             }
         }
 
         public virtual event ISelectRoomViewModel.OnSigninSuccessDelegate OnSigninSuccess;
         [SpecialName]
         protected virtual void raise_OnSigninSuccess() {
-            ISelectRoomViewModel.OnSigninSuccessDelegate __rtDelegate__ = OnSigninSuccess;
-            if ((__rtDelegate__ != null)) {
-                __rtDelegate__();
+            ISelectRoomViewModel.OnSigninSuccessDelegate handler = OnSigninSuccess;
+            if ((handler != null)) {
+                handler();
             }
         }
 
         public virtual event ISelectRoomViewModel.OnSigninErrorDelegate OnSigninError;
         [SpecialName]
         protected virtual void raise_OnSigninError(ESignInoutErrorCode value0) {
-            ISelectRoomViewModel.OnSigninErrorDelegate __rtDelegate__ = OnSigninError;
-            if ((__rtDelegate__ != null)) {
-                __rtDelegate__(value0);
+            ISelectRoomViewModel.OnSigninErrorDelegate handler = OnSigninError;
+            if ((handler != null)) {
+                handler(value0);
             }
         }
 
         public virtual event ISelectRoomViewModel.OnRoomAuthcodeErrorDelegate OnRoomAuthcodeError;
         [SpecialName]
         protected virtual void raise_OnRoomAuthcodeError(ESignInoutErrorCode value0) {
-            ISelectRoomViewModel.OnRoomAuthcodeErrorDelegate __rtDelegate__ = OnRoomAuthcodeError;
-            if ((__rtDelegate__ != null)) {
-                __rtDelegate__(value0);
+            ISelectRoomViewModel.OnRoomAuthcodeErrorDelegate handler = OnRoomAuthcodeError;
+            if ((handler != null)) {
+                handler(value0);
             }
         }
 
         public virtual event ISelectRoomViewModel.OnRefreshRoomListErrorDelegate OnRefreshRoomListError;
         [SpecialName]
         protected virtual void raise_OnRefreshRoomListError(ESignInoutErrorCode value0) {
-            ISelectRoomViewModel.OnRefreshRoomListErrorDelegate __rtDelegate__ = OnRefreshRoomListError;
-            if ((__rtDelegate__ != null)) {
-                __rtDelegate__(value0);
+            ISelectRoomViewModel.OnRefreshRoomListErrorDelegate handler = OnRefreshRoomListError;
+            if ((handler != null)) {
+                handler(value0);
             }
         }
 
         public virtual event ISelectRoomViewModel.OnRoomAdminSignoutSuccessDelegate OnRoomAdminSignoutSuccess;
         [SpecialName]
         protected virtual void raise_OnRoomAdminSignoutSuccess() {
-            ISelectRoomViewModel.OnRoomAdminSignoutSuccessDelegate __rtDelegate__ = OnRoomAdminSignoutSuccess;
-            if ((__rtDelegate__ != null)) {
-                __rtDelegate__();
+            ISelectRoomViewModel.OnRoomAdminSignoutSuccessDelegate handler = OnRoomAdminSignoutSuccess;
+            if ((handler != null)) {
+                handler();
             }
         }
 
         public virtual event ISelectRoomViewModel.OnRoomAdminSignoutErrorDelegate OnRoomAdminSignoutError;
         [SpecialName]
         protected virtual void raise_OnRoomAdminSignoutError(ESignInoutErrorCode value0) {
-            ISelectRoomViewModel.OnRoomAdminSignoutErrorDelegate __rtDelegate__ = OnRoomAdminSignoutError;
-            if ((__rtDelegate__ != null)) {
-                __rtDelegate__(value0);
+            ISelectRoomViewModel.OnRoomAdminSignoutErrorDelegate handler = OnRoomAdminSignoutError;
+            if ((handler != null)) {
+                handler(value0);
             }
         }
 
         public virtual event ISelectRoomViewModel.OnShowExistRoomsAlertDelegate OnShowExistRoomsAlert;
         [SpecialName]
         protected virtual void raise_OnShowExistRoomsAlert(EShowExistRoomsAlertType value0) {
-            ISelectRoomViewModel.OnShowExistRoomsAlertDelegate __rtDelegate__ = OnShowExistRoomsAlert;
-            if ((__rtDelegate__ != null)) {
-                __rtDelegate__(value0);
+            ISelectRoomViewModel.OnShowExistRoomsAlertDelegate handler = OnShowExistRoomsAlert;
+            if ((handler != null)) {
+                handler(value0);
             }
         }
 
@@ -162,9 +162,9 @@ namespace Ixvalin.ViewModels {
         /// silently. None of them reports a missing source.
         /// </summary>
         public virtual void initialize() {
-            var __tg__ = m_source;
-            if (__tg__ != null) {
-                __tg__.initialize();
+            var source = m_source;
+            if (source != null) {
+                source.initialize();
             }
             GC.KeepAlive(this);
         }
@@ -173,9 +173,9 @@ namespace Ixvalin.ViewModels {
         /// Unlike Dispose, this keeps m_source, so the source can still be called afterwards.
         /// </summary>
         public virtual void clean() {
-            var __tg__ = m_source;
-            if (__tg__ != null) {
-                __tg__.clean();
+            var source = m_source;
+            if (source != null) {
+                source.clean();
             }
             GC.KeepAlive(this);
         }
@@ -185,9 +185,9 @@ namespace Ixvalin.ViewModels {
         /// this object stop firing until the inner delegate is set again.
         /// </summary>
         public virtual void setDelegate(ISelectRoomViewModelControllerDelegate @delegate) {
-            var __tg__ = m_source;
-            if (__tg__ != null) {
-                __tg__.setDelegate(@delegate);
+            var source = m_source;
+            if (source != null) {
+                source.setDelegate(@delegate);
             }
             GC.KeepAlive(this);
         }
@@ -197,9 +197,9 @@ namespace Ixvalin.ViewModels {
         /// OnRefreshRoomListError, not as a return value.
         /// </summary>
         public virtual void loadRoomList(string pattern) {
-            var __tg__ = m_source;
-            if (__tg__ != null) {
-                __tg__.loadRoomList(pattern);
+            var source = m_source;
+            if (source != null) {
+                source.loadRoomList(pattern);
             }
             GC.KeepAlive(this);
         }
@@ -208,17 +208,17 @@ namespace Ixvalin.ViewModels {
         /// The outcome arrives later through the sign-in events, not as a return value.
         /// </summary>
         public virtual void loginViaRoomExtensionId(long extensionid) {
-            var __tg__ = m_source;
-            if (__tg__ != null) {
-                __tg__.loginViaRoomExtensionId(extensionid);
+            var source = m_source;
+            if (source != null) {
+                source.loginViaRoomExtensionId(extensionid);
             }
             GC.KeepAlive(this);
         }
 
         public virtual void roomAdminSignOut() {
-            var __tg__ = m_source;
-            if (__tg__ != null) {
-                __tg__.roomAdminSignOut();
+            var source = m_source;
+            if (source != null) {
+                source.roomAdminSignOut();
             }
             GC.KeepAlive(this);
         }
@@ -228,25 +228,25 @@ namespace Ixvalin.ViewModels {
         /// state.
         /// </summary>
         public virtual void continueToSignIn() {
-            var __tg__ = m_source;
-            if (__tg__ != null) {
-                __tg__.continueToSignIn();
+            var source = m_source;
+            if (source != null) {
+                source.continueToSignIn();
             }
             GC.KeepAlive(this);
         }
 
         public virtual void cancelToSignIn() {
-            var __tg__ = m_source;
-            if (__tg__ != null) {
-                __tg__.cancelToSignIn();
+            var source = m_source;
+            if (source != null) {
+                source.cancelToSignIn();
             }
             GC.KeepAlive(this);
         }
 
         private ISelectRoomViewModelController CreateTargetInstance() {
-            ISelectRoomViewModelController ret_ = IViewModelControllerFactory.getInstance().createSelectRoomViewModelController();
+            ISelectRoomViewModelController result = IViewModelControllerFactory.getInstance().createSelectRoomViewModelController();
             GC.KeepAlive(this);
-            return ret_;
+            return result;
         }
 
         /// <summary>
@@ -261,73 +261,73 @@ namespace Ixvalin.ViewModels {
             }
 
             public virtual void onRoomListUpdated(List<RoomInfo> items) {
-                var __tg__ = m_viewModel;
-                if (__tg__ != null) {
-                    __tg__.raise_OnRoomListUpdated(items);
+                var viewModel = m_viewModel;
+                if (viewModel != null) {
+                    viewModel.raise_OnRoomListUpdated(items);
                 }
                 GC.KeepAlive(this);
             }
 
             public virtual void onSigninProcess() {
-                var __tg__ = m_viewModel;
-                if (__tg__ != null) {
-                    __tg__.raise_OnSigninProcess();
+                var viewModel = m_viewModel;
+                if (viewModel != null) {
+                    viewModel.raise_OnSigninProcess();
                 }
                 GC.KeepAlive(this);
             }
 
             public virtual void onSigninSuccess() {
-                var __tg__ = m_viewModel;
-                if (__tg__ != null) {
-                    __tg__.raise_OnSigninSuccess();
+                var viewModel = m_viewModel;
+                if (viewModel != null) {
+                    viewModel.raise_OnSigninSuccess();
                 }
                 GC.KeepAlive(this);
             }
 
             public virtual void onSigninError(ESignInoutErrorCode errorcode) {
-                var __tg__ = m_viewModel;
-                if (__tg__ != null) {
-                    __tg__.raise_OnSigninError(errorcode);
+                var viewModel = m_viewModel;
+                if (viewModel != null) {
+                    viewModel.raise_OnSigninError(errorcode);
                 }
                 GC.KeepAlive(this);
             }
 
             public virtual void onRoomAuthcodeError(ESignInoutErrorCode errorcode) {
-                var __tg__ = m_viewModel;
-                if (__tg__ != null) {
-                    __tg__.raise_OnRoomAuthcodeError(errorcode);
+                var viewModel = m_viewModel;
+                if (viewModel != null) {
+                    viewModel.raise_OnRoomAuthcodeError(errorcode);
                 }
                 GC.KeepAlive(this);
             }
 
             public virtual void onRefreshRoomListError(ESignInoutErrorCode errorcode) {
-                var __tg__ = m_viewModel;
-                if (__tg__ != null) {
-                    __tg__.raise_OnRefreshRoomListError(errorcode);
+                var viewModel = m_viewModel;
+                if (viewModel != null) {
+                    viewModel.raise_OnRefreshRoomListError(errorcode);
                 }
                 GC.KeepAlive(this);
             }
 
             public virtual void onRoomAdminSignoutSuccess() {
-                var __tg__ = m_viewModel;
-                if (__tg__ != null) {
-                    __tg__.raise_OnRoomAdminSignoutSuccess();
+                var viewModel = m_viewModel;
+                if (viewModel != null) {
+                    viewModel.raise_OnRoomAdminSignoutSuccess();
                 }
                 GC.KeepAlive(this);
             }
 
             public virtual void onRoomAdminSignoutError(ESignInoutErrorCode errorcode) {
-                var __tg__ = m_viewModel;
-                if (__tg__ != null) {
-                    __tg__.raise_OnRoomAdminSignoutError(errorcode);
+                var viewModel = m_viewModel;
+                if (viewModel != null) {
+                    viewModel.raise_OnRoomAdminSignoutError(errorcode);
                 }
                 GC.KeepAlive(this);
             }
 
             public virtual void onShowExistRoomsAlert(EShowExistRoomsAlertType alertType) {
-                var __tg__ = m_viewModel;
-                if (__tg__ != null) {
-                    __tg__.raise_OnShowExistRoomsAlert(alertType);
+                var viewModel = m_viewModel;
+                if (viewModel != null) {
+                    viewModel.raise_OnShowExistRoomsAlert(alertType);
                 }
                 GC.KeepAlive(this);
             }
