@@ -24,10 +24,10 @@ namespace Ixvalin.Controllers
             // check isPublicKeyReady and isUserKeyReady after subscribing.
             var @delegate = new RoomsFeatureFlagControllerDelegate(this);
             m_delegate = @delegate;
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var roomsFeatureFlagController = m_source;
+            if (roomsFeatureFlagController != null)
             {
-                genVarsa.setDelegate(@delegate);
+                roomsFeatureFlagController.setDelegate(@delegate);
             }
         }
         /// <summary>
@@ -38,10 +38,10 @@ namespace Ixvalin.Controllers
             m_source = CreateTargetInstance();
             var @delegate = new RoomsFeatureFlagControllerDelegate(this);
             m_delegate = @delegate;
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var roomsFeatureFlagController = m_source;
+            if (roomsFeatureFlagController != null)
             {
-                genVarsa.setDelegate(@delegate);
+                roomsFeatureFlagController.setDelegate(@delegate);
             }
         }
 
@@ -67,10 +67,10 @@ namespace Ixvalin.Controllers
             // The delegate stays registered with the source and still points back here. Any later
             // callback still raises events on this object.
             this.m_delegate = null;
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                genVarsa.clean();
+                source.clean();
 
                 m_source = null;
             }
@@ -101,10 +101,10 @@ namespace Ixvalin.Controllers
         {
             // Snapshot of the handler list. A concurrent remove after this point does not stop the
             // removed handler from running this one time.
-            var eh = eventHandler0;
-            if (eh != null)
+            var handler = eventHandler0;
+            if (handler != null)
             {
-                eh.Invoke(value0);
+                handler.Invoke(value0);
             }
         }
         /// <summary>
@@ -131,10 +131,10 @@ namespace Ixvalin.Controllers
         protected virtual void raise_OnExchangedFeatureList(
         )
         {
-            var eh = eventHandler1;
-            if (eh != null)
+            var handler = eventHandler1;
+            if (handler != null)
             {
-                eh.Invoke();
+                handler.Invoke();
             }
         }
         public virtual event IRoomsFeatureFlagController.OnPublicFeatureFlagReadyDelegate OnPublicFeatureFlagReady
@@ -157,10 +157,10 @@ namespace Ixvalin.Controllers
         protected virtual void raise_OnPublicFeatureFlagReady(
         )
         {
-            var eh = eventHandler2;
-            if (eh != null)
+            var handler = eventHandler2;
+            if (handler != null)
             {
-                eh.Invoke();
+                handler.Invoke();
             }
         }
         public virtual event IRoomsFeatureFlagController.OnUserFeatureFlagReadyDelegate OnUserFeatureFlagReady
@@ -183,18 +183,18 @@ namespace Ixvalin.Controllers
         protected virtual void raise_OnUserFeatureFlagReady(
         )
         {
-            var eh = eventHandler3;
-            if (eh != null)
+            var handler = eventHandler3;
+            if (handler != null)
             {
-                eh.Invoke();
+                handler.Invoke();
             }
         }
         public virtual void initialize()
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                genVarsa.initialize();
+                source.initialize();
             }
         }
         /// <summary>
@@ -203,10 +203,10 @@ namespace Ixvalin.Controllers
         /// </summary>
         public virtual void clean()
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                genVarsa.clean();
+                source.clean();
             }
         }
         /// <summary>
@@ -217,10 +217,10 @@ namespace Ixvalin.Controllers
             IRoomsFeatureFlagControllerDelegate @delegate
         )
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                genVarsa.setDelegate(@delegate);
+                source.setDelegate(@delegate);
             }
         }
         /// <summary>
@@ -231,28 +231,28 @@ namespace Ixvalin.Controllers
             string key
         )
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                return genVarsa.isFeatureEnabled(key);
+                return source.isFeatureEnabled(key);
             }
             return default(bool);
         }
         public virtual bool isUserKeyReady()
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                return genVarsa.isUserKeyReady();
+                return source.isUserKeyReady();
             }
             return default(bool);
         }
         public virtual bool isPublicKeyReady()
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                return genVarsa.isPublicKeyReady();
+                return source.isPublicKeyReady();
             }
             return default(bool);
         }
@@ -260,10 +260,10 @@ namespace Ixvalin.Controllers
             string key
         )
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                return genVarsa.isFeatureCompatible(key);
+                return source.isFeatureCompatible(key);
             }
             return default(bool);
         }
@@ -274,10 +274,10 @@ namespace Ixvalin.Controllers
             string key
         )
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                return genVarsa.getFeatureFlagInt(key);
+                return source.getFeatureFlagInt(key);
             }
             return default(long);
         }
@@ -288,10 +288,10 @@ namespace Ixvalin.Controllers
             string key
         )
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                return genVarsa.getFeatureFlagString(key);
+                return source.getFeatureFlagString(key);
             }
             return default(string);
         }
@@ -299,10 +299,10 @@ namespace Ixvalin.Controllers
             string key
         )
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                return genVarsa.getFeatureFlagJson(key);
+                return source.getFeatureFlagJson(key);
             }
             return default(string);
         }
@@ -315,10 +315,10 @@ namespace Ixvalin.Controllers
         bool defaultValue
         )
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                return genVarsa.isFeatureEnabledWithDefault(key, defaultValue);
+                return source.isFeatureEnabledWithDefault(key, defaultValue);
             }
             return default(bool);
         }
@@ -327,10 +327,10 @@ namespace Ixvalin.Controllers
         long defaultValue
         )
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                return genVarsa.getFeatureFlagIntWithDefault(key, defaultValue);
+                return source.getFeatureFlagIntWithDefault(key, defaultValue);
             }
             return default(long);
         }
@@ -339,10 +339,10 @@ namespace Ixvalin.Controllers
             string defaultValue
         )
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                return genVarsa.getFeatureFlagStringWithDefault(key, defaultValue ?? null);
+                return source.getFeatureFlagStringWithDefault(key, defaultValue ?? null);
             }
             return default(string);
         }
@@ -351,10 +351,10 @@ namespace Ixvalin.Controllers
             string defaultValue
         )
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                return genVarsa.getFeatureFlagJsonWithDefault(key, defaultValue ?? null);
+                return source.getFeatureFlagJsonWithDefault(key, defaultValue ?? null);
             }
             return default(string);
         }
@@ -412,37 +412,37 @@ namespace Ixvalin.Controllers
             {
                 // Copying to a local means the null check and the raise call see the same
                 // reference even if __disposeProxy runs concurrently.
-                var genVarsa = m_controller;
-                if (genVarsa != null)
+                var controller = m_controller;
+                if (controller != null)
                 {
-                    genVarsa.raise_OnFeatureToggleChanged(key);
+                    controller.raise_OnFeatureToggleChanged(key);
                 }
             }
             public virtual void onExchangedFeatureList(
             )
             {
-                var genVarsa = m_controller;
-                if (genVarsa != null)
+                var controller = m_controller;
+                if (controller != null)
                 {
-                    genVarsa.raise_OnExchangedFeatureList();
+                    controller.raise_OnExchangedFeatureList();
                 }
             }
             public virtual void onPublicFeatureFlagReady(
             )
             {
-                var genVarsa = m_controller;
-                if (genVarsa != null)
+                var controller = m_controller;
+                if (controller != null)
                 {
-                    genVarsa.raise_OnPublicFeatureFlagReady();
+                    controller.raise_OnPublicFeatureFlagReady();
                 }
             }
             public virtual void onUserFeatureFlagReady(
             )
             {
-                var genVarsa = m_controller;
-                if (genVarsa != null)
+                var controller = m_controller;
+                if (controller != null)
                 {
-                    genVarsa.raise_OnUserFeatureFlagReady();
+                    controller.raise_OnUserFeatureFlagReady();
                 }
             }
 

@@ -113,10 +113,10 @@ namespace Ixvalin.Controllers
 		{
 			// Reading the field into a local once means a handler removed on another thread during
 			// the raise cannot cause a null invocation.
-			IRoomsUserGuideController.OnGuideListUpdateDelegate local = OnGuideListUpdate_Delegate;
-			if (local != null)
+			IRoomsUserGuideController.OnGuideListUpdateDelegate handler = OnGuideListUpdate_Delegate;
+			if (handler != null)
 			{
-				local();
+				handler();
 			}
 		}
         #endregion
@@ -145,10 +145,10 @@ namespace Ixvalin.Controllers
         /// </summary>
 		protected virtual void raise_OnNewExposureCycle()
 		{
-			IRoomsUserGuideController.OnNewExposureCycleDelegate local = OnNewExposureCycle_Delegate;
-			if (local != null)
+			IRoomsUserGuideController.OnNewExposureCycleDelegate handler = OnNewExposureCycle_Delegate;
+			if (handler != null)
 			{
-				local();
+				handler();
 			}
 		}
         #endregion
@@ -324,9 +324,9 @@ namespace Ixvalin.Controllers
             #region onGuideListUpdate
             public virtual void onGuideListUpdate()
             {
-                var con = m_controller;
-                if (!ReferenceEquals(con, null)) {
-                    con.raise_OnGuideListUpdate();
+                var controller = m_controller;
+                if (!ReferenceEquals(controller, null)) {
+                    controller.raise_OnGuideListUpdate();
                 }
                 GC.KeepAlive(this);
             }
@@ -334,9 +334,9 @@ namespace Ixvalin.Controllers
             #region onNewExposureCycle
             public virtual void onNewExposureCycle()
             {
-                var con = m_controller;
-                if (!ReferenceEquals(con, null)) {
-                    con.raise_OnNewExposureCycle();
+                var controller = m_controller;
+                if (!ReferenceEquals(controller, null)) {
+                    controller.raise_OnNewExposureCycle();
                 }
                 GC.KeepAlive(this);
             }

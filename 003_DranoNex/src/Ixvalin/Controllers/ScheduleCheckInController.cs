@@ -99,10 +99,10 @@ namespace Ixvalin.Controllers
 			// The handler list is snapshotted into a local before invoking, so concurrent removal
 			// cannot make the call hit null. A handler removed just before the call may still run
 			// once.
-			IScheduleCheckInController.OnCheckInResultDelegate local = OnCheckInResult_Delegate;
-			if (local != null)
+			IScheduleCheckInController.OnCheckInResultDelegate handler = OnCheckInResult_Delegate;
+			if (handler != null)
 			{
-				local(value0, value1);
+				handler(value0, value1);
 			}
 		}
 		/// <summary>
@@ -135,10 +135,10 @@ namespace Ixvalin.Controllers
         /// </summary>
 		protected virtual void raise_OnCheckOutResult(string value0, bool value1)
 		{
-			IScheduleCheckInController.OnCheckOutResultDelegate local = OnCheckOutResult_Delegate;
-			if (local != null)
+			IScheduleCheckInController.OnCheckOutResultDelegate handler = OnCheckOutResult_Delegate;
+			if (handler != null)
 			{
-				local(value0, value1);
+				handler(value0, value1);
 			}
 		}
 		/// <summary>
@@ -171,10 +171,10 @@ namespace Ixvalin.Controllers
 		{
 			// The list from the source is passed straight through, so subscribers share that same
 			// list object. Per the event description it is optional and may be null.
-			IScheduleCheckInController.OnCheckInStatusUpdateDelegate local = OnCheckInStatusUpdate_Delegate;
-			if (local != null)
+			IScheduleCheckInController.OnCheckInStatusUpdateDelegate handler = OnCheckInStatusUpdate_Delegate;
+			if (handler != null)
 			{
-				local(value0);
+				handler(value0);
 			}
 		}
 		/// <summary>
@@ -205,10 +205,10 @@ namespace Ixvalin.Controllers
         /// </summary>
 		protected virtual void raise_OnCheckInFeatureEnabledChanged(bool value0)
 		{
-			IScheduleCheckInController.OnCheckInFeatureEnabledChangedDelegate local = OnCheckInFeatureEnabledChanged_Delegate;
-			if (local != null)
+			IScheduleCheckInController.OnCheckInFeatureEnabledChangedDelegate handler = OnCheckInFeatureEnabledChanged_Delegate;
+			if (handler != null)
 			{
-				local(value0);
+				handler(value0);
 			}
 		}
 		/// <summary>
@@ -243,10 +243,10 @@ namespace Ixvalin.Controllers
 		{
 			// The countdown is passed through unchanged in seconds. For example, value0 true and
 			// value1 90 means auto release becomes active in 90 seconds.
-			IScheduleCheckInController.OnAutoReleaseWarningUpdateDelegate local = OnAutoReleaseWarningUpdate_Delegate;
-			if (local != null)
+			IScheduleCheckInController.OnAutoReleaseWarningUpdateDelegate handler = OnAutoReleaseWarningUpdate_Delegate;
+			if (handler != null)
 			{
-				local(value0, value1);
+				handler(value0, value1);
 			}
 		}
 		/// <summary>
@@ -278,10 +278,10 @@ namespace Ixvalin.Controllers
 		protected virtual void raise_OnCheckinAdvanceTimeUpdated(int value0)
 		{
 			// The value is in minutes, not seconds, unlike the auto-release countdown.
-			IScheduleCheckInController.OnCheckinAdvanceTimeUpdatedDelegate local = OnCheckinAdvanceTimeUpdated_Delegate;
-			if (local != null)
+			IScheduleCheckInController.OnCheckinAdvanceTimeUpdatedDelegate handler = OnCheckinAdvanceTimeUpdated_Delegate;
+			if (handler != null)
 			{
-				local(value0);
+				handler(value0);
 			}
 		}
 		/// <summary>
@@ -312,10 +312,10 @@ namespace Ixvalin.Controllers
         /// </summary>
 		protected virtual void raise_OnCheckinTimeoutUpdated(int value0)
 		{
-			IScheduleCheckInController.OnCheckinTimeoutUpdatedDelegate local = OnCheckinTimeoutUpdated_Delegate;
-			if (local != null)
+			IScheduleCheckInController.OnCheckinTimeoutUpdatedDelegate handler = OnCheckinTimeoutUpdated_Delegate;
+			if (handler != null)
 			{
-				local(value0);
+				handler(value0);
 			}
 		}
         public virtual event IScheduleCheckInController.OnCheckOutStartingDelegate OnCheckOutStarting
@@ -340,10 +340,10 @@ namespace Ixvalin.Controllers
 		/// </summary>
 		protected virtual void raise_OnCheckOutStarting(string value0, bool value1)
 		{
-			IScheduleCheckInController.OnCheckOutStartingDelegate local = OnCheckOutStarting_Delegate;
-			if (local != null)
+			IScheduleCheckInController.OnCheckOutStartingDelegate handler = OnCheckOutStarting_Delegate;
+			if (handler != null)
 			{
-				local(value0, value1);
+				handler(value0, value1);
 			}
 		}
         /// <summary>
@@ -600,9 +600,9 @@ namespace Ixvalin.Controllers
             {
                 // The back reference is read once, so a concurrent Dispose of the relay cannot
                 // null it between the check and the call.
-                var con = m_controller;
-                if (!ReferenceEquals(con, null)) {
-                    con.raise_OnCheckInResult(id, success);
+                var controller = m_controller;
+                if (!ReferenceEquals(controller, null)) {
+                    controller.raise_OnCheckInResult(id, success);
                 }
                 GC.KeepAlive(this);
             }
@@ -610,9 +610,9 @@ namespace Ixvalin.Controllers
             #region onCheckOutResult
             public virtual void onCheckOutResult(string id, bool success)
             {
-                var con = m_controller;
-                if (!ReferenceEquals(con, null)) {
-                    con.raise_OnCheckOutResult(id, success);
+                var controller = m_controller;
+                if (!ReferenceEquals(controller, null)) {
+                    controller.raise_OnCheckOutResult(id, success);
                 }
                 GC.KeepAlive(this);
             }
@@ -620,9 +620,9 @@ namespace Ixvalin.Controllers
             #region onCheckInStatusUpdate
             public virtual void onCheckInStatusUpdate(global::System.Collections.Generic.List<global::Ixvalin.CheckInEventInfo> list)
             {
-                var con = m_controller;
-                if (!ReferenceEquals(con, null)) {
-                    con.raise_OnCheckInStatusUpdate(list);
+                var controller = m_controller;
+                if (!ReferenceEquals(controller, null)) {
+                    controller.raise_OnCheckInStatusUpdate(list);
                 }
                 GC.KeepAlive(this);
             }
@@ -630,9 +630,9 @@ namespace Ixvalin.Controllers
             #region onCheckInFeatureEnabledChanged
             public virtual void onCheckInFeatureEnabledChanged(bool enabled)
             {
-                var con = m_controller;
-                if (!ReferenceEquals(con, null)) {
-                    con.raise_OnCheckInFeatureEnabledChanged(enabled);
+                var controller = m_controller;
+                if (!ReferenceEquals(controller, null)) {
+                    controller.raise_OnCheckInFeatureEnabledChanged(enabled);
                 }
                 GC.KeepAlive(this);
             }
@@ -640,9 +640,9 @@ namespace Ixvalin.Controllers
             #region onAutoReleaseWarningUpdate
             public virtual void onAutoReleaseWarningUpdate(bool show, int countDownSeconds)
             {
-                var con = m_controller;
-                if (!ReferenceEquals(con, null)) {
-                    con.raise_OnAutoReleaseWarningUpdate(show, countDownSeconds);
+                var controller = m_controller;
+                if (!ReferenceEquals(controller, null)) {
+                    controller.raise_OnAutoReleaseWarningUpdate(show, countDownSeconds);
                 }
                 GC.KeepAlive(this);
             }
@@ -650,9 +650,9 @@ namespace Ixvalin.Controllers
             #region onCheckinAdvanceTimeUpdated
             public virtual void onCheckinAdvanceTimeUpdated(int durationInMin)
             {
-                var con = m_controller;
-                if (!ReferenceEquals(con, null)) {
-                    con.raise_OnCheckinAdvanceTimeUpdated(durationInMin);
+                var controller = m_controller;
+                if (!ReferenceEquals(controller, null)) {
+                    controller.raise_OnCheckinAdvanceTimeUpdated(durationInMin);
                 }
                 GC.KeepAlive(this);
             }
@@ -660,9 +660,9 @@ namespace Ixvalin.Controllers
             #region onCheckinTimeoutUpdated
             public virtual void onCheckinTimeoutUpdated(int durationInMin)
             {
-                var con = m_controller;
-                if (!ReferenceEquals(con, null)) {
-                    con.raise_OnCheckinTimeoutUpdated(durationInMin);
+                var controller = m_controller;
+                if (!ReferenceEquals(controller, null)) {
+                    controller.raise_OnCheckinTimeoutUpdated(durationInMin);
                 }
                 GC.KeepAlive(this);
             }
@@ -670,9 +670,9 @@ namespace Ixvalin.Controllers
             #region onCheckOutStarting
             public virtual void onCheckOutStarting(string id, bool isAuto)
             {
-                var con = m_controller;
-                if (!ReferenceEquals(con, null)) {
-                    con.raise_OnCheckOutStarting(id, isAuto);
+                var controller = m_controller;
+                if (!ReferenceEquals(controller, null)) {
+                    controller.raise_OnCheckOutStarting(id, isAuto);
                 }
                 GC.KeepAlive(this);
             }

@@ -26,10 +26,10 @@ namespace Ixvalin.ViewModels
             // reference to it for the life of this object.
             var @delegate = new RoomAdminViewModelDelegate(this);
             m_delegate = @delegate;
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var roomAdminViewModelController = m_source;
+            if (roomAdminViewModelController != null)
             {
-                genVarsa.setDelegate(@delegate);
+                roomAdminViewModelController.setDelegate(@delegate);
             }
         }
         /// <summary>
@@ -41,10 +41,10 @@ namespace Ixvalin.ViewModels
             m_source = CreateTargetInstance();
             var @delegate = new RoomAdminViewModelDelegate(this);
             m_delegate = @delegate;
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var roomAdminViewModelController = m_source;
+            if (roomAdminViewModelController != null)
             {
-                genVarsa.setDelegate(@delegate);
+                roomAdminViewModelController.setDelegate(@delegate);
             }
         }
 
@@ -73,10 +73,10 @@ namespace Ixvalin.ViewModels
             // Dropping this reference does not unhook the delegate from the source. The delegate
             // keeps its own back-reference to this object.
             this.m_delegate = null;
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                genVarsa.clean();
+                source.clean();
 
                 m_source = null;
             }
@@ -109,12 +109,12 @@ namespace Ixvalin.ViewModels
             // Reading the field into a local means a handler removed on another thread between the
             // null check and Invoke cannot cause a null dereference. That removed handler may
             // still run once.
-            var eh = eventHandler0;
-            if (eh != null)
+            var handler = eventHandler0;
+            if (handler != null)
             {
                 // Handlers run on whatever thread the native callback used. An exception from a
                 // handler propagates back into that callback.
-                eh.Invoke(value0, value1);
+                handler.Invoke(value0, value1);
             }
         }
         public virtual event IRoomAdminViewModel.OnAdminSignInUrlUpdateDelegate OnAdminSignInUrlUpdate
@@ -138,10 +138,10 @@ namespace Ixvalin.ViewModels
             string value0
         )
         {
-            var eh = eventHandler1;
-            if (eh != null)
+            var handler = eventHandler1;
+            if (handler != null)
             {
-                eh.Invoke(value0);
+                handler.Invoke(value0);
             }
         }
         public virtual event IRoomAdminViewModel.OnRoomadminSigninSuccessDelegate OnRoomadminSigninSuccess
@@ -164,10 +164,10 @@ namespace Ixvalin.ViewModels
         protected virtual void raise_OnRoomadminSigninSuccess(
         )
         {
-            var eh = eventHandler2;
-            if (eh != null)
+            var handler = eventHandler2;
+            if (handler != null)
             {
-                eh.Invoke();
+                handler.Invoke();
             }
         }
         public virtual event IRoomAdminViewModel.OnRoomadminSigninErrorDelegate OnRoomadminSigninError
@@ -195,18 +195,18 @@ namespace Ixvalin.ViewModels
             ESignInoutErrorCode value0
         )
         {
-            var eh = eventHandler3;
-            if (eh != null)
+            var handler = eventHandler3;
+            if (handler != null)
             {
-                eh.Invoke(value0);
+                handler.Invoke(value0);
             }
         }
         public virtual void initialize()
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                genVarsa.initialize();
+                source.initialize();
             }
         }
         /// <summary>
@@ -215,10 +215,10 @@ namespace Ixvalin.ViewModels
         /// </summary>
         public virtual void clean()
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                genVarsa.clean();
+                source.clean();
             }
         }
         /// <summary>
@@ -229,18 +229,18 @@ namespace Ixvalin.ViewModels
             IRoomAdminViewModelControllerDelegate @delegate
         )
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                genVarsa.setDelegate(@delegate);
+                source.setDelegate(@delegate);
             }
         }
         public virtual void requestSigninUrl()
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                genVarsa.requestSigninUrl();
+                source.requestSigninUrl();
             }
         }
         /// <summary>
@@ -252,10 +252,10 @@ namespace Ixvalin.ViewModels
             string tokenUri
         )
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                genVarsa.loginViaAuthcode(code, externDiscoveryUri ?? null, tokenUri ?? null);
+                source.loginViaAuthcode(code, externDiscoveryUri ?? null, tokenUri ?? null);
             }
         }
         private IRoomAdminViewModelController CreateTargetInstance()
@@ -309,29 +309,29 @@ namespace Ixvalin.ViewModels
             {
                 // Copying to a local keeps the null check and the call consistent if
                 // __disposeProxy runs on another thread meanwhile.
-                var genVarsa = m_viewModel;
-                if (genVarsa != null)
+                var viewModel = m_viewModel;
+                if (viewModel != null)
                 {
-                    genVarsa.raise_OnAdminSignInUrlUpdate(url);
+                    viewModel.raise_OnAdminSignInUrlUpdate(url);
                 }
             }
             public virtual void onRoomadminSigninSuccess(
             )
             {
-                var genVarsa = m_viewModel;
-                if (genVarsa != null)
+                var viewModel = m_viewModel;
+                if (viewModel != null)
                 {
-                    genVarsa.raise_OnRoomadminSigninSuccess();
+                    viewModel.raise_OnRoomadminSigninSuccess();
                 }
             }
             public virtual void onRoomadminSigninError(
                 ESignInoutErrorCode errorcode
             )
             {
-                var genVarsa = m_viewModel;
-                if (genVarsa != null)
+                var viewModel = m_viewModel;
+                if (viewModel != null)
                 {
-                    genVarsa.raise_OnRoomadminSigninError(errorcode);
+                    viewModel.raise_OnRoomadminSigninError(errorcode);
                 }
             }
         }
