@@ -83,16 +83,16 @@ namespace Ixvalin.Controllers
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                eventHandler0 = (IRoomsFeatureFlagController.OnFeatureToggleChangedDelegate)Delegate.Combine(eventHandler0, value);
+                m_onFeatureToggleChanged = (IRoomsFeatureFlagController.OnFeatureToggleChangedDelegate)Delegate.Combine(m_onFeatureToggleChanged, value);
             }
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                eventHandler0 = (IRoomsFeatureFlagController.OnFeatureToggleChangedDelegate)Delegate.Remove(eventHandler0, value);
+                m_onFeatureToggleChanged = (IRoomsFeatureFlagController.OnFeatureToggleChangedDelegate)Delegate.Remove(m_onFeatureToggleChanged, value);
             }
         }
 
-        private IRoomsFeatureFlagController.OnFeatureToggleChangedDelegate eventHandler0;
+        private IRoomsFeatureFlagController.OnFeatureToggleChangedDelegate m_onFeatureToggleChanged;
 
         [global::System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnFeatureToggleChanged(
@@ -101,7 +101,7 @@ namespace Ixvalin.Controllers
         {
             // Snapshot of the handler list. A concurrent remove after this point does not stop the
             // removed handler from running this one time.
-            var handler = eventHandler0;
+            var handler = m_onFeatureToggleChanged;
             if (handler != null)
             {
                 handler.Invoke(value0);
@@ -116,22 +116,22 @@ namespace Ixvalin.Controllers
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                eventHandler1 = (IRoomsFeatureFlagController.OnExchangedFeatureListDelegate)Delegate.Combine(eventHandler1, value);
+                m_onExchangedFeatureList = (IRoomsFeatureFlagController.OnExchangedFeatureListDelegate)Delegate.Combine(m_onExchangedFeatureList, value);
             }
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                eventHandler1 = (IRoomsFeatureFlagController.OnExchangedFeatureListDelegate)Delegate.Remove(eventHandler1, value);
+                m_onExchangedFeatureList = (IRoomsFeatureFlagController.OnExchangedFeatureListDelegate)Delegate.Remove(m_onExchangedFeatureList, value);
             }
         }
 
-        private IRoomsFeatureFlagController.OnExchangedFeatureListDelegate eventHandler1;
+        private IRoomsFeatureFlagController.OnExchangedFeatureListDelegate m_onExchangedFeatureList;
 
         [global::System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnExchangedFeatureList(
         )
         {
-            var handler = eventHandler1;
+            var handler = m_onExchangedFeatureList;
             if (handler != null)
             {
                 handler.Invoke();
@@ -142,22 +142,22 @@ namespace Ixvalin.Controllers
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                eventHandler2 = (IRoomsFeatureFlagController.OnPublicFeatureFlagReadyDelegate)Delegate.Combine(eventHandler2, value);
+                m_onPublicFeatureFlagReady = (IRoomsFeatureFlagController.OnPublicFeatureFlagReadyDelegate)Delegate.Combine(m_onPublicFeatureFlagReady, value);
             }
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                eventHandler2 = (IRoomsFeatureFlagController.OnPublicFeatureFlagReadyDelegate)Delegate.Remove(eventHandler2, value);
+                m_onPublicFeatureFlagReady = (IRoomsFeatureFlagController.OnPublicFeatureFlagReadyDelegate)Delegate.Remove(m_onPublicFeatureFlagReady, value);
             }
         }
 
-        private IRoomsFeatureFlagController.OnPublicFeatureFlagReadyDelegate eventHandler2;
+        private IRoomsFeatureFlagController.OnPublicFeatureFlagReadyDelegate m_onPublicFeatureFlagReady;
 
         [global::System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnPublicFeatureFlagReady(
         )
         {
-            var handler = eventHandler2;
+            var handler = m_onPublicFeatureFlagReady;
             if (handler != null)
             {
                 handler.Invoke();
@@ -168,22 +168,22 @@ namespace Ixvalin.Controllers
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                eventHandler3 = (IRoomsFeatureFlagController.OnUserFeatureFlagReadyDelegate)Delegate.Combine(eventHandler3, value);
+                m_onUserFeatureFlagReady = (IRoomsFeatureFlagController.OnUserFeatureFlagReadyDelegate)Delegate.Combine(m_onUserFeatureFlagReady, value);
             }
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                eventHandler3 = (IRoomsFeatureFlagController.OnUserFeatureFlagReadyDelegate)Delegate.Remove(eventHandler3, value);
+                m_onUserFeatureFlagReady = (IRoomsFeatureFlagController.OnUserFeatureFlagReadyDelegate)Delegate.Remove(m_onUserFeatureFlagReady, value);
             }
         }
 
-        private IRoomsFeatureFlagController.OnUserFeatureFlagReadyDelegate eventHandler3;
+        private IRoomsFeatureFlagController.OnUserFeatureFlagReadyDelegate m_onUserFeatureFlagReady;
 
         [global::System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnUserFeatureFlagReady(
         )
         {
-            var handler = eventHandler3;
+            var handler = m_onUserFeatureFlagReady;
             if (handler != null)
             {
                 handler.Invoke();

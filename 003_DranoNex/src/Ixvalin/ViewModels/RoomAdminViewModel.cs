@@ -89,16 +89,16 @@ namespace Ixvalin.ViewModels
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                eventHandler0 = (PropertyChangedEventHandler)Delegate.Combine(eventHandler0, value);
+                m_propertyChanged = (PropertyChangedEventHandler)Delegate.Combine(m_propertyChanged, value);
             }
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                eventHandler0 = (PropertyChangedEventHandler)Delegate.Remove(eventHandler0, value);
+                m_propertyChanged = (PropertyChangedEventHandler)Delegate.Remove(m_propertyChanged, value);
             }
         }
 
-        private PropertyChangedEventHandler eventHandler0;
+        private PropertyChangedEventHandler m_propertyChanged;
 
         [global::System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_PropertyChanged(
@@ -109,7 +109,7 @@ namespace Ixvalin.ViewModels
             // Reading the field into a local means a handler removed on another thread between the
             // null check and Invoke cannot cause a null dereference. That removed handler may
             // still run once.
-            var handler = eventHandler0;
+            var handler = m_propertyChanged;
             if (handler != null)
             {
                 // Handlers run on whatever thread the native callback used. An exception from a
@@ -122,23 +122,23 @@ namespace Ixvalin.ViewModels
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                eventHandler1 = (IRoomAdminViewModel.OnAdminSignInUrlUpdateDelegate)Delegate.Combine(eventHandler1, value);
+                m_onAdminSignInUrlUpdate = (IRoomAdminViewModel.OnAdminSignInUrlUpdateDelegate)Delegate.Combine(m_onAdminSignInUrlUpdate, value);
             }
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                eventHandler1 = (IRoomAdminViewModel.OnAdminSignInUrlUpdateDelegate)Delegate.Remove(eventHandler1, value);
+                m_onAdminSignInUrlUpdate = (IRoomAdminViewModel.OnAdminSignInUrlUpdateDelegate)Delegate.Remove(m_onAdminSignInUrlUpdate, value);
             }
         }
 
-        private IRoomAdminViewModel.OnAdminSignInUrlUpdateDelegate eventHandler1;
+        private IRoomAdminViewModel.OnAdminSignInUrlUpdateDelegate m_onAdminSignInUrlUpdate;
 
         [global::System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnAdminSignInUrlUpdate(
             string value0
         )
         {
-            var handler = eventHandler1;
+            var handler = m_onAdminSignInUrlUpdate;
             if (handler != null)
             {
                 handler.Invoke(value0);
@@ -149,22 +149,22 @@ namespace Ixvalin.ViewModels
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                eventHandler2 = (IRoomAdminViewModel.OnRoomadminSigninSuccessDelegate)Delegate.Combine(eventHandler2, value);
+                m_onRoomadminSigninSuccess = (IRoomAdminViewModel.OnRoomadminSigninSuccessDelegate)Delegate.Combine(m_onRoomadminSigninSuccess, value);
             }
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                eventHandler2 = (IRoomAdminViewModel.OnRoomadminSigninSuccessDelegate)Delegate.Remove(eventHandler2, value);
+                m_onRoomadminSigninSuccess = (IRoomAdminViewModel.OnRoomadminSigninSuccessDelegate)Delegate.Remove(m_onRoomadminSigninSuccess, value);
             }
         }
 
-        private IRoomAdminViewModel.OnRoomadminSigninSuccessDelegate eventHandler2;
+        private IRoomAdminViewModel.OnRoomadminSigninSuccessDelegate m_onRoomadminSigninSuccess;
 
         [global::System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnRoomadminSigninSuccess(
         )
         {
-            var handler = eventHandler2;
+            var handler = m_onRoomadminSigninSuccess;
             if (handler != null)
             {
                 handler.Invoke();
@@ -175,16 +175,16 @@ namespace Ixvalin.ViewModels
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                eventHandler3 = (IRoomAdminViewModel.OnRoomadminSigninErrorDelegate)Delegate.Combine(eventHandler3, value);
+                m_onRoomadminSigninError = (IRoomAdminViewModel.OnRoomadminSigninErrorDelegate)Delegate.Combine(m_onRoomadminSigninError, value);
             }
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                eventHandler3 = (IRoomAdminViewModel.OnRoomadminSigninErrorDelegate)Delegate.Remove(eventHandler3, value);
+                m_onRoomadminSigninError = (IRoomAdminViewModel.OnRoomadminSigninErrorDelegate)Delegate.Remove(m_onRoomadminSigninError, value);
             }
         }
 
-        private IRoomAdminViewModel.OnRoomadminSigninErrorDelegate eventHandler3;
+        private IRoomAdminViewModel.OnRoomadminSigninErrorDelegate m_onRoomadminSigninError;
 
         /// <summary>
         /// The error code comes from the native side unchanged, with no mapping or range check
@@ -195,7 +195,7 @@ namespace Ixvalin.ViewModels
             ESignInoutErrorCode value0
         )
         {
-            var handler = eventHandler3;
+            var handler = m_onRoomadminSigninError;
             if (handler != null)
             {
                 handler.Invoke(value0);
