@@ -49,7 +49,7 @@ namespace Ixvalin.Controllers
         {
             if (disposing)
             {
-                __disposeProxy();
+                ReleaseSource();
             }
         }
         public void Dispose()
@@ -62,7 +62,7 @@ namespace Ixvalin.Controllers
         /// Afterwards every query answers with its default, so isFeatureEnabled reports false for
         /// every key.
         /// </summary>
-        private void __disposeProxy()
+        private void ReleaseSource()
         {
             // The delegate stays registered with the source and still points back here. Any later
             // callback still raises events on this object.
@@ -384,7 +384,7 @@ namespace Ixvalin.Controllers
             {
                 if (disposing)
                 {
-                    __disposeProxy();
+                    ReleaseController();
                 }
             }
 
@@ -398,7 +398,7 @@ namespace Ixvalin.Controllers
             /// Clears the back-reference so callbacks arriving afterwards are ignored instead of
             /// raising events.
             /// </summary>
-            private void __disposeProxy()
+            private void ReleaseController()
             {
                 m_controller = null;
             }
@@ -411,7 +411,7 @@ namespace Ixvalin.Controllers
             )
             {
                 // Copying to a local means the null check and the raise call see the same
-                // reference even if __disposeProxy runs concurrently.
+                // reference even if ReleaseController runs concurrently.
                 var controller = m_controller;
                 if (controller != null)
                 {

@@ -13,7 +13,7 @@ namespace Ixvalin.Controllers
     {
         /// <summary>
         /// Holds the relay object handed to the source, so it stays reachable for as long as this
-        /// controller does. __Dispose clears this reference, but the relay keeps its back reference
+        /// controller does. ReleaseSource clears this reference, but the relay keeps its back reference
         /// to the controller.
         /// </summary>
         private RoomsUserGuideControllerDelegate m_delegate;
@@ -69,7 +69,7 @@ namespace Ixvalin.Controllers
 		/// <summary>
 		/// release memory
 		/// </summary>
-		private void __Dispose()
+		private void ReleaseSource()
 		{
 			// The relay reference is dropped without calling the relay's Dispose, so its back
 			// pointer to this controller stays set.
@@ -365,7 +365,7 @@ namespace Ixvalin.Controllers
 			{
 				// Native cleanup runs only on explicit Dispose. No finalizer is declared, so an
 				// undisposed controller never calls clean on its source.
-				__Dispose();
+				ReleaseSource();
 			}
 		}
 

@@ -51,7 +51,7 @@ namespace Ixvalin.Controllers
             GC.KeepAlive(this);
         }
 
-		private void __Dispose()
+		private void ReleaseSource()
 		{
 			m_delegate = null;
 			global::Ixvalin.IScheduleCheckInController source = m_source;
@@ -701,7 +701,7 @@ namespace Ixvalin.Controllers
 			{
 				// Managed cleanup only. There is no finalizer, so clean is never called on the
 				// source unless Dispose is invoked.
-				__Dispose();
+				ReleaseSource();
 			}
 		}
 

@@ -56,7 +56,7 @@ namespace Ixvalin.ViewModels
         {
             if (disposing)
             {
-                __disposeProxy();
+                ReleaseSource();
             }
         }
         public void Dispose()
@@ -68,7 +68,7 @@ namespace Ixvalin.ViewModels
         /// Calls clean on the source, then drops it. A second Dispose finds m_source null and does
         /// not call clean again. Every later forwarding call becomes a no-op.
         /// </summary>
-        private void __disposeProxy()
+        private void ReleaseSource()
         {
             // Dropping this reference does not unhook the delegate from the source. The delegate
             // keeps its own back-reference to this object.
@@ -284,7 +284,7 @@ namespace Ixvalin.ViewModels
             {
                 if (disposing)
                 {
-                    __disposeProxy();
+                    ReleaseViewModel();
                 }
             }
 
@@ -298,7 +298,7 @@ namespace Ixvalin.ViewModels
             /// After this, callbacks still delivered to this object are dropped silently instead of
             /// raising events.
             /// </summary>
-            private void __disposeProxy()
+            private void ReleaseViewModel()
             {
                 m_viewModel = null;
             }
@@ -308,7 +308,7 @@ namespace Ixvalin.ViewModels
             )
             {
                 // Copying to a local keeps the null check and the call consistent if
-                // __disposeProxy runs on another thread meanwhile.
+                // ReleaseViewModel runs on another thread meanwhile.
                 var viewModel = m_viewModel;
                 if (viewModel != null)
                 {
