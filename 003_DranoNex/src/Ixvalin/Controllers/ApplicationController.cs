@@ -80,14 +80,14 @@ namespace Ixvalin.Controllers
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_OnATDataUpdated(System.String value0, System.Collections.Generic.Dictionary<System.String, System.String> value1)
+        protected virtual void raise_OnATDataUpdated(System.String host, System.Collections.Generic.Dictionary<System.String, System.String> @params)
         {
             // Copying the handler to a local guards against a concurrent unsubscribe. Handlers run
             // on the thread the controller used for the callback.
             Ixvalin.Controllers.IApplicationController.OnATDataUpdatedDelegate handler = m_OnATDataUpdated;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(host, @params);
             }
         }
 
@@ -112,12 +112,12 @@ namespace Ixvalin.Controllers
         /// true.
         /// </summary>
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_OnConnectionChanged([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0, System.String value1)
+        protected virtual void raise_OnConnectionChanged([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean connected, System.String ipAddress)
         {
             Ixvalin.Controllers.IApplicationController.OnConnectionChangedDelegate handler = m_OnConnectionChanged;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(connected, ipAddress);
             }
         }
 
@@ -164,12 +164,12 @@ namespace Ixvalin.Controllers
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_OnPartnerConnectStatusUpdated([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean value0)
+        protected virtual void raise_OnPartnerConnectStatusUpdated([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean connected)
         {
             Ixvalin.Controllers.IApplicationController.OnPartnerConnectStatusUpdatedDelegate handler = m_OnPartnerConnectStatusUpdated;
             if (handler != null)
             {
-                handler(value0);
+                handler(connected);
             }
         }
 

@@ -142,12 +142,12 @@ public class HostStatisticsController : IHostStatisticsController, IDisposable {
   /// <summary>
   /// The value is passed through unchanged. The nested delegate receives it as timerIntervalMs.
   /// </summary>
-  protected virtual StatisticsNetworkData raise_OnProvideNetworkData(long value0)
+  protected virtual StatisticsNetworkData raise_OnProvideNetworkData(long timerIntervalMs)
   {
     IHostStatisticsController.OnProvideNetworkDataDelegate myEvent = m_onProvideNetworkData;
     if (myEvent != null)
     {
-      StatisticsNetworkData ret = myEvent(value0);
+      StatisticsNetworkData ret = myEvent(timerIntervalMs);
       GC.KeepAlive(this);
       return ret;
     }
@@ -295,11 +295,11 @@ public class HostStatisticsController : IHostStatisticsController, IDisposable {
   /// The bool parameter is marshalled as a single byte to match the native side. Unlike the other
   /// raise methods, this one does not call GC.KeepAlive.
   /// </summary>
-  protected virtual void raise_OnTriggerUpdated([MarshalAs(UnmanagedType.U1)] bool value0)
+  protected virtual void raise_OnTriggerUpdated([MarshalAs(UnmanagedType.U1)] bool isStoped)
   {
     IHostStatisticsController.OnTriggerUpdatedDelegate myEvent = m_onTriggerUpdated;
     if (myEvent != null)
-      myEvent(value0);
+      myEvent(isStoped);
   }
 
   public virtual void initialize()

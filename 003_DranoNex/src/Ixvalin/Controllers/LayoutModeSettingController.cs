@@ -112,14 +112,14 @@ namespace Ixvalin.Controllers
             }
         }
 
-        protected virtual void raise_OnLayoutModeUpdated(ILayoutModeViewModel value0, string value1)
+        protected virtual void raise_OnLayoutModeUpdated(ILayoutModeViewModel viewModel, string displayId)
         {
             // Copying the field to a local first means a handler removed on another thread between
             // the null check and the call cannot cause a NullReferenceException.
             ILayoutModeSettingController.OnLayoutModeUpdatedDelegate handler = m_onLayoutModeUpdated;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(viewModel, displayId);
             }
         }
 
@@ -139,12 +139,12 @@ namespace Ixvalin.Controllers
             }
         }
 
-        protected virtual void raise_OnLayoutThumbnailUpdated(ILayoutModeViewModel value0, string value1)
+        protected virtual void raise_OnLayoutThumbnailUpdated(ILayoutModeViewModel viewModel, string displayId)
         {
             ILayoutModeSettingController.OnLayoutThumbnailUpdatedDelegate handler = m_onLayoutThumbnailUpdated;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(viewModel, displayId);
             }
         }
 
@@ -164,12 +164,12 @@ namespace Ixvalin.Controllers
             }
         }
 
-        protected virtual void raise_OnAvailableLayoutModesUpdated(ILayoutModeViewModel value0, string value1)
+        protected virtual void raise_OnAvailableLayoutModesUpdated(ILayoutModeViewModel viewModel, string displayId)
         {
             ILayoutModeSettingController.OnAvailableLayoutModesUpdatedDelegate handler = m_onAvailableLayoutModesUpdated;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(viewModel, displayId);
             }
         }
 
@@ -189,12 +189,12 @@ namespace Ixvalin.Controllers
             }
         }
 
-        protected virtual void raise_OnLayoutModeFeatureUpdated(ELayoutModeFeature value0)
+        protected virtual void raise_OnLayoutModeFeatureUpdated(ELayoutModeFeature feature)
         {
             ILayoutModeSettingController.OnLayoutModeFeatureUpdatedDelegate handler = m_onLayoutModeFeatureUpdated;
             if (handler != null)
             {
-                handler(value0);
+                handler(feature);
             }
         }
 
@@ -214,12 +214,12 @@ namespace Ixvalin.Controllers
             }
         }
 
-        protected virtual void raise_OnSelfViewTypeUpdated(ESelfViewType value0)
+        protected virtual void raise_OnSelfViewTypeUpdated(ESelfViewType type)
         {
             ILayoutModeSettingController.OnSelfViewTypeUpdatedDelegate handler = m_onSelfViewTypeUpdated;
             if (handler != null)
             {
-                handler(value0);
+                handler(type);
             }
         }
 
@@ -239,12 +239,12 @@ namespace Ixvalin.Controllers
             }
         }
 
-        protected virtual void raise_OnEditDisplayIndicatorUpdated(EEditDisplayIndicator value0)
+        protected virtual void raise_OnEditDisplayIndicatorUpdated(EEditDisplayIndicator indicator)
         {
             ILayoutModeSettingController.OnEditDisplayIndicatorUpdatedDelegate handler = m_onEditDisplayIndicatorUpdated;
             if (handler != null)
             {
-                handler(value0);
+                handler(indicator);
             }
         }
 
@@ -267,12 +267,12 @@ namespace Ixvalin.Controllers
         /// <summary>
         /// The U1 marshalling matches the one-byte bool used on the native boundary.
         /// </summary>
-        protected virtual void raise_OnViewLayoutModeStatusUpdated([MarshalAs(UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnViewLayoutModeStatusUpdated([MarshalAs(UnmanagedType.U1)] bool inViewLayoutMode)
         {
             ILayoutModeSettingController.OnViewLayoutModeStatusUpdatedDelegate handler = m_onViewLayoutModeStatusUpdated;
             if (handler != null)
             {
-                handler(value0);
+                handler(inViewLayoutMode);
             }
         }
 
@@ -292,12 +292,12 @@ namespace Ixvalin.Controllers
             }
         }
 
-        protected virtual void raise_OnShowAllParticipantsUpdated([MarshalAs(UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnShowAllParticipantsUpdated([MarshalAs(UnmanagedType.U1)] bool showAll)
         {
             ILayoutModeSettingController.OnShowAllParticipantsUpdatedDelegate handler = m_onShowAllParticipantsUpdated;
             if (handler != null)
             {
-                handler(value0);
+                handler(showAll);
             }
         }
 

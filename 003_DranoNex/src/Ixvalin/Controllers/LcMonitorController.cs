@@ -89,14 +89,14 @@ namespace Ixvalin.Controllers
             }
         }
 
-        protected virtual void raise_OnLcAlertStatusChanged([MarshalAs(UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnLcAlertStatusChanged([MarshalAs(UnmanagedType.U1)] bool shouldAlertDisconnection)
         {
             // The local copy guards against the last handler being removed between the check and
             // the call.
             ILcMonitorController.OnLcAlertStatusChangedDelegate handler = m_onLcAlertStatusChanged;
             if (handler != null)
             {
-                handler(value0);
+                handler(shouldAlertDisconnection);
             }
         }
 

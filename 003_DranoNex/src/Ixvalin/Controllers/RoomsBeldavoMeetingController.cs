@@ -86,10 +86,10 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
     }
   }
   [System.Runtime.CompilerServices.SpecialName()]
-  protected virtual void raise_OnMeetingStageUpdate(Ixvalin.IMeetingStage value0, Ixvalin.IMeetingStage value1) {
+  protected virtual void raise_OnMeetingStageUpdate(Ixvalin.IMeetingStage oldStage, Ixvalin.IMeetingStage newStage) {
     // With no subscribers the field is null and the callback is dropped without error. Handlers
     // run on whatever thread the source uses for the callback.
-    m_onMeetingStageUpdate?.Invoke(value0, value1);
+    m_onMeetingStageUpdate?.Invoke(oldStage, newStage);
   }
   public virtual event IRoomsBeldavoMeetingController.OnMeetingInfoUpdateDelegate OnMeetingInfoUpdate {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -104,8 +104,8 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
     }
   }
   [System.Runtime.CompilerServices.SpecialName()]
-  protected virtual void raise_OnMeetingInfoUpdate(Ixvalin.IBeldavoMeetingModel value0) {
-    m_onMeetingInfoUpdate?.Invoke(value0);
+  protected virtual void raise_OnMeetingInfoUpdate(Ixvalin.IBeldavoMeetingModel model) {
+    m_onMeetingInfoUpdate?.Invoke(model);
   }
   public virtual event IRoomsBeldavoMeetingController.OnSwitchDevicesFinishDelegate OnSwitchDevicesFinish {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -120,8 +120,8 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
     }
   }
   [System.Runtime.CompilerServices.SpecialName()]
-  protected virtual void raise_OnSwitchDevicesFinish(Ixvalin.EMeetingError value0) {
-    m_onSwitchDevicesFinish?.Invoke(value0);
+  protected virtual void raise_OnSwitchDevicesFinish(Ixvalin.EMeetingError err) {
+    m_onSwitchDevicesFinish?.Invoke(err);
   }
   public virtual event IRoomsBeldavoMeetingController.OnLiveTranscriptionStatusUpdateDelegate OnLiveTranscriptionStatusUpdate {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -136,8 +136,8 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
     }
   }
   [System.Runtime.CompilerServices.SpecialName()]
-  protected virtual void raise_OnLiveTranscriptionStatusUpdate(Ixvalin.ELiveTranscriptionStatus value0) {
-    m_onLiveTranscriptionStatusUpdate?.Invoke(value0);
+  protected virtual void raise_OnLiveTranscriptionStatusUpdate(Ixvalin.ELiveTranscriptionStatus state) {
+    m_onLiveTranscriptionStatusUpdate?.Invoke(state);
   }
   public virtual event IRoomsBeldavoMeetingController.OnPreMeetingCloseDelegate OnPreMeetingClose {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -168,8 +168,8 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
     }
   }
   [System.Runtime.CompilerServices.SpecialName()]
-  protected virtual void raise_OnParticipantInfoUpdated(long value0, string value1) {
-    m_onParticipantInfoUpdated?.Invoke(value0, value1);
+  protected virtual void raise_OnParticipantInfoUpdated(long modelId, string pid) {
+    m_onParticipantInfoUpdated?.Invoke(modelId, pid);
   }
   public virtual event IRoomsBeldavoMeetingController.OnSuperResolutionUpdatedDelegate OnSuperResolutionUpdated {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -184,8 +184,8 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
     }
   }
   [System.Runtime.CompilerServices.SpecialName()]
-  protected virtual void raise_OnSuperResolutionUpdated(Ixvalin.ESuperResolutionStatus value0) {
-    m_onSuperResolutionUpdated?.Invoke(value0);
+  protected virtual void raise_OnSuperResolutionUpdated(Ixvalin.ESuperResolutionStatus state) {
+    m_onSuperResolutionUpdated?.Invoke(state);
   }
   public virtual event IRoomsBeldavoMeetingController.OnBulletReactionAddDelegate OnBulletReactionAdd {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -200,8 +200,8 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
     }
   }
   [System.Runtime.CompilerServices.SpecialName()]
-  protected virtual void raise_OnBulletReactionAdd(List<BulletReaction> value0) {
-    m_onBulletReactionAdd?.Invoke(value0);
+  protected virtual void raise_OnBulletReactionAdd(List<BulletReaction> reactions) {
+    m_onBulletReactionAdd?.Invoke(reactions);
   }
   public virtual event IRoomsBeldavoMeetingController.OnReactionChangedDelegate OnReactionChanged {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -216,8 +216,8 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
     }
   }
   [System.Runtime.CompilerServices.SpecialName()]
-  protected virtual void raise_OnReactionChanged(Ixvalin.IMeetingReactionModel value0) {
-    m_onReactionChanged?.Invoke(value0);
+  protected virtual void raise_OnReactionChanged(Ixvalin.IMeetingReactionModel model) {
+    m_onReactionChanged?.Invoke(model);
   }
   public virtual event IRoomsBeldavoMeetingController.OnRoomConnectionStatusUpdateDelegate OnRoomConnectionStatusUpdate {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -232,8 +232,8 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
     }
   }
   [System.Runtime.CompilerServices.SpecialName()]
-  protected virtual void raise_OnRoomConnectionStatusUpdate(Ixvalin.ERoomConnectionStatus value0) {
-    m_onRoomConnectionStatusUpdate?.Invoke(value0);
+  protected virtual void raise_OnRoomConnectionStatusUpdate(Ixvalin.ERoomConnectionStatus status) {
+    m_onRoomConnectionStatusUpdate?.Invoke(status);
   }
   public virtual void initialize() {
     m_source?.initialize();

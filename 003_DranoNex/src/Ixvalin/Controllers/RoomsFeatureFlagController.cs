@@ -96,7 +96,7 @@ namespace Ixvalin.Controllers
 
         [global::System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnFeatureToggleChanged(
-            string value0
+            string key
         )
         {
             // Snapshot of the handler list. A concurrent remove after this point does not stop the
@@ -104,7 +104,7 @@ namespace Ixvalin.Controllers
             var handler = m_onFeatureToggleChanged;
             if (handler != null)
             {
-                handler.Invoke(value0);
+                handler.Invoke(key);
             }
         }
         /// <summary>

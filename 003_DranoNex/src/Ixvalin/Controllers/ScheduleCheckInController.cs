@@ -94,7 +94,7 @@ namespace Ixvalin.Controllers
 		///     id - The Id of the meeting which the user attempted to check-in.
 		///     success - Indicated whether the check-in action was successful or not.
         /// </summary>
-		protected virtual void raise_OnCheckInResult(string value0, bool value1)
+		protected virtual void raise_OnCheckInResult(string id, bool success)
 		{
 			// The handler list is snapshotted into a local before invoking, so concurrent removal
 			// cannot make the call hit null. A handler removed just before the call may still run
@@ -102,7 +102,7 @@ namespace Ixvalin.Controllers
 			IScheduleCheckInController.OnCheckInResultDelegate handler = OnCheckInResult_Delegate;
 			if (handler != null)
 			{
-				handler(value0, value1);
+				handler(id, success);
 			}
 		}
 		/// <summary>
@@ -133,12 +133,12 @@ namespace Ixvalin.Controllers
 		///     id - The Id of the meeting which the user attempted to check-out of.
 		///     success - Indicated whether the check-out action was successful or not.
         /// </summary>
-		protected virtual void raise_OnCheckOutResult(string value0, bool value1)
+		protected virtual void raise_OnCheckOutResult(string id, bool success)
 		{
 			IScheduleCheckInController.OnCheckOutResultDelegate handler = OnCheckOutResult_Delegate;
 			if (handler != null)
 			{
-				handler(value0, value1);
+				handler(id, success);
 			}
 		}
 		/// <summary>
@@ -167,14 +167,14 @@ namespace Ixvalin.Controllers
 		///  Arguments are:
 		///     list - Optional list of Id's of changes.
         /// </summary>
-		protected virtual void raise_OnCheckInStatusUpdate(global::System.Collections.Generic.List<global::Ixvalin.CheckInEventInfo> value0)
+		protected virtual void raise_OnCheckInStatusUpdate(global::System.Collections.Generic.List<global::Ixvalin.CheckInEventInfo> list)
 		{
 			// The list from the source is passed straight through, so subscribers share that same
 			// list object. Per the event description it is optional and may be null.
 			IScheduleCheckInController.OnCheckInStatusUpdateDelegate handler = OnCheckInStatusUpdate_Delegate;
 			if (handler != null)
 			{
-				handler(value0);
+				handler(list);
 			}
 		}
 		/// <summary>
@@ -203,12 +203,12 @@ namespace Ixvalin.Controllers
 		///  Arguments are:
 		///     enabled - Value of the setting.
         /// </summary>
-		protected virtual void raise_OnCheckInFeatureEnabledChanged(bool value0)
+		protected virtual void raise_OnCheckInFeatureEnabledChanged(bool enabled)
 		{
 			IScheduleCheckInController.OnCheckInFeatureEnabledChangedDelegate handler = OnCheckInFeatureEnabledChanged_Delegate;
 			if (handler != null)
 			{
-				handler(value0);
+				handler(enabled);
 			}
 		}
 		/// <summary>
@@ -239,14 +239,14 @@ namespace Ixvalin.Controllers
 		///     show - Value of the setting.
 		///     countDownSeconds - Seconds remaining before auto release becomes active.
         /// </summary>
-		protected virtual void raise_OnAutoReleaseWarningUpdate(bool value0, int value1)
+		protected virtual void raise_OnAutoReleaseWarningUpdate(bool show, int countDownSeconds)
 		{
-			// The countdown is passed through unchanged in seconds. For example, value0 true and
-			// value1 90 means auto release becomes active in 90 seconds.
+			// The countdown is passed through unchanged in seconds. For example, show true and
+			// countDownSeconds 90 means auto release becomes active in 90 seconds.
 			IScheduleCheckInController.OnAutoReleaseWarningUpdateDelegate handler = OnAutoReleaseWarningUpdate_Delegate;
 			if (handler != null)
 			{
-				handler(value0, value1);
+				handler(show, countDownSeconds);
 			}
 		}
 		/// <summary>
@@ -275,13 +275,13 @@ namespace Ixvalin.Controllers
 		///  Arguments are:
 		///     durationInMin - Duration of the duration in minutes.
         /// </summary>
-		protected virtual void raise_OnCheckinAdvanceTimeUpdated(int value0)
+		protected virtual void raise_OnCheckinAdvanceTimeUpdated(int durationInMin)
 		{
 			// The value is in minutes, not seconds, unlike the auto-release countdown.
 			IScheduleCheckInController.OnCheckinAdvanceTimeUpdatedDelegate handler = OnCheckinAdvanceTimeUpdated_Delegate;
 			if (handler != null)
 			{
-				handler(value0);
+				handler(durationInMin);
 			}
 		}
 		/// <summary>
@@ -310,12 +310,12 @@ namespace Ixvalin.Controllers
 		///  Arguments are:
 		///     durationInMin - Duration of the duration in minutes.
         /// </summary>
-		protected virtual void raise_OnCheckinTimeoutUpdated(int value0)
+		protected virtual void raise_OnCheckinTimeoutUpdated(int durationInMin)
 		{
 			IScheduleCheckInController.OnCheckinTimeoutUpdatedDelegate handler = OnCheckinTimeoutUpdated_Delegate;
 			if (handler != null)
 			{
-				handler(value0);
+				handler(durationInMin);
 			}
 		}
         public virtual event IScheduleCheckInController.OnCheckOutStartingDelegate OnCheckOutStarting
@@ -338,12 +338,12 @@ namespace Ixvalin.Controllers
 		/// Arguments are the meeting id and whether the check-out was automatic, as passed by the
 		/// relay's onCheckOutStarting.
 		/// </summary>
-		protected virtual void raise_OnCheckOutStarting(string value0, bool value1)
+		protected virtual void raise_OnCheckOutStarting(string id, bool isAuto)
 		{
 			IScheduleCheckInController.OnCheckOutStartingDelegate handler = OnCheckOutStarting_Delegate;
 			if (handler != null)
 			{
-				handler(value0, value1);
+				handler(id, isAuto);
 			}
 		}
         /// <summary>

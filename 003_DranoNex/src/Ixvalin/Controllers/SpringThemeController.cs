@@ -70,12 +70,12 @@ namespace Ixvalin.Controllers
         /// </summary>
         public virtual event ISpringThemeController.OnColorsLoadedDelegate OnColorsLoaded;
         [SpecialName]
-        protected virtual void raise_OnColorsLoaded(RSpringColorLoadResult value0)
+        protected virtual void raise_OnColorsLoaded(RSpringColorLoadResult result)
         {
             ISpringThemeController.OnColorsLoadedDelegate handler = OnColorsLoaded;
             if ((handler != null))
             {
-                handler(value0);
+                handler(result);
             }
         }
 

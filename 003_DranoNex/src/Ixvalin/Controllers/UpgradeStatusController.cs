@@ -53,13 +53,13 @@ namespace Ixvalin.Controllers
         }
 
         [SpecialName]
-        protected virtual void raise_OnResultAcknowledged([MarshalAs(UnmanagedType.U1)] bool value0, [MarshalAs(UnmanagedType.U1)] bool value1)
+        protected virtual void raise_OnResultAcknowledged([MarshalAs(UnmanagedType.U1)] bool res, [MarshalAs(UnmanagedType.U1)] bool isFirmware)
         {
             // The handler is copied into a local first so a concurrent remove cannot null it
             // between the check and the call; a handler removed after the copy may still run once.
             IUpgradeStatusController.OnResultAcknowledgedDelegate @delegate = m_onResultAcknowledged;
             if (@delegate != null)
-                @delegate(value0, value1);
+                @delegate(res, isFirmware);
         }
 
         public virtual event IUpgradeStatusController.OnSyncResultRequestedDelegate OnSyncResultRequested

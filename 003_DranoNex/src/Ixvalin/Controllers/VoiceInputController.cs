@@ -123,11 +123,11 @@ public class VoiceInputController : IVoiceInputController, IDisposable {
 	}
 
 	[SpecialName]
-	protected virtual void raise_OnVoiceRecordingRequested(int value0, String value1) {
+	protected virtual void raise_OnVoiceRecordingRequested(int maxDurationSeconds, String primaryLanguageCode) {
 		// Snapshots the handler list so an unsubscribe during invocation cannot null it mid-call.
 		IVoiceInputController.OnVoiceRecordingRequestedDelegate handler = m_onVoiceRecordingRequested;
 		if (handler != null) {
-			handler.Invoke(value0, value1);
+			handler.Invoke(maxDurationSeconds, primaryLanguageCode);
 		}
 	}
 

@@ -203,13 +203,13 @@ namespace Ixvalin.Controllers
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_OnWebinarErrorCodeUpdated(WebinarCode value0)
+        protected virtual void raise_OnWebinarErrorCodeUpdated(WebinarCode code)
         {
             // A local copy of the delegate is taken, so a handler removed during raising cannot
             // null the field between the check and the invocation. Handlers run on whatever thread
             // the native controller uses for its callback.
             IWebinarAttendeeController.OnWebinarErrorCodeUpdatedDelegate evt = m_onWebinarErrorCodeUpdated;
-            if (evt != null) evt(value0);
+            if (evt != null) evt(code);
         }
 
         public virtual event IWebinarAttendeeController.OnWebinarStatusUpdatedDelegate OnWebinarStatusUpdated
@@ -236,10 +236,10 @@ namespace Ixvalin.Controllers
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_OnWebinarStatusUpdated(WebinarStatus value0)
+        protected virtual void raise_OnWebinarStatusUpdated(WebinarStatus status)
         {
             IWebinarAttendeeController.OnWebinarStatusUpdatedDelegate evt = m_onWebinarStatusUpdated;
-            if (evt != null) evt(value0);
+            if (evt != null) evt(status);
         }
 
         public virtual event IWebinarAttendeeController.OnWebinarMeetingInfoUpdatedDelegate OnWebinarMeetingInfoUpdated
@@ -266,10 +266,10 @@ namespace Ixvalin.Controllers
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_OnWebinarMeetingInfoUpdated(WebinarMeetingInfo value0)
+        protected virtual void raise_OnWebinarMeetingInfoUpdated(WebinarMeetingInfo info)
         {
             IWebinarAttendeeController.OnWebinarMeetingInfoUpdatedDelegate evt = m_onWebinarMeetingInfoUpdated;
-            if (evt != null) evt(value0);
+            if (evt != null) evt(info);
         }
 
         public virtual event IWebinarAttendeeController.OnWebinarUrlAuthCodeUpdatedDelegate OnWebinarUrlAuthCodeUpdated
@@ -296,12 +296,12 @@ namespace Ixvalin.Controllers
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_OnWebinarUrlAuthCodeUpdated(string value0, [MarshalAs(UnmanagedType.U1)] bool value1)
+        protected virtual void raise_OnWebinarUrlAuthCodeUpdated(string url, [MarshalAs(UnmanagedType.U1)] bool isRejoin)
         {
             // Arguments are passed through unchanged. The URL and the rejoin flag come straight
             // from the native callback.
             IWebinarAttendeeController.OnWebinarUrlAuthCodeUpdatedDelegate evt = m_onWebinarUrlAuthCodeUpdated;
-            if (evt != null) evt(value0, value1);
+            if (evt != null) evt(url, isRejoin);
         }
 
         public virtual event IWebinarAttendeeController.OnPreJoinAttendeeDelegate OnPreJoinAttendee
@@ -328,10 +328,10 @@ namespace Ixvalin.Controllers
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_OnPreJoinAttendee(string value0)
+        protected virtual void raise_OnPreJoinAttendee(string attendeeUrl)
         {
             IWebinarAttendeeController.OnPreJoinAttendeeDelegate evt = m_onPreJoinAttendee;
-            if (evt != null) evt(value0);
+            if (evt != null) evt(attendeeUrl);
         }
 
         public virtual event IWebinarAttendeeController.OnLeaveFromControllerDelegate OnLeaveFromController
@@ -390,10 +390,10 @@ namespace Ixvalin.Controllers
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_OnRecoverStatusUpdated([MarshalAs(UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnRecoverStatusUpdated([MarshalAs(UnmanagedType.U1)] bool isNeed)
         {
             IWebinarAttendeeController.OnRecoverStatusUpdatedDelegate evt = m_onRecoverStatusUpdated;
-            if (evt != null) evt(value0);
+            if (evt != null) evt(isNeed);
         }
 
         public virtual event IWebinarAttendeeController.OnHideBannerDelegate OnHideBanner
@@ -480,10 +480,10 @@ namespace Ixvalin.Controllers
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_OnJoinWithEmailUpdated(string value0)
+        protected virtual void raise_OnJoinWithEmailUpdated(string email)
         {
             IWebinarAttendeeController.OnJoinWithEmailUpdatedDelegate evt = m_onJoinWithEmailUpdated;
-            if (evt != null) evt(value0);
+            if (evt != null) evt(email);
         }
 
         public virtual event IWebinarAttendeeController.OnAutoRejoinFailedDelegate OnAutoRejoinFailed
@@ -540,10 +540,10 @@ namespace Ixvalin.Controllers
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_OnRequestJoinAttendee(string value0, string value1)
+        protected virtual void raise_OnRequestJoinAttendee(string meetingLink, string meetingTitle)
         {
             IWebinarAttendeeController.OnRequestJoinAttendeeDelegate evt = m_onRequestJoinAttendee;
-            if (evt != null) evt(value0, value1);
+            if (evt != null) evt(meetingLink, meetingTitle);
         }
 
         public virtual event IWebinarAttendeeController.OnRecordingStateUpdatedDelegate OnRecordingStateUpdated
@@ -570,10 +570,10 @@ namespace Ixvalin.Controllers
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_OnRecordingStateUpdated(IxvalinEWebinarRecordingState value0)
+        protected virtual void raise_OnRecordingStateUpdated(IxvalinEWebinarRecordingState recordingState)
         {
             IWebinarAttendeeController.OnRecordingStateUpdatedDelegate evt = m_onRecordingStateUpdated;
-            if (evt != null) evt(value0);
+            if (evt != null) evt(recordingState);
         }
 
         public virtual event IWebinarAttendeeController.OnRecordingAvailableUpdatedDelegate OnRecordingAvailableUpdated
@@ -600,10 +600,10 @@ namespace Ixvalin.Controllers
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_OnRecordingAvailableUpdated([MarshalAs(UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnRecordingAvailableUpdated([MarshalAs(UnmanagedType.U1)] bool isAvailable)
         {
             IWebinarAttendeeController.OnRecordingAvailableUpdatedDelegate evt = m_onRecordingAvailableUpdated;
-            if (evt != null) evt(value0);
+            if (evt != null) evt(isAvailable);
         }
 
         public virtual void initialize()

@@ -96,7 +96,7 @@ namespace Ixvalin.ViewModels
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_PropertyChanged(System.Object value0, System.ComponentModel.PropertyChangedEventArgs value1)
+        protected virtual void raise_PropertyChanged(System.Object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             // The handler is copied to a local first, so an unsubscribe on another thread between
             // the null check and the call cannot cause a NullReferenceException. Handlers run on
@@ -104,7 +104,7 @@ namespace Ixvalin.ViewModels
             System.ComponentModel.PropertyChangedEventHandler handler = m_PropertyChanged;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
 
@@ -181,12 +181,12 @@ namespace Ixvalin.ViewModels
         /// ESignInoutErrorCode.
         /// </summary>
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_OnSigninError(Ixvalin.ESignInoutErrorCode value0)
+        protected virtual void raise_OnSigninError(Ixvalin.ESignInoutErrorCode errorcode)
         {
             Ixvalin.ViewModels.IActivationCodeViewModel.OnSigninErrorDelegate handler = m_OnSigninError;
             if (handler != null)
             {
-                handler(value0);
+                handler(errorcode);
             }
         }
 
@@ -210,12 +210,12 @@ namespace Ixvalin.ViewModels
         /// The URL string from the controller is passed through unchanged, without any null check.
         /// </summary>
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_OnActiveCodeUrlUpdate(System.String value0)
+        protected virtual void raise_OnActiveCodeUrlUpdate(System.String url)
         {
             Ixvalin.ViewModels.IActivationCodeViewModel.OnActiveCodeUrlUpdateDelegate handler = m_OnActiveCodeUrlUpdate;
             if (handler != null)
             {
-                handler(value0);
+                handler(url);
             }
         }
 
@@ -236,12 +236,12 @@ namespace Ixvalin.ViewModels
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        protected virtual void raise_OnShowExistRoomsAlert(Ixvalin.EShowExistRoomsAlertType value0)
+        protected virtual void raise_OnShowExistRoomsAlert(Ixvalin.EShowExistRoomsAlertType alertType)
         {
             Ixvalin.ViewModels.IActivationCodeViewModel.OnShowExistRoomsAlertDelegate handler = m_OnShowExistRoomsAlert;
             if (handler != null)
             {
-                handler(value0);
+                handler(alertType);
             }
         }
 

@@ -107,11 +107,11 @@ public class BreakoutRoomViewModel : INotifyPropertyChanged, IBreakoutRoomViewMo
 	}
 
 	[SpecialName]
-	protected virtual void raise_PropertyChanged(Object value0, PropertyChangedEventArgs value1) {
+	protected virtual void raise_PropertyChanged(Object sender, PropertyChangedEventArgs e) {
 		// Local copy guards against a concurrent removal between the null check and the invoke.
 		PropertyChangedEventHandler handler = m_propertyChanged;
 		if (handler != null) {
-			handler.Invoke(value0, value1);
+			handler.Invoke(sender, e);
 		}
 	}
 
@@ -148,10 +148,10 @@ public class BreakoutRoomViewModel : INotifyPropertyChanged, IBreakoutRoomViewMo
 	}
 
 	[SpecialName]
-	protected virtual void raise_OnBRAutoCloseData(AutoCloseDataOfBR value0) {
+	protected virtual void raise_OnBRAutoCloseData(AutoCloseDataOfBR BRAutoCloseData) {
 		IBreakoutRoomViewModel.OnBRAutoCloseDataDelegate handler = m_onBRAutoCloseData;
 		if (handler != null) {
-			handler.Invoke(value0);
+			handler.Invoke(BRAutoCloseData);
 		}
 	}
 

@@ -115,15 +115,15 @@ namespace Ixvalin.ViewModels
             }
         }
         [SpecialName]
-        protected virtual void raise_PropertyChanged(object value0,
-            System.ComponentModel.PropertyChangedEventArgs value1)
+        protected virtual void raise_PropertyChanged(object sender,
+            System.ComponentModel.PropertyChangedEventArgs e)
         {
             // The handler is copied to a local first so that a concurrent unsubscribe cannot null
             // the field between the check and the call.
             System.ComponentModel.PropertyChangedEventHandler handler = this.m_propertyChanged;
             if (handler != null)
             {
-                handler.Invoke(value0, value1);
+                handler.Invoke(sender, e);
             }
         }
 
@@ -175,12 +175,12 @@ namespace Ixvalin.ViewModels
             }
         }
         [SpecialName]
-        protected virtual void raise_OnSensitiveLogEnabled([MarshalAs(UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnSensitiveLogEnabled([MarshalAs(UnmanagedType.U1)] bool sensitiveLogEnabled)
         {
             IDebugSettingViewModel.OnSensitiveLogEnabledDelegate handler = this.m_onSensitiveLogEnabled;
             if (handler != null)
             {
-                handler.Invoke(value0);
+                handler.Invoke(sensitiveLogEnabled);
             }
         }
 
@@ -221,12 +221,12 @@ namespace Ixvalin.ViewModels
             }
         }
         [SpecialName]
-        protected virtual void raise_OnSensitiveLogActiveInterval(long value0)
+        protected virtual void raise_OnSensitiveLogActiveInterval(long sensitiveLogActiveInterval)
         {
             IDebugSettingViewModel.OnSensitiveLogActiveIntervalDelegate handler = this.m_onSensitiveLogActiveInterval;
             if (handler != null)
             {
-                handler.Invoke(value0);
+                handler.Invoke(sensitiveLogActiveInterval);
             }
         }
 
@@ -265,12 +265,12 @@ namespace Ixvalin.ViewModels
             }
         }
         [SpecialName]
-        protected virtual void raise_OnCustomFeedbackIntervalEnable([MarshalAs(UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnCustomFeedbackIntervalEnable([MarshalAs(UnmanagedType.U1)] bool customFeedbackIntervalEnable)
         {
             IDebugSettingViewModel.OnCustomFeedbackIntervalEnableDelegate handler = this.m_onCustomFeedbackIntervalEnable;
             if (handler != null)
             {
-                handler.Invoke(value0);
+                handler.Invoke(customFeedbackIntervalEnable);
             }
         }
 
@@ -307,12 +307,12 @@ namespace Ixvalin.ViewModels
             }
         }
         [SpecialName]
-        protected virtual void raise_OnCustomFeedbackInterval(long value0)
+        protected virtual void raise_OnCustomFeedbackInterval(long customFeedbackInterval)
         {
             IDebugSettingViewModel.OnCustomFeedbackIntervalDelegate handler = this.m_onCustomFeedbackInterval;
             if (handler != null)
             {
-                handler.Invoke(value0);
+                handler.Invoke(customFeedbackInterval);
             }
         }
 
@@ -353,12 +353,12 @@ namespace Ixvalin.ViewModels
             }
         }
         [SpecialName]
-        protected virtual void raise_OnMockIssueReportCount(int value0)
+        protected virtual void raise_OnMockIssueReportCount(int mockIssueReportCount)
         {
             IDebugSettingViewModel.OnMockIssueReportCountDelegate handler = this.m_onMockIssueReportCount;
             if (handler != null)
             {
-                handler.Invoke(value0);
+                handler.Invoke(mockIssueReportCount);
             }
         }
 
@@ -395,12 +395,12 @@ namespace Ixvalin.ViewModels
             }
         }
         [SpecialName]
-        protected virtual void raise_OnWebinarQualityBannerInterval(long value0)
+        protected virtual void raise_OnWebinarQualityBannerInterval(long webinarQualityBannerInterval)
         {
             IDebugSettingViewModel.OnWebinarQualityBannerIntervalDelegate handler = this.m_onWebinarQualityBannerInterval;
             if (handler != null)
             {
-                handler.Invoke(value0);
+                handler.Invoke(webinarQualityBannerInterval);
             }
         }
 
@@ -441,12 +441,12 @@ namespace Ixvalin.ViewModels
             }
         }
         [SpecialName]
-        protected virtual void raise_OnCustomLcCheckInterval(int value0)
+        protected virtual void raise_OnCustomLcCheckInterval(int customLcCheckInterval)
         {
             IDebugSettingViewModel.OnCustomLcCheckIntervalDelegate handler = this.m_onCustomLcCheckInterval;
             if (handler != null)
             {
-                handler.Invoke(value0);
+                handler.Invoke(customLcCheckInterval);
             }
         }
 

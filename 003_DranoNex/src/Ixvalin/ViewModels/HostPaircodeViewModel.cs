@@ -57,7 +57,7 @@ public virtual event IHostPaircodeViewModel.OnHostSigninErrorDelegate OnHostSign
 /// The error code comes straight from the source and is passed on unchanged, with no filtering or
 /// mapping.
 /// </summary>
-[SpecialName]protected virtual void raise_OnHostSigninError(ESignInoutErrorCode value0){IHostPaircodeViewModel.OnHostSigninErrorDelegate handler;handler=m_onHostSigninError;if(handler!=null)handler(value0);}
+[SpecialName]protected virtual void raise_OnHostSigninError(ESignInoutErrorCode code){IHostPaircodeViewModel.OnHostSigninErrorDelegate handler;handler=m_onHostSigninError;if(handler!=null)handler(code);}
 public virtual event IHostPaircodeViewModel.OnNetworkUnaviableDelegate OnNetworkUnaviable{[MethodImpl(MethodImplOptions.Synchronized)]add{m_onNetworkUnaviable=(IHostPaircodeViewModel.OnNetworkUnaviableDelegate)Delegate.Combine(m_onNetworkUnaviable,value);GC.KeepAlive(this);}
 [MethodImpl(MethodImplOptions.Synchronized)]remove{m_onNetworkUnaviable=(IHostPaircodeViewModel.OnNetworkUnaviableDelegate)Delegate.Remove(m_onNetworkUnaviable,value);GC.KeepAlive(this);}}
 [SpecialName]protected virtual void raise_OnNetworkUnaviable(){IHostPaircodeViewModel.OnNetworkUnaviableDelegate handler;handler=m_onNetworkUnaviable;if(handler!=null)handler();}

@@ -102,8 +102,8 @@ namespace Ixvalin.ViewModels
 
         [global::System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_PropertyChanged(
-            object value0,
-            PropertyChangedEventArgs value1
+            object sender,
+            PropertyChangedEventArgs e
         )
         {
             // Reading the field into a local means a handler removed on another thread between the
@@ -114,7 +114,7 @@ namespace Ixvalin.ViewModels
             {
                 // Handlers run on whatever thread the native callback used. An exception from a
                 // handler propagates back into that callback.
-                handler.Invoke(value0, value1);
+                handler.Invoke(sender, e);
             }
         }
         public virtual event IRoomAdminViewModel.OnAdminSignInUrlUpdateDelegate OnAdminSignInUrlUpdate
@@ -135,13 +135,13 @@ namespace Ixvalin.ViewModels
 
         [global::System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnAdminSignInUrlUpdate(
-            string value0
+            string url
         )
         {
             var handler = m_onAdminSignInUrlUpdate;
             if (handler != null)
             {
-                handler.Invoke(value0);
+                handler.Invoke(url);
             }
         }
         public virtual event IRoomAdminViewModel.OnRoomadminSigninSuccessDelegate OnRoomadminSigninSuccess
@@ -192,13 +192,13 @@ namespace Ixvalin.ViewModels
         /// </summary>
         [global::System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnRoomadminSigninError(
-            ESignInoutErrorCode value0
+            ESignInoutErrorCode errorcode
         )
         {
             var handler = m_onRoomadminSigninError;
             if (handler != null)
             {
-                handler.Invoke(value0);
+                handler.Invoke(errorcode);
             }
         }
         public virtual void initialize()

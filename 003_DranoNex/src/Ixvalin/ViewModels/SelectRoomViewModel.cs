@@ -64,10 +64,10 @@ namespace Ixvalin.ViewModels {
 
         public virtual event PropertyChangedEventHandler PropertyChanged;
         [SpecialName]
-        protected virtual void raise_PropertyChanged(object value0, PropertyChangedEventArgs value1) {
+        protected virtual void raise_PropertyChanged(object sender, PropertyChangedEventArgs e) {
             PropertyChangedEventHandler handler = PropertyChanged;
             if ((handler != null)) {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
 
@@ -77,10 +77,10 @@ namespace Ixvalin.ViewModels {
         /// </summary>
         public virtual event ISelectRoomViewModel.OnRoomListUpdatedDelegate OnRoomListUpdated;
         [SpecialName]
-        protected virtual void raise_OnRoomListUpdated(List<RoomInfo> value0) {
+        protected virtual void raise_OnRoomListUpdated(List<RoomInfo> items) {
             ISelectRoomViewModel.OnRoomListUpdatedDelegate handler = OnRoomListUpdated;
             if ((handler != null)) {
-                handler(value0);
+                handler(items);
             }
         }
 
@@ -104,28 +104,28 @@ namespace Ixvalin.ViewModels {
 
         public virtual event ISelectRoomViewModel.OnSigninErrorDelegate OnSigninError;
         [SpecialName]
-        protected virtual void raise_OnSigninError(ESignInoutErrorCode value0) {
+        protected virtual void raise_OnSigninError(ESignInoutErrorCode errorcode) {
             ISelectRoomViewModel.OnSigninErrorDelegate handler = OnSigninError;
             if ((handler != null)) {
-                handler(value0);
+                handler(errorcode);
             }
         }
 
         public virtual event ISelectRoomViewModel.OnRoomAuthcodeErrorDelegate OnRoomAuthcodeError;
         [SpecialName]
-        protected virtual void raise_OnRoomAuthcodeError(ESignInoutErrorCode value0) {
+        protected virtual void raise_OnRoomAuthcodeError(ESignInoutErrorCode errorcode) {
             ISelectRoomViewModel.OnRoomAuthcodeErrorDelegate handler = OnRoomAuthcodeError;
             if ((handler != null)) {
-                handler(value0);
+                handler(errorcode);
             }
         }
 
         public virtual event ISelectRoomViewModel.OnRefreshRoomListErrorDelegate OnRefreshRoomListError;
         [SpecialName]
-        protected virtual void raise_OnRefreshRoomListError(ESignInoutErrorCode value0) {
+        protected virtual void raise_OnRefreshRoomListError(ESignInoutErrorCode errorcode) {
             ISelectRoomViewModel.OnRefreshRoomListErrorDelegate handler = OnRefreshRoomListError;
             if ((handler != null)) {
-                handler(value0);
+                handler(errorcode);
             }
         }
 
@@ -140,19 +140,19 @@ namespace Ixvalin.ViewModels {
 
         public virtual event ISelectRoomViewModel.OnRoomAdminSignoutErrorDelegate OnRoomAdminSignoutError;
         [SpecialName]
-        protected virtual void raise_OnRoomAdminSignoutError(ESignInoutErrorCode value0) {
+        protected virtual void raise_OnRoomAdminSignoutError(ESignInoutErrorCode errorcode) {
             ISelectRoomViewModel.OnRoomAdminSignoutErrorDelegate handler = OnRoomAdminSignoutError;
             if ((handler != null)) {
-                handler(value0);
+                handler(errorcode);
             }
         }
 
         public virtual event ISelectRoomViewModel.OnShowExistRoomsAlertDelegate OnShowExistRoomsAlert;
         [SpecialName]
-        protected virtual void raise_OnShowExistRoomsAlert(EShowExistRoomsAlertType value0) {
+        protected virtual void raise_OnShowExistRoomsAlert(EShowExistRoomsAlertType alertType) {
             ISelectRoomViewModel.OnShowExistRoomsAlertDelegate handler = OnShowExistRoomsAlert;
             if ((handler != null)) {
-                handler(value0);
+                handler(alertType);
             }
         }
 
