@@ -442,49 +442,49 @@ namespace Ixvalin.Controllers
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isInViewLayoutMode()
         {
-            bool flag;
+            bool result;
             global::Ixvalin.ILayoutModeSettingController source = m_source;
             if (source != null)
             {
-                flag = source.isInViewLayoutMode();
+                result = source.isInViewLayoutMode();
                 GC.KeepAlive(this);
-                return flag;
+                return result;
             }
-            flag = false;
+            result = false;
             GC.KeepAlive(this);
-            return flag;
+            return result;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isShowAllParticipants()
         {
-            bool flag;
+            bool result;
             global::Ixvalin.ILayoutModeSettingController source = m_source;
             if (source != null)
             {
-                flag = source.isShowAllParticipants();
+                result = source.isShowAllParticipants();
                 GC.KeepAlive(this);
-                return flag;
+                return result;
             }
-            flag = false;
+            result = false;
             GC.KeepAlive(this);
-            return flag;
+            return result;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isMeetingStarted()
         {
-            bool flag;
+            bool result;
             global::Ixvalin.ILayoutModeSettingController source = m_source;
             if (source != null)
             {
-                flag = source.isMeetingStarted();
+                result = source.isMeetingStarted();
                 GC.KeepAlive(this);
-                return flag;
+                return result;
             }
-            flag = false;
+            result = false;
             GC.KeepAlive(this);
-            return flag;
+            return result;
         }
 
         /// <summary>

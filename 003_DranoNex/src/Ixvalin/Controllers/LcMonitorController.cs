@@ -140,17 +140,17 @@ namespace Ixvalin.Controllers
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool shouldAlertDisconnection()
         {
-            bool flag;
+            bool result;
             global::Ixvalin.ILcMonitorController source = m_source;
             if (source != null)
             {
-                flag = source.shouldAlertDisconnection();
+                result = source.shouldAlertDisconnection();
                 GC.KeepAlive(this);
-                return flag;
+                return result;
             }
-            flag = false;
+            result = false;
             GC.KeepAlive(this);
-            return flag;
+            return result;
         }
 
         private global::Ixvalin.ILcMonitorController CreateTargetInstance()
