@@ -742,7 +742,7 @@ internal partial class Module1
     {
         if (clrVal is not null)
         {
-            AssignMeetingReactionModel(cppVal, (NativeLayouts.MeetingReactionModelPointer*)((Ixvalin.IMeetingReactionModelCsCppImpl)(object)clrVal).m_ptr);
+            AssignMeetingReactionModel(cppVal, (NativeLayouts.MeetingReactionModelPointer*)((Ixvalin.IMeetingReactionModelCsCppImpl)clrVal).m_ptr);
         }
     }
 
@@ -926,7 +926,7 @@ internal partial class Module1
     {
         if (clrVal is not null)
         {
-            AssignPlatformCommunicationProvider(cppVal, (NativeLayouts.PlatformCommunicationProviderPointer*)((Ixvalin.IPlatformCommunicationProviderCsCppImpl)(object)clrVal).m_ptr);
+            AssignPlatformCommunicationProvider(cppVal, (NativeLayouts.PlatformCommunicationProviderPointer*)((Ixvalin.IPlatformCommunicationProviderCsCppImpl)clrVal).m_ptr);
         }
     }
 
@@ -937,7 +937,7 @@ internal partial class Module1
     {
         if (clrVal is not null)
         {
-            AssignPlatformCommunicationProviderDelegate(cppVal, (NativeLayouts.PlatformCommunicationProviderDelegatePointer*)((Ixvalin.IPlatformCommunicationProviderDelegateCsCppImpl)(object)clrVal).m_ptr);
+            AssignPlatformCommunicationProviderDelegate(cppVal, (NativeLayouts.PlatformCommunicationProviderDelegatePointer*)((Ixvalin.IPlatformCommunicationProviderDelegateCsCppImpl)clrVal).m_ptr);
         }
     }
 

@@ -45,7 +45,7 @@ internal static class Core
 
     /// <summary>The host's runtime provider, once set on the provider center.</summary>
     public static IAppRuntimeProvider RuntimeProvider
-        => ((NativeObject)(object)Instance<IDotnetProviderCenter>()).Kept<IAppRuntimeProvider>("AppRuntimeProvider");
+        => ((NativeObject)Instance<IDotnetProviderCenter>()).Kept<IAppRuntimeProvider>("AppRuntimeProvider");
 
     private sealed class UiOperation(Action work) : IUiDispatchOperation
     {

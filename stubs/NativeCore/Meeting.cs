@@ -36,12 +36,12 @@ internal static class Meeting
 
     public static IMeetingStage Stage()
     {
-        var stage = (NativeObject)(object)Core.Create<IMeetingStage>();
+        var stage = (NativeObject)Core.Create<IMeetingStage>();
         stage.Keep("MainStage", MainStage);
         stage.Keep("SubStage", SubStage);
         stage.Keep("MeetingId", Id);
         stage.Keep("MeetingType", ERseMeetingType.BELDAVO);
-        return (IMeetingStage)(object)stage;
+        return (IMeetingStage)stage;
     }
 
     /// <summary>Starts joining a meeting by its number; the stages follow on the core's thread.</summary>

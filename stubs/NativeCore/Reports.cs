@@ -27,7 +27,7 @@ internal class KibanaReportController : NativeObject
 internal class AnalyticsController : NativeObject
 {
     private static IAnalyticsProvider Provider
-        => ((NativeObject)(object)Core.Instance<IControllerFactory>().getCommonProviderController()).Kept<IAnalyticsProvider>("AnalyticsProvider");
+        => ((NativeObject)Core.Instance<IControllerFactory>().getCommonProviderController()).Kept<IAnalyticsProvider>("AnalyticsProvider");
 
     public void track(string name, Dictionary<string, string> properties) => Provider?.track(name, properties ?? new());
 

@@ -114,7 +114,7 @@ internal class LayoutModeSettingController : NativeObject
     private static readonly Dictionary<string, LayoutModeViewModel> s_displays = new();
 
     /// <summary>Each display of the room keeps its own layout.</summary>
-    public ILayoutModeViewModel getLayoutModeViewModel(string displayId) => (ILayoutModeViewModel)(object)Display(displayId);
+    public ILayoutModeViewModel getLayoutModeViewModel(string displayId) => (ILayoutModeViewModel)Display(displayId);
 
     public bool isMeetingStarted() => Meeting.InMeeting;
 
@@ -167,7 +167,7 @@ internal class LayoutModeViewModel : NativeObject
 
     private void Changed(bool thumbnail)
     {
-        var self = (ILayoutModeViewModel)(object)this;
+        var self = (ILayoutModeViewModel)this;
         Broadcast<ILayoutModeSettingControllerDelegate>(d =>
         {
             if (thumbnail)

@@ -761,7 +761,7 @@ namespace Ixvalin.ViewModels
         {
             this.Dispose(true);
             // Finalization is suppressed, so cleanup depends on Dispose being called explicitly.
-            GC.SuppressFinalize((object)this);
+            GC.SuppressFinalize(this);
             GC.KeepAlive(this);
         }
 
@@ -904,7 +904,7 @@ namespace Ixvalin.ViewModels
             public void Dispose()
             {
                 this.Dispose(true);
-                GC.SuppressFinalize((object)this);
+                GC.SuppressFinalize(this);
                 GC.KeepAlive(this);
             }
         }

@@ -22,7 +22,7 @@ namespace Ixvalin.ViewModels
             if ( (bool)( controller != null ) ) {
                 controller.setDelegate(controllerDelegate);
             }
-            GC.KeepAlive( (object)this );
+            GC.KeepAlive( this );
             
         }
         /// <summary>
@@ -40,7 +40,7 @@ namespace Ixvalin.ViewModels
             if ( (bool)( controller != null ) ) {
                 controller.setDelegate(controllerDelegate);
             }
-            GC.KeepAlive( (object)this );
+            GC.KeepAlive( this );
             
         }
         /// <summary>

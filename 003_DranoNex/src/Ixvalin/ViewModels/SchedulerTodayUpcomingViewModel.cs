@@ -21,7 +21,7 @@ namespace Ixvalin.ViewModels
             if ( (bool)( controller != null ) ) {
                 controller.setDelegate(controllerDelegate);
             }
-            GC.KeepAlive( (object)this );
+            GC.KeepAlive( this );
             
         }
         /// <summary>
@@ -38,7 +38,7 @@ namespace Ixvalin.ViewModels
             if ( (bool)( controller != null ) ) {
                 controller.setDelegate(controllerDelegate);
             }
-            GC.KeepAlive( (object)this );
+            GC.KeepAlive( this );
             
         }
         /// <summary>
