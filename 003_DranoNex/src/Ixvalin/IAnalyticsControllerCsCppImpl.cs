@@ -5,14 +5,14 @@ namespace Ixvalin
     /// <summary>
     /// Returns at once when called with true, so only the false path calls ReleaseNativePtr.
     /// </summary>
-    protected virtual void Dispose([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
     {
-      if (A_0)
+      if (disposing)
         return;
       this.ReleaseNativePtr();
     }
 
-    public unsafe NativeHandle02* m_ptr;
+    public unsafe NativeAnalyticsController* m_ptr;
     internal static object s_lock = new object();
     /// <summary>
     /// Static map guarded by s_lock; weak values do not keep wrappers alive.

@@ -6,12 +6,12 @@ namespace Ixvalin
     /// Releases the native pointer only on the false path; an explicit Dispose(true) leaves m_ptr
     /// in place.
     /// </summary>
-    protected virtual void Dispose([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
     {
-      if (!A_0)
+      if (!disposing)
         ReleaseNativePtr();
     }
-    public unsafe NativeHandle03* m_ptr;
+    public unsafe NativeAndonTraceController* m_ptr;
     internal static object s_lock = new object();
     /// <summary>
     /// Shared by all instances and guarded by s_lock; WeakReference values let mapped wrappers

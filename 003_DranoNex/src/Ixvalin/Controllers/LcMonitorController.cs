@@ -89,14 +89,14 @@ namespace Ixvalin.Controllers
             }
         }
 
-        protected virtual void raise_OnLcAlertStatusChanged([MarshalAs(UnmanagedType.U1)] bool value0)
+        protected virtual void raise_OnLcAlertStatusChanged([MarshalAs(UnmanagedType.U1)] bool shouldAlertDisconnection)
         {
             // The local copy guards against the last handler being removed between the check and
             // the call.
             ILcMonitorController.OnLcAlertStatusChangedDelegate handler = m_onLcAlertStatusChanged;
             if (handler != null)
             {
-                handler(value0);
+                handler(shouldAlertDisconnection);
             }
         }
 
@@ -140,17 +140,17 @@ namespace Ixvalin.Controllers
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool shouldAlertDisconnection()
         {
-            bool flag;
+            bool result;
             global::Ixvalin.ILcMonitorController source = m_source;
             if (source != null)
             {
-                flag = source.shouldAlertDisconnection();
+                result = source.shouldAlertDisconnection();
                 GC.KeepAlive(this);
-                return flag;
+                return result;
             }
-            flag = false;
+            result = false;
             GC.KeepAlive(this);
-            return flag;
+            return result;
         }
 
         private global::Ixvalin.ILcMonitorController CreateTargetInstance()
@@ -163,9 +163,9 @@ namespace Ixvalin.Controllers
         /// <summary>
         /// Releases the native monitor only when called through Dispose.
         /// </summary>
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 ReleaseSource();
             }
@@ -201,9 +201,9 @@ namespace Ixvalin.Controllers
                 GC.KeepAlive(this);
             }
 
-            protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+            protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
             {
-                if (A_0)
+                if (disposing)
                 {
                     m_controller = null;
                 }

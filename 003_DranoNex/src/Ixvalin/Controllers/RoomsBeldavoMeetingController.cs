@@ -86,10 +86,10 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
     }
   }
   [System.Runtime.CompilerServices.SpecialName()]
-  protected virtual void raise_OnMeetingStageUpdate(Ixvalin.IMeetingStage value0, Ixvalin.IMeetingStage value1) {
+  protected virtual void raise_OnMeetingStageUpdate(Ixvalin.IMeetingStage oldStage, Ixvalin.IMeetingStage newStage) {
     // With no subscribers the field is null and the callback is dropped without error. Handlers
     // run on whatever thread the source uses for the callback.
-    m_onMeetingStageUpdate?.Invoke(value0, value1);
+    m_onMeetingStageUpdate?.Invoke(oldStage, newStage);
   }
   public virtual event IRoomsBeldavoMeetingController.OnMeetingInfoUpdateDelegate OnMeetingInfoUpdate {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -104,8 +104,8 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
     }
   }
   [System.Runtime.CompilerServices.SpecialName()]
-  protected virtual void raise_OnMeetingInfoUpdate(Ixvalin.IBeldavoMeetingModel value0) {
-    m_onMeetingInfoUpdate?.Invoke(value0);
+  protected virtual void raise_OnMeetingInfoUpdate(Ixvalin.IBeldavoMeetingModel model) {
+    m_onMeetingInfoUpdate?.Invoke(model);
   }
   public virtual event IRoomsBeldavoMeetingController.OnSwitchDevicesFinishDelegate OnSwitchDevicesFinish {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -120,8 +120,8 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
     }
   }
   [System.Runtime.CompilerServices.SpecialName()]
-  protected virtual void raise_OnSwitchDevicesFinish(Ixvalin.EMeetingError value0) {
-    m_onSwitchDevicesFinish?.Invoke(value0);
+  protected virtual void raise_OnSwitchDevicesFinish(Ixvalin.EMeetingError err) {
+    m_onSwitchDevicesFinish?.Invoke(err);
   }
   public virtual event IRoomsBeldavoMeetingController.OnLiveTranscriptionStatusUpdateDelegate OnLiveTranscriptionStatusUpdate {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -136,8 +136,8 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
     }
   }
   [System.Runtime.CompilerServices.SpecialName()]
-  protected virtual void raise_OnLiveTranscriptionStatusUpdate(Ixvalin.ELiveTranscriptionStatus value0) {
-    m_onLiveTranscriptionStatusUpdate?.Invoke(value0);
+  protected virtual void raise_OnLiveTranscriptionStatusUpdate(Ixvalin.ELiveTranscriptionStatus state) {
+    m_onLiveTranscriptionStatusUpdate?.Invoke(state);
   }
   public virtual event IRoomsBeldavoMeetingController.OnPreMeetingCloseDelegate OnPreMeetingClose {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -168,8 +168,8 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
     }
   }
   [System.Runtime.CompilerServices.SpecialName()]
-  protected virtual void raise_OnParticipantInfoUpdated(long value0, string value1) {
-    m_onParticipantInfoUpdated?.Invoke(value0, value1);
+  protected virtual void raise_OnParticipantInfoUpdated(long modelId, string pid) {
+    m_onParticipantInfoUpdated?.Invoke(modelId, pid);
   }
   public virtual event IRoomsBeldavoMeetingController.OnSuperResolutionUpdatedDelegate OnSuperResolutionUpdated {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -184,8 +184,8 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
     }
   }
   [System.Runtime.CompilerServices.SpecialName()]
-  protected virtual void raise_OnSuperResolutionUpdated(Ixvalin.ESuperResolutionStatus value0) {
-    m_onSuperResolutionUpdated?.Invoke(value0);
+  protected virtual void raise_OnSuperResolutionUpdated(Ixvalin.ESuperResolutionStatus state) {
+    m_onSuperResolutionUpdated?.Invoke(state);
   }
   public virtual event IRoomsBeldavoMeetingController.OnBulletReactionAddDelegate OnBulletReactionAdd {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -200,8 +200,8 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
     }
   }
   [System.Runtime.CompilerServices.SpecialName()]
-  protected virtual void raise_OnBulletReactionAdd(List<BulletReaction> value0) {
-    m_onBulletReactionAdd?.Invoke(value0);
+  protected virtual void raise_OnBulletReactionAdd(List<BulletReaction> reactions) {
+    m_onBulletReactionAdd?.Invoke(reactions);
   }
   public virtual event IRoomsBeldavoMeetingController.OnReactionChangedDelegate OnReactionChanged {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -216,8 +216,8 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
     }
   }
   [System.Runtime.CompilerServices.SpecialName()]
-  protected virtual void raise_OnReactionChanged(Ixvalin.IMeetingReactionModel value0) {
-    m_onReactionChanged?.Invoke(value0);
+  protected virtual void raise_OnReactionChanged(Ixvalin.IMeetingReactionModel model) {
+    m_onReactionChanged?.Invoke(model);
   }
   public virtual event IRoomsBeldavoMeetingController.OnRoomConnectionStatusUpdateDelegate OnRoomConnectionStatusUpdate {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -232,8 +232,8 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
     }
   }
   [System.Runtime.CompilerServices.SpecialName()]
-  protected virtual void raise_OnRoomConnectionStatusUpdate(Ixvalin.ERoomConnectionStatus value0) {
-    m_onRoomConnectionStatusUpdate?.Invoke(value0);
+  protected virtual void raise_OnRoomConnectionStatusUpdate(Ixvalin.ERoomConnectionStatus status) {
+    m_onRoomConnectionStatusUpdate?.Invoke(status);
   }
   public virtual void initialize() {
     m_source?.initialize();
@@ -251,17 +251,17 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
   }
   public virtual Ixvalin.IBeldavoMeetingModel getMeetingModel() {
     {
-      var __ret = m_source?.getMeetingModel();
+      var result = m_source?.getMeetingModel();
       GC.KeepAlive(this);
-      return __ret;
+      return result;
     }
   }
   public virtual Ixvalin.ERoomParticipantRole getCurrentUserRole() {
     {
       // Without a source this reports NORMAL rather than signalling that there is no controller.
-      var __ret = m_source != null ? m_source.getCurrentUserRole() : ERoomParticipantRole.NORMAL;
+      var result = m_source != null ? m_source.getCurrentUserRole() : ERoomParticipantRole.NORMAL;
       GC.KeepAlive(this);
-      return __ret;
+      return result;
     }
   }
   /// <summary>
@@ -272,9 +272,9 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
     {
       // Without a source this returns false, which looks the same as the source refusing the
       // request.
-      var __ret = m_source != null ? m_source.recoverMeeting() : false;
+      var result = m_source != null ? m_source.recoverMeeting() : false;
       GC.KeepAlive(this);
-      return __ret;
+      return result;
     }
   }
   [return: MarshalAs(UnmanagedType.U1)]
@@ -282,25 +282,25 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
     {
       // The meeting id is passed through unchecked. A null or empty id is left to the source to
       // handle.
-      var __ret = m_source != null ? m_source.joinMeeting(meetingId) : false;
+      var result = m_source != null ? m_source.joinMeeting(meetingId) : false;
       GC.KeepAlive(this);
-      return __ret;
+      return result;
     }
   }
   [return: MarshalAs(UnmanagedType.U1)]
   public virtual bool joinMeetingWithPwd(string meetingId, string password) {
     {
-      var __ret = m_source != null ? m_source.joinMeetingWithPwd(meetingId, password) : false;
+      var result = m_source != null ? m_source.joinMeetingWithPwd(meetingId, password) : false;
       GC.KeepAlive(this);
-      return __ret;
+      return result;
     }
   }
   [return: MarshalAs(UnmanagedType.U1)]
   public virtual bool leaveMeeting(Ixvalin.ELeaveMeetingReason reason) {
     {
-      var __ret = m_source != null ? m_source.leaveMeeting(reason) : false;
+      var result = m_source != null ? m_source.leaveMeeting(reason) : false;
       GC.KeepAlive(this);
-      return __ret;
+      return result;
     }
   }
   public virtual void createMeeting() {
@@ -310,9 +310,9 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
   public virtual Ixvalin.EMeetingLayoutType getPreloadLayoutType(Ixvalin.EMeetingLayoutType type) {
     {
       // Returns NONE when no source is present.
-      var __ret = m_source != null ? m_source.getPreloadLayoutType(type) : EMeetingLayoutType.NONE;
+      var result = m_source != null ? m_source.getPreloadLayoutType(type) : EMeetingLayoutType.NONE;
       GC.KeepAlive(this);
-      return __ret;
+      return result;
     }
   }
   public virtual void endMeeting(Ixvalin.ELeaveMeetingReason reason) {
@@ -342,9 +342,9 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
   public virtual Ixvalin.ESuperResolutionStatus getSuperResolutionStatus() {
     {
       // Returns K_NOT_AVAILABLE when no source is present.
-      var __ret = m_source != null ? m_source.getSuperResolutionStatus() : ESuperResolutionStatus.K_NOT_AVAILABLE;
+      var result = m_source != null ? m_source.getSuperResolutionStatus() : ESuperResolutionStatus.K_NOT_AVAILABLE;
       GC.KeepAlive(this);
-      return __ret;
+      return result;
     }
   }
   public virtual void pushBulletReaction(string callerSource, System.Collections.Generic.List<Ixvalin.BulletReaction> reactions) {
@@ -359,24 +359,24 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
     {
       // Returns K_CONNECTED when no source is present, so callers cannot tell a released wrapper
       // from a live connection.
-      var __ret = m_source != null ? m_source.getRoomConnectionStatus() : ERoomConnectionStatus.K_CONNECTED;
+      var result = m_source != null ? m_source.getRoomConnectionStatus() : ERoomConnectionStatus.K_CONNECTED;
       GC.KeepAlive(this);
-      return __ret;
+      return result;
     }
   }
   private Ixvalin.IRoomsBeldavoMeetingController CreateTargetInstance() {
     {
-      var __ret = IControllerFactory.getInstance().createRoomsBeldavoMeetingController();
+      var result = IControllerFactory.getInstance().createRoomsBeldavoMeetingController();
       GC.KeepAlive(this);
-      return __ret;
+      return result;
     }
   }
   /// <summary>
-  /// A_0 is true only when called from Dispose(). No finalizer is shown, so the false path releases
+  /// disposing is true only when called from Dispose(). No finalizer is shown, so the false path releases
   /// nothing.
   /// </summary>
-  protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0) {
-    if (A_0) {
+  protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
+    if (disposing) {
       ReleaseSource();
     }
   }
@@ -445,8 +445,8 @@ public class RoomsBeldavoMeetingController :  IRoomsBeldavoMeetingController, ID
     /// <summary>
     /// Clearing the back-reference cuts every later callback off from the wrapper's subscribers.
     /// </summary>
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0) {
-      if (A_0) {
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
+      if (disposing) {
         m_controller = null;
       }
     }

@@ -24,10 +24,10 @@ namespace Ixvalin.Controllers
             // check isPublicKeyReady and isUserKeyReady after subscribing.
             var @delegate = new RoomsFeatureFlagControllerDelegate(this);
             m_delegate = @delegate;
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var roomsFeatureFlagController = m_source;
+            if (roomsFeatureFlagController != null)
             {
-                genVarsa.setDelegate(@delegate);
+                roomsFeatureFlagController.setDelegate(@delegate);
             }
         }
         /// <summary>
@@ -38,10 +38,10 @@ namespace Ixvalin.Controllers
             m_source = CreateTargetInstance();
             var @delegate = new RoomsFeatureFlagControllerDelegate(this);
             m_delegate = @delegate;
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var roomsFeatureFlagController = m_source;
+            if (roomsFeatureFlagController != null)
             {
-                genVarsa.setDelegate(@delegate);
+                roomsFeatureFlagController.setDelegate(@delegate);
             }
         }
 
@@ -49,7 +49,7 @@ namespace Ixvalin.Controllers
         {
             if (disposing)
             {
-                __disposeProxy();
+                ReleaseSource();
             }
         }
         public void Dispose()
@@ -62,15 +62,15 @@ namespace Ixvalin.Controllers
         /// Afterwards every query answers with its default, so isFeatureEnabled reports false for
         /// every key.
         /// </summary>
-        private void __disposeProxy()
+        private void ReleaseSource()
         {
             // The delegate stays registered with the source and still points back here. Any later
             // callback still raises events on this object.
             this.m_delegate = null;
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                genVarsa.clean();
+                source.clean();
 
                 m_source = null;
             }
@@ -83,28 +83,28 @@ namespace Ixvalin.Controllers
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                eventHandler0 = (IRoomsFeatureFlagController.OnFeatureToggleChangedDelegate)Delegate.Combine(eventHandler0, value);
+                m_onFeatureToggleChanged = (IRoomsFeatureFlagController.OnFeatureToggleChangedDelegate)Delegate.Combine(m_onFeatureToggleChanged, value);
             }
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                eventHandler0 = (IRoomsFeatureFlagController.OnFeatureToggleChangedDelegate)Delegate.Remove(eventHandler0, value);
+                m_onFeatureToggleChanged = (IRoomsFeatureFlagController.OnFeatureToggleChangedDelegate)Delegate.Remove(m_onFeatureToggleChanged, value);
             }
         }
 
-        private IRoomsFeatureFlagController.OnFeatureToggleChangedDelegate eventHandler0;
+        private IRoomsFeatureFlagController.OnFeatureToggleChangedDelegate m_onFeatureToggleChanged;
 
         [global::System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnFeatureToggleChanged(
-            string value0
+            string key
         )
         {
             // Snapshot of the handler list. A concurrent remove after this point does not stop the
             // removed handler from running this one time.
-            var eh = eventHandler0;
-            if (eh != null)
+            var handler = m_onFeatureToggleChanged;
+            if (handler != null)
             {
-                eh.Invoke(value0);
+                handler.Invoke(key);
             }
         }
         /// <summary>
@@ -116,25 +116,25 @@ namespace Ixvalin.Controllers
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                eventHandler1 = (IRoomsFeatureFlagController.OnExchangedFeatureListDelegate)Delegate.Combine(eventHandler1, value);
+                m_onExchangedFeatureList = (IRoomsFeatureFlagController.OnExchangedFeatureListDelegate)Delegate.Combine(m_onExchangedFeatureList, value);
             }
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                eventHandler1 = (IRoomsFeatureFlagController.OnExchangedFeatureListDelegate)Delegate.Remove(eventHandler1, value);
+                m_onExchangedFeatureList = (IRoomsFeatureFlagController.OnExchangedFeatureListDelegate)Delegate.Remove(m_onExchangedFeatureList, value);
             }
         }
 
-        private IRoomsFeatureFlagController.OnExchangedFeatureListDelegate eventHandler1;
+        private IRoomsFeatureFlagController.OnExchangedFeatureListDelegate m_onExchangedFeatureList;
 
         [global::System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnExchangedFeatureList(
         )
         {
-            var eh = eventHandler1;
-            if (eh != null)
+            var handler = m_onExchangedFeatureList;
+            if (handler != null)
             {
-                eh.Invoke();
+                handler.Invoke();
             }
         }
         public virtual event IRoomsFeatureFlagController.OnPublicFeatureFlagReadyDelegate OnPublicFeatureFlagReady
@@ -142,25 +142,25 @@ namespace Ixvalin.Controllers
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                eventHandler2 = (IRoomsFeatureFlagController.OnPublicFeatureFlagReadyDelegate)Delegate.Combine(eventHandler2, value);
+                m_onPublicFeatureFlagReady = (IRoomsFeatureFlagController.OnPublicFeatureFlagReadyDelegate)Delegate.Combine(m_onPublicFeatureFlagReady, value);
             }
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                eventHandler2 = (IRoomsFeatureFlagController.OnPublicFeatureFlagReadyDelegate)Delegate.Remove(eventHandler2, value);
+                m_onPublicFeatureFlagReady = (IRoomsFeatureFlagController.OnPublicFeatureFlagReadyDelegate)Delegate.Remove(m_onPublicFeatureFlagReady, value);
             }
         }
 
-        private IRoomsFeatureFlagController.OnPublicFeatureFlagReadyDelegate eventHandler2;
+        private IRoomsFeatureFlagController.OnPublicFeatureFlagReadyDelegate m_onPublicFeatureFlagReady;
 
         [global::System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnPublicFeatureFlagReady(
         )
         {
-            var eh = eventHandler2;
-            if (eh != null)
+            var handler = m_onPublicFeatureFlagReady;
+            if (handler != null)
             {
-                eh.Invoke();
+                handler.Invoke();
             }
         }
         public virtual event IRoomsFeatureFlagController.OnUserFeatureFlagReadyDelegate OnUserFeatureFlagReady
@@ -168,33 +168,33 @@ namespace Ixvalin.Controllers
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                eventHandler3 = (IRoomsFeatureFlagController.OnUserFeatureFlagReadyDelegate)Delegate.Combine(eventHandler3, value);
+                m_onUserFeatureFlagReady = (IRoomsFeatureFlagController.OnUserFeatureFlagReadyDelegate)Delegate.Combine(m_onUserFeatureFlagReady, value);
             }
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                eventHandler3 = (IRoomsFeatureFlagController.OnUserFeatureFlagReadyDelegate)Delegate.Remove(eventHandler3, value);
+                m_onUserFeatureFlagReady = (IRoomsFeatureFlagController.OnUserFeatureFlagReadyDelegate)Delegate.Remove(m_onUserFeatureFlagReady, value);
             }
         }
 
-        private IRoomsFeatureFlagController.OnUserFeatureFlagReadyDelegate eventHandler3;
+        private IRoomsFeatureFlagController.OnUserFeatureFlagReadyDelegate m_onUserFeatureFlagReady;
 
         [global::System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnUserFeatureFlagReady(
         )
         {
-            var eh = eventHandler3;
-            if (eh != null)
+            var handler = m_onUserFeatureFlagReady;
+            if (handler != null)
             {
-                eh.Invoke();
+                handler.Invoke();
             }
         }
         public virtual void initialize()
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                genVarsa.initialize();
+                source.initialize();
             }
         }
         /// <summary>
@@ -203,10 +203,10 @@ namespace Ixvalin.Controllers
         /// </summary>
         public virtual void clean()
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                genVarsa.clean();
+                source.clean();
             }
         }
         /// <summary>
@@ -217,10 +217,10 @@ namespace Ixvalin.Controllers
             IRoomsFeatureFlagControllerDelegate @delegate
         )
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                genVarsa.setDelegate(@delegate);
+                source.setDelegate(@delegate);
             }
         }
         /// <summary>
@@ -231,28 +231,28 @@ namespace Ixvalin.Controllers
             string key
         )
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                return genVarsa.isFeatureEnabled(key);
+                return source.isFeatureEnabled(key);
             }
             return default(bool);
         }
         public virtual bool isUserKeyReady()
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                return genVarsa.isUserKeyReady();
+                return source.isUserKeyReady();
             }
             return default(bool);
         }
         public virtual bool isPublicKeyReady()
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                return genVarsa.isPublicKeyReady();
+                return source.isPublicKeyReady();
             }
             return default(bool);
         }
@@ -260,10 +260,10 @@ namespace Ixvalin.Controllers
             string key
         )
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                return genVarsa.isFeatureCompatible(key);
+                return source.isFeatureCompatible(key);
             }
             return default(bool);
         }
@@ -274,10 +274,10 @@ namespace Ixvalin.Controllers
             string key
         )
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                return genVarsa.getFeatureFlagInt(key);
+                return source.getFeatureFlagInt(key);
             }
             return default(long);
         }
@@ -288,10 +288,10 @@ namespace Ixvalin.Controllers
             string key
         )
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                return genVarsa.getFeatureFlagString(key);
+                return source.getFeatureFlagString(key);
             }
             return default(string);
         }
@@ -299,10 +299,10 @@ namespace Ixvalin.Controllers
             string key
         )
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                return genVarsa.getFeatureFlagJson(key);
+                return source.getFeatureFlagJson(key);
             }
             return default(string);
         }
@@ -315,10 +315,10 @@ namespace Ixvalin.Controllers
         bool defaultValue
         )
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                return genVarsa.isFeatureEnabledWithDefault(key, defaultValue);
+                return source.isFeatureEnabledWithDefault(key, defaultValue);
             }
             return default(bool);
         }
@@ -327,10 +327,10 @@ namespace Ixvalin.Controllers
         long defaultValue
         )
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                return genVarsa.getFeatureFlagIntWithDefault(key, defaultValue);
+                return source.getFeatureFlagIntWithDefault(key, defaultValue);
             }
             return default(long);
         }
@@ -339,10 +339,10 @@ namespace Ixvalin.Controllers
             string defaultValue
         )
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                return genVarsa.getFeatureFlagStringWithDefault(key, defaultValue ?? null);
+                return source.getFeatureFlagStringWithDefault(key, defaultValue ?? null);
             }
             return default(string);
         }
@@ -351,10 +351,10 @@ namespace Ixvalin.Controllers
             string defaultValue
         )
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                return genVarsa.getFeatureFlagJsonWithDefault(key, defaultValue ?? null);
+                return source.getFeatureFlagJsonWithDefault(key, defaultValue ?? null);
             }
             return default(string);
         }
@@ -384,7 +384,7 @@ namespace Ixvalin.Controllers
             {
                 if (disposing)
                 {
-                    __disposeProxy();
+                    ReleaseController();
                 }
             }
 
@@ -398,7 +398,7 @@ namespace Ixvalin.Controllers
             /// Clears the back-reference so callbacks arriving afterwards are ignored instead of
             /// raising events.
             /// </summary>
-            private void __disposeProxy()
+            private void ReleaseController()
             {
                 m_controller = null;
             }
@@ -411,38 +411,38 @@ namespace Ixvalin.Controllers
             )
             {
                 // Copying to a local means the null check and the raise call see the same
-                // reference even if __disposeProxy runs concurrently.
-                var genVarsa = m_controller;
-                if (genVarsa != null)
+                // reference even if ReleaseController runs concurrently.
+                var controller = m_controller;
+                if (controller != null)
                 {
-                    genVarsa.raise_OnFeatureToggleChanged(key);
+                    controller.raise_OnFeatureToggleChanged(key);
                 }
             }
             public virtual void onExchangedFeatureList(
             )
             {
-                var genVarsa = m_controller;
-                if (genVarsa != null)
+                var controller = m_controller;
+                if (controller != null)
                 {
-                    genVarsa.raise_OnExchangedFeatureList();
+                    controller.raise_OnExchangedFeatureList();
                 }
             }
             public virtual void onPublicFeatureFlagReady(
             )
             {
-                var genVarsa = m_controller;
-                if (genVarsa != null)
+                var controller = m_controller;
+                if (controller != null)
                 {
-                    genVarsa.raise_OnPublicFeatureFlagReady();
+                    controller.raise_OnPublicFeatureFlagReady();
                 }
             }
             public virtual void onUserFeatureFlagReady(
             )
             {
-                var genVarsa = m_controller;
-                if (genVarsa != null)
+                var controller = m_controller;
+                if (controller != null)
                 {
-                    genVarsa.raise_OnUserFeatureFlagReady();
+                    controller.raise_OnUserFeatureFlagReady();
                 }
             }
 

@@ -23,16 +23,16 @@ namespace Ixvalin.Controllers
             // A null source is allowed. Every method then does nothing, and the getters return
             // false, 0 or null.
             m_source = source;
-            global::Ixvalin.IScheduleCheckInController obj;
+            global::Ixvalin.IScheduleCheckInController scheduleCheckInController;
             // The relay must exist before setDelegate, because the source may start delivering
             // callbacks as soon as it is registered.
-            var asLocal = new ScheduleCheckInControllerDelegate(this);
-            m_delegate = asLocal;
-            obj = m_source;
-            if (obj != null) {
+            var scheduleCheckInControllerDelegate = new ScheduleCheckInControllerDelegate(this);
+            m_delegate = scheduleCheckInControllerDelegate;
+            scheduleCheckInController = m_source;
+            if (scheduleCheckInController != null) {
                 // Registers the internal relay. A later public setDelegate call would replace it
                 // and silence every event on this controller.
-                obj.setDelegate(asLocal);
+                scheduleCheckInController.setDelegate(scheduleCheckInControllerDelegate);
             }
             GC.KeepAlive(this);
         }
@@ -41,25 +41,25 @@ namespace Ixvalin.Controllers
             // The source comes from the factory singleton. A null result leaves the controller
             // inert, just like the other constructor given null.
             m_source = CreateTargetInstance();
-            global::Ixvalin.IScheduleCheckInController obj;
-            var asLocal = new ScheduleCheckInControllerDelegate(this);
-            m_delegate = asLocal;
-            obj = m_source;
-            if (obj != null) {
-                obj.setDelegate(asLocal);
+            global::Ixvalin.IScheduleCheckInController scheduleCheckInController;
+            var scheduleCheckInControllerDelegate = new ScheduleCheckInControllerDelegate(this);
+            m_delegate = scheduleCheckInControllerDelegate;
+            scheduleCheckInController = m_source;
+            if (scheduleCheckInController != null) {
+                scheduleCheckInController.setDelegate(scheduleCheckInControllerDelegate);
             }
             GC.KeepAlive(this);
         }
 
-		private void __Dispose()
+		private void ReleaseSource()
 		{
 			m_delegate = null;
-			global::Ixvalin.IScheduleCheckInController obj = m_source;
-			if (obj != null)
+			global::Ixvalin.IScheduleCheckInController source = m_source;
+			if (source != null)
 			{
 				// clean runs at most once per instance, because m_source is set to null right
 				// after it and a second Dispose finds nothing to do.
-				obj.clean();
+				source.clean();
 				m_source = null;
 			}
 		}
@@ -94,15 +94,15 @@ namespace Ixvalin.Controllers
 		///     id - The Id of the meeting which the user attempted to check-in.
 		///     success - Indicated whether the check-in action was successful or not.
         /// </summary>
-		protected virtual void raise_OnCheckInResult(string value0, bool value1)
+		protected virtual void raise_OnCheckInResult(string id, bool success)
 		{
 			// The handler list is snapshotted into a local before invoking, so concurrent removal
 			// cannot make the call hit null. A handler removed just before the call may still run
 			// once.
-			IScheduleCheckInController.OnCheckInResultDelegate local = OnCheckInResult_Delegate;
-			if (local != null)
+			IScheduleCheckInController.OnCheckInResultDelegate handler = OnCheckInResult_Delegate;
+			if (handler != null)
 			{
-				local(value0, value1);
+				handler(id, success);
 			}
 		}
 		/// <summary>
@@ -133,12 +133,12 @@ namespace Ixvalin.Controllers
 		///     id - The Id of the meeting which the user attempted to check-out of.
 		///     success - Indicated whether the check-out action was successful or not.
         /// </summary>
-		protected virtual void raise_OnCheckOutResult(string value0, bool value1)
+		protected virtual void raise_OnCheckOutResult(string id, bool success)
 		{
-			IScheduleCheckInController.OnCheckOutResultDelegate local = OnCheckOutResult_Delegate;
-			if (local != null)
+			IScheduleCheckInController.OnCheckOutResultDelegate handler = OnCheckOutResult_Delegate;
+			if (handler != null)
 			{
-				local(value0, value1);
+				handler(id, success);
 			}
 		}
 		/// <summary>
@@ -167,14 +167,14 @@ namespace Ixvalin.Controllers
 		///  Arguments are:
 		///     list - Optional list of Id's of changes.
         /// </summary>
-		protected virtual void raise_OnCheckInStatusUpdate(global::System.Collections.Generic.List<global::Ixvalin.CheckInEventInfo> value0)
+		protected virtual void raise_OnCheckInStatusUpdate(global::System.Collections.Generic.List<global::Ixvalin.CheckInEventInfo> list)
 		{
 			// The list from the source is passed straight through, so subscribers share that same
 			// list object. Per the event description it is optional and may be null.
-			IScheduleCheckInController.OnCheckInStatusUpdateDelegate local = OnCheckInStatusUpdate_Delegate;
-			if (local != null)
+			IScheduleCheckInController.OnCheckInStatusUpdateDelegate handler = OnCheckInStatusUpdate_Delegate;
+			if (handler != null)
 			{
-				local(value0);
+				handler(list);
 			}
 		}
 		/// <summary>
@@ -203,12 +203,12 @@ namespace Ixvalin.Controllers
 		///  Arguments are:
 		///     enabled - Value of the setting.
         /// </summary>
-		protected virtual void raise_OnCheckInFeatureEnabledChanged(bool value0)
+		protected virtual void raise_OnCheckInFeatureEnabledChanged(bool enabled)
 		{
-			IScheduleCheckInController.OnCheckInFeatureEnabledChangedDelegate local = OnCheckInFeatureEnabledChanged_Delegate;
-			if (local != null)
+			IScheduleCheckInController.OnCheckInFeatureEnabledChangedDelegate handler = OnCheckInFeatureEnabledChanged_Delegate;
+			if (handler != null)
 			{
-				local(value0);
+				handler(enabled);
 			}
 		}
 		/// <summary>
@@ -239,14 +239,14 @@ namespace Ixvalin.Controllers
 		///     show - Value of the setting.
 		///     countDownSeconds - Seconds remaining before auto release becomes active.
         /// </summary>
-		protected virtual void raise_OnAutoReleaseWarningUpdate(bool value0, int value1)
+		protected virtual void raise_OnAutoReleaseWarningUpdate(bool show, int countDownSeconds)
 		{
-			// The countdown is passed through unchanged in seconds. For example, value0 true and
-			// value1 90 means auto release becomes active in 90 seconds.
-			IScheduleCheckInController.OnAutoReleaseWarningUpdateDelegate local = OnAutoReleaseWarningUpdate_Delegate;
-			if (local != null)
+			// The countdown is passed through unchanged in seconds. For example, show true and
+			// countDownSeconds 90 means auto release becomes active in 90 seconds.
+			IScheduleCheckInController.OnAutoReleaseWarningUpdateDelegate handler = OnAutoReleaseWarningUpdate_Delegate;
+			if (handler != null)
 			{
-				local(value0, value1);
+				handler(show, countDownSeconds);
 			}
 		}
 		/// <summary>
@@ -275,13 +275,13 @@ namespace Ixvalin.Controllers
 		///  Arguments are:
 		///     durationInMin - Duration of the duration in minutes.
         /// </summary>
-		protected virtual void raise_OnCheckinAdvanceTimeUpdated(int value0)
+		protected virtual void raise_OnCheckinAdvanceTimeUpdated(int durationInMin)
 		{
 			// The value is in minutes, not seconds, unlike the auto-release countdown.
-			IScheduleCheckInController.OnCheckinAdvanceTimeUpdatedDelegate local = OnCheckinAdvanceTimeUpdated_Delegate;
-			if (local != null)
+			IScheduleCheckInController.OnCheckinAdvanceTimeUpdatedDelegate handler = OnCheckinAdvanceTimeUpdated_Delegate;
+			if (handler != null)
 			{
-				local(value0);
+				handler(durationInMin);
 			}
 		}
 		/// <summary>
@@ -310,12 +310,12 @@ namespace Ixvalin.Controllers
 		///  Arguments are:
 		///     durationInMin - Duration of the duration in minutes.
         /// </summary>
-		protected virtual void raise_OnCheckinTimeoutUpdated(int value0)
+		protected virtual void raise_OnCheckinTimeoutUpdated(int durationInMin)
 		{
-			IScheduleCheckInController.OnCheckinTimeoutUpdatedDelegate local = OnCheckinTimeoutUpdated_Delegate;
-			if (local != null)
+			IScheduleCheckInController.OnCheckinTimeoutUpdatedDelegate handler = OnCheckinTimeoutUpdated_Delegate;
+			if (handler != null)
 			{
-				local(value0);
+				handler(durationInMin);
 			}
 		}
         public virtual event IScheduleCheckInController.OnCheckOutStartingDelegate OnCheckOutStarting
@@ -338,12 +338,12 @@ namespace Ixvalin.Controllers
 		/// Arguments are the meeting id and whether the check-out was automatic, as passed by the
 		/// relay's onCheckOutStarting.
 		/// </summary>
-		protected virtual void raise_OnCheckOutStarting(string value0, bool value1)
+		protected virtual void raise_OnCheckOutStarting(string id, bool isAuto)
 		{
-			IScheduleCheckInController.OnCheckOutStartingDelegate local = OnCheckOutStarting_Delegate;
-			if (local != null)
+			IScheduleCheckInController.OnCheckOutStartingDelegate handler = OnCheckOutStarting_Delegate;
+			if (handler != null)
 			{
-				local(value0, value1);
+				handler(id, isAuto);
 			}
 		}
         /// <summary>
@@ -352,9 +352,9 @@ namespace Ixvalin.Controllers
         /// <returns>void</returns>
         public virtual void initialize()
         {
-			global::Ixvalin.IScheduleCheckInController obj = m_source;
-            if (obj != null){
-                obj.initialize();
+			global::Ixvalin.IScheduleCheckInController source = m_source;
+            if (source != null){
+                source.initialize();
             }
             GC.KeepAlive(this);
         }
@@ -364,9 +364,9 @@ namespace Ixvalin.Controllers
         /// <returns>void</returns>
         public virtual void clean()
         {
-			global::Ixvalin.IScheduleCheckInController obj = m_source;
-            if (obj != null){
-                obj.clean();
+			global::Ixvalin.IScheduleCheckInController source = m_source;
+            if (source != null){
+                source.clean();
             }
             GC.KeepAlive(this);
         }
@@ -377,9 +377,9 @@ namespace Ixvalin.Controllers
         /// <param name="delegate">IScheduleCheckInControllerDelegate</param>
         public virtual void setDelegate(IScheduleCheckInControllerDelegate @delegate)
         {
-			global::Ixvalin.IScheduleCheckInController obj = m_source;
-            if (obj != null){
-                obj.setDelegate(@delegate);
+			global::Ixvalin.IScheduleCheckInController source = m_source;
+            if (source != null){
+                source.setDelegate(@delegate);
             }
             GC.KeepAlive(this);
         }
@@ -395,11 +395,11 @@ namespace Ixvalin.Controllers
         /// <returns>void</returns>
         public virtual void checkIn(string eventId, bool isAuto)
         {
-			global::Ixvalin.IScheduleCheckInController obj = m_source;
-            if (obj != null){
+			global::Ixvalin.IScheduleCheckInController source = m_source;
+            if (source != null){
                 // The call only forwards. The result arrives later through OnCheckInResult, not as
                 // a return value.
-                obj.checkIn(eventId, isAuto);
+                source.checkIn(eventId, isAuto);
             }
             GC.KeepAlive(this);
         }
@@ -412,9 +412,9 @@ namespace Ixvalin.Controllers
         /// <returns>void</returns>
         public virtual void checkInWithMeetingLink(string meetingLink)
         {
-			global::Ixvalin.IScheduleCheckInController obj = m_source;
-            if (obj != null){
-                obj.checkInWithMeetingLink(meetingLink);
+			global::Ixvalin.IScheduleCheckInController source = m_source;
+            if (source != null){
+                source.checkInWithMeetingLink(meetingLink);
             }
             GC.KeepAlive(this);
         }
@@ -427,9 +427,9 @@ namespace Ixvalin.Controllers
         /// <returns>void</returns>
         public virtual void checkOut(string eventId)
         {
-			global::Ixvalin.IScheduleCheckInController obj = m_source;
-            if (obj != null){
-                obj.checkOut(eventId);
+			global::Ixvalin.IScheduleCheckInController source = m_source;
+            if (source != null){
+                source.checkOut(eventId);
             }
             GC.KeepAlive(this);
         }
@@ -442,11 +442,11 @@ namespace Ixvalin.Controllers
         /// <returns>void</returns>
         public virtual void checkOutWithMeetingLink(string meetingLink)
         {
-			global::Ixvalin.IScheduleCheckInController obj = m_source;
-            if (obj != null){
+			global::Ixvalin.IScheduleCheckInController source = m_source;
+            if (source != null){
                 // The outcome is reported asynchronously through OnCheckOutResult. Nothing is
                 // returned here.
-                obj.checkOutWithMeetingLink(meetingLink);
+                source.checkOutWithMeetingLink(meetingLink);
             }
             GC.KeepAlive(this);
         }
@@ -456,11 +456,11 @@ namespace Ixvalin.Controllers
         /// <returns>bool</returns>
         public virtual bool getCheckInFeatureEnabled()
         {
-			global::Ixvalin.IScheduleCheckInController obj = m_source;
-            if (obj != null){
-                var __ret = obj.getCheckInFeatureEnabled();
+			global::Ixvalin.IScheduleCheckInController source = m_source;
+            if (source != null){
+                var result = source.getCheckInFeatureEnabled();
                 GC.KeepAlive(this);
-                return __ret;
+                return result;
             }
             else{
                 GC.KeepAlive(this);
@@ -478,11 +478,11 @@ namespace Ixvalin.Controllers
         /// <returns>void</returns>
         public virtual void setCheckinAdvanceTime(int durationInMin)
         {
-			global::Ixvalin.IScheduleCheckInController obj = m_source;
-            if (obj != null){
+			global::Ixvalin.IScheduleCheckInController source = m_source;
+            if (source != null){
                 // The value is forwarded as is, in minutes, with no range check. Validation, if
                 // any, is left to the source.
-                obj.setCheckinAdvanceTime(durationInMin);
+                source.setCheckinAdvanceTime(durationInMin);
             }
             GC.KeepAlive(this);
         }
@@ -495,9 +495,9 @@ namespace Ixvalin.Controllers
         /// <returns>void</returns>
         public virtual void setCheckinTimeout(int durationInMin)
         {
-			global::Ixvalin.IScheduleCheckInController obj = m_source;
-            if (obj != null){
-                obj.setCheckinTimeout(durationInMin);
+			global::Ixvalin.IScheduleCheckInController source = m_source;
+            if (source != null){
+                source.setCheckinTimeout(durationInMin);
             }
             GC.KeepAlive(this);
         }
@@ -507,11 +507,11 @@ namespace Ixvalin.Controllers
         /// <returns>int</returns>
         public virtual int getCheckinAdvanceTime()
         {
-			global::Ixvalin.IScheduleCheckInController obj = m_source;
-            if (obj != null){
-                var __ret = obj.getCheckinAdvanceTime();
+			global::Ixvalin.IScheduleCheckInController source = m_source;
+            if (source != null){
+                var result = source.getCheckinAdvanceTime();
                 GC.KeepAlive(this);
-                return __ret;
+                return result;
             }
             else{
                 GC.KeepAlive(this);
@@ -526,11 +526,11 @@ namespace Ixvalin.Controllers
         /// <returns>int</returns>
         public virtual int getCheckinTimeout()
         {
-			global::Ixvalin.IScheduleCheckInController obj = m_source;
-            if (obj != null){
-                var __ret = obj.getCheckinTimeout();
+			global::Ixvalin.IScheduleCheckInController source = m_source;
+            if (source != null){
+                var result = source.getCheckinTimeout();
                 GC.KeepAlive(this);
-                return __ret;
+                return result;
             }
             else{
                 GC.KeepAlive(this);
@@ -543,11 +543,11 @@ namespace Ixvalin.Controllers
         /// <returns>System.Collections.Generic.List<Ixvalin.CheckInEventInfo></returns>
         public virtual global::System.Collections.Generic.List<global::Ixvalin.CheckInEventInfo> getCheckInStatus()
         {
-			global::Ixvalin.IScheduleCheckInController obj = m_source;
-            if (obj != null){
-                var __ret = obj.getCheckInStatus();
+			global::Ixvalin.IScheduleCheckInController source = m_source;
+            if (source != null){
+                var result = source.getCheckInStatus();
                 GC.KeepAlive(this);
-                return __ret;
+                return result;
             }
             else{
                 GC.KeepAlive(this);
@@ -562,11 +562,11 @@ namespace Ixvalin.Controllers
         /// <returns>int</returns>
         public virtual int getAutoReleaseCountDown()
         {
-			global::Ixvalin.IScheduleCheckInController obj = m_source;
-            if (obj != null){
-                var __ret = obj.getAutoReleaseCountDown();
+			global::Ixvalin.IScheduleCheckInController source = m_source;
+            if (source != null){
+                var result = source.getAutoReleaseCountDown();
                 GC.KeepAlive(this);
-                return __ret;
+                return result;
             }
             else{
                 GC.KeepAlive(this);
@@ -580,9 +580,9 @@ namespace Ixvalin.Controllers
         private global::Ixvalin.IScheduleCheckInController CreateTargetInstance()
         {
             // The factory singleton must be available before the parameterless constructor runs.
-            var __ret = global::Ixvalin.IControllerFactory.getInstance().createScheduleCheckInController();
+            var result = global::Ixvalin.IControllerFactory.getInstance().createScheduleCheckInController();
             GC.KeepAlive(this);
-            return __ret;
+            return result;
         }
         /// <summary>
         /// Receives callbacks from the source and forwards them to the controller's protected raise
@@ -600,9 +600,9 @@ namespace Ixvalin.Controllers
             {
                 // The back reference is read once, so a concurrent Dispose of the relay cannot
                 // null it between the check and the call.
-                var con = m_controller;
-                if (!ReferenceEquals(con, null)) {
-                    con.raise_OnCheckInResult(id, success);
+                var controller = m_controller;
+                if (!ReferenceEquals(controller, null)) {
+                    controller.raise_OnCheckInResult(id, success);
                 }
                 GC.KeepAlive(this);
             }
@@ -610,9 +610,9 @@ namespace Ixvalin.Controllers
             #region onCheckOutResult
             public virtual void onCheckOutResult(string id, bool success)
             {
-                var con = m_controller;
-                if (!ReferenceEquals(con, null)) {
-                    con.raise_OnCheckOutResult(id, success);
+                var controller = m_controller;
+                if (!ReferenceEquals(controller, null)) {
+                    controller.raise_OnCheckOutResult(id, success);
                 }
                 GC.KeepAlive(this);
             }
@@ -620,9 +620,9 @@ namespace Ixvalin.Controllers
             #region onCheckInStatusUpdate
             public virtual void onCheckInStatusUpdate(global::System.Collections.Generic.List<global::Ixvalin.CheckInEventInfo> list)
             {
-                var con = m_controller;
-                if (!ReferenceEquals(con, null)) {
-                    con.raise_OnCheckInStatusUpdate(list);
+                var controller = m_controller;
+                if (!ReferenceEquals(controller, null)) {
+                    controller.raise_OnCheckInStatusUpdate(list);
                 }
                 GC.KeepAlive(this);
             }
@@ -630,9 +630,9 @@ namespace Ixvalin.Controllers
             #region onCheckInFeatureEnabledChanged
             public virtual void onCheckInFeatureEnabledChanged(bool enabled)
             {
-                var con = m_controller;
-                if (!ReferenceEquals(con, null)) {
-                    con.raise_OnCheckInFeatureEnabledChanged(enabled);
+                var controller = m_controller;
+                if (!ReferenceEquals(controller, null)) {
+                    controller.raise_OnCheckInFeatureEnabledChanged(enabled);
                 }
                 GC.KeepAlive(this);
             }
@@ -640,9 +640,9 @@ namespace Ixvalin.Controllers
             #region onAutoReleaseWarningUpdate
             public virtual void onAutoReleaseWarningUpdate(bool show, int countDownSeconds)
             {
-                var con = m_controller;
-                if (!ReferenceEquals(con, null)) {
-                    con.raise_OnAutoReleaseWarningUpdate(show, countDownSeconds);
+                var controller = m_controller;
+                if (!ReferenceEquals(controller, null)) {
+                    controller.raise_OnAutoReleaseWarningUpdate(show, countDownSeconds);
                 }
                 GC.KeepAlive(this);
             }
@@ -650,9 +650,9 @@ namespace Ixvalin.Controllers
             #region onCheckinAdvanceTimeUpdated
             public virtual void onCheckinAdvanceTimeUpdated(int durationInMin)
             {
-                var con = m_controller;
-                if (!ReferenceEquals(con, null)) {
-                    con.raise_OnCheckinAdvanceTimeUpdated(durationInMin);
+                var controller = m_controller;
+                if (!ReferenceEquals(controller, null)) {
+                    controller.raise_OnCheckinAdvanceTimeUpdated(durationInMin);
                 }
                 GC.KeepAlive(this);
             }
@@ -660,9 +660,9 @@ namespace Ixvalin.Controllers
             #region onCheckinTimeoutUpdated
             public virtual void onCheckinTimeoutUpdated(int durationInMin)
             {
-                var con = m_controller;
-                if (!ReferenceEquals(con, null)) {
-                    con.raise_OnCheckinTimeoutUpdated(durationInMin);
+                var controller = m_controller;
+                if (!ReferenceEquals(controller, null)) {
+                    controller.raise_OnCheckinTimeoutUpdated(durationInMin);
                 }
                 GC.KeepAlive(this);
             }
@@ -670,9 +670,9 @@ namespace Ixvalin.Controllers
             #region onCheckOutStarting
             public virtual void onCheckOutStarting(string id, bool isAuto)
             {
-                var con = m_controller;
-                if (!ReferenceEquals(con, null)) {
-                    con.raise_OnCheckOutStarting(id, isAuto);
+                var controller = m_controller;
+                if (!ReferenceEquals(controller, null)) {
+                    controller.raise_OnCheckOutStarting(id, isAuto);
                 }
                 GC.KeepAlive(this);
             }
@@ -701,7 +701,7 @@ namespace Ixvalin.Controllers
 			{
 				// Managed cleanup only. There is no finalizer, so clean is never called on the
 				// source unless Dispose is invoked.
-				__Dispose();
+				ReleaseSource();
 			}
 		}
 

@@ -26,10 +26,10 @@ namespace Ixvalin.ViewModels
             // reference to it for the life of this object.
             var @delegate = new RoomAdminViewModelDelegate(this);
             m_delegate = @delegate;
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var roomAdminViewModelController = m_source;
+            if (roomAdminViewModelController != null)
             {
-                genVarsa.setDelegate(@delegate);
+                roomAdminViewModelController.setDelegate(@delegate);
             }
         }
         /// <summary>
@@ -41,10 +41,10 @@ namespace Ixvalin.ViewModels
             m_source = CreateTargetInstance();
             var @delegate = new RoomAdminViewModelDelegate(this);
             m_delegate = @delegate;
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var roomAdminViewModelController = m_source;
+            if (roomAdminViewModelController != null)
             {
-                genVarsa.setDelegate(@delegate);
+                roomAdminViewModelController.setDelegate(@delegate);
             }
         }
 
@@ -56,7 +56,7 @@ namespace Ixvalin.ViewModels
         {
             if (disposing)
             {
-                __disposeProxy();
+                ReleaseSource();
             }
         }
         public void Dispose()
@@ -68,15 +68,15 @@ namespace Ixvalin.ViewModels
         /// Calls clean on the source, then drops it. A second Dispose finds m_source null and does
         /// not call clean again. Every later forwarding call becomes a no-op.
         /// </summary>
-        private void __disposeProxy()
+        private void ReleaseSource()
         {
             // Dropping this reference does not unhook the delegate from the source. The delegate
             // keeps its own back-reference to this object.
             this.m_delegate = null;
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                genVarsa.clean();
+                source.clean();
 
                 m_source = null;
             }
@@ -89,32 +89,32 @@ namespace Ixvalin.ViewModels
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                eventHandler0 = (PropertyChangedEventHandler)Delegate.Combine(eventHandler0, value);
+                m_propertyChanged = (PropertyChangedEventHandler)Delegate.Combine(m_propertyChanged, value);
             }
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                eventHandler0 = (PropertyChangedEventHandler)Delegate.Remove(eventHandler0, value);
+                m_propertyChanged = (PropertyChangedEventHandler)Delegate.Remove(m_propertyChanged, value);
             }
         }
 
-        private PropertyChangedEventHandler eventHandler0;
+        private PropertyChangedEventHandler m_propertyChanged;
 
         [global::System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_PropertyChanged(
-            object value0,
-            PropertyChangedEventArgs value1
+            object sender,
+            PropertyChangedEventArgs e
         )
         {
             // Reading the field into a local means a handler removed on another thread between the
             // null check and Invoke cannot cause a null dereference. That removed handler may
             // still run once.
-            var eh = eventHandler0;
-            if (eh != null)
+            var handler = m_propertyChanged;
+            if (handler != null)
             {
                 // Handlers run on whatever thread the native callback used. An exception from a
                 // handler propagates back into that callback.
-                eh.Invoke(value0, value1);
+                handler.Invoke(sender, e);
             }
         }
         public virtual event IRoomAdminViewModel.OnAdminSignInUrlUpdateDelegate OnAdminSignInUrlUpdate
@@ -122,26 +122,26 @@ namespace Ixvalin.ViewModels
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                eventHandler1 = (IRoomAdminViewModel.OnAdminSignInUrlUpdateDelegate)Delegate.Combine(eventHandler1, value);
+                m_onAdminSignInUrlUpdate = (IRoomAdminViewModel.OnAdminSignInUrlUpdateDelegate)Delegate.Combine(m_onAdminSignInUrlUpdate, value);
             }
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                eventHandler1 = (IRoomAdminViewModel.OnAdminSignInUrlUpdateDelegate)Delegate.Remove(eventHandler1, value);
+                m_onAdminSignInUrlUpdate = (IRoomAdminViewModel.OnAdminSignInUrlUpdateDelegate)Delegate.Remove(m_onAdminSignInUrlUpdate, value);
             }
         }
 
-        private IRoomAdminViewModel.OnAdminSignInUrlUpdateDelegate eventHandler1;
+        private IRoomAdminViewModel.OnAdminSignInUrlUpdateDelegate m_onAdminSignInUrlUpdate;
 
         [global::System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnAdminSignInUrlUpdate(
-            string value0
+            string url
         )
         {
-            var eh = eventHandler1;
-            if (eh != null)
+            var handler = m_onAdminSignInUrlUpdate;
+            if (handler != null)
             {
-                eh.Invoke(value0);
+                handler.Invoke(url);
             }
         }
         public virtual event IRoomAdminViewModel.OnRoomadminSigninSuccessDelegate OnRoomadminSigninSuccess
@@ -149,25 +149,25 @@ namespace Ixvalin.ViewModels
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                eventHandler2 = (IRoomAdminViewModel.OnRoomadminSigninSuccessDelegate)Delegate.Combine(eventHandler2, value);
+                m_onRoomadminSigninSuccess = (IRoomAdminViewModel.OnRoomadminSigninSuccessDelegate)Delegate.Combine(m_onRoomadminSigninSuccess, value);
             }
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                eventHandler2 = (IRoomAdminViewModel.OnRoomadminSigninSuccessDelegate)Delegate.Remove(eventHandler2, value);
+                m_onRoomadminSigninSuccess = (IRoomAdminViewModel.OnRoomadminSigninSuccessDelegate)Delegate.Remove(m_onRoomadminSigninSuccess, value);
             }
         }
 
-        private IRoomAdminViewModel.OnRoomadminSigninSuccessDelegate eventHandler2;
+        private IRoomAdminViewModel.OnRoomadminSigninSuccessDelegate m_onRoomadminSigninSuccess;
 
         [global::System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnRoomadminSigninSuccess(
         )
         {
-            var eh = eventHandler2;
-            if (eh != null)
+            var handler = m_onRoomadminSigninSuccess;
+            if (handler != null)
             {
-                eh.Invoke();
+                handler.Invoke();
             }
         }
         public virtual event IRoomAdminViewModel.OnRoomadminSigninErrorDelegate OnRoomadminSigninError
@@ -175,16 +175,16 @@ namespace Ixvalin.ViewModels
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                eventHandler3 = (IRoomAdminViewModel.OnRoomadminSigninErrorDelegate)Delegate.Combine(eventHandler3, value);
+                m_onRoomadminSigninError = (IRoomAdminViewModel.OnRoomadminSigninErrorDelegate)Delegate.Combine(m_onRoomadminSigninError, value);
             }
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                eventHandler3 = (IRoomAdminViewModel.OnRoomadminSigninErrorDelegate)Delegate.Remove(eventHandler3, value);
+                m_onRoomadminSigninError = (IRoomAdminViewModel.OnRoomadminSigninErrorDelegate)Delegate.Remove(m_onRoomadminSigninError, value);
             }
         }
 
-        private IRoomAdminViewModel.OnRoomadminSigninErrorDelegate eventHandler3;
+        private IRoomAdminViewModel.OnRoomadminSigninErrorDelegate m_onRoomadminSigninError;
 
         /// <summary>
         /// The error code comes from the native side unchanged, with no mapping or range check
@@ -192,21 +192,21 @@ namespace Ixvalin.ViewModels
         /// </summary>
         [global::System.Runtime.CompilerServices.SpecialName]
         protected virtual void raise_OnRoomadminSigninError(
-            ESignInoutErrorCode value0
+            ESignInoutErrorCode errorcode
         )
         {
-            var eh = eventHandler3;
-            if (eh != null)
+            var handler = m_onRoomadminSigninError;
+            if (handler != null)
             {
-                eh.Invoke(value0);
+                handler.Invoke(errorcode);
             }
         }
         public virtual void initialize()
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                genVarsa.initialize();
+                source.initialize();
             }
         }
         /// <summary>
@@ -215,10 +215,10 @@ namespace Ixvalin.ViewModels
         /// </summary>
         public virtual void clean()
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                genVarsa.clean();
+                source.clean();
             }
         }
         /// <summary>
@@ -229,18 +229,18 @@ namespace Ixvalin.ViewModels
             IRoomAdminViewModelControllerDelegate @delegate
         )
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                genVarsa.setDelegate(@delegate);
+                source.setDelegate(@delegate);
             }
         }
         public virtual void requestSigninUrl()
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                genVarsa.requestSigninUrl();
+                source.requestSigninUrl();
             }
         }
         /// <summary>
@@ -252,10 +252,10 @@ namespace Ixvalin.ViewModels
             string tokenUri
         )
         {
-            var genVarsa = m_source;
-            if (genVarsa != null)
+            var source = m_source;
+            if (source != null)
             {
-                genVarsa.loginViaAuthcode(code, externDiscoveryUri ?? null, tokenUri ?? null);
+                source.loginViaAuthcode(code, externDiscoveryUri ?? null, tokenUri ?? null);
             }
         }
         private IRoomAdminViewModelController CreateTargetInstance()
@@ -284,7 +284,7 @@ namespace Ixvalin.ViewModels
             {
                 if (disposing)
                 {
-                    __disposeProxy();
+                    ReleaseViewModel();
                 }
             }
 
@@ -298,7 +298,7 @@ namespace Ixvalin.ViewModels
             /// After this, callbacks still delivered to this object are dropped silently instead of
             /// raising events.
             /// </summary>
-            private void __disposeProxy()
+            private void ReleaseViewModel()
             {
                 m_viewModel = null;
             }
@@ -308,30 +308,30 @@ namespace Ixvalin.ViewModels
             )
             {
                 // Copying to a local keeps the null check and the call consistent if
-                // __disposeProxy runs on another thread meanwhile.
-                var genVarsa = m_viewModel;
-                if (genVarsa != null)
+                // ReleaseViewModel runs on another thread meanwhile.
+                var viewModel = m_viewModel;
+                if (viewModel != null)
                 {
-                    genVarsa.raise_OnAdminSignInUrlUpdate(url);
+                    viewModel.raise_OnAdminSignInUrlUpdate(url);
                 }
             }
             public virtual void onRoomadminSigninSuccess(
             )
             {
-                var genVarsa = m_viewModel;
-                if (genVarsa != null)
+                var viewModel = m_viewModel;
+                if (viewModel != null)
                 {
-                    genVarsa.raise_OnRoomadminSigninSuccess();
+                    viewModel.raise_OnRoomadminSigninSuccess();
                 }
             }
             public virtual void onRoomadminSigninError(
                 ESignInoutErrorCode errorcode
             )
             {
-                var genVarsa = m_viewModel;
-                if (genVarsa != null)
+                var viewModel = m_viewModel;
+                if (viewModel != null)
                 {
-                    genVarsa.raise_OnRoomadminSigninError(errorcode);
+                    viewModel.raise_OnRoomadminSigninError(errorcode);
                 }
             }
         }
