@@ -381,7 +381,7 @@ public class HostStatisticsController : IHostStatisticsController, IDisposable {
   {
     Ixvalin.IHostStatisticsController ret = IControllerFactory.getInstance().createHostStatisticsController();
     // The KeepAlive on null has no effect and only keeps the same shape as the other members.
-    GC.KeepAlive(null as object);
+    GC.KeepAlive(null);
     return ret;
   }
 

@@ -79,7 +79,7 @@ public class KibanaReportController : IKibanaReportController, IDisposable {
   private static Ixvalin.IKibanaReportController CreateTargetInstance()
   {
     Ixvalin.IKibanaReportController ret = IControllerFactory.getInstance().createKibanaReportController();
-    GC.KeepAlive(null as object);
+    GC.KeepAlive(null);
     return ret;
   }
 

@@ -32,7 +32,7 @@ namespace Ixvalin.ViewModels
              {
                 ISchedulerHomeViewModel.OnBookOtherStartTimeDelegate? handler;
                 handler = m_onBookOtherStartTime;
-                if ( (bool)( handler != null ) ) {
+                if ( handler != null ) {
                     handler(startTime);
                 }
             }

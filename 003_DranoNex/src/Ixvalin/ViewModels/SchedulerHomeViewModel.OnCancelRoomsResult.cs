@@ -35,7 +35,7 @@ namespace Ixvalin.ViewModels
              {
                 ISchedulerHomeViewModel.OnCancelRoomsResultDelegate? handler;
                 handler = m_onCancelRoomsResult;
-                if ( (bool)( handler != null ) ) {
+                if ( handler != null ) {
                     handler(success);
                 }
             }

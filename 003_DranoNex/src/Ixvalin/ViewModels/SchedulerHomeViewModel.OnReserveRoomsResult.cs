@@ -35,7 +35,7 @@ namespace Ixvalin.ViewModels
              {
                 ISchedulerHomeViewModel.OnReserveRoomsResultDelegate? handler;
                 handler = m_onReserveRoomsResult;
-                if ( (bool)( handler != null ) ) {
+                if ( handler != null ) {
                     handler(success);
                 }
             }

@@ -33,7 +33,7 @@ namespace Ixvalin.ViewModels
              {
                 ISchedulerHomeViewModel.OnReserveStatusUpdateDelegate? handler;
                 handler = m_onReserveStatusUpdate;
-                if ( (bool)( handler != null ) ) {
+                if ( handler != null ) {
                     handler(status);
                 }
             }

@@ -34,7 +34,7 @@ namespace Ixvalin.ViewModels
              {
                 ISchedulerHomeViewModel.OnRoomsStatusUpdateDelegate? handler;
                 handler = m_onRoomsStatusUpdate;
-                if ( (bool)( handler != null ) ) {
+                if ( handler != null ) {
                     handler(status);
                 }
             }

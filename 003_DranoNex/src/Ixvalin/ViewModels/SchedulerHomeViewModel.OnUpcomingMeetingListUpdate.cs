@@ -35,7 +35,7 @@ namespace Ixvalin.ViewModels
              {
                 ISchedulerHomeViewModel.OnUpcomingMeetingListUpdateDelegate? handler;
                 handler = m_onUpcomingMeetingListUpdate;
-                if ( (bool)( handler != null ) ) {
+                if ( handler != null ) {
                     handler(datalist);
                 }
             }

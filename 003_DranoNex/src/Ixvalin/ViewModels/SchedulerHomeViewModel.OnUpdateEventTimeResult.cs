@@ -35,7 +35,7 @@ namespace Ixvalin.ViewModels
              {
                 ISchedulerHomeViewModel.OnUpdateEventTimeResultDelegate? handler;
                 handler = m_onUpdateEventTimeResult;
-                if ( (bool)( handler != null ) ) {
+                if ( handler != null ) {
                     handler(success);
                 }
             }

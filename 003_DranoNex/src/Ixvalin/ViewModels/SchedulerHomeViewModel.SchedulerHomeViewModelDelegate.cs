@@ -34,7 +34,7 @@ namespace Ixvalin.ViewModels
                  {
                     SchedulerHomeViewModel? viewModel;
                     viewModel = m_viewModel;
-                    if ( (bool)( viewModel != null ) ) {
+                    if ( viewModel != null ) {
                         viewModel.raise_OnUpcomingMeetingListUpdate(datalist);
                     }
                 }
@@ -45,7 +45,7 @@ namespace Ixvalin.ViewModels
                  {
                     SchedulerHomeViewModel? viewModel;
                     viewModel = m_viewModel;
-                    if ( (bool)( viewModel != null ) ) {
+                    if ( viewModel != null ) {
                         viewModel.raise_OnRoomsStatusUpdate(status);
                     }
                 }
@@ -56,7 +56,7 @@ namespace Ixvalin.ViewModels
                  {
                     SchedulerHomeViewModel? viewModel;
                     viewModel = m_viewModel;
-                    if ( (bool)( viewModel != null ) ) {
+                    if ( viewModel != null ) {
                         viewModel.raise_OnReserveStatusUpdate(status);
                     }
                 }
@@ -67,7 +67,7 @@ namespace Ixvalin.ViewModels
                  {
                     SchedulerHomeViewModel? viewModel;
                     viewModel = m_viewModel;
-                    if ( (bool)( viewModel != null ) ) {
+                    if ( viewModel != null ) {
                         viewModel.raise_OnReserveRoomsResult(success);
                     }
                 }
@@ -78,7 +78,7 @@ namespace Ixvalin.ViewModels
                  {
                     SchedulerHomeViewModel? viewModel;
                     viewModel = m_viewModel;
-                    if ( (bool)( viewModel != null ) ) {
+                    if ( viewModel != null ) {
                         viewModel.raise_OnCancelRoomsResult(success);
                     }
                 }
@@ -92,7 +92,7 @@ namespace Ixvalin.ViewModels
                  {
                     SchedulerHomeViewModel? viewModel;
                     viewModel = m_viewModel;
-                    if ( (bool)( viewModel != null ) ) {
+                    if ( viewModel != null ) {
                         viewModel.raise_OnBookOtherStartTime(startTime);
                     }
                 }
@@ -103,7 +103,7 @@ namespace Ixvalin.ViewModels
                  {
                     SchedulerHomeViewModel? viewModel;
                     viewModel = m_viewModel;
-                    if ( (bool)( viewModel != null ) ) {
+                    if ( viewModel != null ) {
                         viewModel.raise_OnUpdateEventTimeResult(success);
                     }
                 }

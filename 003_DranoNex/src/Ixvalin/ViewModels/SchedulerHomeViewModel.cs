@@ -19,7 +19,7 @@ namespace Ixvalin.ViewModels
             m_delegate = controllerDelegate;
             ISchedulerHomeViewModelController? controller;
             controller = m_source;
-            if ( (bool)( controller != null ) ) {
+            if ( controller != null ) {
                 controller.setDelegate(controllerDelegate);
             }
             GC.KeepAlive( this );
@@ -37,7 +37,7 @@ namespace Ixvalin.ViewModels
             m_delegate = controllerDelegate;
             ISchedulerHomeViewModelController? controller;
             controller = m_source;
-            if ( (bool)( controller != null ) ) {
+            if ( controller != null ) {
                 controller.setDelegate(controllerDelegate);
             }
             GC.KeepAlive( this );
@@ -53,7 +53,7 @@ namespace Ixvalin.ViewModels
              {
                 ISchedulerHomeViewModelController? controller;
                 controller = m_source;
-                if ( (bool)( controller != null ) ) {
+                if ( controller != null ) {
                     controller.clean();
                     m_source = null;
                 }

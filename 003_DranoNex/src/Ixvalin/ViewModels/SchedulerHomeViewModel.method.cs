@@ -14,7 +14,7 @@ namespace Ixvalin.ViewModels
              {
                 ISchedulerHomeViewModelController? controller;
                 controller = m_source;
-                if ( (bool)( controller != null ) ) {
+                if ( controller != null ) {
                     controller.initialize();
                 }
             }
@@ -29,7 +29,7 @@ namespace Ixvalin.ViewModels
              {
                 ISchedulerHomeViewModelController? controller;
                 controller = m_source;
-                if ( (bool)( controller != null ) ) {
+                if ( controller != null ) {
                     controller.clean();
                 }
             }
@@ -44,7 +44,7 @@ namespace Ixvalin.ViewModels
              {
                 ISchedulerHomeViewModelController? controller;
                 controller = m_source;
-                if ( (bool)( controller != null ) ) {
+                if ( controller != null ) {
                     controller.setDelegate(@delegate);
                 }
             }
@@ -59,7 +59,7 @@ namespace Ixvalin.ViewModels
              {
                 ISchedulerHomeViewModelController? controller;
                 controller = m_source;
-                if ( (bool)( controller != null ) ) {
+                if ( controller != null ) {
                     controller.loadUpcomingInfoViewModel();
                 }
             }
@@ -74,11 +74,11 @@ namespace Ixvalin.ViewModels
             ISchedulerHomeViewModelController? controller;
             controller = m_source;
              {
-                if ( (bool)( controller != null ) ) {
+                if ( controller != null ) {
                     ESchedulerRoomStatus result;
                     result = controller.getRoomsStatus();
                     GC.KeepAlive (this );
-                    return (ESchedulerRoomStatus)result;
+                    return result;
                 }else {
                     GC.KeepAlive (this );
                     return ESchedulerRoomStatus.KAVAILABLE;
@@ -93,11 +93,11 @@ namespace Ixvalin.ViewModels
             ISchedulerHomeViewModelController? controller;
             controller = m_source;
              {
-                if ( (bool)( controller != null ) ) {
+                if ( controller != null ) {
                     string? result;
                     result = controller.generatePwd();
                     GC.KeepAlive (this );
-                    return (string?)result;
+                    return result;
                 }else {
                     GC.KeepAlive (this );
                     return null;
@@ -113,11 +113,11 @@ namespace Ixvalin.ViewModels
             ISchedulerHomeViewModelController? controller;
             controller = m_source;
              {
-                if ( (bool)( controller != null ) ) {
+                if ( controller != null ) {
                     long result;
                     result = controller.getNextFreeStartTime();
                     GC.KeepAlive (this );
-                    return (long)result;
+                    return result;
                 }else {
                     GC.KeepAlive (this );
                     return 0L;
@@ -132,11 +132,11 @@ namespace Ixvalin.ViewModels
             ISchedulerHomeViewModelController? controller;
             controller = m_source;
              {
-                if ( (bool)( controller != null ) ) {
+                if ( controller != null ) {
                     ESchedulerReserveStatus result;
                     result = controller.getReserveStatus();
                     GC.KeepAlive (this );
-                    return (ESchedulerReserveStatus)result;
+                    return result;
                 }else {
                     GC.KeepAlive (this );
                     return ESchedulerReserveStatus.KRESERVE;
@@ -151,7 +151,7 @@ namespace Ixvalin.ViewModels
              {
                 ISchedulerHomeViewModelController? controller;
                 controller = m_source;
-                if ( (bool)( controller != null ) ) {
+                if ( controller != null ) {
                     controller.quickReserve(status, title);
                 }
             }
@@ -165,7 +165,7 @@ namespace Ixvalin.ViewModels
              {
                 ISchedulerHomeViewModelController? controller;
                 controller = m_source;
-                if ( (bool)( controller != null ) ) {
+                if ( controller != null ) {
                     controller.cancelReserve(eventId);
                 }
             }
@@ -180,7 +180,7 @@ namespace Ixvalin.ViewModels
              {
                 ISchedulerHomeViewModelController? controller;
                 controller = m_source;
-                if ( (bool)( controller != null ) ) {
+                if ( controller != null ) {
                     controller.reserve(startTime, endTime, title, pwd, waitingRoom, attendees);
                 }
             }
@@ -196,11 +196,11 @@ namespace Ixvalin.ViewModels
             ISchedulerHomeViewModelController? controller;
             controller = m_source;
              {
-                if ( (bool)( controller != null ) ) {
+                if ( controller != null ) {
                     bool result;
                     result = controller.checkReserveConflict(startTime, endTime);
                     GC.KeepAlive (this );
-                    return (bool)result;
+                    return result;
                 }else {
                     GC.KeepAlive (this );
                     return false;
@@ -215,7 +215,7 @@ namespace Ixvalin.ViewModels
              {
                 ISchedulerHomeViewModelController? controller;
                 controller = m_source;
-                if ( (bool)( controller != null ) ) {
+                if ( controller != null ) {
                     controller.updateEventTime(eventId, startTime, endTime);
                 }
             }
@@ -230,7 +230,7 @@ namespace Ixvalin.ViewModels
              {
                 ISchedulerHomeViewModelController? controller;
                 controller = m_source;
-                if ( (bool)( controller != null ) ) {
+                if ( controller != null ) {
                     controller.addIgnoredEventId(eventId);
                 }
             }
@@ -241,7 +241,7 @@ namespace Ixvalin.ViewModels
              {
                 ISchedulerHomeViewModelController? controller;
                 controller = m_source;
-                if ( (bool)( controller != null ) ) {
+                if ( controller != null ) {
                     controller.removeIgnoredEventId(eventId);
                 }
             }
@@ -252,7 +252,7 @@ namespace Ixvalin.ViewModels
              {
                 ISchedulerHomeViewModelController? controller;
                 controller = m_source;
-                if ( (bool)( controller != null ) ) {
+                if ( controller != null ) {
                     controller.clearIgnoredEventIds();
                 }
             }
@@ -266,11 +266,11 @@ namespace Ixvalin.ViewModels
             ISchedulerHomeViewModelController? controller;
             controller = m_source;
              {
-                if ( (bool)( controller != null ) ) {
+                if ( controller != null ) {
                     TimeSlot? result;
                     result = controller.getNextQuarterHourAvailableSlot();
                     GC.KeepAlive (this );
-                    return (TimeSlot?)result;
+                    return result;
                 }else {
                     GC.KeepAlive (this );
                     return null;
@@ -288,7 +288,7 @@ namespace Ixvalin.ViewModels
                 ();
              {
                 GC.KeepAlive (this );
-                return (ISchedulerHomeViewModelController)result;
+                return result;
             }
         }
     }

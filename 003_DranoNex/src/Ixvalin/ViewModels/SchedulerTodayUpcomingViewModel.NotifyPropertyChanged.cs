@@ -34,7 +34,7 @@ namespace Ixvalin.ViewModels
              {
                 System.ComponentModel.PropertyChangedEventHandler? handler;
                 handler = m_propertyChanged;
-                if ( (bool)( handler != null ) ) {
+                if ( handler != null ) {
                     handler(sender, e);
                 }
             }

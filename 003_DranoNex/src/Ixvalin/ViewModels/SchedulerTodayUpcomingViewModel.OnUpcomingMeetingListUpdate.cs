@@ -34,7 +34,7 @@ namespace Ixvalin.ViewModels
              {
                 ISchedulerTodayUpcomingViewModel.OnUpcomingMeetingListUpdateDelegate? handler;
                 handler = m_onUpcomingMeetingListUpdate;
-                if ( (bool)( handler != null ) ) {
+                if ( handler != null ) {
                     handler(datalist);
                 }
             }

@@ -30,7 +30,7 @@ namespace Ixvalin.ViewModels
                  {
                     SchedulerTodayUpcomingViewModel? viewModel;
                     viewModel = m_viewModel;
-                    if ( (bool)( viewModel != null ) ) {
+                    if ( viewModel != null ) {
                         viewModel.raise_OnUpcomingMeetingListUpdate(datalist);
                     }
                 }
@@ -41,7 +41,7 @@ namespace Ixvalin.ViewModels
                  {
                     SchedulerTodayUpcomingViewModel? viewModel;
                     viewModel = m_viewModel;
-                    if ( (bool)( viewModel != null ) ) {
+                    if ( viewModel != null ) {
                         viewModel.raise_OnCancelRoomsResult(success);
                     }
                 }

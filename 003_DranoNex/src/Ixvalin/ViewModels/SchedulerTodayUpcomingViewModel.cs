@@ -18,7 +18,7 @@ namespace Ixvalin.ViewModels
             m_delegate = controllerDelegate;
             ISchedulerTodayUpcomingViewModelController? controller;
             controller = m_source;
-            if ( (bool)( controller != null ) ) {
+            if ( controller != null ) {
                 controller.setDelegate(controllerDelegate);
             }
             GC.KeepAlive( this );
@@ -35,7 +35,7 @@ namespace Ixvalin.ViewModels
             m_delegate = controllerDelegate;
             ISchedulerTodayUpcomingViewModelController? controller;
             controller = m_source;
-            if ( (bool)( controller != null ) ) {
+            if ( controller != null ) {
                 controller.setDelegate(controllerDelegate);
             }
             GC.KeepAlive( this );
@@ -51,7 +51,7 @@ namespace Ixvalin.ViewModels
              {
                 ISchedulerTodayUpcomingViewModelController? controller;
                 controller = m_source;
-                if ( (bool)( controller != null ) ) {
+                if ( controller != null ) {
                     controller.clean();
                     m_source = null;
                 }

@@ -12,7 +12,7 @@ namespace Ixvalin.ViewModels
              {
                 ISchedulerTodayUpcomingViewModelController? controller;
                 controller = m_source;
-                if ( (bool)( controller != null ) ) {
+                if ( controller != null ) {
                     controller.initialize();
                 }
             }
@@ -26,7 +26,7 @@ namespace Ixvalin.ViewModels
              {
                 ISchedulerTodayUpcomingViewModelController? controller;
                 controller = m_source;
-                if ( (bool)( controller != null ) ) {
+                if ( controller != null ) {
                     controller.clean();
                 }
             }
@@ -41,7 +41,7 @@ namespace Ixvalin.ViewModels
              {
                 ISchedulerTodayUpcomingViewModelController? controller;
                 controller = m_source;
-                if ( (bool)( controller != null ) ) {
+                if ( controller != null ) {
                     controller.setDelegate(@delegate);
                 }
             }
@@ -55,7 +55,7 @@ namespace Ixvalin.ViewModels
              {
                 ISchedulerTodayUpcomingViewModelController? controller;
                 controller = m_source;
-                if ( (bool)( controller != null ) ) {
+                if ( controller != null ) {
                     controller.loadUpcomingInfoViewModel();
                 }
             }
@@ -70,11 +70,11 @@ namespace Ixvalin.ViewModels
             ISchedulerTodayUpcomingViewModelController? controller;
             controller = m_source;
              {
-                if ( (bool)( controller != null ) ) {
+                if ( controller != null ) {
                     List<UpcomingInfoViewModel>? result;
                     result = controller.getUpcomingInfoViewModelList();
                     GC.KeepAlive (this );
-                    return (List<UpcomingInfoViewModel>?)result;
+                    return result;
                 }else {
                     GC.KeepAlive (this );
                     return null;
@@ -89,7 +89,7 @@ namespace Ixvalin.ViewModels
              {
                 ISchedulerTodayUpcomingViewModelController? controller;
                 controller = m_source;
-                if ( (bool)( controller != null ) ) {
+                if ( controller != null ) {
                     controller.cancelReserve(eventId);
                 }
             }
@@ -102,7 +102,7 @@ namespace Ixvalin.ViewModels
                 ();
              {
                 GC.KeepAlive (this );
-                return (ISchedulerTodayUpcomingViewModelController)result;
+                return result;
             }
         }
     }
