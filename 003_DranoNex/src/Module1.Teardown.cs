@@ -50,7 +50,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DeallocateBuffer40(NativeLayouts.SlotVectorAllocator* _Al, NativeLayouts.OpaqueBlock40Seq21* _Ptr)
     {
-        DeallocateBytes((void*)_Ptr, 40uL);
+        DeallocateBytes(_Ptr, 40uL);
     }
 
     /// <summary>
@@ -249,7 +249,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DeallocateKibanaReportBlock(NativeLayouts.KibanaReportVectorAllocator* _Al, NativeLayouts.OpaqueBlock40Seq22* _Ptr)
     {
-        DeallocateBytes((void*)_Ptr, 40uL);
+        DeallocateBytes(_Ptr, 40uL);
     }
 
     /// <summary>
@@ -395,7 +395,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DeallocateLayoutConnectorBlock(NativeLayouts.LayoutConnectorAllocator* _Al, NativeLayouts.OpaqueBlock40Seq23* _Ptr)
     {
-        DeallocateBytes((void*)_Ptr, 40uL);
+        DeallocateBytes(_Ptr, 40uL);
     }
 
     internal static unsafe void CopyLayoutConnectorPointer(NativeLayouts.OpaqueBlock40Seq23** _Obj, NativeLayouts.OpaqueBlock40Seq23** source)
@@ -531,7 +531,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DeallocateLayoutControllerBlock(NativeLayouts.LayoutControllerAllocator* _Al, NativeLayouts.OpaqueBlock40Seq24* _Ptr)
     {
-        DeallocateBytes((void*)_Ptr, 40uL);
+        DeallocateBytes(_Ptr, 40uL);
     }
 
     internal static unsafe void CopyLayoutControllerPointer(NativeLayouts.OpaqueBlock40Seq24** _Obj, NativeLayouts.OpaqueBlock40Seq24** source)
@@ -675,7 +675,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DeallocateLcMonitorBlock(NativeLayouts.LcMonitorAllocator* _Al, NativeLayouts.OpaqueBlock40Seq25* _Ptr)
     {
-        DeallocateBytes((void*)_Ptr, 40uL);
+        DeallocateBytes(_Ptr, 40uL);
     }
 
     internal static unsafe void CopyLcMonitorPointer(NativeLayouts.OpaqueBlock40Seq25** _Obj, NativeLayouts.OpaqueBlock40Seq25** source)
@@ -771,7 +771,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DeallocateMeetingReactionBlock56(NativeLayouts.MeetingReactionBlockBase* _Al, NativeLayouts.OpaqueBlock56Seq80* _Ptr)
     {
-        DeallocateBytes((void*)_Ptr, 56uL);
+        DeallocateBytes(_Ptr, 56uL);
     }
 
     /// <summary>
@@ -779,7 +779,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DeallocateMeetingReactionBlock24(NativeLayouts.MeetingReactionAllocator* _Al, NativeLayouts.Inline24Record13* _Ptr)
     {
-        DeallocateBytes((void*)_Ptr, 24uL);
+        DeallocateBytes(_Ptr, 24uL);
     }
 
     /// <summary>
@@ -860,7 +860,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DeallocateHostPacBlock(NativeLayouts.HostPacAllocator* _Al, NativeLayouts.OpaqueBlock40Seq19* _Ptr)
     {
-        DeallocateBytes((void*)_Ptr, 40uL);
+        DeallocateBytes(_Ptr, 40uL);
     }
 
     internal static unsafe void CopyHostPacPointer(NativeLayouts.OpaqueBlock40Seq19** _Obj, NativeLayouts.OpaqueBlock40Seq19** source)
@@ -1019,7 +1019,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DeallocateRebootBlock(NativeLayouts.RebootAllocator* _Al, NativeLayouts.OpaqueBlock40Seq26* _Ptr)
     {
-        DeallocateBytes((void*)_Ptr, 40uL);
+        DeallocateBytes(_Ptr, 40uL);
     }
 
     internal static unsafe void CopyRebootPointer(NativeLayouts.OpaqueBlock40Seq26** _Obj, NativeLayouts.OpaqueBlock40Seq26** source)
@@ -1155,7 +1155,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DeallocateRingtoneBlock(NativeLayouts.RingtoneAllocator* _Al, NativeLayouts.OpaqueBlock40Seq27* _Ptr)
     {
-        DeallocateBytes((void*)_Ptr, 40uL);
+        DeallocateBytes(_Ptr, 40uL);
     }
 
     internal static unsafe void CopyRingtonePointer(NativeLayouts.OpaqueBlock40Seq27** _Obj, NativeLayouts.OpaqueBlock40Seq27** source)
@@ -1291,7 +1291,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DeallocateRoomsDeleteBlock(NativeLayouts.RoomsDeleteAllocator* _Al, NativeLayouts.OpaqueBlock40Seq29* _Ptr)
     {
-        DeallocateBytes((void*)_Ptr, 40uL);
+        DeallocateBytes(_Ptr, 40uL);
     }
 
     internal static unsafe void CopyRoomsDeletePointer(NativeLayouts.OpaqueBlock40Seq29** _Obj, NativeLayouts.OpaqueBlock40Seq29** source)
@@ -1427,7 +1427,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DeallocateRoomsExistBlock(NativeLayouts.RoomsExistAllocator* _Al, NativeLayouts.OpaqueBlock40Seq30* _Ptr)
     {
-        DeallocateBytes((void*)_Ptr, 40uL);
+        DeallocateBytes(_Ptr, 40uL);
     }
 
     internal static unsafe void CopyRoomsExistPointer(NativeLayouts.OpaqueBlock40Seq30** _Obj, NativeLayouts.OpaqueBlock40Seq30** source)

@@ -79,7 +79,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void DeallocateBmlBlock(NativeNodeAllocator72* _Al, OpaqueBlock40Seq49* _Ptr)
     {
-        jiw((void*)_Ptr, 40uL);
+        jiw(_Ptr, 40uL);
     }
 
     /// <summary>
@@ -239,7 +239,7 @@ internal partial class Module1
 
     internal unsafe static void DeallocateBnkBlock(NativeNodeAllocator73* _Al, OpaqueBlock40Seq50* _Ptr)
     {
-        jiw((void*)_Ptr, 40uL);
+        jiw(_Ptr, 40uL);
     }
 
     internal unsafe static void CopyBniPointer(OpaqueBlock40Seq50** _Obj, OpaqueBlock40Seq50** source)
@@ -360,7 +360,7 @@ internal partial class Module1
 
     internal unsafe static void DeallocateBomBlock(NativeNodeAllocator35* _Al, OpaqueBlock40Seq12* _Ptr)
     {
-        jiw((void*)_Ptr, 40uL);
+        jiw(_Ptr, 40uL);
     }
 
     internal unsafe static void CopyBokPointer(OpaqueBlock40Seq12** _Obj, OpaqueBlock40Seq12** source)
@@ -474,7 +474,7 @@ internal partial class Module1
 
     internal unsafe static void DeallocateBppBlock(NativeNodeAllocator36* _Al, OpaqueBlock40Seq13* _Ptr)
     {
-        jiw((void*)_Ptr, 40uL);
+        jiw(_Ptr, 40uL);
     }
 
     internal unsafe static void CopyBpnPointer(OpaqueBlock40Seq13** _Obj, OpaqueBlock40Seq13** source)
@@ -584,7 +584,7 @@ internal partial class Module1
 
     internal unsafe static void DeallocateBqtBlock(NativeNodeAllocator37* _Al, OpaqueBlock40Seq14* _Ptr)
     {
-        jiw((void*)_Ptr, 40uL);
+        jiw(_Ptr, 40uL);
     }
 
     internal unsafe static void CopyBqrPointer(OpaqueBlock40Seq14** _Obj, OpaqueBlock40Seq14** source)
@@ -695,7 +695,7 @@ internal partial class Module1
 
     internal unsafe static void DeallocateBrvBlock(NativeNodeAllocator38* _Al, OpaqueBlock40Seq15* _Ptr)
     {
-        jiw((void*)_Ptr, 40uL);
+        jiw(_Ptr, 40uL);
     }
 
     internal unsafe static void CopyBrtPointer(OpaqueBlock40Seq15** _Obj, OpaqueBlock40Seq15** source)
@@ -805,7 +805,7 @@ internal partial class Module1
 
     internal unsafe static void DeallocateBukBlock(NativeNodeAllocator41* _Al, OpaqueBlock40Seq18* _Ptr)
     {
-        jiw((void*)_Ptr, 40uL);
+        jiw(_Ptr, 40uL);
     }
 
     internal unsafe static void CopyBuiPointer(OpaqueBlock40Seq18** _Obj, OpaqueBlock40Seq18** source)
@@ -923,7 +923,7 @@ internal partial class Module1
 
     internal unsafe static void DeallocateBvnBlock(NativeNodeAllocator39* _Al, OpaqueBlock40Seq16* _Ptr)
     {
-        jiw((void*)_Ptr, 40uL);
+        jiw(_Ptr, 40uL);
     }
 
     internal unsafe static void CopyBvlPointer(OpaqueBlock40Seq16** _Obj, OpaqueBlock40Seq16** source)
@@ -1033,7 +1033,7 @@ internal partial class Module1
 
     internal unsafe static void DeallocateBwkBlock(NativeNodeAllocator40* _Al, OpaqueBlock40Seq17* _Ptr)
     {
-        jiw((void*)_Ptr, 40uL);
+        jiw(_Ptr, 40uL);
     }
 
     internal unsafe static void CopyBwiPointer(OpaqueBlock40Seq17** _Obj, OpaqueBlock40Seq17** source)
@@ -1143,7 +1143,7 @@ internal partial class Module1
 
     internal unsafe static void DeallocateBxjBlock(NativeNodeAllocator43* _Al, OpaqueBlock40Seq20* _Ptr)
     {
-        jiw((void*)_Ptr, 40uL);
+        jiw(_Ptr, 40uL);
     }
 
     internal unsafe static void CopyBxhPointer(OpaqueBlock40Seq20** _Obj, OpaqueBlock40Seq20** source)
@@ -1205,7 +1205,7 @@ internal partial class Module1
     internal unsafe static void DeallocateStatisticsParticipants(StatisticsParticipantAllocator* allocator, NativeStatisticsParticipantData* _Ptr, ulong _Count)
     {
         // The product is not checked for overflow in this method.
-        jiw((void*)_Ptr, _Count * 160uL);
+        jiw(_Ptr, _Count * 160uL);
     }
 
     internal unsafe static NativeBlock24Item042* GetBxyDataOffset(Inline8Record42* block)

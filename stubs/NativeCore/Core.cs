@@ -105,7 +105,7 @@ internal static class Core
     public static unsafe void* Block(object target, bool weak = false)
     {
         long* block = (long*)NativeMemory.AllocZeroed(8);
-        *block = (long)GCHandle.ToIntPtr(GCHandle.Alloc(target, weak ? GCHandleType.Weak : GCHandleType.Normal));
+        *block = GCHandle.ToIntPtr(GCHandle.Alloc(target, weak ? GCHandleType.Weak : GCHandleType.Normal));
         return block;
     }
 
