@@ -190,15 +190,11 @@ namespace RoomsHost.Service
                     OnRunningStateChanged?.Invoke(Controller.IsDiagnosisRunning());
                     AppendOutput(string.IsNullOrWhiteSpace(requestId) ? $"Failed to start {mode} basic diagnosis." : $"Started {mode} basic diagnosis. RequestId: {requestId}");
                 });
-                // The outcome text is raised again here on the calling thread, so listeners can
-                // receive each start message twice.
                 if (string.IsNullOrWhiteSpace(requestId))
                 {
-                    AppendOutput($"Failed to start {mode} basic diagnosis.");
                     LogWarn($"End, Failed to start {mode} basic diagnosis.");
                     return;
                 }
-                AppendOutput($"Started {mode} basic diagnosis. RequestId: {requestId}");
                 LogInfo($"End! {nameof(requestId)}:{requestId}", logTransInfo);
             }
         }

@@ -30,6 +30,7 @@ public class DeviceServicesTests
         {
             service.StartLocalBasicDiagnosis(new LogTransInfo());
             Assert.Equal(new[] { true }, running);
+            Assert.Single(lines, line => line.StartsWith("Started "));
             service.StartFullDiagnosis(new LogTransInfo());
             Assert.Equal("Diagnosis is already running.", lines.Last());
         }
