@@ -842,9 +842,9 @@ namespace RoomsHost.Utils.Windows
                     designHeight = 1080.0;
                     designWidth = designHeight * aspectRatio;
                 }
-                // designDpi always scales from a 1920 width. 1280 gives about 0.667, and 2560
-                // gives about 1.333.
-                designDpi = width / 1920.0;
+                // designDpi is the scale from the design width to the physical width. 1280x1024
+                // gives about 0.667, and 2560x1080 gives 1.
+                designDpi = width / designWidth;
             }
             Log.Instance.Info($"width: {width}, height: {height}, designWidth: {designWidth}, designHeight: {designHeight}, designDpi: {designDpi}");
         }
