@@ -13,7 +13,7 @@ namespace RoomsHost.ViewModels.SignIn
         public static ISigninController Build(SignInWebView signInWebView, SigninControllerType type)
         {
             Log.Instance.Info($"SigninControllerType={type}");
-            // Any type other than AccountSignIn, including values added later, gets the
+            // Any type other than Account, including values added later, gets the
             // activation-code controller.
             return type == SigninControllerType.Account ? (new SigninAccountController(signInWebView, type)) : (new ActivationCodeSignInController(signInWebView, type));
         }
