@@ -58,4 +58,20 @@ public class RoomsStateServiceTests
         Assert.Equal(RoomsInteractiveMode.TouchRooms, service.CurrentRoomsInteractiveMode);
         Assert.Equal(RoomsInteractiveMode.StandardRooms, service.LastRoomsInteractiveMode);
     }
+
+    [Fact]
+    public void BusinessModeCanSwitchBackAndRepeatsAreIgnored()
+    {
+        var service = new RoomsStateService();
+        var published = new List<RoomsBusinessMode>();
+        service.RoomsBusinessModeChanged += (_, e) => published.Add(e.Data);
+
+        service.ChangeRoomsBusinessMode(new LogTransInfo(), RoomsBusinessMode.MeetingRooms);
+        service.ChangeRoomsBusinessMode(new LogTransInfo(), RoomsBusinessMode.DigitalSignageOnlyRooms);
+        service.ChangeRoomsBusinessMode(new LogTransInfo(), RoomsBusinessMode.MeetingRooms);
+        service.ChangeRoomsBusinessMode(new LogTransInfo(), RoomsBusinessMode.MeetingRooms);
+
+        Assert.Equal(new[] { RoomsBusinessMode.MeetingRooms, RoomsBusinessMode.DigitalSignageOnlyRooms, RoomsBusinessMode.MeetingRooms }, published);
+        Assert.Equal(RoomsBusinessMode.MeetingRooms, service.CurrentRoomsBusinessMode);
+    }
 }
