@@ -36,6 +36,12 @@ namespace RoomsHost.Common.Utils.Threading
                 catch (Exception ex)
                 {
                     LogError($"Error,Name={name},Create or Run Error={ex}", transToken);
+                    // A failure before the dispatcher was reported completes the operation with
+                    // it, so the awaiting caller gets the exception instead of waiting forever.
+                    if (!dispatcher.IsCompleted)
+                    {
+                        reportResult(null, ex);
+                    }
                     // Invoke runs the delegate on the caller's thread, so the failure is thrown
                     // there rather than on this thread.
                     originDispatcher.Invoke(() =>
