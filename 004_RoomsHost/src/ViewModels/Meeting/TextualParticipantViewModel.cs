@@ -163,9 +163,10 @@ namespace RoomsHost.ViewModels.Meeting
                 return;
             }
 
-            // Only EAudioStatus_MicMute is checked here. If the new speaker is muted, no show is
-            // sent, but the indicator is not explicitly hidden either.
-            var isMuted = speakerParticipantViewModel.getAudioStatus() == EAudioStatus.EAudioStatus_MicMute;
+            // Both the mic-muted and dial-in-muted states count as muted. A muted new speaker gets
+            // a hide instead of a show, so the previous speaker's name does not stay displayed.
+            var audioStatus = speakerParticipantViewModel.getAudioStatus();
+            var isMuted = audioStatus == EAudioStatus.EAudioStatus_MicMute || audioStatus == EAudioStatus.DAIL_IN_MUTE;
             if (!isMuted)
             {
                 // With NQI turned off, NqiStatus.Off is sent whatever the participant's quality
@@ -182,14 +183,19 @@ namespace RoomsHost.ViewModels.Meeting
                     $"[SpeakingIndicatorEmit] phase=UpdateSpeaker.EmittedShow; DeviceId={this.DeviceId}; MeetingType={this.MeetingLayoutType}; Speaker:{speakerParticipantViewModel?.GetLogInfo()}; NqiStatus:{nqiStatus}; ShowReconnecting:{speakerParticipantViewModel?.getMediaReconnection()}",
                     logTransInfo);
             }
+            else
+            {
+                HideSpeakingIndicator(logTransInfo, MeetingLayoutType, this.DeviceId);
+            }
 
             if (Speaker != null)
             {
                 LogInfo(
                     $"[SpeakingIndicatorEmit] phase=UpdateSpeaker.CleanPreviousSpeaker; DeviceId={this.DeviceId}; MeetingType={this.MeetingLayoutType}",
                     logTransInfo);
-                // The previous speaker is released only after the show has been sent for the new
-                // one, so the indicator goes straight to the new name without a hide in between.
+                // The previous speaker is released only after the show (or, if muted, the hide) has
+                // been sent for the new one, so an unmuted new speaker's name replaces the old one
+                // without a hide in between.
                 CleanSpeaker(logTransInfo);
             }
 

@@ -139,6 +139,40 @@ public class JoinedPartsTests
     }
 
     [Fact]
+    public void AMutedNewSpeakerHidesThePreviousSpeakersName()
+    {
+        var service = Meeting(out var inMeeting);
+        using var toolbar = new global::DranoNex.ViewModels.TsInMeetingControlPanelViewModel();
+        using var gallery = new global::DranoNex.ViewModels.GalleryViewModel();
+        var tiles = new Calls<List<IViewPortViewModel>>();
+        gallery.OnViewPortList += tiles.Add;
+        var textual = new TextualParticipantViewModel();
+        textual.Init(new LogTransInfo());
+        var indicators = new List<SpeakingIndicatorAgrs>();
+        textual.OnSpeakingIndicatorUpdated += (_, e) => indicators.Add(e);
+        try
+        {
+            Assert.True(service.Controller.joinMeeting("1234567890"));
+            Assert.True(inMeeting.Next());
+            gallery.init();
+            var room = tiles.Next().Single().getViewPortParticiant();
+            toolbar.setAudioMuteStatus(true);
+            // The gallery's speaker is another, unmuted participant; then the muted room speaks.
+            textual.UpdateSpeaker(new TextualParticipantEventArgs { ParticipantViewModel = gallery.getTextualSpeakingIndicator(), LogTransInfo = new LogTransInfo() });
+            int sent = indicators.Count;
+            textual.UpdateSpeaker(new TextualParticipantEventArgs { ParticipantViewModel = room, LogTransInfo = new LogTransInfo() });
+            Assert.False(indicators.Skip(sent).Single().ShowTextualSpeakingIndicator);
+        }
+        finally
+        {
+            textual.Clean(new LogTransInfo());
+            toolbar.setAudioMuteStatus(false);
+            service.Controller.leaveMeeting(ELeaveMeetingReason.K_BY_ACTION);
+            service.Clean();
+        }
+    }
+
+    [Fact]
     public void LeavingWithNoModeratorChosenLeavesTheMeeting()
     {
         var service = Meeting(out var inMeeting);
