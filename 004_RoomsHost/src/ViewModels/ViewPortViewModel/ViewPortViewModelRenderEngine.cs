@@ -83,6 +83,14 @@ namespace RoomsHost.ViewModels.ViewPortViewModel
         {
             LogTransInfo logTransInfo = new LogTransInfo();
             LogInfo("Start", logTransInfo);
+            // The old engine's handlers are detached before it is replaced, because the unregister
+            // below only reaches the new engine. Only its delegates are touched: after a repair the
+            // old engine has already exited and can no longer hand out its sink.
+            if (RenderEngine != null)
+            {
+                RenderEngine.OnVideoRendered -= OnVideoRendered;
+                RenderEngine.OnRenderException -= OnRenderException;
+            }
             RenderEngine = videoRenderEngine;
             // RenderEngine is already the new engine here, so the unregister only finds this
             // engine's own sink; the old one is dropped through _viewPortViewModelSink when it
