@@ -80,8 +80,8 @@ namespace RoomsHost.Views.Meeting
                 // In WPF, DataContext must be set!!!
                 return;
             }
-            // Init must run before BindDisplayInfo and Start, the same order that InitAndStart
-            // uses on a DataContext change.
+            // Init runs before BindDisplayInfo and Start here. A DataContext change binds first;
+            // Init only subscribes to events, so both orders bind the same.
             ViewModel.Init(logTransInfo);
             if (!string.IsNullOrEmpty(DeviceId))
             {
